@@ -1,0 +1,220 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Persists across scene loads; picks a clip for the loaded level whenever the source stops, and
+/// fades each new clip in from silence.
+/// </summary>
+[Serializable]
+public class Music : MonoBehaviour
+{
+	public bool WLB;
+
+	public AudioClip musicMenu;
+
+	public AudioClip musicMenuWLB;
+
+	public AudioClip musicTyluri;
+
+	public AudioClip[] musiquesRandom;
+
+	public AudioClip[] musiquesWLB;
+
+	public AudioClip[] musiquesAuberge;
+
+	[HideInInspector]
+	public int volumeUserInt;
+
+	private float volumeUser;
+
+	public int lastPlayed;
+
+	[HideInInspector]
+	public bool modeTaverne;
+
+	private bool adjustVolume;
+
+	public Music()
+	{
+		adjustVolume = true;
+	}
+
+	public virtual void Awake()
+	{
+		UnityEngine.Object.DontDestroyOnLoad(this);
+	}
+
+	public virtual void Start()
+	{
+		MainMenu mainMenu;
+
+		if ((bool)GameObject.Find("- MainMenu"))
+		{
+			mainMenu = (MainMenu)GameObject.Find("- MainMenu").GetComponent(typeof(MainMenu));
+			WLB = mainMenu.WLB;
+		}
+		volumeUserInt = PlayerPrefs.GetInt("VolumeMusic", 10);
+	}
+
+	public virtual void Update()
+	{
+		AudioSource val;
+		// Skipped while FadeOut runs so the per-frame volume reset does not undo the fade.
+		if (adjustVolume)
+		{
+			volumeUser = (float)volumeUserInt;
+			((Component)this).audio.volume = volumeUser / 10f;
+		}
+		val = ((Component)this).audio;
+		// Stopping the source (end of clip, FadeOut, Taverne) is what triggers the next song.
+		if (!val.isPlaying)
+		{
+			StartSong();
+		}
+	}
+
+	public virtual void StartSong()
+	{
+		if (!modeTaverne)
+		{
+			int num = default(int);
+			if (PlayerPrefs.GetInt("GameWon", 0) == 1)
+			{
+				((Component)this).audio.clip = musiquesWLB[7];
+			}
+			else if (Application.loadedLevelName == "MainMenu")
+			{
+				if (WLB)
+				{
+					((Component)this).audio.clip = musicMenuWLB;
+				}
+				else
+				{
+					((Component)this).audio.clip = musicMenu;
+				}
+			}
+			else if (Application.loadedLevelName == "Tyluri")
+			{
+				((Component)this).audio.clip = musicTyluri;
+			}
+			else if (Application.loadedLevelName == "WLBVillage")
+			{
+				var val = UnityEngine.Random.Range(0, 2);
+				if (val == 0)
+				{
+					((Component)this).audio.clip = musiquesWLB[1];
+				}
+				else
+				{
+					((Component)this).audio.clip = musiquesWLB[8];
+				}
+			}
+			else if (Application.loadedLevelName.Contains("WLBEtage1"))
+			{
+				((Component)this).audio.clip = musiquesWLB[2];
+			}
+			else if (Application.loadedLevelName == "WLBPrison")
+			{
+				((Component)this).audio.clip = musiquesWLB[3];
+			}
+			else if (Application.loadedLevelName == "WLBMarais")
+			{
+				((Component)this).audio.clip = musiquesWLB[4];
+			}
+			else if (Application.loadedLevelName == "WLBFinal")
+			{
+				((Component)this).audio.clip = musiquesWLB[5];
+			}
+			else if (Application.loadedLevelName == "WLBBoss")
+			{
+				if (((Switches)GameObject.FindGameObjectWithTag("Player").GetComponent(typeof(Switches))).HasSwitch("bossFinWLB"))
+				{
+					((Component)this).audio.clip = musiquesWLB[7];
+				}
+				else
+				{
+					((Component)this).audio.clip = musiquesWLB[6];
+				}
+			}
+			else if (WLB)
+			{
+				((Component)this).audio.clip = musiquesWLB[0];
+			}
+			else
+			{
+				// Rerolls until the index differs from the last track; with a single track the
+				// loop exits at once so it cannot spin forever.
+				do
+				{
+					num = UnityEngine.Random.Range(0, musiquesRandom.Length);
+				}
+				while (num == lastPlayed && musiquesRandom.Length > 1);
+				((Component)this).audio.clip = musiquesRandom[num];
+				// Remembered so the next random pick avoids repeating this track.
+				lastPlayed = num;
+			}
+		}
+		else
+		{
+			((Component)this).audio.clip = musiquesAuberge[UnityEngine.Random.Range(0, musiquesAuberge.Length)];
+		}
+		((Component)this).audio.volume = (float)0;
+		((Component)this).audio.Play();
+		// Volume was just zeroed, so FadeIn raises it in 0.1 steps up to the user setting.
+		this.StartCoroutine_Auto(FadeIn());
+	}
+
+	public virtual void OnLevelWasLoaded(int level)
+	{
+		StartSong();
+	}
+
+	public virtual IEnumerator FadeOut()
+	{
+		adjustVolume = false;
+		int num = 1;
+		// Eight steps of 0.1 every half second, about four seconds, then a hard stop to zero.
+		while (num < 9)
+		{
+			yield return new WaitForSeconds(0.5f);
+			((Component)this).audio.volume -= 0.1f;
+			num++;
+		}
+		((Component)this).audio.volume = (float)0;
+		((Component)this).audio.Stop();
+		adjustVolume = true;
+	}
+
+	public virtual IEnumerator FadeIn()
+	{
+		((Component)this).audio.volume = (float)0;
+		int num = 0;
+		// One 0.1 step per user volume unit: a setting of 10 takes ten steps, about five seconds.
+		while (num < volumeUser)
+		{
+			yield return new WaitForSeconds(0.5f);
+			((Component)this).audio.volume += 0.1f;
+			num++;
+		}
+		((Component)this).audio.volume = volumeUser / 10f;
+	}
+
+	public virtual void Taverne(bool taverne)
+	{
+		// Entering inn mode again while already in it keeps the current inn track playing instead
+		// of restarting.
+		if (modeTaverne && taverne)
+		{
+			return;
+		}
+		// Stopping the source lets Update start a clip for the new mode on the next frame.
+		modeTaverne = taverne;
+		((Component)this).audio.Stop();
+	}
+
+	public virtual void Main()
+	{
+	}
+}
