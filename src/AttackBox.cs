@@ -4,7 +4,7 @@ using UnityEngine;
 public class AttackBox : MonoBehaviour
 {
 	Timer scriptTimer;
-	GameObject[] enemies;
+	public GameObject[] enemies;
 	float latenceAttaque;
 	public void Start()
 	{
@@ -13,8 +13,8 @@ public class AttackBox : MonoBehaviour
 		// checked first.
 		if(transform.parent.GetComponent("PNJ"))
 			latenceAttaque = ((PNJ)transform.parent.GetComponent("PNJ")).latenceAttaque;
-		else if(transform.parent.GetComponent("PNJ_Old"))
-			latenceAttaque = ((PNJ_Old)transform.parent.GetComponent("PNJ_Old")).latenceAttaque;
+		else if(transform.parent.GetComponent("PNJ"))
+			latenceAttaque = ((PNJ)transform.parent.GetComponent("PNJ")).latenceAttaque;
 	}
 	/// <summary>
 	/// Strikes the first listed enemy in range, then blocks further strikes until latenceAttaque
@@ -33,8 +33,8 @@ public class AttackBox : MonoBehaviour
 						scriptTimer.InitializeTimer(0);
 						if(transform.parent.GetComponent("PNJ"))
 							((PNJ)transform.parent.GetComponent("PNJ")).Attack(col.gameObject);
-						else if(transform.parent.GetComponent("PNJ_Old"))
-							((PNJ_Old)transform.parent.GetComponent("PNJ_Old")).Attack(col.gameObject);
+						else if(transform.parent.GetComponent("PNJ"))
+							((PNJ)transform.parent.GetComponent("PNJ")).Attack(col.gameObject);
 						return;
 					}
 					if(scriptTimer.Cooldown(0,latenceAttaque))

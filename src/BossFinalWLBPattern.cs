@@ -20,6 +20,7 @@ public class BossFinalWLBPattern : MonoBehaviour
     public GameObject[] spawnerLazers;
     public GameObject lazer;
     public GameObject[] fantomes;
+    public int numBoss;
 
     /// <summary>
     /// Not read anywhere in this class.

@@ -1,3 +1,5 @@
+using _Script;
+
 [System.Serializable]
 public class Classes : UnityEngine.MonoBehaviour
 {

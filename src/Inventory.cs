@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using UnityScript.Lang;
+using _Script;
 
 /// <summary>
 /// Player inventory screen. It keeps a 69-slot item grid with per-slot stack counts, three
@@ -68,7 +69,7 @@ public class Inventory : MonoBehaviour
  private bool selectedEquipable;
  private bool selectedSell;
  [UnityEngine.HideInInspector]
- private int classeSelected;
+ public int classeSelected;
  public UnityEngine.GUISkin skinInventory;
  public UnityEngine.GUISkin skinMenu;
  public UnityEngine.GUISkin skinLettre;
@@ -525,10 +526,10 @@ public class Inventory : MonoBehaviour
 		}
 		UnityScript.Lang.Array types;
 		types = (UnityScript.Lang.Array)scriptInfoItem.GetInfo(objectHoverShop, "Type");
-		UnityScript.Lang.Array forces;
+		int[] forces;
 		forces = null;
 		// Force values are read by the same index j as Type.
-		forces = (UnityScript.Lang.Array)scriptInfoItem.GetInfo(objectHoverShop, "Force");
+		forces = (int[])scriptInfoItem.GetInfo(objectHoverShop, "Force");
 		placeReserved = 15;
 		yReserved = 140;
 		int yLabelReserved;
@@ -616,28 +617,28 @@ for(; j < types.length; j+=1)
 {
 				if((string)((System.Object)types[j]) == "DegatsCac")
 				{
-					forces = (UnityScript.Lang.Array)scriptInfoItem.GetInfo(objectHoverShop, "EquipementForce");
+					forces = (int[])scriptInfoItem.GetInfo(objectHoverShop, "EquipementForce");
 					UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(placeReserved + 2, yReserved - 2, sizeImageVitals, sizeImageVitals), damageIcon);
 					UnityScript.Lang.UnityRuntimeServices.Invoke(typeof(UnityEngine.GUI), "Label", new System.Object[]{new UnityEngine.Rect(placeReserved, yReserved + yLabelReserved, sizeImageVitals, sizeImageVitals), string.Empty + forces[j]}, typeof(UnityEngine.MonoBehaviour));
 					placeReserved += sizeImageVitals + sizeVitalsForce;
 				}
 				if((string)((System.Object)types[j]) == "DegatsDistance")
 				{
-					forces = (UnityScript.Lang.Array)scriptInfoItem.GetInfo(objectHoverShop, "EquipementForce");
+					forces = (int[])scriptInfoItem.GetInfo(objectHoverShop, "EquipementForce");
 					UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(placeReserved + 2, yReserved - 2, sizeImageVitals, sizeImageVitals), damageDistanceIcon);
 					UnityScript.Lang.UnityRuntimeServices.Invoke(typeof(UnityEngine.GUI), "Label", new System.Object[]{new UnityEngine.Rect(placeReserved, yReserved + yLabelReserved, sizeImageVitals, sizeImageVitals), string.Empty + forces[j]}, typeof(UnityEngine.MonoBehaviour));
 					placeReserved += sizeImageVitals + sizeVitalsForce;
 				}
 				if((string)((System.Object)types[j]) == "Armure")
 				{
-					forces = (UnityScript.Lang.Array)scriptInfoItem.GetInfo(objectHoverShop, "EquipementForce");
+					forces = (int[])scriptInfoItem.GetInfo(objectHoverShop, "EquipementForce");
 					UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(placeReserved + 2, yReserved - 2, sizeImageVitals, sizeImageVitals), armorIcon);
 					UnityScript.Lang.UnityRuntimeServices.Invoke(typeof(UnityEngine.GUI), "Label", new System.Object[]{new UnityEngine.Rect(placeReserved, yReserved + yLabelReserved, sizeImageVitals, sizeImageVitals), string.Empty + forces[j]}, typeof(UnityEngine.MonoBehaviour));
 					placeReserved += sizeImageVitals + sizeVitalsForce;
 				}
 				if((string)((System.Object)types[j]) == "Intelligence")
 				{
-					forces = (UnityScript.Lang.Array)scriptInfoItem.GetInfo(objectHoverShop, "EquipementForce");
+					forces = (int[])scriptInfoItem.GetInfo(objectHoverShop, "EquipementForce");
 					UnityEngine.GUI.Label(new UnityEngine.Rect(xLabelReserved + 2, yReserved, sizeImageVitals, sizeImageVitals), "Int");
 					UnityScript.Lang.UnityRuntimeServices.Invoke(typeof(UnityEngine.GUI), "Label", new System.Object[]{new UnityEngine.Rect(xLabelReserved, yReserved + yLabelReserved, sizeImageVitals, sizeImageVitals), string.Empty + forces[j]}, typeof(UnityEngine.MonoBehaviour));
 					xLabelReserved -= ySkillLabelReserved;
@@ -645,7 +646,7 @@ for(; j < types.length; j+=1)
 				// Both accented and unaccented spellings of the data keys are accepted.
 				if((string)((System.Object)types[j]) == "Volonte" || (string)((System.Object)types[j]) == "Volonté")
 				{
-					forces = (UnityScript.Lang.Array)scriptInfoItem.GetInfo(objectHoverShop, "EquipementForce");
+					forces = (int[])scriptInfoItem.GetInfo(objectHoverShop, "EquipementForce");
 					if((int)((System.Object)language) == 1)
 					{
 						UnityEngine.GUI.Label(new UnityEngine.Rect(xLabelReserved + 2, yReserved, sizeImageVitals, sizeImageVitals), "Vol");
@@ -659,7 +660,7 @@ for(; j < types.length; j+=1)
 				}
 				if((string)((System.Object)types[j]) == "Force")
 				{
-					forces = (UnityScript.Lang.Array)scriptInfoItem.GetInfo(objectHoverShop, "EquipementForce");
+					forces = (int[])scriptInfoItem.GetInfo(objectHoverShop, "EquipementForce");
 					if((int)((System.Object)language) == 1)
 					{
 						UnityEngine.GUI.Label(new UnityEngine.Rect(xLabelReserved + 2, yReserved, sizeImageVitals, sizeImageVitals), "For");
@@ -673,21 +674,21 @@ for(; j < types.length; j+=1)
 				}
 				if((string)((System.Object)types[j]) == "Dexterite" || (string)((System.Object)types[j]) == "Dexterité" || (string)((System.Object)types[j]) == "Dextérité")
 				{
-					forces = (UnityScript.Lang.Array)scriptInfoItem.GetInfo(objectHoverShop, "EquipementForce");
+					forces = (int[])scriptInfoItem.GetInfo(objectHoverShop, "EquipementForce");
 					UnityEngine.GUI.Label(new UnityEngine.Rect(xLabelReserved + 2, yReserved, sizeImageVitals, sizeImageVitals), "Dex");
 					UnityScript.Lang.UnityRuntimeServices.Invoke(typeof(UnityEngine.GUI), "Label", new System.Object[]{new UnityEngine.Rect(xLabelReserved, yReserved + yLabelReserved, sizeImageVitals, sizeImageVitals), string.Empty + forces[j]}, typeof(UnityEngine.MonoBehaviour));
 					xLabelReserved -= ySkillLabelReserved;
 				}
 				if((string)((System.Object)types[j]) == "Agilite" || (string)((System.Object)types[j]) == "Agilité")
 				{
-					forces = (UnityScript.Lang.Array)scriptInfoItem.GetInfo(objectHoverShop, "EquipementForce");
+					forces = (int[])scriptInfoItem.GetInfo(objectHoverShop, "EquipementForce");
 					UnityEngine.GUI.Label(new UnityEngine.Rect(xLabelReserved + 2, yReserved, sizeImageVitals, sizeImageVitals), "Agi");
 					UnityScript.Lang.UnityRuntimeServices.Invoke(typeof(UnityEngine.GUI), "Label", new System.Object[]{new UnityEngine.Rect(xLabelReserved, yReserved + yLabelReserved, sizeImageVitals, sizeImageVitals), string.Empty + forces[j]}, typeof(UnityEngine.MonoBehaviour));
 					xLabelReserved -= ySkillLabelReserved;
 				}
 				if((string)((System.Object)types[j]) == "Celerite" || (string)((System.Object)types[j]) == "Celerité" || (string)((System.Object)types[j]) == "Célérité")
 				{
-					forces = (UnityScript.Lang.Array)scriptInfoItem.GetInfo(objectHoverShop, "EquipementForce");
+					forces = (int[])scriptInfoItem.GetInfo(objectHoverShop, "EquipementForce");
 					if((int)((System.Object)language) == 1)
 					{
 						UnityEngine.GUI.Label(new UnityEngine.Rect(xLabelReserved + 2, yReserved, sizeImageVitals, sizeImageVitals), "Cel");

@@ -161,7 +161,7 @@ public class PNJ : MonoBehaviour
 	[HideInInspector]
 	public float destroyedAfterDeathTimer;
 
-	IEnumerator Start() 
+	public IEnumerator Start() 
 	{
 		if(audio)
 			audio.rolloffMode = AudioRolloffMode.Linear;

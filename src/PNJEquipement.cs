@@ -1,4 +1,5 @@
 using UnityEngine;
+using _Script;
 
 [System.Serializable]
 [AddComponentMenu("Scripts Triés/PNJ/Equipement PNJ")]

@@ -24,7 +24,7 @@ public class PerceptionBox : MonoBehaviour {
 		if ( transform.parent.GetComponent ( "PNJ" ) )
 			scriptPNJ = transform.parent.GetComponent ( "PNJ" );
 		else {
-			scriptPNJ = transform.parent.GetComponent ( "PNJ_Old" );
+			scriptPNJ = transform.parent.GetComponent ( "PNJ" );
 			print ( transform.name + " contient le script PNJ_old, obsolète" );
 		}
 		scriptDialogue = transform.root.GetComponent ( typeof ( PNJDialogue ) ) as PNJDialogue; // the script called PNJDialogue attached to PNJ (if PNJ have dialogues)

@@ -1196,7 +1196,7 @@ public class SaveLoad : MonoBehaviour
                 // read above does not set it.
                 if (!scriptObjet.notActive)
                 {
-                    scriptObjet.Start();
+                    StartCoroutine(scriptObjet.Start());
                 }
                 // Si c'est un Boss, en mode multi il faudra savoir où on en est
                 if ((bool)objet.GetComponent("MultiCreature"))

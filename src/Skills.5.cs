@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections;
 
 public partial class Skills : MonoBehaviour {
+	public bool angleOnFireball;
 	
 	public virtual bool OrienteProjectile (Transform projectile)
 	{

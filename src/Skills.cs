@@ -201,11 +201,6 @@ public partial class Skills : MonoBehaviour
 		InputC = GetComponent("InputC");
 	}
 	
-	public virtual IEnumerator SetClassMulti(int classe)
-	{
-		yield return 55;
-	}
-	
 	public virtual void Update ()
 	{					
 		Timers();
@@ -215,7 +210,7 @@ public partial class Skills : MonoBehaviour
 			InputC = GetComponent("InputC");
 		// Input index 6 toggles the skill panel. It only opens while the player can move, and both
 		// branches only act when maxPlayers is 1.
-		if((bool)((dynamic)InputC).isInputDown(6)){
+		if((bool)((dynamic)InputC).isInputDown[6]){
 		
 				if(displayed == true&&maxPlayers==1)
 				{

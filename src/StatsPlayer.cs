@@ -56,7 +56,7 @@ public class StatsPlayer : MonoBehaviour
     public Texture2D[] portraitBackground;
     public Texture2D portraitTour;
     public Texture2D blackSquare;
-    private Texture2D teteJoueur;
+    public Texture2D teteJoueur;
     [HideInInspector]
     public Texture2D chapeauJoueur;
     public Texture2D[] lifeEmptyFull;
@@ -94,6 +94,7 @@ public class StatsPlayer : MonoBehaviour
     public float experienceMax = 50;
     public int puissanceArmeCac;
     public int puissanceArmeDistance;
+    public int puissanceSortMulti;
     public int valeurArmure;
     public int bonusLife;
     [HideInInspector]
