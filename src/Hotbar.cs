@@ -78,14 +78,20 @@ public class Hotbar : MonoBehaviour
 
 	public virtual void Update()
 	{
-		// Nothing while a window or a dialogue has paused the skills, the mouse is on the menu strip
-		// or on the bar, or the cursor shows an object to click.
-		if (!scriptSkills.canShoot || !canShootFromIGM || sourisSurBarre || !Curseur.CanShoot())
+		// Nothing while a window or a dialogue has paused the skills. A click does nothing either
+		// while the mouse is on the menu strip or on the bar, or the cursor shows an object to
+		// click: the click is for them.
+		if (!scriptSkills.canShoot)
 		{
 			return;
 		}
+		bool clicLibre = canShootFromIGM && !sourisSurBarre && Curseur.CanShoot();
 		for (int i = 0; i < typeCase.Length; i++)
 		{
+			if (InputC.touches[8 + i] >= KeyCode.Mouse0 && InputC.touches[8 + i] <= KeyCode.Mouse6 && !clicLibre)
+			{
+				continue;
+			}
 			if (typeCase[i] == "Skill" && InputC.isInput[8 + i])
 			{
 				Lancer(i);

@@ -515,12 +515,15 @@ namespace UnityEngine
 		{
 			foreach (GameObject go in SceneObjects())
 				if (go.transform.parent == null && !go.keptOnLoad) DestroyNow(go);
+			if (!levels.Contains(name)) levels.Add(name);
 			Application.loadedLevelName = name;
 			Application.loadedLevel = levels.IndexOf(name);
 			Time.levelLoadTime = Time.time;
 			Build(() => { if (sceneBuilder != null) sceneBuilder(name); });
-			foreach (GameObject go in SceneObjects())
-				if (go.activeInHierarchy) Send(go, "OnLevelWasLoaded", Application.loadedLevel, true);
+			// As Unity, the scene loaded at start-up gets no OnLevelWasLoaded.
+			if (Time.frameCount > 0)
+				foreach (GameObject go in SceneObjects())
+					if (go.activeInHierarchy) Send(go, "OnLevelWasLoaded", Application.loadedLevel, true);
 		}
 
 		// ---- the frame ----
@@ -554,6 +557,10 @@ namespace UnityEngine
 					Call(b, "OnGUI");
 					GUI.EndBehaviour(b);
 				}
+			foreach (GameObject go in SceneObjects())
+				if (go.activeInHierarchy)
+					foreach (Component c in go.components)
+						if (c is GUIText && ((GUIText)c).enabled && ((GUIText)c).text != "") GUI.RecordText((GUIText)c);
 			GUI.EndFrame();
 			ResumeCoroutines(Phase.EndOfFrame);
 			while (destroyQueue.Count > 0)
@@ -645,7 +652,11 @@ namespace UnityEngine
 		}
 		public static void LogException(Exception e)
 		{
-			string at = e.StackTrace == null ? "" : e.StackTrace.Split('\n')[0].Trim();
+			while (e is System.Reflection.TargetInvocationException && e.InnerException != null) e = e.InnerException;
+			string[] frames = e.StackTrace == null ? new string[0] : e.StackTrace.Split('\n');
+			string at = frames.Length == 0 ? "" : frames[0].Trim();
+			foreach (string f in frames)
+				if (f.Contains("/src/")) { if (f.Trim() != at) at += " <- " + f.Trim(); break; }
 			Engine.errors.Add(e.GetType().Name + ": " + e.Message + " " + at);
 			Engine.output.WriteLine("Exception: " + e.GetType().Name + ": " + e.Message + " " + at);
 		}

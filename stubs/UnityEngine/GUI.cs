@@ -15,7 +15,7 @@ namespace UnityEngine
 		internal MonoBehaviour owner;
 		internal int ordinal;
 		internal bool clickable;
-		public override string ToString() { return kind + " \"" + text + "\" @" + rect; }
+		public override string ToString() { return kind + " \"" + text.Replace("\n", "\\n") + "\" @" + rect; }
 	}
 
 	public enum ScaleMode { StretchToFill, ScaleAndCrop, ScaleToFit }
@@ -174,7 +174,7 @@ namespace UnityEngine
 		{
 			StringBuilder sb = new StringBuilder();
 			foreach (GUIRecord r in last)
-				if (r.text != "" || r.clickable) sb.AppendLine(r.ToString());
+				if ((r.text != "" && !(r.kind == "Texture" && r.text == "[image]")) || r.clickable) sb.AppendLine(r.ToString());
 			return sb.ToString();
 		}
 
@@ -243,6 +243,12 @@ namespace UnityEngine
 			clickTarget = null; sliderPoint = null;
 			if (typedText != null && !frame.Exists(r => r.kind == "TextField")) typedText = null;
 			last = frame;
+		}
+
+		internal static void RecordText(GUIText t)
+		{
+			Vector3 p = t.transform.position;
+			frame.Add(new GUIRecord { kind = "GUIText", text = t.text, rect = new Rect(p.x * Screen.width + t.pixelOffset.x, (1f - p.y) * Screen.height - t.pixelOffset.y, 0, 0) });
 		}
 
 		static GUIRecord Record(string kind, Rect r, string text, bool clickable)

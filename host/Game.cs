@@ -1,0 +1,199 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using UnityEngine;
+
+/// <summary>
+/// Does Unity's part for the game's scripts: builds the objects that the scenes and prefabs would
+/// hold (art fields get blank placeholders) and loads the first scene.
+/// </summary>
+public static class Game
+{
+	public const int ArtArrayLength = 40;
+	public static GameObject playerPrefab, spawnerPrefab;
+	static readonly Dictionary<string, GameObject> prefabs = new Dictionary<string, GameObject>();
+
+	/// <summary>Starts the game as Unity would: the MainMenu scene and its first frame.</summary>
+	public static void Start()
+	{
+		Engine.Reset();
+		prefabs.Clear();
+		Engine.levels = new List<string> { "MainMenu", "AcademieMage", "Horn", "WLBStart", "DM-Forts" };
+		Engine.sceneBuilder = BuildScene;
+		playerPrefab = PlayerPrefab();
+		spawnerPrefab = SpawnerPrefab(false);
+		Engine.LoadLevel("MainMenu");
+		Engine.Frame();
+	}
+
+	// ---- scenes ----
+	static void BuildScene(string level)
+	{
+		MainCamera();
+		if (level == "MainMenu")
+		{
+			GameObject menu = Place("- MainMenu", "Untagged", Vector3.zero, typeof(MainMenu), typeof(Timer), typeof(SaveLoad));
+			menu.GetComponent<MainMenu>().spawner = spawnerPrefab;
+			GameObject music = Place("- Music", "Untagged", Vector3.zero, typeof(Music), typeof(AudioSource));
+			music.GetComponent<AudioSource>().playOnAwake = false;
+		}
+		else
+		{
+			GameObject spawner = Place("- Spawner", "Untagged", Vector3.zero, typeof(Spawner));
+			spawner.GetComponent<Spawner>().playerPrefab = playerPrefab;
+			spawner.GetComponent<Spawner>().fromMenu = true;
+		}
+	}
+
+	static void MainCamera()
+	{
+		GameObject cam = Place("Main Camera", "MainCamera", new Vector3(0, 100, 0), typeof(Camera), typeof(CameraPlayer), typeof(AudioListener));
+		cam.transform.eulerAngles = new Vector3(90, 0, 0);
+	}
+
+	/// <summary>A scene object with its components, art placeholders, a renderer and a collider.</summary>
+	public static GameObject Place(string name, string tag, Vector3 position, params Type[] components)
+	{
+		GameObject go = new GameObject(name) { tag = tag };
+		go.transform.position = position;
+		Equip(go, components);
+		return go;
+	}
+
+	static void Equip(GameObject go, Type[] components)
+	{
+		foreach (Type t in components) go.AddComponent(t);
+		foreach (Component c in go.GetComponents(typeof(Component))) Fill(c);
+	}
+
+	// ---- prefabs ----
+	static GameObject Prefab(string name, params Type[] components)
+	{
+		GameObject go = Engine.CreatePrefab(name);
+		Equip(go, components);
+		return go;
+	}
+
+	static GameObject Child(GameObject parent, string name, params Type[] components)
+	{
+		GameObject go = Engine.CreatePrefab(name);
+		go.transform.parent = parent.transform;
+		go.transform.localPosition = Vector3.zero;
+		Equip(go, components);
+		return go;
+	}
+
+	static GameObject SpawnerPrefab(bool fromMenu)
+	{
+		GameObject go = Prefab("- Spawner", typeof(Spawner));
+		go.GetComponent<Spawner>().playerPrefab = playerPrefab;
+		go.GetComponent<Spawner>().fromMenu = fromMenu;
+		return go;
+	}
+
+	static readonly Type[] playerComponents =
+	{
+		typeof(StatsPlayer), typeof(Switches), typeof(Inventory), typeof(InfoItem), typeof(InputC), typeof(Hotbar), typeof(Timer),
+		typeof(TimeSotm), typeof(MainMenu), typeof(InGameGUI), typeof(SaveLoad), typeof(InfoQuest), typeof(Skills), typeof(Deplacement),
+		typeof(Classes), typeof(_Script.Equipement), typeof(GameMaster), typeof(AudioPlayer), typeof(CurseurSouris), typeof(MessageDisplay),
+		typeof(MessageDisplayOverHead), typeof(Artisanat), typeof(DevPannel), typeof(firstPlay), typeof(CorpsPieces),
+		typeof(Rigidbody), typeof(AudioSource), typeof(CapsuleCollider), typeof(MeshRenderer),
+	};
+
+	static GameObject PlayerPrefab()
+	{
+		GameObject p = Prefab("- Player", playerComponents);
+		p.tag = "Player";
+		p.layer = 8;
+		p.GetComponent<MainMenu>().onPlayer = true;
+		p.GetComponent<SaveLoad>().onPlayer = true;
+		p.GetComponent<MainMenu>().displayed = false;
+		p.GetComponent<AudioSource>().playOnAwake = false;
+		p.GetComponent<Inventory>().inventaireCoffrePerso = new[] { "", "", "", "", "", "", "", "", "", "", "", "" };
+		GameObject action = Child(p, "ActionField", typeof(SphereCollider));
+		action.layer = 8;
+		action.GetComponent<SphereCollider>().isTrigger = true;
+		action.GetComponent<SphereCollider>().radius = 3f;
+		Child(p, "Lumière", typeof(Light));
+		GameObject corps = Child(p, "CorpsPieces");
+		CorpsPieces pieces = p.GetComponent<CorpsPieces>();
+		foreach (FieldInfo f in typeof(CorpsPieces).GetFields())
+			if (f.FieldType == typeof(GameObject)) f.SetValue(pieces, Child(corps, f.Name, typeof(MeshRenderer)));
+		foreach (Component c in p.GetComponents(typeof(MonoBehaviour))) PrefabFields(c);
+		return p;
+	}
+
+	/// <summary>The prefabs that a component's GameObject fields name: each a blank object with what its users look up.</summary>
+	static void PrefabFields(Component c)
+	{
+		foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
+		{
+			if (f.FieldType == typeof(GameObject) && (GameObject)f.GetValue(c) == null)
+				f.SetValue(c, NamedPrefab(f.Name));
+			else if (f.FieldType == typeof(GameObject[]) && f.GetValue(c) == null)
+				f.SetValue(c, new GameObject[0]);
+		}
+	}
+
+	static readonly HashSet<string> projectiles = new HashSet<string>
+	{
+		"arrow", "knockArrow", "daggerHit", "knife", "fireball", "fireballRound", "fireWallPart", "iceBolt", "freezeBolt",
+		"patinoire", "vortex", "thunderBolt", "orage",
+	};
+
+	public static GameObject NamedPrefab(string name)
+	{
+		GameObject go;
+		if (prefabs.TryGetValue(name, out go)) return go;
+		if (projectiles.Contains(name))
+		{
+			go = Prefab(name, typeof(Projectile), typeof(SphereCollider), typeof(Rigidbody), typeof(MeshRenderer));
+			go.GetComponent<SphereCollider>().isTrigger = true;
+			go.GetComponent<Rigidbody>().isKinematic = true;
+		}
+		else if (name == "textGUI")
+			go = Prefab(name, typeof(GUIText), typeof(TextOverObject));
+		else
+			go = Prefab(name, typeof(MeshRenderer));
+		prefabs[name] = go;
+		return go;
+	}
+
+	// ---- blank art ----
+	static bool Art(Type t)
+	{
+		return typeof(Texture).IsAssignableFrom(t) || t == typeof(AudioClip) || t == typeof(Material) || t == typeof(GUISkin) || t == typeof(Font);
+	}
+
+	static UnityEngine.Object Blank(Type t, string name)
+	{
+		if (t == typeof(AudioClip)) return new AudioClip { name = name };
+		if (t == typeof(Material)) return new Material((Shader)null);
+		if (t == typeof(GUISkin)) return ScriptableObject.CreateInstance<GUISkin>();
+		if (t == typeof(Font)) return new Font();
+		return new Texture2D(1, 1);
+	}
+
+	/// <summary>Gives every art field of a component that the scene would fill a blank placeholder (sounds are named after their field).</summary>
+	public static void Fill(Component c)
+	{
+		if (c is Renderer && ((Renderer)c).sharedMaterial == null) ((Renderer)c).sharedMaterial = new Material((Shader)null);
+		foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
+		{
+			Type t = f.FieldType;
+			string name = c.GetType().Name + "." + f.Name;
+			if (Art(t))
+			{
+				if ((UnityEngine.Object)f.GetValue(c) == null) f.SetValue(c, Blank(t, name));
+			}
+			else if (t.IsArray && Art(t.GetElementType()))
+			{
+				System.Array a = (System.Array)f.GetValue(c);
+				if (a == null || a.Length == 0) a = System.Array.CreateInstance(t.GetElementType(), ArtArrayLength);
+				for (int i = 0; i < a.Length; i++)
+					if ((UnityEngine.Object)a.GetValue(i) == null) a.SetValue(Blank(t.GetElementType(), name + "[" + i + "]"), i);
+				f.SetValue(c, a);
+			}
+		}
+	}
+}
