@@ -93,7 +93,7 @@ public static class Game
 
 	static readonly Type[] playerComponents =
 	{
-		typeof(StatsPlayer), typeof(Switches), typeof(Inventory), typeof(InfoItem), typeof(InputC), typeof(Hotbar), typeof(Timer),
+		typeof(InputC), typeof(StatsPlayer), typeof(Switches), typeof(Inventory), typeof(InfoItem), typeof(Hotbar), typeof(Timer),
 		typeof(TimeSotm), typeof(MainMenu), typeof(InGameGUI), typeof(SaveLoad), typeof(InfoQuest), typeof(Skills), typeof(Deplacement),
 		typeof(Classes), typeof(_Script.Equipement), typeof(GameMaster), typeof(AudioPlayer), typeof(CurseurSouris), typeof(MessageDisplay),
 		typeof(MessageDisplayOverHead), typeof(Artisanat), typeof(DevPannel), typeof(firstPlay), typeof(CorpsPieces),
