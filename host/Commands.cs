@@ -50,7 +50,11 @@ public static class Commands
 					Engine.Frame();
 					break;
 				case "spawn": Spawn(w); break;
-				case "set": Set(w[1], w[2], string.Join(" ", w.Skip(3))); break;
+				case "set":
+					int m = System.Array.FindIndex(w, 2, x => x.Contains("."));
+					Set(string.Join(" ", w.Skip(1).Take(m - 1)), w[m], string.Join(" ", w.Skip(m + 1)));
+					break;
+				case "get": Get(string.Join(" ", w.Skip(1).Take(w.Length - 2)), w[w.Length - 1]); break;
 				case "screen": Say(GUI.ScreenText().TrimEnd()); break;
 				case "objects": Objects(); break;
 				default: Say("unknown command " + w[0]); break;
@@ -85,7 +89,7 @@ public static class Commands
 	{
 		Type[] types = w.Skip(5).Select(ComponentType).ToArray();
 		GameObject go = null;
-		Engine.Build(() => go = Game.Place(w[1], w[2], new Vector3(Float(w[3]), 0, Float(w[4])), types));
+		Engine.Build(() => Game.Typed(w[1], () => go = Game.Place(w[1], w[2], new Vector3(Float(w[3]), 0, Float(w[4])), types)));
 		Say("spawned " + go.name);
 	}
 
@@ -99,8 +103,31 @@ public static class Commands
 		if (c == null) throw new ArgumentException(objectName + " has no " + parts[0]);
 		FieldInfo f = c.GetType().GetField(parts[1], BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
 		if (f == null) throw new ArgumentException(parts[0] + " has no field " + parts[1]);
-		f.SetValue(c, Parse(f.FieldType, value));
+		// A value of a typed object is the scene's too: it is set again when the level loads again.
+		if (Game.IsTyped(objectName)) Game.Typed(objectName, () => f.SetValue(Find(objectName).GetComponent(c.GetType()), Parse(f.FieldType, value)));
+		else f.SetValue(c, Parse(f.FieldType, value));
 		Say(objectName + " " + member + " = " + value);
+	}
+
+	/// <summary>get OBJECT Component.field: prints a value of a scene object (arrays comma-separated, objects by name).</summary>
+	static void Get(string objectName, string member)
+	{
+		GameObject go = Find(objectName);
+		if (go == null) throw new ArgumentException("no object named " + objectName);
+		string[] parts = member.Split('.');
+		Component c = go.GetComponent(ComponentType(parts[0]));
+		if (c == null) throw new ArgumentException(objectName + " has no " + parts[0]);
+		FieldInfo f = c.GetType().GetField(parts[1], BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
+		if (f == null) throw new ArgumentException(parts[0] + " has no field " + parts[1]);
+		object v = f.GetValue(c);
+		string text = v is System.Array ? string.Join(",", ((System.Array)v).Cast<object>().Select(Show)) : Show(v);
+		Say(objectName + " " + member + " = " + text);
+	}
+
+	static string Show(object v)
+	{
+		if (v is UnityEngine.Object) return (UnityEngine.Object)v ? ((UnityEngine.Object)v).name : "null";
+		return Convert.ToString(v, CultureInfo.InvariantCulture) ?? "null";
 	}
 
 	static object Parse(Type t, string value)
@@ -115,7 +142,7 @@ public static class Commands
 		if (t == typeof(string)) return value;
 		if (t == typeof(bool)) return bool.Parse(value);
 		if (t.IsEnum) return Enum.Parse(t, value);
-		if (t == typeof(GameObject)) return Find(value);
+		if (t == typeof(GameObject)) return Find(value) ?? Game.NamedPrefab(value); // a scene object, else a prefab of that name
 		if (t == typeof(Transform)) return Find(value).transform;
 		if (t == typeof(Vector3) || t == typeof(Vector2))
 		{

@@ -12,12 +12,17 @@ public static class Game
 	public const int ArtArrayLength = 40;
 	public static GameObject playerPrefab, spawnerPrefab;
 	static readonly Dictionary<string, GameObject> prefabs = new Dictionary<string, GameObject>();
+	/// <summary>What the typed commands placed in each level (spawn, then set): the level holds it again each time it loads.</summary>
+	public static readonly Dictionary<string, List<Action>> typedObjects = new Dictionary<string, List<Action>>();
+	static readonly HashSet<string> typedNames = new HashSet<string>();
 
 	/// <summary>Starts the game as Unity would: the MainMenu scene and its first frame.</summary>
 	public static void Start()
 	{
 		Engine.Reset();
 		prefabs.Clear();
+		typedObjects.Clear();
+		typedNames.Clear();
 		Engine.levels = new List<string> { "MainMenu", "AcademieMage", "Horn", "WLBStart", "DM-Forts" };
 		Engine.sceneBuilder = BuildScene;
 		playerPrefab = PlayerPrefab();
@@ -43,7 +48,23 @@ public static class Game
 			spawner.GetComponent<Spawner>().playerPrefab = playerPrefab;
 			spawner.GetComponent<Spawner>().fromMenu = true;
 		}
+		List<Action> typed;
+		if (typedObjects.TryGetValue(level, out typed))
+			foreach (Action a in typed) a();
 	}
+
+	/// <summary>Does a typed placing (or a value of a typed object) and keeps it in the running level.</summary>
+	public static void Typed(string name, Action a)
+	{
+		typedNames.Add(Application.loadedLevelName + "/" + name);
+		List<Action> typed;
+		if (!typedObjects.TryGetValue(Application.loadedLevelName, out typed))
+			typedObjects[Application.loadedLevelName] = typed = new List<Action>();
+		typed.Add(a);
+		a();
+	}
+
+	public static bool IsTyped(string name) { return typedNames.Contains(Application.loadedLevelName + "/" + name); }
 
 	static void MainCamera()
 	{
@@ -94,10 +115,10 @@ public static class Game
 	static readonly Type[] playerComponents =
 	{
 		typeof(InputC), typeof(StatsPlayer), typeof(Switches), typeof(Inventory), typeof(InfoItem), typeof(Hotbar), typeof(Timer),
-		typeof(TimeSotm), typeof(MainMenu), typeof(InGameGUI), typeof(SaveLoad), typeof(InfoQuest), typeof(Skills), typeof(Deplacement),
-		typeof(Classes), typeof(_Script.Equipement), typeof(GameMaster), typeof(AudioPlayer), typeof(CurseurSouris), typeof(MessageDisplay),
+		typeof(TimeSotm), typeof(MainMenu), typeof(InGameGUI), typeof(SaveLoad), typeof(InfoQuest), typeof(Classes), typeof(Skills),
+		typeof(Deplacement), typeof(_Script.Equipement), typeof(GameMaster), typeof(AudioPlayer), typeof(CurseurSouris), typeof(MessageDisplay),
 		typeof(MessageDisplayOverHead), typeof(Artisanat), typeof(DevPannel), typeof(firstPlay), typeof(CorpsPieces),
-		typeof(Rigidbody), typeof(AudioSource), typeof(CapsuleCollider), typeof(MeshRenderer),
+		typeof(Rigidbody), typeof(AudioSource), typeof(CapsuleCollider), typeof(MeshRenderer), typeof(Animation),
 	};
 
 	static GameObject PlayerPrefab()
@@ -108,7 +129,11 @@ public static class Game
 		p.GetComponent<MainMenu>().onPlayer = true;
 		p.GetComponent<SaveLoad>().onPlayer = true;
 		p.GetComponent<MainMenu>().displayed = false;
+		p.GetComponent<Deplacement>().canMove = true;
 		p.GetComponent<AudioSource>().playOnAwake = false;
+		// The body reaches the height the scenes' shots fly at (traps shoot at 3).
+		p.GetComponent<CapsuleCollider>().center = new Vector3(0, 1.5f, 0);
+		p.GetComponent<CapsuleCollider>().height = 4;
 		p.GetComponent<Inventory>().inventaireCoffrePerso = new[] { "", "", "", "", "", "", "", "", "", "", "", "" };
 		GameObject action = Child(p, "ActionField", typeof(SphereCollider));
 		action.layer = 8;
@@ -123,12 +148,16 @@ public static class Game
 		return p;
 	}
 
+	/// <summary>The player's fields that name prefabs (the others hold what the game sets while it runs).</summary>
+	static readonly string[] playerPrefabFields = { "textGUI", "corpsMulti", "icePrison", "fireShieldGO", "sacButin", "dropBag" };
+
 	/// <summary>The prefabs that a component's GameObject fields name: each a blank object with what its users look up.</summary>
 	static void PrefabFields(Component c)
 	{
 		foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
 		{
-			if (f.FieldType == typeof(GameObject) && (GameObject)f.GetValue(c) == null)
+			bool prefab = c is Skills || System.Array.IndexOf(playerPrefabFields, f.Name) >= 0;
+			if (prefab && f.FieldType == typeof(GameObject) && (GameObject)f.GetValue(c) == null)
 				f.SetValue(c, NamedPrefab(f.Name));
 			else if (f.FieldType == typeof(GameObject[]) && f.GetValue(c) == null)
 				f.SetValue(c, new GameObject[0]);
@@ -194,6 +223,9 @@ public static class Game
 					if ((UnityEngine.Object)a.GetValue(i) == null) a.SetValue(Blank(t.GetElementType(), name + "[" + i + "]"), i);
 				f.SetValue(c, a);
 			}
+			// As Unity's serializer: a public string or array is never null in a scene or prefab.
+			else if (t == typeof(string) && f.GetValue(c) == null) f.SetValue(c, "");
+			else if (t.IsArray && f.GetValue(c) == null) f.SetValue(c, System.Array.CreateInstance(t.GetElementType(), 0));
 		}
 	}
 }
