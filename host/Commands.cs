@@ -93,35 +93,40 @@ public static class Commands
 		Say("spawned " + go.name);
 	}
 
-	/// <summary>set OBJECT Component.field VALUE: an inspector value of a scene object.</summary>
+	/// <summary>set OBJECT Component.field VALUE: an inspector value of a scene object (a field, or a property such as enabled).</summary>
 	static void Set(string objectName, string member, string value)
 	{
-		GameObject go = Find(objectName);
-		if (go == null) throw new ArgumentException("no object named " + objectName);
-		string[] parts = member.Split('.');
-		Component c = go.GetComponent(ComponentType(parts[0]));
-		if (c == null) throw new ArgumentException(objectName + " has no " + parts[0]);
-		FieldInfo f = c.GetType().GetField(parts[1], BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
-		if (f == null) throw new ArgumentException(parts[0] + " has no field " + parts[1]);
+		Component c;
+		MemberInfo f = Member(objectName, member, out c);
+		Type t = f is FieldInfo ? ((FieldInfo)f).FieldType : ((PropertyInfo)f).PropertyType;
+		Action<Component> apply = x => { if (f is FieldInfo) ((FieldInfo)f).SetValue(x, Parse(t, value)); else ((PropertyInfo)f).SetValue(x, Parse(t, value)); };
 		// A value of a typed object is the scene's too: it is set again when the level loads again.
-		if (Game.IsTyped(objectName)) Game.Typed(objectName, () => f.SetValue(Find(objectName).GetComponent(c.GetType()), Parse(f.FieldType, value)));
-		else f.SetValue(c, Parse(f.FieldType, value));
+		if (Game.IsTyped(objectName)) Game.Typed(objectName, () => apply(Find(objectName).GetComponent(c.GetType())));
+		else apply(c);
 		Say(objectName + " " + member + " = " + value);
 	}
 
 	/// <summary>get OBJECT Component.field: prints a value of a scene object (arrays comma-separated, objects by name).</summary>
 	static void Get(string objectName, string member)
 	{
+		Component c;
+		MemberInfo f = Member(objectName, member, out c);
+		object v = f is FieldInfo ? ((FieldInfo)f).GetValue(c) : ((PropertyInfo)f).GetValue(c);
+		string text = v is System.Array ? string.Join(",", ((System.Array)v).Cast<object>().Select(Show)) : Show(v);
+		Say(objectName + " " + member + " = " + text);
+	}
+
+	static MemberInfo Member(string objectName, string member, out Component c)
+	{
 		GameObject go = Find(objectName);
 		if (go == null) throw new ArgumentException("no object named " + objectName);
 		string[] parts = member.Split('.');
-		Component c = go.GetComponent(ComponentType(parts[0]));
+		c = go.GetComponent(ComponentType(parts[0]));
 		if (c == null) throw new ArgumentException(objectName + " has no " + parts[0]);
-		FieldInfo f = c.GetType().GetField(parts[1], BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
+		BindingFlags flags = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
+		MemberInfo f = (MemberInfo)c.GetType().GetField(parts[1], flags) ?? c.GetType().GetProperty(parts[1], flags);
 		if (f == null) throw new ArgumentException(parts[0] + " has no field " + parts[1]);
-		object v = f.GetValue(c);
-		string text = v is System.Array ? string.Join(",", ((System.Array)v).Cast<object>().Select(Show)) : Show(v);
-		Say(objectName + " " + member + " = " + text);
+		return f;
 	}
 
 	static string Show(object v)

@@ -239,6 +239,11 @@ public class Conditions : MonoBehaviour {
 		else if(!VerifyKeys())
 				return false;
 		
+		// The keys are taken once, when the object acts.
+		if(destroyKeys)
+			for(var i = 0 ; i < inventoryKey.Length ; i++)
+				Inventaire.RetirerObjet(inventoryKey[i]);
+		
 		// Runs only after every check passed; each attached behaviour is triggered in this order,
 		// and an object may carry several of them.
 		if(GetComponent(typeof(TriggerSwitches)))
@@ -304,20 +309,12 @@ public class Conditions : MonoBehaviour {
 		return true;
 	}
 	
-	/// <summary>
-	/// Keys are checked and, with destroyKeys, removed in one pass, so if a later key is missing
-	/// the earlier ones are already gone from the inventory although access is refused.
-	/// </summary>
 	public virtual bool VerifyKeys (){
 		
 		for(var i = 0 ; i < inventoryKey.Length ; i++)
 		{
 			if(!Inventaire.Possede(inventoryKey[i]))
 				return false;
-	
-			if(destroyKeys)
-				Inventaire.RetirerObjet(inventoryKey[i]);
-	
 		}
 		return true;
 	}
