@@ -112,7 +112,7 @@ public static class Commands
 		Component c;
 		MemberInfo f = Member(objectName, member, out c);
 		object v = f is FieldInfo ? ((FieldInfo)f).GetValue(c) : ((PropertyInfo)f).GetValue(c);
-		string text = v is System.Array ? string.Join(",", ((System.Array)v).Cast<object>().Select(Show)) : Show(v);
+		string text = v is System.Collections.IEnumerable && !(v is string) && !(v is UnityEngine.Object) ? string.Join(",", ((System.Collections.IEnumerable)v).Cast<object>().Select(Show)) : Show(v);
 		Say(objectName + " " + member + " = " + text);
 	}
 
@@ -145,6 +145,7 @@ public static class Commands
 			return a;
 		}
 		if (t == typeof(string)) return value;
+		if (value == "" && typeof(UnityEngine.Object).IsAssignableFrom(t)) return null; // an empty inspector slot
 		if (t == typeof(bool)) return bool.Parse(value);
 		if (t.IsEnum) return Enum.Parse(t, value);
 		if (t == typeof(GameObject)) return Find(value) ?? Game.NamedPrefab(value); // a scene object, else a prefab of that name
