@@ -54,6 +54,7 @@ public static class Commands
 					int m = System.Array.FindIndex(w, 2, x => x.Contains("."));
 					Set(string.Join(" ", w.Skip(1).Take(m - 1)), w[m], string.Join(" ", w.Skip(m + 1)));
 					break;
+				case "get": Get(string.Join(" ", w.Skip(1).Take(w.Length - 2)), w[w.Length - 1]); break;
 				case "screen": Say(GUI.ScreenText().TrimEnd()); break;
 				case "objects": Objects(); break;
 				default: Say("unknown command " + w[0]); break;
@@ -88,22 +89,50 @@ public static class Commands
 	{
 		Type[] types = w.Skip(5).Select(ComponentType).ToArray();
 		GameObject go = null;
-		Engine.Build(() => go = Game.Place(w[1], w[2], new Vector3(Float(w[3]), 0, Float(w[4])), types));
+		Engine.Build(() => Game.Typed(w[1], () => go = Game.Place(w[1], w[2], new Vector3(Float(w[3]), 0, Float(w[4])), types)));
 		Say("spawned " + go.name);
 	}
 
-	/// <summary>set OBJECT Component.field VALUE: an inspector value of a scene object.</summary>
+	/// <summary>set OBJECT Component.field VALUE: an inspector value of a scene object (a field, or a property such as enabled).</summary>
 	static void Set(string objectName, string member, string value)
+	{
+		Component c;
+		MemberInfo f = Member(objectName, member, out c);
+		Type t = f is FieldInfo ? ((FieldInfo)f).FieldType : ((PropertyInfo)f).PropertyType;
+		Action<Component> apply = x => { if (f is FieldInfo) ((FieldInfo)f).SetValue(x, Parse(t, value)); else ((PropertyInfo)f).SetValue(x, Parse(t, value)); };
+		// A value of a typed object is the scene's too: it is set again when the level loads again.
+		if (Game.IsTyped(objectName)) Game.Typed(objectName, () => apply(Find(objectName).GetComponent(c.GetType())));
+		else apply(c);
+		Say(objectName + " " + member + " = " + value);
+	}
+
+	/// <summary>get OBJECT Component.field: prints a value of a scene object (arrays comma-separated, objects by name).</summary>
+	static void Get(string objectName, string member)
+	{
+		Component c;
+		MemberInfo f = Member(objectName, member, out c);
+		object v = f is FieldInfo ? ((FieldInfo)f).GetValue(c) : ((PropertyInfo)f).GetValue(c);
+		string text = v is System.Collections.IEnumerable && !(v is string) && !(v is UnityEngine.Object) ? string.Join(",", ((System.Collections.IEnumerable)v).Cast<object>().Select(Show)) : Show(v);
+		Say(objectName + " " + member + " = " + text);
+	}
+
+	static MemberInfo Member(string objectName, string member, out Component c)
 	{
 		GameObject go = Find(objectName);
 		if (go == null) throw new ArgumentException("no object named " + objectName);
 		string[] parts = member.Split('.');
-		Component c = go.GetComponent(ComponentType(parts[0]));
+		c = go.GetComponent(ComponentType(parts[0]));
 		if (c == null) throw new ArgumentException(objectName + " has no " + parts[0]);
-		FieldInfo f = c.GetType().GetField(parts[1], BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
+		BindingFlags flags = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
+		MemberInfo f = (MemberInfo)c.GetType().GetField(parts[1], flags) ?? c.GetType().GetProperty(parts[1], flags);
 		if (f == null) throw new ArgumentException(parts[0] + " has no field " + parts[1]);
-		f.SetValue(c, Parse(f.FieldType, value));
-		Say(objectName + " " + member + " = " + value);
+		return f;
+	}
+
+	static string Show(object v)
+	{
+		if (v is UnityEngine.Object) return (UnityEngine.Object)v ? ((UnityEngine.Object)v).name : "null";
+		return Convert.ToString(v, CultureInfo.InvariantCulture) ?? "null";
 	}
 
 	static object Parse(Type t, string value)
@@ -116,9 +145,10 @@ public static class Commands
 			return a;
 		}
 		if (t == typeof(string)) return value;
+		if (value == "" && typeof(UnityEngine.Object).IsAssignableFrom(t)) return null; // an empty inspector slot
 		if (t == typeof(bool)) return bool.Parse(value);
 		if (t.IsEnum) return Enum.Parse(t, value);
-		if (t == typeof(GameObject)) return Find(value);
+		if (t == typeof(GameObject)) return Find(value) ?? Game.NamedPrefab(value); // a scene object, else a prefab of that name
 		if (t == typeof(Transform)) return Find(value).transform;
 		if (t == typeof(Vector3) || t == typeof(Vector2))
 		{

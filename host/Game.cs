@@ -12,12 +12,17 @@ public static class Game
 	public const int ArtArrayLength = 40;
 	public static GameObject playerPrefab, spawnerPrefab;
 	static readonly Dictionary<string, GameObject> prefabs = new Dictionary<string, GameObject>();
+	/// <summary>What the typed commands placed in each level (spawn, then set): the level holds it again each time it loads.</summary>
+	public static readonly Dictionary<string, List<Action>> typedObjects = new Dictionary<string, List<Action>>();
+	static readonly HashSet<string> typedNames = new HashSet<string>();
 
 	/// <summary>Starts the game as Unity would: the MainMenu scene and its first frame.</summary>
 	public static void Start()
 	{
 		Engine.Reset();
 		prefabs.Clear();
+		typedObjects.Clear();
+		typedNames.Clear();
 		Engine.levels = new List<string> { "MainMenu", "AcademieMage", "Horn", "WLBStart", "DM-Forts" };
 		Engine.sceneBuilder = BuildScene;
 		playerPrefab = PlayerPrefab();
@@ -43,7 +48,23 @@ public static class Game
 			spawner.GetComponent<Spawner>().playerPrefab = playerPrefab;
 			spawner.GetComponent<Spawner>().fromMenu = true;
 		}
+		List<Action> typed;
+		if (typedObjects.TryGetValue(level, out typed))
+			foreach (Action a in typed) a();
 	}
+
+	/// <summary>Does a typed placing (or a value of a typed object) and keeps it in the running level.</summary>
+	public static void Typed(string name, Action a)
+	{
+		typedNames.Add(Application.loadedLevelName + "/" + name);
+		List<Action> typed;
+		if (!typedObjects.TryGetValue(Application.loadedLevelName, out typed))
+			typedObjects[Application.loadedLevelName] = typed = new List<Action>();
+		typed.Add(a);
+		a();
+	}
+
+	public static bool IsTyped(string name) { return typedNames.Contains(Application.loadedLevelName + "/" + name); }
 
 	static void MainCamera()
 	{
@@ -110,6 +131,9 @@ public static class Game
 		p.GetComponent<MainMenu>().displayed = false;
 		p.GetComponent<Deplacement>().canMove = true;
 		p.GetComponent<AudioSource>().playOnAwake = false;
+		// The body reaches the height the scenes' shots fly at (traps shoot at 3).
+		p.GetComponent<CapsuleCollider>().center = new Vector3(0, 1.5f, 0);
+		p.GetComponent<CapsuleCollider>().height = 4;
 		p.GetComponent<Inventory>().inventaireCoffrePerso = new[] { "", "", "", "", "", "", "", "", "", "", "", "" };
 		GameObject action = Child(p, "ActionField", typeof(SphereCollider));
 		action.layer = 8;
@@ -199,6 +223,9 @@ public static class Game
 					if ((UnityEngine.Object)a.GetValue(i) == null) a.SetValue(Blank(t.GetElementType(), name + "[" + i + "]"), i);
 				f.SetValue(c, a);
 			}
+			// As Unity's serializer: a public string or array is never null in a scene or prefab.
+			else if (t == typeof(string) && f.GetValue(c) == null) f.SetValue(c, "");
+			else if (t.IsArray && f.GetValue(c) == null) f.SetValue(c, System.Array.CreateInstance(t.GetElementType(), 0));
 		}
 	}
 }
