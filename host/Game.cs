@@ -36,13 +36,32 @@ public static class Game
 			menu.GetComponent<MainMenu>().spawner = spawnerPrefab;
 			GameObject music = Place("- Music", "Untagged", Vector3.zero, typeof(Music), typeof(AudioSource));
 			music.GetComponent<AudioSource>().playOnAwake = false;
+			Texture2D[] classes = new Texture2D[4];
+			for (int i = 0; i < classes.Length; i++) classes[i] = new Texture2D(1, 1) { name = "MainMenu.imagesClasses[" + i + "]" };
+			menu.GetComponent<MainMenu>().imagesClasses = classes;
 		}
+		else if (level == "DM-Forts")
+			Deathmatch();
 		else
 		{
 			GameObject spawner = Place("- Spawner", "Untagged", Vector3.zero, typeof(Spawner));
 			spawner.GetComponent<Spawner>().playerPrefab = playerPrefab;
 			spawner.GetComponent<Spawner>().fromMenu = true;
 		}
+	}
+
+	/// <summary>The deathmatch arena: the master Spawner that spawns the players and their cameras, and two spawn points face to face.</summary>
+	static void Deathmatch()
+	{
+		Spawner master = Place("- Spawner Master", "Untagged", Vector3.zero, typeof(Spawner)).GetComponent<Spawner>();
+		master.multiplayer = true;
+		master.multiMaster = true;
+		master.playerPrefab = playerPrefab;
+		master.cameraMulti = Prefab("cameraMulti", typeof(Camera), typeof(CameraPlayer));
+		master.icones = new[] { new Texture2D(1, 1), new Texture2D(1, 1) };
+		master.players = new GameObject[0];
+		Place("Spawn point 1", "Spawner", new Vector3(0, 0, 9));
+		Place("Spawn point 2", "Spawner", new Vector3(0, 0, -9));
 	}
 
 	static void MainCamera()

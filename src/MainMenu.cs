@@ -405,6 +405,12 @@ public class MainMenu : MonoBehaviour {
 		// Multiplayer
 		viesTime[0] = 3;// Joueur
 		viesTime[1] = 0;// AI
+		for (var i = 0; i < playerClass.Length; i++)
+		{
+			if (i <= 1)
+				playerClassActive[i] = true;
+			playerClass[i] = i;
+		}
 		// If the file is missing, these defaults stand. Any malformed line makes Parse throw.
 		LoadMultiplayerFile();
 
@@ -438,14 +444,6 @@ public class MainMenu : MonoBehaviour {
 		// GetLanguage must follow this line, or all the s* labels stay null.
 		language = PlayerPrefs.GetInt("Language", 0);
 		GetLanguage();
-
-		// Multiplayer
-		for (var i = 0; i < playerClass.Length; i++)
-		{
-			if (i <= 1)
-				playerClassActive[i] = true;
-			playerClass[i] = i;
-		}
 	}
 
 	public virtual void Update () {
