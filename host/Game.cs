@@ -93,8 +93,8 @@ public static class Game
 
 	static readonly Type[] playerComponents =
 	{
-		typeof(InputC), typeof(StatsPlayer), typeof(Switches), typeof(Inventory), typeof(InfoItem), typeof(Hotbar), typeof(Timer),
-		typeof(TimeSotm), typeof(MainMenu), typeof(InGameGUI), typeof(SaveLoad), typeof(InfoQuest), typeof(Classes), typeof(Skills),
+		typeof(InputC), typeof(Switches), typeof(Inventory), typeof(InfoItem), typeof(Hotbar), typeof(Timer),
+		typeof(TimeSotm), typeof(MainMenu), typeof(InGameGUI), typeof(SaveLoad), typeof(InfoQuest), typeof(Classes), typeof(StatsPlayer), typeof(Skills),
 		typeof(Deplacement), typeof(_Script.Equipement), typeof(GameMaster), typeof(AudioPlayer), typeof(CurseurSouris), typeof(MessageDisplay),
 		typeof(MessageDisplayOverHead), typeof(Artisanat), typeof(DevPannel), typeof(firstPlay), typeof(CorpsPieces),
 		typeof(Rigidbody), typeof(AudioSource), typeof(CapsuleCollider), typeof(MeshRenderer), typeof(Animation),
@@ -109,6 +109,7 @@ public static class Game
 		p.GetComponent<SaveLoad>().onPlayer = true;
 		p.GetComponent<MainMenu>().displayed = false;
 		p.GetComponent<Deplacement>().canMove = true;
+		p.GetComponent<Skills>().cacArcherSkills[0] = true;
 		p.GetComponent<AudioSource>().playOnAwake = false;
 		p.GetComponent<Inventory>().inventaireCoffrePerso = new[] { "", "", "", "", "", "", "", "", "", "", "", "" };
 		GameObject action = Child(p, "ActionField", typeof(SphereCollider));

@@ -538,9 +538,11 @@ namespace UnityEngine
 			while (Time.timeScale > 0f && Time.fixedTime + Time.fixedDeltaTime <= Time.time + 1e-4f)
 			{
 				Time.fixedTime += Time.fixedDeltaTime;
+				Time.inFixedStep = true;
 				CallAll("FixedUpdate");
 				Physics.Step(Time.fixedDeltaTime);
 				ResumeCoroutines(Phase.Fixed);
+				Time.inFixedStep = false;
 			}
 			Physics.MouseEvents();
 			RunStarts();
@@ -595,7 +597,10 @@ namespace UnityEngine
 	public static class Time
 	{
 		public static float time { get; private set; }
-		public static float deltaTime { get; private set; }
+		// inside FixedUpdate, Unity's deltaTime is the fixed step
+		public static float deltaTime { get { return inFixedStep ? fixedDeltaTime : frameDeltaTime; } private set { frameDeltaTime = value; } }
+		static float frameDeltaTime;
+		internal static bool inFixedStep;
 		public static float fixedDeltaTime = 0.02f;
 		public static float fixedTime { get; internal set; }
 		public static float timeScale = 1f;
