@@ -42,6 +42,7 @@ public static class Commands
 					else Say("no button or field shows \"" + rest + "\"");
 					break;
 				case "clickat": GUI.HostClickAt(Float(w[1]), Float(w[2])); Engine.Frame(); break;
+				case "mouse": Input.HostMouse(new Vector3(Float(w[1]), Screen.height - Float(w[2]), 0)); Engine.Frame(); break;
 				case "type": GUI.HostType(rest); Engine.Frame(); break;
 				case "clickon":
 					GameObject target = Find(rest);

@@ -91,10 +91,11 @@ public static class Game
 		return go;
 	}
 
+	// Classes sets the class before StatsPlayer and Skills start; Skills reads C before StatsPlayer opens the sheet (both toggle it)
 	static readonly Type[] playerComponents =
 	{
 		typeof(InputC), typeof(Switches), typeof(Inventory), typeof(InfoItem), typeof(Hotbar), typeof(Timer),
-		typeof(TimeSotm), typeof(MainMenu), typeof(InGameGUI), typeof(SaveLoad), typeof(InfoQuest), typeof(Classes), typeof(StatsPlayer), typeof(Skills),
+		typeof(TimeSotm), typeof(MainMenu), typeof(InGameGUI), typeof(SaveLoad), typeof(InfoQuest), typeof(Classes), typeof(Skills), typeof(StatsPlayer),
 		typeof(Deplacement), typeof(_Script.Equipement), typeof(GameMaster), typeof(AudioPlayer), typeof(CurseurSouris), typeof(MessageDisplay),
 		typeof(MessageDisplayOverHead), typeof(Artisanat), typeof(DevPannel), typeof(firstPlay), typeof(CorpsPieces),
 		typeof(Rigidbody), typeof(AudioSource), typeof(CapsuleCollider), typeof(MeshRenderer), typeof(Animation),
@@ -109,7 +110,10 @@ public static class Game
 		p.GetComponent<SaveLoad>().onPlayer = true;
 		p.GetComponent<MainMenu>().displayed = false;
 		p.GetComponent<Deplacement>().canMove = true;
+		// every class knows the simple strike that Skills.Start binds; Fire Danse throws in all directions (its tooltip); a corpse per class
 		p.GetComponent<Skills>().cacArcherSkills[0] = true;
+		p.GetComponent<Skills>().angleOnFireball = true;
+		p.GetComponent<StatsPlayer>().corps = new[] { NamedPrefab("corps0"), NamedPrefab("corps1"), NamedPrefab("corps2"), NamedPrefab("corps3") };
 		p.GetComponent<AudioSource>().playOnAwake = false;
 		p.GetComponent<Inventory>().inventaireCoffrePerso = new[] { "", "", "", "", "", "", "", "", "", "", "", "" };
 		GameObject action = Child(p, "ActionField", typeof(SphereCollider));
