@@ -174,6 +174,9 @@ public class PlayerTests
 			Assert.Equal(0, Get<StatsPlayer>().manaMax);
 			Assert.Equal(5, Get<StatsPlayer>().energie);
 			Assert.Equal(5, Get<Hotbar>().energieDispo);
+			Get<Skills>().StartCoroutine(Get<Skills>().SetClassMulti(1));
+			game.Run("wait 0.6");
+			Assert.Equal(new[] { "FireBall", "Patinoire", "Fireball" }, Get<Hotbar>().contenuCase.Take(3));
 		}
 	}
 
@@ -323,6 +326,11 @@ public class PlayerTests
 			game.Run("wait 3.1");
 			Assert.Equal(27f, Get<Deplacement>().speed);
 			Assert.False(Get<TimeSotm>().blind);
+			stats.fireShield = true;
+			stats.volonte = 15;
+			stats.TakeDamage(2, "Poison", null);
+			Assert.True(stats.fireShieldActive);
+			Assert.Equal(GameRun.Player.transform, GameObject.Find("fireShieldGO(Clone)").transform.parent);
 		}
 	}
 }
