@@ -148,8 +148,11 @@ public static class Game
 	static readonly HashSet<string> projectiles = new HashSet<string>
 	{
 		"arrow", "knockArrow", "daggerHit", "knife", "fireball", "fireballRound", "fireWallPart", "iceBolt", "freezeBolt",
-		"patinoire", "vortex", "thunderBolt", "orage",
+		"patinoire", "vortex", "thunderBolt", "orage", "piegeLoup",
 	};
+
+	/// <summary>The projectiles that a skill places where they stay (a wall, a rink, a storm, a trap).</summary>
+	static readonly HashSet<string> placed = new HashSet<string> { "fireWallPart", "patinoire", "orage", "piegeLoup" };
 
 	public static GameObject NamedPrefab(string name)
 	{
@@ -160,7 +163,10 @@ public static class Game
 			go = Prefab(name, typeof(Projectile), typeof(SphereCollider), typeof(Rigidbody), typeof(MeshRenderer));
 			go.GetComponent<SphereCollider>().isTrigger = true;
 			go.GetComponent<Rigidbody>().isKinematic = true;
+			if (placed.Contains(name)) go.GetComponent<Projectile>().speed = 0;
 		}
+		else if (name == "feuDeCamp")
+			go = Prefab(name, typeof(Crafting), typeof(MeshRenderer));
 		else if (name == "textGUI")
 			go = Prefab(name, typeof(GUIText), typeof(TextOverObject));
 		else
