@@ -164,6 +164,8 @@ public static class Game
 			go.GetComponent<SphereCollider>().isTrigger = true;
 			go.GetComponent<Rigidbody>().isKinematic = true;
 			if (placed.Contains(name)) go.GetComponent<Projectile>().speed = 0;
+			// Skills.Vortex gives its vortex no launcher and no faction: the prefab holds the player's factions
+			if (name == "vortex") go.GetComponent<Projectile>().playerFaction = go.GetComponent<Projectile>().npcFaction = true;
 		}
 		else if (name == "feuDeCamp")
 			go = Prefab(name, typeof(Crafting), typeof(MeshRenderer));
