@@ -131,10 +131,11 @@ public static class Game
 		return go;
 	}
 
+	// Classes sets the class before StatsPlayer and Skills start; Skills reads C before StatsPlayer opens the sheet (both toggle it)
 	static readonly Type[] playerComponents =
 	{
-		typeof(InputC), typeof(StatsPlayer), typeof(Switches), typeof(Inventory), typeof(InfoItem), typeof(Hotbar), typeof(Timer),
-		typeof(TimeSotm), typeof(MainMenu), typeof(InGameGUI), typeof(SaveLoad), typeof(InfoQuest), typeof(Classes), typeof(Skills),
+		typeof(InputC), typeof(Switches), typeof(Inventory), typeof(InfoItem), typeof(Hotbar), typeof(Timer),
+		typeof(TimeSotm), typeof(MainMenu), typeof(InGameGUI), typeof(SaveLoad), typeof(InfoQuest), typeof(Classes), typeof(Skills), typeof(StatsPlayer),
 		typeof(Deplacement), typeof(_Script.Equipement), typeof(GameMaster), typeof(AudioPlayer), typeof(CurseurSouris), typeof(MessageDisplay),
 		typeof(MessageDisplayOverHead), typeof(Artisanat), typeof(DevPannel), typeof(firstPlay), typeof(CorpsPieces),
 		typeof(Rigidbody), typeof(AudioSource), typeof(CapsuleCollider), typeof(MeshRenderer), typeof(Animation),
@@ -149,6 +150,10 @@ public static class Game
 		p.GetComponent<SaveLoad>().onPlayer = true;
 		p.GetComponent<MainMenu>().displayed = false;
 		p.GetComponent<Deplacement>().canMove = true;
+		// every class knows the simple strike that Skills.Start binds; Fire Danse throws in all directions (its tooltip); a corpse per class
+		p.GetComponent<Skills>().cacArcherSkills[0] = true;
+		p.GetComponent<Skills>().angleOnFireball = true;
+		p.GetComponent<StatsPlayer>().corps = new[] { NamedPrefab("corps0"), NamedPrefab("corps1"), NamedPrefab("corps2"), NamedPrefab("corps3") };
 		p.GetComponent<AudioSource>().playOnAwake = false;
 		// The body reaches the height the scenes' shots fly at (traps shoot at 3).
 		p.GetComponent<CapsuleCollider>().center = new Vector3(0, 1.5f, 0);
@@ -188,8 +193,11 @@ public static class Game
 	static readonly HashSet<string> projectiles = new HashSet<string>
 	{
 		"arrow", "knockArrow", "daggerHit", "knife", "fireball", "fireballRound", "fireWallPart", "iceBolt", "freezeBolt",
-		"patinoire", "vortex", "thunderBolt", "orage",
+		"patinoire", "vortex", "thunderBolt", "orage", "piegeLoup",
 	};
+
+	/// <summary>The projectiles that a skill places where they stay (a wall, a rink, a storm, a trap).</summary>
+	static readonly HashSet<string> placed = new HashSet<string> { "fireWallPart", "patinoire", "orage", "piegeLoup" };
 
 	public static GameObject NamedPrefab(string name)
 	{
@@ -200,7 +208,12 @@ public static class Game
 			go = Prefab(name, typeof(Projectile), typeof(SphereCollider), typeof(Rigidbody), typeof(MeshRenderer));
 			go.GetComponent<SphereCollider>().isTrigger = true;
 			go.GetComponent<Rigidbody>().isKinematic = true;
+			if (placed.Contains(name)) go.GetComponent<Projectile>().speed = 0;
+			// Skills.Vortex gives its vortex no launcher and no faction: the prefab holds the player's factions
+			if (name == "vortex") go.GetComponent<Projectile>().playerFaction = go.GetComponent<Projectile>().npcFaction = true;
 		}
+		else if (name == "feuDeCamp")
+			go = Prefab(name, typeof(Crafting), typeof(MeshRenderer));
 		else if (name == "textGUI")
 			go = Prefab(name, typeof(GUIText), typeof(TextOverObject));
 		else
