@@ -51,6 +51,7 @@ public static class Commands
 					break;
 				case "spawn": Spawn(w); break;
 				case "set": Set(w[1], w[2], string.Join(" ", w.Skip(3))); break;
+				case "menu": Menu(w[1], string.Join(" ", w.Skip(2))); break;
 				case "screen": Say(GUI.ScreenText().TrimEnd()); break;
 				case "objects": Objects(); break;
 				default: Say("unknown command " + w[0]); break;
@@ -101,6 +102,17 @@ public static class Commands
 		if (f == null) throw new ArgumentException(parts[0] + " has no field " + parts[1]);
 		f.SetValue(c, Parse(f.FieldType, value));
 		Say(objectName + " " + member + " = " + value);
+	}
+
+	/// <summary>menu Component ITEM: the item of the component's context menu (its [ContextMenu] method), on the scene's first such component.</summary>
+	static void Menu(string component, string item)
+	{
+		Component c = (Component)UnityEngine.Object.FindObjectOfType(ComponentType(component));
+		if (c == null) throw new ArgumentException("no " + component + " in the scene");
+		MethodInfo m = c.GetType().GetMethods().FirstOrDefault(x => x.GetCustomAttributes(typeof(ContextMenu), true).Any(a => ((ContextMenu)a).menuItem == item));
+		if (m == null) throw new ArgumentException(component + " has no menu item " + item);
+		m.Invoke(c, null);
+		Say(component + ": " + item);
 	}
 
 	static object Parse(Type t, string value)

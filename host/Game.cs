@@ -37,6 +37,10 @@ public static class Game
 			GameObject music = Place("- Music", "Untagged", Vector3.zero, typeof(Music), typeof(AudioSource));
 			music.GetComponent<AudioSource>().playOnAwake = false;
 		}
+		else if (level == "Donjon" || level == "Grotte")
+			Generators.Dungeon(level == "Grotte");
+		else if (level == "Village")
+			Generators.Town();
 		else
 		{
 			GameObject spawner = Place("- Spawner", "Untagged", Vector3.zero, typeof(Spawner));
@@ -128,6 +132,7 @@ public static class Game
 	{
 		foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
 		{
+			if (f.IsDefined(typeof(HideInInspector), false)) continue; // set at run time, never in a prefab
 			if (f.FieldType == typeof(GameObject) && (GameObject)f.GetValue(c) == null)
 				f.SetValue(c, NamedPrefab(f.Name));
 			else if (f.FieldType == typeof(GameObject[]) && f.GetValue(c) == null)

@@ -182,6 +182,9 @@ namespace UnityScript.Lang
 			for (int i = 0; i < parameters.Length; i++)
 			{
 				Type parameterType = parameters[i].ParameterType;
+				// Span overloads (WriteLine(ReadOnlySpan<char>)…) can't be invoked by reflection: UnityScript never saw them.
+				if (parameterType.IsByRefLike)
+					return -1;
 				if (i >= args.Length)
 				{
 					if (!parameters[i].IsOptional)
