@@ -584,10 +584,10 @@ public class GenerateurDialogues
         condition2 = IncreaseMatrix(condition2);
         condition3 = IncreaseMatrix(condition3);
         condition4 = IncreaseMatrix(condition4);
-        // Copies the current speaker's French name into slot blocEnCours+1. That slot is the new
-        // bloc only when the current bloc was the last one, as it is when the arrow creates it.
+        // Copies the current speaker's French name into slot blocEnCours+1 when that slot is the
+        // new bloc, as it is when the arrow creates it, not while loading or going to a bloc.
         // Bloc 0's name is never copied.
-        if(blocEnCours != 0)
+        if(blocEnCours != 0 && blocEnCours == nombreBlocs-2)
             namePNJ[blocEnCours+1] = namePNJ[blocEnCours];
     }
     /// <summary>
@@ -802,7 +802,9 @@ public class GenerateurDialogues
             if(nextHop4[boti] == string.Empty)
                 NextHop4 = "2000";
             // The branches form one if / else if chain tested against choixFait 0 to 3. Each
-            // branch exists only when its French choice text is filled in.
+            // branch exists only when its French choice text is filled in; the first one written
+            // opens the chain with a plain if.
+            string sinon = string.Empty;
             if(choice1[boti] != string.Empty)
             {
                 if(condition1[boti] != string.Empty)
@@ -844,13 +846,14 @@ public class GenerateurDialogues
                 else
                     sr.WriteLine("				End("+NextHop1+");");
                 sr.WriteLine("	    	}");
+                sinon = "else ";
             }
             if(choice2[boti] != string.Empty)
             {
                 if(condition2[boti] != string.Empty)
-                    sr.WriteLine("	    	else if(choixFait == 1 && ("+condition2[boti]+"))");
+                    sr.WriteLine("	    	"+sinon+"if(choixFait == 1 && ("+condition2[boti]+"))");
                 else
-                    sr.WriteLine("	    	else if(choixFait == 1)");
+                    sr.WriteLine("	    	"+sinon+"if(choixFait == 1)");
                 sr.WriteLine("	    	{");
                 if(objetToAdd2[boti] != string.Empty)
                     sr.WriteLine("				Inventaire.AjouterObjet(\""+objetToAdd2[boti]+"\");");
@@ -879,13 +882,14 @@ public class GenerateurDialogues
                 else
                     sr.WriteLine("				End("+NextHop2+");");
                 sr.WriteLine("	    	}");
+                sinon = "else ";
             }
             if(choice3[boti] != string.Empty)
             {
                 if(condition3[boti] != string.Empty)
-                    sr.WriteLine("	    	else if(choixFait == 2 && ("+condition3[boti]+"))");
+                    sr.WriteLine("	    	"+sinon+"if(choixFait == 2 && ("+condition3[boti]+"))");
                 else
-                    sr.WriteLine("	    	else if(choixFait == 2)");
+                    sr.WriteLine("	    	"+sinon+"if(choixFait == 2)");
                 sr.WriteLine("	    	{");
                 if(objetToAdd3[boti] != string.Empty)
                     sr.WriteLine("				Inventaire.AjouterObjet(\""+objetToAdd3[boti]+"\");");
@@ -914,13 +918,14 @@ public class GenerateurDialogues
                 else
                     sr.WriteLine("				End("+NextHop3+");");
                 sr.WriteLine("	    	}");
+                sinon = "else ";
             }
             if(choice4[boti] != string.Empty)
             {
                 if(condition4[boti] != string.Empty)
-                    sr.WriteLine("	    	else if(choixFait == 3 && ("+condition4[boti]+"))");
+                    sr.WriteLine("	    	"+sinon+"if(choixFait == 3 && ("+condition4[boti]+"))");
                 else
-                    sr.WriteLine("	    	else if(choixFait == 3)");
+                    sr.WriteLine("	    	"+sinon+"if(choixFait == 3)");
                 sr.WriteLine("	    	{");
                 if(objetToAdd4[boti] != string.Empty)
                     sr.WriteLine("				Inventaire.AjouterObjet(\""+objetToAdd4[boti]+"\");");

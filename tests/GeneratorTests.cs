@@ -7,7 +7,7 @@ using Xunit;
 public class GeneratorTests
 {
 	/// <summary>Copies the project's data folder into the run's working directory, where the game reads it.</summary>
-	static void CopyData(GameRun game, string folder)
+	internal static void CopyData(GameRun game, string folder)
 	{
 		string root = AppContext.BaseDirectory;
 		while (!Directory.Exists(Path.Combine(root, folder))) root = Path.GetDirectoryName(root);
