@@ -72,7 +72,9 @@ public static class Generators
 		g.biblio = Tiles("Bibliotheque", 1);
 		g.water = Tiles("Eau", 1);
 		g.diversObjetsSol = new GameObject[0];
-		g.magicLaunchers = new GameObject[0];
+		GameObject lanceur = Prefab("Lanceur", typeof(Trap), typeof(Timer), typeof(MeshRenderer));
+		lanceur.GetComponent<Trap>().projectiles = new[] { Game.NamedPrefab("fireball") };
+		g.magicLaunchers = new[] { lanceur };
 		g.spawn = Prefab("Spawn");
 		g.playerToSpawn = Game.playerPrefab;
 		g.enemies = new[] { Creature("Squelette", -1) };

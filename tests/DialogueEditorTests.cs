@@ -12,6 +12,8 @@ public class DialogueEditorTests
 		{
 			GeneratorTests.CopyData(game, "TxtFiles");
 			game.Run("spawn Editeur Untagged 0 0 GenerateurDialogues", "frames 1");
+			Assert.Contains("Nom de fichier non spécifié", game.Run("click Save"));
+			Assert.Equal(2, Directory.GetFiles("TxtFiles/Dialogues").Length);
 			// bloc 0: name, two lines, two choices (the first jumps to 1 and adds a switch, the second ends on 0), then English
 			game.Run("clickat 400 200", "type Garde", "clickat 600 300", "type Halte !", "clickat 600 340", "type Qui va la ?",
 				"clickat 450 440", "type Un ami", "clickat 650 440", "type 1", "clickat 785 440", "type garde_ami",
