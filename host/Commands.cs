@@ -56,6 +56,7 @@ public static class Commands
 					Set(string.Join(" ", w.Skip(1).Take(m - 1)), w[m], string.Join(" ", w.Skip(m + 1)));
 					break;
 				case "get": Get(string.Join(" ", w.Skip(1).Take(w.Length - 2)), w[w.Length - 1]); break;
+				case "menu": Menu(w[1], string.Join(" ", w.Skip(2))); break;
 				case "screen": Say(GUI.ScreenText().TrimEnd()); break;
 				case "objects": Objects(); break;
 				default: Say("unknown command " + w[0]); break;
@@ -134,6 +135,17 @@ public static class Commands
 	{
 		if (v is UnityEngine.Object) return (UnityEngine.Object)v ? ((UnityEngine.Object)v).name : "null";
 		return Convert.ToString(v, CultureInfo.InvariantCulture) ?? "null";
+	}
+
+	/// <summary>menu Component ITEM: the item of the component's context menu (its [ContextMenu] method), on the scene's first such component.</summary>
+	static void Menu(string component, string item)
+	{
+		Component c = (Component)UnityEngine.Object.FindObjectOfType(ComponentType(component));
+		if (c == null) throw new ArgumentException("no " + component + " in the scene");
+		MethodInfo m = c.GetType().GetMethods().FirstOrDefault(x => x.GetCustomAttributes(typeof(ContextMenu), true).Any(a => ((ContextMenu)a).menuItem == item));
+		if (m == null) throw new ArgumentException(component + " has no menu item " + item);
+		m.Invoke(c, null);
+		Say(component + ": " + item);
 	}
 
 	static object Parse(Type t, string value)

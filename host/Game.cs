@@ -47,6 +47,10 @@ public static class Game
 		}
 		else if (level == "DM-Forts")
 			Deathmatch();
+		else if (level == "Donjon" || level == "Grotte")
+			Generators.Dungeon(level == "Grotte");
+		else if (level == "Village")
+			Generators.Town();
 		else
 		{
 			GameObject spawner = Place("- Spawner", "Untagged", Vector3.zero, typeof(Spawner));

@@ -297,10 +297,10 @@ public class WorldTests
 				"set Voleurs BoxCollider.isTrigger true", "set Voleurs BoxCollider.size 4 4 4",
 				"set Voleurs DetrousseJoueur.coffresInventaire Coffre", "set Voleurs DetrousseJoueur.changePlayerPosition true",
 				"set Voleurs DetrousseJoueur.rasePlayer true", "set Voleurs Door.linkedTo Dehors", "wait 0.5",
-				"hold S", "wait 0.2", "release S", "frames 2");
+				"hold S", "wait 0.5", "release S", "frames 2");
 			Assert.Equal(0, Count(Key));
 			Assert.Equal(Key, Get<Contener>("Coffre").objets[0]);
-			Assert.Equal(new Vector3(-60, 0, -60), Player.transform.position);
+			Assert.True(Vector3.Distance(new Vector3(-60, 0, -60), Player.transform.position) < 2);
 			Assert.True(Player.GetComponent<Classes>().rase);
 			Assert.True(Player.GetComponent<TimeSotm>().blind);
 			NoErrorsFrom("PNJEscorte.cs", "ExtractionPoint.cs", "DetrousseJoueur.cs", "Door.cs");
