@@ -70,7 +70,8 @@ public static class Commands
 	{
 		foreach (GameObject go in UnityEngine.Object.FindObjectsOfType<GameObject>())
 			if (go.name == name) return go;
-		return null;
+		// an object whose name has spaces ("- Player") can be named by its tag
+		return GameObject.FindWithTag(name);
 	}
 
 	static Type ComponentType(string name)

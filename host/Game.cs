@@ -94,10 +94,10 @@ public static class Game
 	static readonly Type[] playerComponents =
 	{
 		typeof(InputC), typeof(StatsPlayer), typeof(Switches), typeof(Inventory), typeof(InfoItem), typeof(Hotbar), typeof(Timer),
-		typeof(TimeSotm), typeof(MainMenu), typeof(InGameGUI), typeof(SaveLoad), typeof(InfoQuest), typeof(Skills), typeof(Deplacement),
-		typeof(Classes), typeof(_Script.Equipement), typeof(GameMaster), typeof(AudioPlayer), typeof(CurseurSouris), typeof(MessageDisplay),
+		typeof(TimeSotm), typeof(MainMenu), typeof(InGameGUI), typeof(SaveLoad), typeof(InfoQuest), typeof(Classes), typeof(Skills),
+		typeof(Deplacement), typeof(_Script.Equipement), typeof(GameMaster), typeof(AudioPlayer), typeof(CurseurSouris), typeof(MessageDisplay),
 		typeof(MessageDisplayOverHead), typeof(Artisanat), typeof(DevPannel), typeof(firstPlay), typeof(CorpsPieces),
-		typeof(Rigidbody), typeof(AudioSource), typeof(CapsuleCollider), typeof(MeshRenderer),
+		typeof(Rigidbody), typeof(AudioSource), typeof(CapsuleCollider), typeof(MeshRenderer), typeof(Animation),
 	};
 
 	static GameObject PlayerPrefab()
@@ -108,6 +108,7 @@ public static class Game
 		p.GetComponent<MainMenu>().onPlayer = true;
 		p.GetComponent<SaveLoad>().onPlayer = true;
 		p.GetComponent<MainMenu>().displayed = false;
+		p.GetComponent<Deplacement>().canMove = true;
 		p.GetComponent<AudioSource>().playOnAwake = false;
 		p.GetComponent<Inventory>().inventaireCoffrePerso = new[] { "", "", "", "", "", "", "", "", "", "", "", "" };
 		GameObject action = Child(p, "ActionField", typeof(SphereCollider));
@@ -123,12 +124,16 @@ public static class Game
 		return p;
 	}
 
+	/// <summary>The player's fields that name prefabs (the others hold what the game sets while it runs).</summary>
+	static readonly string[] playerPrefabFields = { "textGUI", "corpsMulti", "icePrison", "fireShieldGO", "sacButin", "dropBag" };
+
 	/// <summary>The prefabs that a component's GameObject fields name: each a blank object with what its users look up.</summary>
 	static void PrefabFields(Component c)
 	{
 		foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
 		{
-			if (f.FieldType == typeof(GameObject) && (GameObject)f.GetValue(c) == null)
+			bool prefab = c is Skills || System.Array.IndexOf(playerPrefabFields, f.Name) >= 0;
+			if (prefab && f.FieldType == typeof(GameObject) && (GameObject)f.GetValue(c) == null)
 				f.SetValue(c, NamedPrefab(f.Name));
 			else if (f.FieldType == typeof(GameObject[]) && f.GetValue(c) == null)
 				f.SetValue(c, new GameObject[0]);
@@ -153,6 +158,18 @@ public static class Game
 		}
 		else if (name == "textGUI")
 			go = Prefab(name, typeof(GUIText), typeof(TextOverObject));
+		else if (name == "feuDeCamp")
+		{
+			// the campfire of the fire kit and the survival skill: a cooking station
+			go = Prefab(name, typeof(Crafting), typeof(BoxCollider), typeof(MeshRenderer));
+			go.GetComponent<Crafting>().cooking = true;
+		}
+		else if (name == "dropBag")
+		{
+			// the bag the inventory's "Deposer" leaves on the ground: a container, saved with the loot
+			go = Prefab(name, typeof(Contener), typeof(SphereCollider), typeof(MeshRenderer), typeof(AudioSource));
+			go.tag = "Loot";
+		}
 		else
 			go = Prefab(name, typeof(MeshRenderer));
 		prefabs[name] = go;
@@ -194,6 +211,9 @@ public static class Game
 					if ((UnityEngine.Object)a.GetValue(i) == null) a.SetValue(Blank(t.GetElementType(), name + "[" + i + "]"), i);
 				f.SetValue(c, a);
 			}
+			// As Unity's serializer: a public string or array is never null in a scene or prefab.
+			else if (t == typeof(string) && f.GetValue(c) == null) f.SetValue(c, "");
+			else if (t.IsArray && f.GetValue(c) == null) f.SetValue(c, System.Array.CreateInstance(t.GetElementType(), 0));
 		}
 	}
 }

@@ -1785,9 +1785,15 @@ public class Crafting : MonoBehaviour
 				object produitFini = this.produitFini[0];
 				if (!(produitFini is string))
 					produitFini = Boo.Lang.Runtime.RuntimeServices.Coerce(produitFini, typeof(string));
+				// Cooking and alchemy roll the player's skill first: a failure (-1) uses up the
+				// ingredients and makes nothing.
+				if ((this.cooking && this.scriptArtisanat.Cuisine() == -1) || (this.alchemy && this.scriptArtisanat.Alchimie() == -1))
+				{
+					this.EmptyAll();
+				}
 				// The ingredients are consumed only when AjouterObjet returns 1. On any other
 				// result, both the ingredients and the product stay on the station.
-				if (inventaire.AjouterObjet((string)produitFini, this.quantityPF[0], false) == 1)
+				else if (inventaire.AjouterObjet((string)produitFini, this.quantityPF[0], false) == 1)
 				{
 					if (this.alchemy)
 					{
@@ -1934,10 +1940,8 @@ public class Crafting : MonoBehaviour
 				{
 					if (this.ingredient[i] != string.Empty)
 					{
+						// Prendre clears the slot only when the inventory took the item back.
 						this.Prendre(i);
-						// The slot is cleared here even if Prendre failed to add the item to the
-						// inventory, so a full inventory can make the ingredient disappear.
-						this.ingredient[i] = string.Empty;
 					}
 					else if (this.Inventaire.objectSelected != string.Empty)
 					{
@@ -1987,7 +1991,8 @@ public class Crafting : MonoBehaviour
 						}
 						else
 						{
-							this.Prendre(-2);
+							// A choice: -1 takes the first product, -2 the second.
+							this.Prendre(-1 - i);
 						}
 					}
 					savedColor = GUI.contentColor;

@@ -1282,9 +1282,11 @@ for(; ip < 2; ip+=1)
 			if((bool)((System.Object)howManyBox))
 			{
 				// The target container receives the count first, then the same count is removed
-				// from the inventory by name.
-				UnityScript.Lang.UnityRuntimeServices.Invoke(scriptHowMany, "AjouterObjet", new System.Object[]{inventaire[positionSelected], howManyNumber}, typeof(UnityEngine.MonoBehaviour));
-				RetirerObjet(inventaire[positionSelected], howManyNumber, false, false);
+				// from the inventory by name, only if the container took them.
+				if((bool)((System.Object)UnityScript.Lang.UnityRuntimeServices.Invoke(scriptHowMany, "AjouterObjet", new System.Object[]{inventaire[positionSelected], howManyNumber}, typeof(UnityEngine.MonoBehaviour))))
+				{
+					RetirerObjet(inventaire[positionSelected], howManyNumber, false, false);
+				}
 			}
 			// The selection is cleared only if no unit of the item is left.
 			if(!(bool)((System.Object)Possede(objectSelected)))
@@ -2105,9 +2107,11 @@ for(; i < typeObjectSelected.length; i+=1)
 												}
 												int c;
 												c = 0;
+												bool found;
+												found = default(bool);
 												
 // Two passes: a sphere cast of radius 1 over 5 units, then a plain ray over 15 units. found is
-// reset for each pass.
+// kept across both passes, so one use fills one flask.
 for(; c < 2; c+=1)
 {
 													if(c == 0)
@@ -2118,8 +2122,6 @@ for(; c < 2; c+=1)
 													{
 														hits = UnityEngine.Physics.RaycastAll(transform.position, (UnityEngine.Vector3)your_forward, 15);
 													}
-													bool found;
-													found = default(bool);
 													int h;
 													h = 0;
 													

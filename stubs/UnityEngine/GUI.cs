@@ -314,6 +314,8 @@ namespace UnityEngine
 		// ---- buttons ----
 		public static bool Button(Rect r, GUIContent content, GUIStyle style)
 		{
+			// a late-bound Button(rect, null) (an empty slot's image) lands here: an empty button, as a null text or image
+			content = content ?? GUIContent.none;
 			GUIRecord rec = Record("Button", r, content.Shown(), true);
 			Hover(rec, content);
 			return Clicked(rec);
