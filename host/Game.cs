@@ -216,10 +216,20 @@ public static class Game
 			// Skills.Vortex gives its vortex no launcher and no faction: the prefab holds the player's factions
 			if (name == "vortex") go.GetComponent<Projectile>().playerFaction = go.GetComponent<Projectile>().npcFaction = true;
 		}
-		else if (name == "feuDeCamp")
-			go = Prefab(name, typeof(Crafting), typeof(MeshRenderer));
 		else if (name == "textGUI")
 			go = Prefab(name, typeof(GUIText), typeof(TextOverObject));
+		else if (name == "feuDeCamp")
+		{
+			// the campfire of the fire kit and the survival skill: a cooking station
+			go = Prefab(name, typeof(Crafting), typeof(BoxCollider), typeof(MeshRenderer));
+			go.GetComponent<Crafting>().cooking = true;
+		}
+		else if (name == "dropBag")
+		{
+			// the bag the inventory's "Deposer" leaves on the ground: a container, saved with the loot
+			go = Prefab(name, typeof(Contener), typeof(SphereCollider), typeof(MeshRenderer), typeof(AudioSource));
+			go.tag = "Loot";
+		}
 		else
 			go = Prefab(name, typeof(MeshRenderer));
 		prefabs[name] = go;
