@@ -42,6 +42,7 @@ public static class Game
 			GameObject spawner = Place("- Spawner", "Untagged", Vector3.zero, typeof(Spawner));
 			spawner.GetComponent<Spawner>().playerPrefab = playerPrefab;
 			spawner.GetComponent<Spawner>().fromMenu = true;
+			Levels.Build(level);
 		}
 	}
 
@@ -110,6 +111,7 @@ public static class Game
 		p.GetComponent<MainMenu>().displayed = false;
 		p.GetComponent<AudioSource>().playOnAwake = false;
 		p.GetComponent<Inventory>().inventaireCoffrePerso = new[] { "", "", "", "", "", "", "", "", "", "", "", "" };
+		p.GetComponent<Timer>().startedTime = new float[0];
 		GameObject action = Child(p, "ActionField", typeof(SphereCollider));
 		action.layer = 8;
 		action.GetComponent<SphereCollider>().isTrigger = true;
@@ -120,6 +122,7 @@ public static class Game
 		foreach (FieldInfo f in typeof(CorpsPieces).GetFields())
 			if (f.FieldType == typeof(GameObject)) f.SetValue(pieces, Child(corps, f.Name, typeof(MeshRenderer)));
 		foreach (Component c in p.GetComponents(typeof(MonoBehaviour))) PrefabFields(c);
+		p.GetComponent<SaveLoad>().sacButin = Levels.SacButin();
 		return p;
 	}
 

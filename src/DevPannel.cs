@@ -244,9 +244,9 @@ public class DevPannel : MonoBehaviour {
 						// An empty level name reloads the current scene with false; a typed name
 						// loads that scene with true.
 						if(level == string.Empty)
-							((SaveLoad)GetComponent("SaveLoad")).LoadLevel(Application.loadedLevelName, false);
+							StartCoroutine(((SaveLoad)GetComponent("SaveLoad")).LoadLevel(Application.loadedLevelName, false));
 						else
-							((SaveLoad)GetComponent("SaveLoad")).LoadLevel(level, true);
+							StartCoroutine(((SaveLoad)GetComponent("SaveLoad")).LoadLevel(level, true));
 					}
 					if(GUI.Button(new Rect(0,height*row12,width,height), "Noclip")) {
 						// Switching isKinematic on stops physics from moving the player, which is
