@@ -51,6 +51,10 @@ public static class Commands
 					break;
 				case "spawn": Spawn(w); break;
 				case "set": Set(w[1], w[2], string.Join(" ", w.Skip(3))); break;
+				case "get":
+					int m = Array.FindIndex(w, 1, x => x.Contains("."));
+					Get(string.Join(" ", w.Skip(1).Take(m - 1)), w[m]);
+					break;
 				case "screen": Say(GUI.ScreenText().TrimEnd()); break;
 				case "objects": Objects(); break;
 				default: Say("unknown command " + w[0]); break;
@@ -101,6 +105,31 @@ public static class Commands
 		if (f == null) throw new ArgumentException(parts[0] + " has no field " + parts[1]);
 		f.SetValue(c, Parse(f.FieldType, value));
 		Say(objectName + " " + member + " = " + value);
+	}
+
+	/// <summary>get [OBJECT] Component.member: prints a value of a scene object (a field or property), or of an engine class without OBJECT.</summary>
+	static void Get(string objectName, string member)
+	{
+		string[] parts = member.Split('.');
+		object target = null;
+		Type t;
+		if (objectName == "")
+			t = Engine.FindType(parts[0]) ?? throw new ArgumentException("no class " + parts[0]);
+		else
+		{
+			GameObject go = Find(objectName);
+			if (go == null) throw new ArgumentException("no object named " + objectName);
+			t = ComponentType(parts[0]);
+			target = go.GetComponent(t);
+			if (target == null) throw new ArgumentException(objectName + " has no " + parts[0]);
+			t = target.GetType();
+		}
+		BindingFlags flags = BindingFlags.Public | BindingFlags.NonPublic | (target == null ? BindingFlags.Static : BindingFlags.Instance);
+		FieldInfo f = t.GetField(parts[1], flags);
+		PropertyInfo p = f == null ? t.GetProperty(parts[1], flags) : null;
+		if (f == null && p == null) throw new ArgumentException(parts[0] + " has no member " + parts[1]);
+		object v = f != null ? f.GetValue(target) : p.GetValue(target);
+		Say((objectName == "" ? "" : objectName + " ") + member + " = " + (v is System.Array ? string.Join(",", ((System.Array)v).Cast<object>()) : v));
 	}
 
 	static object Parse(Type t, string value)

@@ -123,6 +123,7 @@ public static class Game
 			if (f.FieldType == typeof(GameObject)) f.SetValue(pieces, Child(corps, f.Name, typeof(MeshRenderer)));
 		foreach (Component c in p.GetComponents(typeof(MonoBehaviour))) PrefabFields(c);
 		p.GetComponent<SaveLoad>().sacButin = Levels.SacButin();
+		p.GetComponent<StatsPlayer>().corps = new[] { NamedPrefab("corps"), NamedPrefab("corps"), NamedPrefab("corps"), NamedPrefab("corps") };
 		return p;
 	}
 

@@ -15,6 +15,9 @@ public static class Levels
 		GameObject.FindWithTag("MainCamera").AddComponent<Eclairage>();
 
 		Porte("Porte_Maison", 10, 10);
+		Door cellier = Porte("Porte_Cellier", 20, -20).GetComponent<Door>();
+		cellier.locked = true;
+		cellier.key = "cleCrypteGardes";
 		GameObject coffre = Objet("Coffre_Maison", "Contener", -10, 10, typeof(Contener), typeof(BoxCollider), typeof(MeshRenderer));
 		coffre.GetComponent<Contener>().objets = new[] { "", "", "", "" };
 		coffre.GetComponent<Contener>().quantity = new int[4];
@@ -34,11 +37,14 @@ public static class Levels
 		pnj.npcFaction = true;
 		pnj.life = pnj.lifeMax = 20;
 		villageois.GetComponent<Rigidbody>().isKinematic = true;
+		villageois.GetComponent<MessageDisplayOverHead>().textGUI = Game.NamedPrefab("textGUI");
 
 		for (int i = 0; i < 2; i++)
 			Objet("Lanterne" + i, "Eclairage", 30 + 300 * i, 30, typeof(Light));
 		Objet("Riviere", "Untagged", -30, 30, typeof(Water), typeof(Timer), typeof(MeshRenderer));
 		Objet("Fontaine", "Untagged", -30, -30, typeof(AudioSource), typeof(AudioVolume)).GetComponent<AudioVolume>().loop = true;
+		Objet("Cloche", "Untagged", 0, 30, typeof(AudioSource), typeof(Son));
+		Objet("Rempart", "Untagged", 30, 0, typeof(ActiveDesactiveObjects), typeof(ChangeAllObjects));
 		GameObject feu = Objet("Feu", "Untagged", 30, -30, typeof(Animation2D), typeof(MeshRenderer), typeof(DecorStates));
 		feu.GetComponent<Animation2D>().frames = new Texture2D[] { new Texture2D(1, 1) { name = "feu0" }, new Texture2D(1, 1) { name = "feu1" } };
 

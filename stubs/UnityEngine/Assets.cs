@@ -164,7 +164,10 @@ namespace UnityEngine
 	public class AudioSource : Behaviour
 	{
 		public AudioClip clip;
-		public float volume = 1f, pitch = 1f, minDistance = 1f, maxDistance = 500f, panLevel = 1f, spread;
+		public float pitch = 1f, minDistance = 1f, maxDistance = 500f, panLevel = 1f, spread;
+		float volumeValue = 1f;
+		/// <summary>As Unity, the volume stays between 0 and 1.</summary>
+		public float volume { get { return volumeValue; } set { volumeValue = Mathf.Clamp01(value); } }
 		public bool loop, mute, playOnAwake = true, ignoreListenerVolume;
 		public AudioRolloffMode rolloffMode;
 		bool playing;
