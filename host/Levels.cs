@@ -26,7 +26,7 @@ public static class Levels
 		coffre.GetComponent<Contener>().goldMax = 10;
 		Objet("Levier_Maison", "Levier", 10, -10, typeof(Levier), typeof(AudioSource), typeof(BoxCollider), typeof(MeshRenderer));
 		Objet("Champignon_Foret", "ObjetRamassable", -10, -10, typeof(PickUpObject), typeof(BoxCollider), typeof(MeshRenderer))
-			.GetComponent<PickUpObject>().objet = "champignon";
+			.GetComponent<PickUpObject>().objet = "champignonRouge";
 		Objet("Mur_Fissure", "StructureAbimee", 20, 0, typeof(StructureComplete), typeof(BoxCollider), typeof(MeshRenderer));
 		GameObject villageois = Objet("Villageois", "Creature", 0, 20, typeof(PNJ), typeof(Timer), typeof(AudioSource), typeof(AudioPlayer),
 			typeof(MessageDisplayOverHead), typeof(CapsuleCollider), typeof(Rigidbody), typeof(MeshRenderer));

@@ -242,6 +242,8 @@ namespace UnityEngine
 			// An action aimed at a control that wasn't drawn again is dropped.
 			clickTarget = null; sliderPoint = null;
 			if (typedText != null && !frame.Exists(r => r.kind == "TextField")) typedText = null;
+			// A focused field that is no longer drawn (its window closed, its scene left) loses the focus.
+			if (focusTarget != null && !frame.Exists(r => Same(r, focusTarget))) focusTarget = null;
 			last = frame;
 		}
 
