@@ -51,12 +51,9 @@ public static class Commands
 					break;
 				case "spawn": Spawn(w); break;
 				case "set": Set(w[1], w[2], string.Join(" ", w.Skip(3))); break;
-				case "get":
-					int m = Array.FindIndex(w, 1, x => x.Contains("."));
-					Get(string.Join(" ", w.Skip(1).Take(m - 1)), w[m]);
-					break;
 				case "screen": Say(GUI.ScreenText().TrimEnd()); break;
 				case "objects": Objects(); break;
+				case "get": Get(w); break;
 				default: Say("unknown command " + w[0]); break;
 			}
 		}
@@ -108,8 +105,10 @@ public static class Commands
 	}
 
 	/// <summary>get [OBJECT] Component.member: prints a value of a scene object (a field or property), or of an engine class without OBJECT.</summary>
-	static void Get(string objectName, string member)
+	static void Get(string[] w)
 	{
+		int m = Array.FindIndex(w, 1, x => x.Contains("."));
+		string objectName = string.Join(" ", w.Skip(1).Take(m - 1)), member = w[m];
 		string[] parts = member.Split('.');
 		object target = null;
 		Type t;
