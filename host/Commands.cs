@@ -55,10 +55,10 @@ public static class Commands
 					int m = System.Array.FindIndex(w, 2, x => x.Contains("."));
 					Set(string.Join(" ", w.Skip(1).Take(m - 1)), w[m], string.Join(" ", w.Skip(m + 1)));
 					break;
-				case "get": Get(string.Join(" ", w.Skip(1).Take(w.Length - 2)), w[w.Length - 1]); break;
 				case "menu": Menu(w[1], string.Join(" ", w.Skip(2))); break;
 				case "screen": Say(GUI.ScreenText().TrimEnd()); break;
 				case "objects": Objects(); break;
+				case "get": Get(w); break;
 				default: Say("unknown command " + w[0]); break;
 			}
 		}
@@ -109,16 +109,6 @@ public static class Commands
 		Say(objectName + " " + member + " = " + value);
 	}
 
-	/// <summary>get OBJECT Component.field: prints a value of a scene object (arrays comma-separated, objects by name).</summary>
-	static void Get(string objectName, string member)
-	{
-		Component c;
-		MemberInfo f = Member(objectName, member, out c);
-		object v = f is FieldInfo ? ((FieldInfo)f).GetValue(c) : ((PropertyInfo)f).GetValue(c);
-		string text = v is System.Collections.IEnumerable && !(v is string) && !(v is UnityEngine.Object) ? string.Join(",", ((System.Collections.IEnumerable)v).Cast<object>().Select(Show)) : Show(v);
-		Say(objectName + " " + member + " = " + text);
-	}
-
 	static MemberInfo Member(string objectName, string member, out Component c)
 	{
 		GameObject go = Find(objectName);
@@ -147,6 +137,31 @@ public static class Commands
 		if (m == null) throw new ArgumentException(component + " has no menu item " + item);
 		m.Invoke(c, null);
 		Say(component + ": " + item);
+	}
+
+	/// <summary>get [OBJECT] Component.member: prints a field or property of a scene object, or of an engine class without OBJECT (lists comma-separated, objects by name).</summary>
+	static void Get(string[] w)
+	{
+		int m = Array.FindIndex(w, 1, x => x.Contains("."));
+		string objectName = string.Join(" ", w.Skip(1).Take(m - 1)), member = w[m];
+		object target = null;
+		MemberInfo f;
+		if (objectName == "")
+		{
+			string[] parts = member.Split('.');
+			Type t = Engine.FindType(parts[0]) ?? throw new ArgumentException("no class " + parts[0]);
+			f = (MemberInfo)t.GetField(parts[1], BindingFlags.Public | BindingFlags.Static) ?? t.GetProperty(parts[1], BindingFlags.Public | BindingFlags.Static);
+			if (f == null) throw new ArgumentException(parts[0] + " has no member " + parts[1]);
+		}
+		else
+		{
+			Component c;
+			f = Member(objectName, member, out c);
+			target = c;
+		}
+		object v = f is FieldInfo ? ((FieldInfo)f).GetValue(target) : ((PropertyInfo)f).GetValue(target);
+		string text = v is System.Collections.IEnumerable && !(v is string) && !(v is UnityEngine.Object) ? string.Join(",", ((System.Collections.IEnumerable)v).Cast<object>().Select(Show)) : Show(v);
+		Say((objectName == "" ? "" : objectName + " ") + member + " = " + text);
 	}
 
 	static object Parse(Type t, string value)

@@ -56,6 +56,7 @@ public static class Game
 			GameObject spawner = Place("- Spawner", "Untagged", Vector3.zero, typeof(Spawner));
 			spawner.GetComponent<Spawner>().playerPrefab = playerPrefab;
 			spawner.GetComponent<Spawner>().fromMenu = true;
+			Levels.Build(level);
 		}
 		List<Action> typed;
 		if (typedObjects.TryGetValue(level, out typed))
@@ -165,6 +166,7 @@ public static class Game
 		p.GetComponent<Inventory>().inventaireCoffrePerso = new[] { "", "", "", "", "", "", "", "", "", "", "", "" };
 		// The cheat panel's password is the developers' own and isn't shipped: the panel stays shut until one is set.
 		p.GetComponent<DevPannel>().password = null;
+		p.GetComponent<Timer>().startedTime = new float[0];
 		GameObject action = Child(p, "ActionField", typeof(SphereCollider));
 		action.layer = 8;
 		action.GetComponent<SphereCollider>().isTrigger = true;
@@ -175,6 +177,7 @@ public static class Game
 		foreach (FieldInfo f in typeof(CorpsPieces).GetFields())
 			if (f.FieldType == typeof(GameObject)) f.SetValue(pieces, Child(corps, f.Name, typeof(MeshRenderer)));
 		foreach (Component c in p.GetComponents(typeof(MonoBehaviour))) PrefabFields(c);
+		p.GetComponent<SaveLoad>().sacButin = Levels.SacButin();
 		return p;
 	}
 
