@@ -57,6 +57,36 @@ public static class Game
 		GameObject go = new GameObject(name) { tag = tag };
 		go.transform.position = position;
 		Equip(go, components);
+		if (go.GetComponent<PNJ>() != null) Creature(go);
+		return go;
+	}
+
+	/// <summary>What a creature's prefab holds beside PNJ: its timer, overhead text, sounds and body, the idle/walk/attack
+	/// sprites, and the children "Perception" (PerceptionBox, a trigger) and "AttackBox".</summary>
+	static void Creature(GameObject go)
+	{
+		foreach (Type t in new[] { typeof(Timer), typeof(MessageDisplayOverHead), typeof(AudioPlayer), typeof(AudioSource), typeof(Animation), typeof(Rigidbody), typeof(CapsuleCollider) })
+			if (go.GetComponent(t) == null) go.AddComponent(t);
+		go.GetComponent<Rigidbody>().isKinematic = true;
+		go.GetComponent<AudioSource>().playOnAwake = false;
+		PNJ pnj = go.GetComponent<PNJ>();
+		pnj.idle = SceneChild(go, "idle", typeof(MeshFilter), typeof(MeshRenderer));
+		pnj.walk = SceneChild(go, "walk", typeof(MeshFilter), typeof(MeshRenderer));
+		pnj.attack = SceneChild(go, "attack", typeof(MeshFilter), typeof(MeshRenderer));
+		GameObject perception = SceneChild(go, "Perception", typeof(PerceptionBox), typeof(SphereCollider));
+		perception.GetComponent<SphereCollider>().isTrigger = true;
+		perception.GetComponent<SphereCollider>().radius = 10f;
+		GameObject attackBox = SceneChild(go, "AttackBox", typeof(AttackBox), typeof(Timer), typeof(BoxCollider));
+		attackBox.GetComponent<BoxCollider>().isTrigger = true;
+		foreach (Component c in go.GetComponents(typeof(Component))) { Fill(c); if (c is MonoBehaviour) PrefabFields(c); }
+	}
+
+	static GameObject SceneChild(GameObject parent, string name, params Type[] components)
+	{
+		GameObject go = new GameObject(name);
+		go.transform.parent = parent.transform;
+		go.transform.localPosition = Vector3.zero;
+		Equip(go, components);
 		return go;
 	}
 
@@ -128,6 +158,7 @@ public static class Game
 	{
 		foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
 		{
+			if (f.IsDefined(typeof(HideInInspector), true)) continue; // runtime state (contenerOpened…), not a prefab the inspector names
 			if (f.FieldType == typeof(GameObject) && (GameObject)f.GetValue(c) == null)
 				f.SetValue(c, NamedPrefab(f.Name));
 			else if (f.FieldType == typeof(GameObject[]) && f.GetValue(c) == null)
@@ -194,6 +225,9 @@ public static class Game
 					if ((UnityEngine.Object)a.GetValue(i) == null) a.SetValue(Blank(t.GetElementType(), name + "[" + i + "]"), i);
 				f.SetValue(c, a);
 			}
+			// As Unity's serializer: a public string or array is never null in a scene or prefab.
+			else if (t == typeof(string) && f.GetValue(c) == null) f.SetValue(c, "");
+			else if (t.IsArray && f.GetValue(c) == null) f.SetValue(c, System.Array.CreateInstance(t.GetElementType(), 0));
 		}
 	}
 }
