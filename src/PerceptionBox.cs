@@ -90,7 +90,7 @@ public class PerceptionBox : MonoBehaviour {
 					CheckFaction ( col.gameObject, true, false );
 				// The display check keeps the stay event, fired every physics step, from
 				// restarting the dialogue coroutine while one is already showing.
-				if ( scriptDialogue && scriptDialogue.onPerception && ! GetFlag ( scriptDialogue, "display" ) ) {
+				if ( scriptDialogue && scriptDialogue.onPerception && ! GetFlag ( scriptDialogue, "displayed" ) ) {
 					if ( ! scriptDialogue.throughWalls ) {
 						int layerMask = 1 << 8;
 						layerMask = layerMask | 1 << 9; //ignore Ennemy PerceptionBox

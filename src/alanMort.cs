@@ -81,8 +81,8 @@ public void Dialogue() {
 				//Preparing the next text window
 				ClearArrays();
 				
-				// alanFind is recorded on every validation, before the choice is checked.
-				this.Switches.AddSwitch("alanFind");
+				// alanMortFind is recorded on every validation, before the choice is checked.
+				this.Switches.AddSwitch("alanMortFind");
 				
 				if(choixFait == 0)
 				{
@@ -126,7 +126,7 @@ public void Dialogue() {
 				//Preparing the next text window
 				ClearArrays();
 				
-				this.Switches.AddSwitch("alanFind");
+				this.Switches.AddSwitch("alanMortFind");
 				
 				if(choixFait == 0)
 				{

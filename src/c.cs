@@ -1429,7 +1429,7 @@ public class c : UnityEngine.MonoBehaviour
                 {
                     // The pass is added before the belt is removed. The order only matters if a
                     // later inventory call depends on the state between these two steps.
-                    Inventaire.AjouterObjet("passeSylFaux");
+                    Inventaire.AjouterObjet("passSylFaux");
                     Inventaire.RetirerObjet("ceintureCubert");
                     this.Jump(33);
                 }
@@ -1643,7 +1643,7 @@ public class c : UnityEngine.MonoBehaviour
                 {
                     // End(37) makes block 37 the greeting for all later visits. Both of its
                     // choices keep it there.
-                    Inventaire.AjouterObjet("passeSylFaux");
+                    Inventaire.AjouterObjet("passSylFaux");
                     this.End(37);
                 }
             }

@@ -165,16 +165,16 @@ public class mageWLB : MonoBehaviour {
 			// 1 is the payment line and index 2 is the no-money line, whichever one is visible.
 			textLine.Push("Je vous apprendrai tout ça pour 15 pièces d'or.");
 			choices.Push("Ah... Heu... Finalement j'ai changé d'avis...");
-			if (Inventaire.HasGold(30)) choices.Push("D'accord, les voilà");
+			if (Inventaire.HasGold(15)) choices.Push("D'accord, les voilà");
 			else choices.Push(" ");
-			if (!Inventaire.HasGold(30)) choices.Push("Je n'ai pas cette somme");
+			if (!Inventaire.HasGold(15)) choices.Push("Je n'ai pas cette somme");
 			else choices.Push(" ");
 			textLineEn.Push("Well !");
 			textLineEn.Push("I can teach you all this for 15 gold pieces.");
 			choicesEn.Push("Ah... Err... I changed my mind actually... ");
-			if (Inventaire.HasGold(30)) choicesEn.Push("Alright, here they are");
+			if (Inventaire.HasGold(15)) choicesEn.Push("Alright, here they are");
 			else choicesEn.Push(" ");
-			if (!Inventaire.HasGold(30)) choicesEn.Push("I don't have that money");
+			if (!Inventaire.HasGold(15)) choicesEn.Push("I don't have that money");
 			else choicesEn.Push(" ");
 			if (language == 1)
 			{
@@ -197,14 +197,14 @@ public class mageWLB : MonoBehaviour {
 				if (choixFait == 0) Jump(4);
 				// Payment happens only on the frame the choice is validated. The gold is removed
 				// before the jump, so by the time block 6 shows, the fee is paid.
-				if (choixFait == 1 && Inventaire.HasGold(30))
+				if (choixFait == 1 && Inventaire.HasGold(15))
 				{
 					scriptStatsPlayer.GetGold(-15);
 					Jump(6);
 				}
-				else if (choixFait == 1 && !Inventaire.HasGold(30)) Jump(3);
-				if (choixFait == 2 && !Inventaire.HasGold(30)) Jump(4);
-				else if (choixFait == 2 && Inventaire.HasGold(30)) Jump(3);
+				else if (choixFait == 1 && !Inventaire.HasGold(15)) Jump(3);
+				if (choixFait == 2 && !Inventaire.HasGold(15)) Jump(4);
+				else if (choixFait == 2 && Inventaire.HasGold(15)) Jump(3);
 			}
 		}
 		else if (scriptPNJDial.blocDisplayed == 4)

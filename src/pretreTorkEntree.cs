@@ -99,13 +99,13 @@ public class pretreTorkEntree : MonoBehaviour
 	/// </summary>
 	public virtual void Dialogue()
 	{
-		// Entry block. It routes on the "TorkAdept" switch: players who have it go to the short
+		// Entry block. It routes on the "adepteTork" switch: players who have it go to the short
 		// greeting in block 1, everyone else to the recruitment talk in block 2.
 		if (scriptPNJDial.blocDisplayed == 0)
 		{
 			textLine.Push(".");
 			textLine.Push(".");
-			if (Switches.HasSwitch("TorkAdept"))
+			if (Switches.HasSwitch("adepteTork"))
 			{
 				choices.Push(".");
 			}
@@ -116,7 +116,7 @@ public class pretreTorkEntree : MonoBehaviour
 			choices.Push(".");
 			textLineEn.Push(".");
 			textLineEn.Push(".");
-			if (Switches.HasSwitch("TorkAdept"))
+			if (Switches.HasSwitch("adepteTork"))
 			{
 				choicesEn.Push(".");
 			}
@@ -143,7 +143,7 @@ public class pretreTorkEntree : MonoBehaviour
 			// decides the next block.
 			choixFait = scriptPNJDial.ValidateChoice();
 			ClearArrays();
-			if (Switches.HasSwitch("TorkAdept"))
+			if (Switches.HasSwitch("adepteTork"))
 			{
 				Jump(1);
 			}
