@@ -138,6 +138,7 @@ public static class Game
 		p.GetComponent<MainMenu>().onPlayer = true;
 		p.GetComponent<SaveLoad>().onPlayer = true;
 		p.GetComponent<MainMenu>().displayed = false;
+		p.GetComponent<Deplacement>().canMove = true;
 		p.GetComponent<AudioSource>().playOnAwake = false;
 		p.GetComponent<Inventory>().inventaireCoffrePerso = new[] { "", "", "", "", "", "", "", "", "", "", "", "" };
 		GameObject action = Child(p, "ActionField", typeof(SphereCollider));
@@ -150,6 +151,8 @@ public static class Game
 		foreach (FieldInfo f in typeof(CorpsPieces).GetFields())
 			if (f.FieldType == typeof(GameObject)) f.SetValue(pieces, Child(corps, f.Name, typeof(MeshRenderer)));
 		foreach (Component c in p.GetComponents(typeof(MonoBehaviour))) PrefabFields(c);
+		p.GetComponent<InfoQuest>().checkBoxOn.name = "checkBoxOn"; // the journal's ticks, named so that the screen shows them
+		p.GetComponent<InfoQuest>().checkBoxOff.name = "checkBoxOff";
 		return p;
 	}
 

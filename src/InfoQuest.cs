@@ -1415,6 +1415,265 @@ public class InfoQuest : MonoBehaviour
 				return acomplissement;
 			}
 		}
+		//Archéologue
+		else if(quest == "chatArcheologue")
+		{
+			if(type == "Name")
+			{
+				if(language == 1)
+					return "Le chat de l'archéologue";
+				else
+					return "The archaeologist's cat";
+			}
+			else if(type == "Description")
+			{
+				if(language == 1)
+				{
+					sBuf = "Un archéologue cherche quelqu'un pour un travail bien payé. Pour prouver ma valeur, je dois d'abord retrouver son chat.\n";
+					sBuf += "Il est roux et doit se planquer quelque part en ville.";
+				}
+				else
+				{
+					sBuf = "An archaeologist is looking for someone for a well-paid job. To prove my worth, I must first find his cat.\n";
+					sBuf += "It is ginger and must be hiding somewhere in town.";
+				}
+				
+				return sBuf;
+			}
+			else if(type == "Lieu")
+			{
+				if(language == 1)
+					return "Archéologue";
+				else
+					return "The archaeologist";
+			}
+			else if(type == "Objectifs")
+			{
+				objectifs = new string[1];
+				
+				if(language == 1)
+					objectifs[0] = "Chat retrouvé";
+				else
+					objectifs[0] = "Cat found";
+				
+				return objectifs;
+			}
+			else if(type == "Acomplissement")
+			{
+				acomplissement = new bool[1];
+				acomplissement[0] = Inventaire.Possede("chatArcheologue");
+				
+				return acomplissement;
+			}
+		}
+		else if(quest == "reliquePerdue1")
+		{
+			if(type == "Name")
+			{
+				if(language == 1)
+					return "Reliques perdues : la Coiffe de Tork";
+				else
+					return "Lost relics: Tork's Headdress";
+			}
+			else if(type == "Description")
+			{
+				if(language == 1)
+				{
+					sBuf = "L'archéologue cherche 3 reliques et saura me payer grassement.\n";
+					sBuf += "La Coiffe de Tork renfermerait une partie de son pouvoir. Elle se trouverait au Temple de Tork, au nord, après le cimetière de Syl.";
+				}
+				else
+				{
+					sBuf = "The archaeologist is looking for 3 relics and will pay me handsomely.\n";
+					sBuf += "Tork's Headdress is said to hold part of his power. It should be in Tork's Temple, to the north, past Syl's Cemetery.";
+				}
+				
+				return sBuf;
+			}
+			else if(type == "Lieu")
+			{
+				if(language == 1)
+					return "Archéologue";
+				else
+					return "The archaeologist";
+			}
+			else if(type == "Objectifs")
+			{
+				objectifs = new string[1];
+				
+				if(language == 1)
+					objectifs[0] = "Coiffe de Tork";
+				else
+					objectifs[0] = "Tork's Headdress";
+				
+				return objectifs;
+			}
+			else if(type == "Acomplissement")
+			{
+				acomplissement = new bool[1];
+				acomplissement[0] = Inventaire.Possede("coiffeTork");
+				
+				return acomplissement;
+			}
+		}
+		else if(quest == "reliquePerdue2")
+		{
+			if(type == "Name")
+			{
+				if(language == 1)
+					return "Reliques perdues : les Eclats de Myrne";
+				else
+					return "Lost relics: the Myrne Shards";
+			}
+			else if(type == "Description")
+			{
+				if(language == 1)
+				{
+					sBuf = "L'archéologue cherche 3 reliques et saura me payer grassement.\n";
+					sBuf += "Les Deux Eclats de Myrne ont été aperçus pour la dernière fois à l'Académie des Mages, mais ils n'y sont plus.";
+				}
+				else
+				{
+					sBuf = "The archaeologist is looking for 3 relics and will pay me handsomely.\n";
+					sBuf += "The Two Shards of Myrne were last seen at the Academy of Magic, but they are not there anymore.";
+				}
+				
+				return sBuf;
+			}
+			else if(type == "Lieu")
+			{
+				if(language == 1)
+					return "Archéologue";
+				else
+					return "The archaeologist";
+			}
+			else if(type == "Objectifs")
+			{
+				objectifs = new string[2];
+				
+				if(language == 1)
+				{
+					objectifs[0] = "Premier éclat de Myrne";
+					objectifs[1] = "Second éclat de Myrne";
+				}
+				else
+				{
+					objectifs[0] = "First Myrne shard";
+					objectifs[1] = "Second Myrne shard";
+				}
+				
+				return objectifs;
+			}
+			else if(type == "Acomplissement")
+			{
+				acomplissement = new bool[2];
+				acomplissement[0] = Inventaire.Possede("eclatMyrne1");
+				acomplissement[1] = Inventaire.Possede("eclatMyrne2");
+				
+				return acomplissement;
+			}
+		}
+		else if(quest == "reliquePerdue3")
+		{
+			if(type == "Name")
+			{
+				if(language == 1)
+					return "Reliques perdues : le Sceptre d'Autocar";
+				else
+					return "Lost relics: Autocar's Sceptre";
+			}
+			else if(type == "Description")
+			{
+				if(language == 1)
+				{
+					sBuf = "L'archéologue cherche 3 reliques et saura me payer grassement.\n";
+					sBuf += "Le Sceptre d'Autocar est un artefact bizarre qu'on dit venu d'un autre univers. Personne ne sait où le trouver.";
+				}
+				else
+				{
+					sBuf = "The archaeologist is looking for 3 relics and will pay me handsomely.\n";
+					sBuf += "Autocar's Sceptre is a strange artefact said to come from another universe. Nobody knows where to find it.";
+				}
+				
+				return sBuf;
+			}
+			else if(type == "Lieu")
+			{
+				if(language == 1)
+					return "Archéologue";
+				else
+					return "The archaeologist";
+			}
+			else if(type == "Objectifs")
+			{
+				objectifs = new string[1];
+				
+				if(language == 1)
+					objectifs[0] = "Sceptre d'Autocar";
+				else
+					objectifs[0] = "Autocar's Sceptre";
+				
+				return objectifs;
+			}
+			else if(type == "Acomplissement")
+			{
+				acomplissement = new bool[1];
+				acomplissement[0] = Inventaire.Possede("sceptreAutocar");
+				
+				return acomplissement;
+			}
+		}
+		//Camp des bandits
+		else if(quest == "ceintureCubert")
+		{
+			if(type == "Name")
+			{
+				if(language == 1)
+					return "La ceinture de Cubert";
+				else
+					return "Cubert's belt";
+			}
+			else if(type == "Description")
+			{
+				if(language == 1)
+				{
+					sBuf = "Marcus, le chef des bandits, me donnera un laissez-passer pour Syl si je lui ramène la ceinture de Cubert.\n";
+					sBuf += "Ce garde repose dans l'aile des gardes de la crypte du cimetière de Syl.";
+				}
+				else
+				{
+					sBuf = "Marcus, the bandits' chief, will give me a pass for Syl if I bring him Cubert's belt.\n";
+					sBuf += "This guard lies in the guards' wing of the crypt, in Syl's Cemetery.";
+				}
+				
+				return sBuf;
+			}
+			else if(type == "Lieu")
+			{
+				if(language == 1)
+					return "Camp des bandits";
+				else
+					return "Bandits' camp";
+			}
+			else if(type == "Objectifs")
+			{
+				objectifs = new string[1];
+				
+				if(language == 1)
+					objectifs[0] = "Ceinture de Cubert";
+				else
+					objectifs[0] = "Cubert's belt";
+				
+				return objectifs;
+			}
+			else if(type == "Acomplissement")
+			{
+				acomplissement = new bool[1];
+				acomplissement[0] = Inventaire.Possede("ceintureCubert");
+				
+				return acomplissement;
+			}
+		}
 
 		// Reached for an unknown quest key or an unknown type.
 		return null;
@@ -1454,9 +1713,9 @@ public class InfoQuest : MonoBehaviour
 			
 			// Pagination des QuetesA
 			int nombreParPage = 7;
-			// Limit for the Next button. For example, 14 quests give 14 / 6 = 2, so Next is shown
-			// on pages 0 and 1. With fewer than 6 quests this is 0 and Next never appears.
-			int nombreDePage = activeQuests.Length / (nombreParPage - 1); ;
+			// Limit for the Next button, the last page's index: 14 quests give 13 / 7 = 1, so Next
+			// is shown on page 0 only. With 7 quests or fewer it is 0 and Next never appears.
+			int nombreDePage = (activeQuests.Length - 1) / nombreParPage; ;
 			// Palette de couleurs
 			Color32[] arrayCouleur = new Color32[3];
 			arrayCouleur[0] = new Color32(149, 37, 37, 255); //Rouge

@@ -52,6 +52,11 @@ public class Switches : MonoBehaviour
         if (this.HasSwitch("maitreLoge")) this.activeQuests.push("maitreLoge");
         if (this.HasSwitch("mainWLB")) this.activeQuests.push("mainWLB");
         if (this.HasSwitch("prisonWLB")) this.activeQuests.push("prisonWLB");
+        if (this.HasSwitch("chatArcheologue")) this.activeQuests.push("chatArcheologue");
+        if (this.HasSwitch("reliquePerdue1")) this.activeQuests.push("reliquePerdue1");
+        if (this.HasSwitch("reliquePerdue2")) this.activeQuests.push("reliquePerdue2");
+        if (this.HasSwitch("reliquePerdue3")) this.activeQuests.push("reliquePerdue3");
+        if (this.HasSwitch("ceintureCubert")) this.activeQuests.push("ceintureCubert");
         return this.activeQuests;
     }
 
