@@ -5,18 +5,9 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Talking to NPCs: PNJDialogue and the dialogue scripts that drive it.</summary>
-public class DialogueTests
+/// <summary>Talks to NPCs through the host's commands.</summary>
+public static class Npc
 {
-	static readonly HashSet<string> notDialogues = new HashSet<string> { "PerceptionBox", "SaveLoad", "MultiCreature", "PNJComplexBehavior", "GenerateurDialogues" };
-
-	/// <summary>The dialogue scripts: the components that drive a PNJDialogue of their own.</summary>
-	static IEnumerable<Type> DialogueScripts()
-	{
-		return typeof(PNJDialogue).Assembly.GetTypes().Where(t => typeof(MonoBehaviour).IsAssignableFrom(t) && !notDialogues.Contains(t.Name)
-			&& t.GetFields(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Any(f => f.FieldType == typeof(PNJDialogue)));
-	}
-
 	/// <summary>Spawns an NPC with its dialogue script as a scene holds it, and clicks it.</summary>
 	public static PNJDialogue Talk(GameRun game, string name, string components, string inspector = "", string at = "3 3")
 	{
@@ -29,6 +20,19 @@ public class DialogueTests
 	public static void Validate(GameRun game, int times = 1)
 	{
 		for (int i = 0; i < times; i++) game.Run("press Return", "frames 2");
+	}
+}
+
+/// <summary>Talking to NPCs: PNJDialogue and the dialogue scripts that drive it.</summary>
+public class DialogueTests
+{
+	static readonly HashSet<string> notDialogues = new HashSet<string> { "PerceptionBox", "SaveLoad", "MultiCreature", "PNJComplexBehavior", "GenerateurDialogues" };
+
+	/// <summary>The dialogue scripts: the components that drive a PNJDialogue of their own.</summary>
+	static IEnumerable<Type> DialogueScripts()
+	{
+		return typeof(PNJDialogue).Assembly.GetTypes().Where(t => typeof(MonoBehaviour).IsAssignableFrom(t) && !notDialogues.Contains(t.Name)
+			&& t.GetFields(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Any(f => f.FieldType == typeof(PNJDialogue)));
 	}
 
 	[Fact]
@@ -46,12 +50,12 @@ public class DialogueTests
 				// the scene objects that some first choices act on: a door on the NPC, or one it names
 				game.Run("spawn Porte Untagged 10 10 Door");
 				string door = t.Name == "portailArcherDebut" || t.Name == "porteBureauInscriptionTork" ? " Door" : "";
-				PNJDialogue d = Talk(game, "Pnj", t.Name + door, t.GetField("porte") != null ? "set Pnj " + t.Name + ".porte Porte" : "");
+				PNJDialogue d = Npc.Talk(game, "Pnj", t.Name + door, t.GetField("porte") != null ? "set Pnj " + t.Name + ".porte Porte" : "");
 				string screen = game.Screen();
 				IEnumerable<string> shown = d.localText.Concat(d.localChoices).Where(l => l.Trim() != "");
 				if (!d.displayed || d.localText.Length == 0 || d.nameOf == "Name" || !screen.Contains("Label \"" + d.nameOf + "\"") || !shown.All(l => screen.Contains("\"" + l.Replace("\n", "\\n") + "\"")))
 					faults.Add(t.Name + " shows:\n" + screen);
-				Validate(game);
+				Npc.Validate(game);
 				game.Run("wait 2.5");
 				if (Engine.errors.Count > errors) faults.Add(t.Name + ": " + string.Join("\n", Engine.errors.Skip(errors).Distinct()));
 			}
@@ -67,7 +71,7 @@ public class DialogueTests
 			Inventory inventory = GameRun.Player.GetComponent<Inventory>();
 			Switches switches = GameRun.Player.GetComponent<Switches>();
 			int gold = inventory.gold, errors = Engine.errors.Count;
-			PNJDialogue d = Talk(game, "Maire", "maireTyluriMage");
+			PNJDialogue d = Npc.Talk(game, "Maire", "maireTyluriMage");
 			Assert.Contains("Label \"Name\"", game.Screen());
 			Assert.Contains("Oh ! A new one !", game.Screen());
 			Assert.False(GameRun.Player.GetComponent<Deplacement>().canMove);
@@ -76,9 +80,9 @@ public class DialogueTests
 			Assert.Equal(1, d.choixEnCours);
 			game.Run("press Z", "press Z", "press S");
 			Assert.Equal(1, d.choixEnCours);
-			Validate(game);
+			Npc.Validate(game);
 			Assert.Contains("Let me guess... This is a blind mage ?", game.Screen());
-			Validate(game, 7);
+			Npc.Validate(game, 7);
 			Assert.Contains("Kill the bear and I will open up the village again.", game.Screen());
 			// a player who has already killed the bear
 			switches.AddSwitch("creatureKilled");
@@ -91,7 +95,7 @@ public class DialogueTests
 
 			game.Run("clickon Maire", "wait 2.5");
 			Assert.Contains("It can't be more dead", game.Screen());
-			Validate(game, 2);
+			Npc.Validate(game, 2);
 			game.Run("wait 2.5");
 			Assert.Equal(gold + 5, inventory.gold);
 			Assert.True(inventory.Possede("tyluriSudKey"));
@@ -115,37 +119,37 @@ public class DialogueTests
 
 			// the mage's lesson costs 15 gold: 20 are enough
 			inventory.gold = 20;
-			Talk(game, "Mage", "mageWLB");
-			Validate(game, 3);
+			Npc.Talk(game, "Mage", "mageWLB");
+			Npc.Validate(game, 3);
 			Assert.Contains("\"D'accord, les voilà\"", game.Screen());
 			game.Run("press S");
-			Validate(game);
+			Npc.Validate(game);
 			Assert.Equal(5, inventory.gold);
-			Validate(game, 3);
+			Npc.Validate(game, 3);
 			game.Run("wait 2.5");
 			Assert.True(switches.HasSwitch("magicLearnt"));
 
 			// dead Alan found: the switch that Poe, Edgar and the journal read
-			Talk(game, "Alan", "AlanMort", "", "-3 3");
-			Validate(game);
+			Npc.Talk(game, "Alan", "AlanMort", "", "-3 3");
+			Npc.Validate(game);
 			game.Run("wait 2.5");
 			Assert.True(switches.HasSwitch("alanMortFind"));
 			Assert.True(((bool[])GameRun.Player.GetComponent<InfoQuest>().GetInfo("edgarAlanPoe", "Acomplissement"))[0]);
 
 			// an adept of Tork is greeted as one
 			switches.AddSwitch("adepteTork");
-			Talk(game, "Pretre", "pretreTorkEntree", "", "3 -3");
+			Npc.Talk(game, "Pretre", "pretreTorkEntree", "", "3 -3");
 			Assert.Contains("\"Va en paix mon ami.\"", game.Screen());
-			Validate(game);
+			Npc.Validate(game);
 			game.Run("wait 2.5");
 
 			// Marcus's forged pass is the one the sailors and the farmer look for
 			inventory.AjouterObjet("ceintureCubert");
-			Talk(game, "Marcus", "c", "set Marcus PNJDialogue.blocDisplayed 31", "-3 -3");
-			Validate(game);
+			Npc.Talk(game, "Marcus", "c", "set Marcus PNJDialogue.blocDisplayed 31", "-3 -3");
+			Npc.Validate(game);
 			Assert.True(inventory.Possede("passSylFaux"));
 			Assert.False(inventory.Possede("ceintureCubert"));
-			Validate(game);
+			Npc.Validate(game);
 			game.Run("wait 2.5");
 
 			// a dialogue that opens when the player comes into the NPC's perception opens once
