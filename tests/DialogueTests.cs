@@ -107,6 +107,22 @@ public class DialogueTests
 	}
 
 	[Fact]
+	public void AClickOpensTheBoxOnlyWithinTwentyUnitsAndInSight()
+	{
+		using (GameRun game = new GameRun())
+		{
+			game.NewGame("Bob", "Mage");
+			int errors = Engine.errors.Count;
+			Assert.False(Npc.Talk(game, "Loin", "villageoisWLB", "", "0 21").displayed);
+			game.Run("spawn Mur Untagged 0 5 BoxCollider");
+			Assert.False(Npc.Talk(game, "Cache", "villageoisWLB", "", "0 10").displayed);
+			Assert.True(Npc.Talk(game, "Proche", "villageoisWLB", "", "10 0").displayed);
+			// (a click that opens nothing is the player's attack, which is not this test's)
+			Assert.DoesNotContain(Engine.errors.Skip(errors), e => e.Contains("PNJDialogue") || e.Contains("villageoisWLB"));
+		}
+	}
+
+	[Fact]
 	public void EachScriptReadsWhatTheOthersGiveUnderTheSameName()
 	{
 		using (GameRun game = new GameRun())

@@ -103,6 +103,11 @@ public class QuestTests
 			Assert.Equal(new object[] { "New quest: The Butcher", "+ 20 XP", "Quest failed: The Butcher", "New quest: The Butcher", "New quest: His name was Jimmy",
 				"Quest succeeded: The Butcher", "+ 20 XP", "Quest succeeded: His name was Jimmy", "+ 25 XP", "Level Up !", "Quest succeeded: Milking Way" }, said.Cast<object>());
 			Assert.True(switches.HasSwitch("jimmyTruthDiscovered"));
+			// the journal's ticks read the switches
+			InfoQuest journal = GameRun.Player.GetComponent<InfoQuest>();
+			Assert.False(((bool[])journal.GetInfo("mauvaiseHerbe", "Acomplissement"))[0]);
+			switches.AddSwitch("mauvaiseHerbeKilled");
+			Assert.True(((bool[])journal.GetInfo("mauvaiseHerbe", "Acomplissement"))[0]);
 			Assert.False(switches.HasSwitch("leBoucher") || switches.HasSwitch("jimmyStory"));
 			Assert.Empty(Engine.errors.Skip(errors));
 		}
@@ -150,23 +155,28 @@ public class QuestTests
 				switches.AddSwitch(quest);
 			Assert.DoesNotContain("Next", Journal(game));
 			switches.AddSwitch("mainWLB");
-			game.Run("press J", "wait 0.2");
+			// the HUD's quest-log button opens it too (the pointer is over the button, then clicks)
+			game.Run("clickat 1300 390", "clickat 1300 390", "wait 0.2");
 			Assert.Equal(7, game.Screen().Split('\n').Count(l => l.StartsWith("Button") && l.Contains("@287,")));
 			game.Run("click Next", "frames 1");
 			Assert.Contains("Button \"What Lies Beneath\"", game.Screen());
 			Assert.Contains("Button \"Previous\"", game.Screen());
 			Assert.DoesNotContain("Next", game.Screen());
-			game.Run("press J", "wait 0.5");
+			// another window closes it
+			game.Run("press Escape");
+			Assert.DoesNotContain("880x880", game.Screen());
+			game.Run("press Escape", "wait 0.5");
 
 			// the drunkard's lead, kept in the journal's notes, once
 			string note = "An old alcoholic told me of a dungeon in the area, he told me that the murerer of Flufinette was there.";
 			for (int talk = 0; talk < 2; talk++)
 			{
 				Npc.Talk(game, "Ivrogne" + talk, "alcooliqueWLB", "", (3 - 6 * talk) + " 3");
-				game.Run("press S", "press S");
+				game.Run("press S", "press S", "press J");
 				Npc.Validate(game, 2);
 				game.Run("wait 2.5");
 			}
+			Assert.DoesNotContain("880x880", game.Screen());
 			string[] lines = File.ReadAllLines("Saves/Bob/Journal/EN/mainWLB.sotm");
 			Assert.Equal(2, lines.Length);
 			Assert.DoesNotContain("alcoholic", lines[0]);
