@@ -102,6 +102,36 @@ public static class Game
 		GameObject go = new GameObject(name) { tag = tag };
 		go.transform.position = position;
 		Equip(go, components);
+		if (go.GetComponent<PNJ>() != null) Creature(go);
+		return go;
+	}
+
+	/// <summary>What a creature's prefab holds beside PNJ: its timer, overhead text, sounds and body, the idle/walk/attack
+	/// sprites, and the children "Perception" (PerceptionBox, a trigger) and "AttackBox".</summary>
+	static void Creature(GameObject go)
+	{
+		foreach (Type t in new[] { typeof(Timer), typeof(MessageDisplayOverHead), typeof(AudioPlayer), typeof(AudioSource), typeof(Animation), typeof(Rigidbody), typeof(CapsuleCollider) })
+			if (go.GetComponent(t) == null) go.AddComponent(t);
+		go.GetComponent<Rigidbody>().isKinematic = true;
+		go.GetComponent<AudioSource>().playOnAwake = false;
+		PNJ pnj = go.GetComponent<PNJ>();
+		pnj.idle = SceneChild(go, "idle", typeof(MeshFilter), typeof(MeshRenderer));
+		pnj.walk = SceneChild(go, "walk", typeof(MeshFilter), typeof(MeshRenderer));
+		pnj.attack = SceneChild(go, "attack", typeof(MeshFilter), typeof(MeshRenderer));
+		GameObject perception = SceneChild(go, "Perception", typeof(PerceptionBox), typeof(SphereCollider));
+		perception.GetComponent<SphereCollider>().isTrigger = true;
+		perception.GetComponent<SphereCollider>().radius = 10f;
+		GameObject attackBox = SceneChild(go, "AttackBox", typeof(AttackBox), typeof(Timer), typeof(BoxCollider));
+		attackBox.GetComponent<BoxCollider>().isTrigger = true;
+		foreach (Component c in go.GetComponents(typeof(Component))) { Fill(c); if (c is MonoBehaviour) PrefabFields(c); }
+	}
+
+	static GameObject SceneChild(GameObject parent, string name, params Type[] components)
+	{
+		GameObject go = new GameObject(name);
+		go.transform.parent = parent.transform;
+		go.transform.localPosition = Vector3.zero;
+		Equip(go, components);
 		return go;
 	}
 
@@ -178,6 +208,8 @@ public static class Game
 			if (f.FieldType == typeof(GameObject)) f.SetValue(pieces, Child(corps, f.Name, typeof(MeshRenderer)));
 		foreach (Component c in p.GetComponents(typeof(MonoBehaviour))) PrefabFields(c);
 		p.GetComponent<SaveLoad>().sacButin = Levels.SacButin();
+		p.GetComponent<InfoQuest>().checkBoxOn.name = "checkBoxOn"; // the journal's ticks, named so that the screen shows them
+		p.GetComponent<InfoQuest>().checkBoxOff.name = "checkBoxOff";
 		return p;
 	}
 

@@ -13,6 +13,7 @@ public class WorldTests
 	{
 		GameRun game = new GameRun();
 		game.NewGame("Bob", "Mage");
+		GameRun.Player.GetComponent<StatsPlayer>().agilite = -1; // no dodging: every shot that reaches the player hurts
 		return game;
 	}
 
@@ -288,7 +289,7 @@ public class WorldTests
 			Switches switches = Player.GetComponent<Switches>();
 			Assert.True(switches.HasSwitch("escorteOk") && !switches.HasSwitch("escorteEnCours"));
 			Assert.True(Get<PNJ>("Escorte").notActive);
-			Assert.False(GameObject.Find("Escorte").renderer.enabled);
+			Assert.False(GameObject.Find("Escorte").transform.GetChild(0).gameObject.activeSelf); // its sprites are hidden
 			Assert.Contains("GUIText \"\"Thank you!\"\"", game.Screen());
 
 			game.Run("spawn Key1 ObjetRamassable 5 5 PickUpObject MeshRenderer BoxCollider", "set Key1 PickUpObject.objet " + Key,
