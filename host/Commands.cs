@@ -50,7 +50,10 @@ public static class Commands
 					Engine.Frame();
 					break;
 				case "spawn": Spawn(w); break;
-				case "set": Set(w[1], w[2], string.Join(" ", w.Skip(3))); break;
+				case "set":
+					int m = System.Array.FindIndex(w, 2, x => x.Contains("."));
+					Set(string.Join(" ", w.Skip(1).Take(m - 1)), w[m], string.Join(" ", w.Skip(m + 1)));
+					break;
 				case "screen": Say(GUI.ScreenText().TrimEnd()); break;
 				case "objects": Objects(); break;
 				default: Say("unknown command " + w[0]); break;
@@ -115,7 +118,7 @@ public static class Commands
 		if (t == typeof(string)) return value;
 		if (t == typeof(bool)) return bool.Parse(value);
 		if (t.IsEnum) return Enum.Parse(t, value);
-		if (t == typeof(GameObject)) return Find(value);
+		if (t == typeof(GameObject)) return Find(value) ?? Game.NamedPrefab(value); // an object of the scene, else the prefab of that name
 		if (t == typeof(Transform)) return Find(value).transform;
 		if (t == typeof(Vector3) || t == typeof(Vector2))
 		{

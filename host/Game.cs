@@ -57,6 +57,7 @@ public static class Game
 		GameObject go = new GameObject(name) { tag = tag };
 		go.transform.position = position;
 		Equip(go, components);
+		if (go.GetComponent<PNJ>() != null) Creatures.Outfit(go);
 		return go;
 	}
 
@@ -94,10 +95,10 @@ public static class Game
 	static readonly Type[] playerComponents =
 	{
 		typeof(InputC), typeof(StatsPlayer), typeof(Switches), typeof(Inventory), typeof(InfoItem), typeof(Hotbar), typeof(Timer),
-		typeof(TimeSotm), typeof(MainMenu), typeof(InGameGUI), typeof(SaveLoad), typeof(InfoQuest), typeof(Skills), typeof(Deplacement),
-		typeof(Classes), typeof(_Script.Equipement), typeof(GameMaster), typeof(AudioPlayer), typeof(CurseurSouris), typeof(MessageDisplay),
+		typeof(TimeSotm), typeof(MainMenu), typeof(InGameGUI), typeof(SaveLoad), typeof(InfoQuest), typeof(Classes), typeof(Skills),
+		typeof(Deplacement), typeof(_Script.Equipement), typeof(GameMaster), typeof(AudioPlayer), typeof(CurseurSouris), typeof(MessageDisplay),
 		typeof(MessageDisplayOverHead), typeof(Artisanat), typeof(DevPannel), typeof(firstPlay), typeof(CorpsPieces),
-		typeof(Rigidbody), typeof(AudioSource), typeof(CapsuleCollider), typeof(MeshRenderer),
+		typeof(Rigidbody), typeof(AudioSource), typeof(CapsuleCollider), typeof(MeshRenderer), typeof(Animation),
 	};
 
 	static GameObject PlayerPrefab()
@@ -108,6 +109,7 @@ public static class Game
 		p.GetComponent<MainMenu>().onPlayer = true;
 		p.GetComponent<SaveLoad>().onPlayer = true;
 		p.GetComponent<MainMenu>().displayed = false;
+		p.GetComponent<Deplacement>().canMove = true;
 		p.GetComponent<AudioSource>().playOnAwake = false;
 		p.GetComponent<Inventory>().inventaireCoffrePerso = new[] { "", "", "", "", "", "", "", "", "", "", "", "" };
 		GameObject action = Child(p, "ActionField", typeof(SphereCollider));
@@ -123,12 +125,16 @@ public static class Game
 		return p;
 	}
 
+	/// <summary>The player's fields that name prefabs (the others hold what the game sets while it runs).</summary>
+	static readonly string[] playerPrefabFields = { "textGUI", "corpsMulti", "icePrison", "fireShieldGO", "sacButin", "dropBag" };
+
 	/// <summary>The prefabs that a component's GameObject fields name: each a blank object with what its users look up.</summary>
 	static void PrefabFields(Component c)
 	{
 		foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
 		{
-			if (f.FieldType == typeof(GameObject) && (GameObject)f.GetValue(c) == null)
+			bool prefab = c is Skills || System.Array.IndexOf(playerPrefabFields, f.Name) >= 0;
+			if (prefab && f.FieldType == typeof(GameObject) && (GameObject)f.GetValue(c) == null)
 				f.SetValue(c, NamedPrefab(f.Name));
 			else if (f.FieldType == typeof(GameObject[]) && f.GetValue(c) == null)
 				f.SetValue(c, new GameObject[0]);
@@ -138,7 +144,7 @@ public static class Game
 	static readonly HashSet<string> projectiles = new HashSet<string>
 	{
 		"arrow", "knockArrow", "daggerHit", "knife", "fireball", "fireballRound", "fireWallPart", "iceBolt", "freezeBolt",
-		"patinoire", "vortex", "thunderBolt", "orage",
+		"patinoire", "vortex", "thunderBolt", "orage", "poing", "lazer",
 	};
 
 	public static GameObject NamedPrefab(string name)
@@ -153,6 +159,28 @@ public static class Game
 		}
 		else if (name == "textGUI")
 			go = Prefab(name, typeof(GUIText), typeof(TextOverObject));
+		else if (name == "contener")
+			go = Prefab(name, typeof(Contener), typeof(BoxCollider), typeof(MeshRenderer), typeof(AudioSource));
+		else if (name == "grapin")
+		{
+			go = Prefab(name, typeof(Grapin));
+			Grapin grapin = go.GetComponent<Grapin>();
+			grapin.chaine = NamedPrefab("chaine");
+			grapin.tetePush = NamedPrefab("tetePush");
+			grapin.teteGrip = Prefab("teteGrip", typeof(GrapinTete), typeof(SphereCollider), typeof(MeshRenderer));
+			grapin.teteGrip.GetComponent<SphereCollider>().isTrigger = true;
+		}
+		else if (name == "fluffy")
+		{
+			go = Prefab("- Fluffy", typeof(PNJ), typeof(Fluffy));
+			go.tag = "Creature";
+			go.GetComponent<PNJ>().nameOf = "Fluffy";
+			go.GetComponent<PNJ>().playerFaction = true;
+			Creatures.Outfit(go, true);
+			Fluffy fluffy = go.GetComponent<Fluffy>();
+			foreach (FieldInfo f in typeof(Fluffy).GetFields())
+				if (f.FieldType == typeof(string[])) f.SetValue(fluffy, new[] { "Fluffy." + f.Name + "[0]" });
+		}
 		else
 			go = Prefab(name, typeof(MeshRenderer));
 		prefabs[name] = go;

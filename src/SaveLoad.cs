@@ -276,6 +276,12 @@ public class SaveLoad : MonoBehaviour
 
 
     // Permet de savoir si un profile existe
+    // StatsPlayer.Start hands the player's profile name to its scripts.
+    public virtual void GetProfileName(string nameOfProfile)
+    {
+        profileName = nameOfProfile;
+    }
+
     public virtual bool PlayerExist(string nameOfProfile)
     {
 

@@ -1,0 +1,116 @@
+using System;
+using System.Reflection;
+using UnityEngine;
+
+/// <summary>
+/// What a creature's scene object holds besides the scripts named at its spawn: a body (Rigidbody,
+/// collider, Timer, the text over its head, Animation), its sprite planes, its "Perception" child
+/// (PerceptionBox, trigger sphere, layer 9) and "AttackBox" child (AttackBox, Timer, trigger
+/// sphere), and the prefabs its fields name. Creatures live on layer 9, which the sight checks
+/// of PerceptionBox and Skills see through.
+/// </summary>
+public static class Creatures
+{
+	public const float PerceptionRadius = 20f, AttackRadius = 10f, BodyRadius = 1.5f;
+
+	static bool prefab;
+
+	/// <summary>Outfits a creature of the scene, or a creature prefab (its children are then prefab parts too).</summary>
+	public static void Outfit(GameObject go, bool isPrefab = false)
+	{
+		prefab = isPrefab;
+		go.layer = 9;
+		Add(go, typeof(Rigidbody), typeof(CapsuleCollider), typeof(Timer), typeof(MessageDisplayOverHead), typeof(Animation), typeof(AudioSource));
+		go.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezePositionY | RigidbodyConstraints.FreezeRotation;
+		go.GetComponent<CapsuleCollider>().radius = BodyRadius;
+		go.GetComponent<AudioSource>().playOnAwake = false;
+		PNJ pnj = go.GetComponent<PNJ>();
+		pnj.idle = Part(go, "Idle");
+		pnj.walk = Part(go, "Walk");
+		pnj.attack = Part(go, "Attack");
+
+		GameObject perception = Part(go, "Perception", typeof(PerceptionBox), typeof(SphereCollider));
+		perception.GetComponent<SphereCollider>().isTrigger = true;
+		perception.GetComponent<SphereCollider>().radius = PerceptionRadius;
+		GameObject attack = Part(go, "AttackBox", typeof(AttackBox), typeof(Timer), typeof(SphereCollider));
+		attack.GetComponent<SphereCollider>().isTrigger = true;
+		attack.GetComponent<SphereCollider>().radius = AttackRadius;
+
+		if (go.GetComponent<CorpsPieces>() != null) BodyPieces(go);
+		foreach (Component c in go.GetComponentsInChildren(typeof(MonoBehaviour), true))
+			Serialized(c);
+		if (go.GetComponent<BossFinalWLBPattern>() != null) Arena(go.GetComponent<BossFinalWLBPattern>());
+	}
+
+	static void Add(GameObject go, params Type[] types)
+	{
+		foreach (Type t in types)
+			if (go.GetComponent(t) == null) Game.Fill(go.AddComponent(t));
+	}
+
+	/// <summary>A child of the creature on its layer, with a renderer and a mesh when it is a sprite plane.</summary>
+	static GameObject Part(GameObject parent, string name, params Type[] components)
+	{
+		GameObject go = prefab ? Engine.CreatePrefab(name) : new GameObject(name);
+		go.layer = 9;
+		go.transform.parent = parent.transform;
+		go.transform.localPosition = Vector3.zero;
+		if (components.Length == 0) components = new[] { typeof(MeshRenderer), typeof(MeshFilter) };
+		foreach (Type t in components) Game.Fill(go.AddComponent(t));
+		return go;
+	}
+
+	/// <summary>The "CorpsPieces" child and its pieces, as the player's.</summary>
+	public static void BodyPieces(GameObject go)
+	{
+		GameObject corps = Part(go, "CorpsPieces", typeof(MeshRenderer));
+		CorpsPieces pieces = go.GetComponent<CorpsPieces>();
+		foreach (FieldInfo f in typeof(CorpsPieces).GetFields())
+			if (f.FieldType == typeof(GameObject) && (GameObject)f.GetValue(pieces) == null)
+				f.SetValue(pieces, Part(corps, f.Name, typeof(MeshRenderer)));
+	}
+
+	/// <summary>
+	/// As a scene's serialized values: no array or string is null, and each prefab field holds a
+	/// prefab of its name. Fields that name objects of the scene (targetToFollow) stay empty.
+	/// </summary>
+	static void Serialized(Component c)
+	{
+		foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
+		{
+			if (f.IsNotSerialized || f.IsInitOnly) continue;
+			Type t = f.FieldType;
+			if (t.IsArray && f.GetValue(c) == null) f.SetValue(c, Array.CreateInstance(t.GetElementType(), 0));
+			else if (t == typeof(string) && f.GetValue(c) == null) f.SetValue(c, "");
+			else if (t == typeof(GameObject) && (GameObject)f.GetValue(c) == null && f.Name != "targetToFollow")
+				f.SetValue(c, Game.NamedPrefab(f.Name));
+		}
+	}
+
+	/// <summary>
+	/// The final boss's arena: two trap doors (ae, a hurtbox child and a passage child that blocks
+	/// the player), the spawners of the fists and lasers, and the two ghosts that give hints.
+	/// </summary>
+	static void Arena(BossFinalWLBPattern boss)
+	{
+		Vector3 p = boss.transform.position;
+		boss.trappesPattern = new GameObject[2];
+		for (int i = 0; i < 2; i++)
+		{
+			GameObject trappe = Game.Place("Trappe" + i, "Untagged", p + new Vector3(-10 + 20 * i, 0, -15), typeof(ae), typeof(MeshRenderer));
+			trappe.GetComponent<ae>().nombreCases = new Vector2(2, 1);
+			GameObject hurt = Part(trappe, "Hurtbox", typeof(BoxCollider));
+			hurt.GetComponent<BoxCollider>().isTrigger = true;
+			Part(trappe, "Passage", typeof(BoxCollider));
+			boss.trappesPattern[i] = trappe;
+		}
+		boss.spawnerPoing = new[] { Game.Place("SpawnerPoing0", "Untagged", p + new Vector3(-30, 0, 5)), Game.Place("SpawnerPoing1", "Untagged", p + new Vector3(-30, 0, -5)) };
+		boss.spawnerLazers = new[] { Game.Place("SpawnerLazer0", "Untagged", p + new Vector3(-30, 0, 10)), Game.Place("SpawnerLazer1", "Untagged", p + new Vector3(-30, 0, -10)) };
+		boss.fantomes = new GameObject[2];
+		for (int i = 0; i < 2; i++)
+		{
+			boss.fantomes[i] = Game.Place("Fantome" + i, "Untagged", p + new Vector3(-20 + 40 * i, 0, 20), typeof(Timer), typeof(MessageDisplayOverHead));
+			boss.fantomes[i].GetComponent<MessageDisplayOverHead>().textGUI = Game.NamedPrefab("textGUI");
+		}
+	}
+}
