@@ -15,6 +15,18 @@ public static class Creatures
 
 	static bool prefab;
 
+	/// <summary>
+	/// What Unity's serializer and the scene give a placed object: no null array or string, the
+	/// text prefab of its overhead messages, and a creature's outfit.
+	/// </summary>
+	public static void SceneObject(GameObject go)
+	{
+		foreach (Component c in go.GetComponents(typeof(MonoBehaviour))) Defaults(c);
+		MessageDisplayOverHead head = go.GetComponent<MessageDisplayOverHead>();
+		if (head != null && head.textGUI == null) head.textGUI = Game.NamedPrefab("textGUI");
+		if (go.GetComponent<PNJ>() != null) Outfit(go);
+	}
+
 	/// <summary>Outfits a creature of the scene, or a creature prefab (its children are then prefab parts too).</summary>
 	public static void Outfit(GameObject go, bool isPrefab = false)
 	{
@@ -76,14 +88,21 @@ public static class Creatures
 	/// </summary>
 	static void Serialized(Component c)
 	{
+		Defaults(c);
+		foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
+			if (f.FieldType == typeof(GameObject) && !f.IsNotSerialized && (GameObject)f.GetValue(c) == null && f.Name != "targetToFollow")
+				f.SetValue(c, Game.NamedPrefab(f.Name));
+	}
+
+	/// <summary>As Unity's serializer leaves a scene's or prefab's values: no public array or string is null.</summary>
+	public static void Defaults(Component c)
+	{
 		foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
 		{
 			if (f.IsNotSerialized || f.IsInitOnly) continue;
 			Type t = f.FieldType;
 			if (t.IsArray && f.GetValue(c) == null) f.SetValue(c, Array.CreateInstance(t.GetElementType(), 0));
 			else if (t == typeof(string) && f.GetValue(c) == null) f.SetValue(c, "");
-			else if (t == typeof(GameObject) && (GameObject)f.GetValue(c) == null && f.Name != "targetToFollow")
-				f.SetValue(c, Game.NamedPrefab(f.Name));
 		}
 	}
 
@@ -110,7 +129,6 @@ public static class Creatures
 		for (int i = 0; i < 2; i++)
 		{
 			boss.fantomes[i] = Game.Place("Fantome" + i, "Untagged", p + new Vector3(-20 + 40 * i, 0, 20), typeof(Timer), typeof(MessageDisplayOverHead));
-			boss.fantomes[i].GetComponent<MessageDisplayOverHead>().textGUI = Game.NamedPrefab("textGUI");
 		}
 	}
 }

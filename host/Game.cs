@@ -57,7 +57,7 @@ public static class Game
 		GameObject go = new GameObject(name) { tag = tag };
 		go.transform.position = position;
 		Equip(go, components);
-		if (go.GetComponent<PNJ>() != null) Creatures.Outfit(go);
+		Creatures.SceneObject(go);
 		return go;
 	}
 
@@ -159,8 +159,13 @@ public static class Game
 		}
 		else if (name == "textGUI")
 			go = Prefab(name, typeof(GUIText), typeof(TextOverObject));
-		else if (name == "contener")
+		else if (name == "contener" || name == "sacButin")
+		{
+			// a loot bag: a creature's (PNJ.contener) or one that SaveLoad puts back in a saved level
 			go = Prefab(name, typeof(Contener), typeof(BoxCollider), typeof(MeshRenderer), typeof(AudioSource));
+			Creatures.Defaults(go.GetComponent<Contener>());
+			if (name == "sacButin") go.tag = "Loot";
+		}
 		else if (name == "grapin")
 		{
 			go = Prefab(name, typeof(Grapin));
