@@ -155,6 +155,7 @@ public static class Game
 		{
 			go = Prefab(name, typeof(Projectile), typeof(SphereCollider), typeof(Rigidbody), typeof(MeshRenderer));
 			go.GetComponent<SphereCollider>().isTrigger = true;
+			go.GetComponent<SphereCollider>().radius = 2.5f; // reaches the bodies from the heights shots fly at (traps shoot from 3)
 			go.GetComponent<Rigidbody>().isKinematic = true;
 		}
 		else if (name == "textGUI")

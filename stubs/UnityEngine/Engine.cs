@@ -538,7 +538,8 @@ namespace UnityEngine
 			while (Time.timeScale > 0f && Time.fixedTime + Time.fixedDeltaTime <= Time.time + 1e-4f)
 			{
 				Time.fixedTime += Time.fixedDeltaTime;
-				CallAll("FixedUpdate");
+				Time.inFixedStep = true;
+				try { CallAll("FixedUpdate"); } finally { Time.inFixedStep = false; }
 				Physics.Step(Time.fixedDeltaTime);
 				ResumeCoroutines(Phase.Fixed);
 			}
@@ -595,7 +596,10 @@ namespace UnityEngine
 	public static class Time
 	{
 		public static float time { get; private set; }
-		public static float deltaTime { get; private set; }
+		static float frameDeltaTime;
+		internal static bool inFixedStep;
+		/// <summary>As Unity's: inside FixedUpdate it is the fixed step.</summary>
+		public static float deltaTime { get { return inFixedStep ? fixedDeltaTime : frameDeltaTime; } private set { frameDeltaTime = value; } }
 		public static float fixedDeltaTime = 0.02f;
 		public static float fixedTime { get; internal set; }
 		public static float timeScale = 1f;

@@ -1,0 +1,79 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+/// <summary>Projectile: what every spell, arrow, trap shot and creature shot does to what it touches.</summary>
+public class ProjectileTests
+{
+	/// <summary>The errors logged by the scripts of the fight (the inventory's GUI is another job's).</summary>
+	public static string[] FightErrors()
+	{
+		string[] mine = { "Projectile", "PNJ", "PerceptionBox", "AttackBox", "Contener", "Trap", "Levier", "Skills", "Boss", "Grapin", "Fluffy", "Conditions", "SaveLoad" };
+		return Engine.errors.Where(e => mine.Any(m => e.Contains(" at " + m) || e.Contains("<- at " + m))).ToArray();
+	}
+
+	public static T Get<T>(string name) where T : Component { return GameObject.Find(name).GetComponent<T>(); }
+
+	[Fact]
+	public void AFireBallCastFromTheHotbarKillsACreatureInItsPathAndTheXPGoesToThePlayer()
+	{
+		using (GameRun game = new GameRun())
+		{
+			game.NewGame("Bob", "Mage");
+			StatsPlayer stats = GameRun.Player.GetComponent<StatsPlayer>();
+			float xp = stats.experience;
+			game.Run("spawn Rat Creature 30 0 PNJ", "set Rat PNJ.life 10", "set Rat PNJ.lifeMax 10", "set Rat PNJ.xpDrop 7",
+				"set Rat PNJ.immobile true", "wait 1");
+			// the hotbar's left click casts the mage's fire ball toward the cursor, here 10 units right of the player
+			string said = game.Run("clickat 840 360", "wait 1");
+			Assert.Contains("Projectile.soundStart", said);
+			Assert.True(Get<PNJ>("Rat").life < 10);
+			Assert.Contains("GUIText \"- ", game.Screen());
+			game.Run("clickat 840 360", "wait 1");
+			Assert.True(Get<PNJ>("Rat").life <= 0);
+			Assert.Equal(xp + 7, stats.experience);
+			Assert.Contains("GUIText \"+ 7 XP\"", game.Screen());
+			Assert.Empty(FightErrors());
+		}
+	}
+
+	[Fact]
+	public void AnArcherArrowPullsALeverAndATrapShotHurtsThePlayer()
+	{
+		using (GameRun game = new GameRun())
+		{
+			game.NewGame("Bob", "Archer");
+			game.Run("spawn Levier Levier 0 15 Levier MeshRenderer BoxCollider AudioSource", "set Levier Levier.surProjectileRecu true",
+				"set Levier BoxCollider.size 2 4 2", "wait 0.5");
+			Assert.False(Get<Levier>("Levier").activated);
+			game.Run("clickat 640 160", "wait 1");
+			Assert.True(Get<Levier>("Levier").activated);
+			Assert.Equal(29, GameRun.Player.GetComponent<Inventory>().GetQuantity("arrow"));
+
+			StatsPlayer stats = GameRun.Player.GetComponent<StatsPlayer>();
+			game.Run("spawn Piege Untagged 20 0 Trap Timer", "set Piege Trap.projectiles arrow", "set Piege Trap.gauche true",
+				"set Piege Trap.level 4", "set Piege Trap.repeat 1 1", "set Piege Trap.playerDistMin 30", "wait 2");
+			Assert.True(stats.life < stats.lifeMax);
+			Assert.Empty(FightErrors());
+		}
+	}
+
+	[Fact]
+	public void ACreatureShotPassesThroughACreatureOfItsFactionAndHitsThePlayer()
+	{
+		using (GameRun game = new GameRun())
+		{
+			game.NewGame("Bob", "Mage");
+			game.Run("spawn Rat Creature 45 0 PNJ PNJSkills", "set Rat PNJ.monsterFaction true", "set Rat PNJ.speed 0",
+				"set Rat PNJSkills.projectileRegulier fireball", "set Rat PNJSkills.puissanceSkillRegulier 3",
+				"spawn Blob Creature 35 0 PNJ", "set Blob PNJ.monsterFaction true", "set Blob PNJ.immobile true", "set Blob PNJ.canAttack false",
+				"set Blob PNJ.life 20", "set Blob PNJ.lifeMax 20", "wait 0.5");
+			// the player walks into the rat's sight; the blob stands between them
+			game.Run("hold D", "wait 1", "release D", "wait 5");
+			StatsPlayer stats = GameRun.Player.GetComponent<StatsPlayer>();
+			Assert.True(stats.life < stats.lifeMax);
+			Assert.Equal(20, Get<PNJ>("Blob").life);
+			Assert.Empty(FightErrors());
+		}
+	}
+}
