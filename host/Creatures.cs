@@ -15,6 +15,16 @@ public static class Creatures
 
 	static bool prefab;
 
+	/// <summary>The creatures' and bosses' life bars (empty, full), named so that the screen shows them.</summary>
+	public static void LifeBars(StatsPlayer stats)
+	{
+		for (int i = 0; i < 2; i++)
+		{
+			stats.mobEmptyFull[i].name = "StatsPlayer.mobEmptyFull[" + i + "]";
+			stats.bossEmptyFull[i].name = "StatsPlayer.bossEmptyFull[" + i + "]";
+		}
+	}
+
 	/// <summary>
 	/// What Unity's serializer and the scene give a placed object: no null array or string, the
 	/// text prefab of its overhead messages, and a creature's outfit.

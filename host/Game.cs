@@ -122,6 +122,7 @@ public static class Game
 		foreach (FieldInfo f in typeof(CorpsPieces).GetFields())
 			if (f.FieldType == typeof(GameObject)) f.SetValue(pieces, Child(corps, f.Name, typeof(MeshRenderer)));
 		foreach (Component c in p.GetComponents(typeof(MonoBehaviour))) PrefabFields(c);
+		Creatures.LifeBars(p.GetComponent<StatsPlayer>());
 		return p;
 	}
 
