@@ -535,10 +535,6 @@ namespace _Script
             lanceFer = sPlayer.lanceFer;
             dagueFer = sPlayer.dagueFer;
             fauxArgent = sPlayer.fauxArgent;
-            // These two values are read by name and stored in locals that are never used
-            // afterwards.
-            object chapeauMageBleu = UnityRuntimeServices.GetProperty(sPlayer, "chapeauMageBleu");
-            object chapeauMageNoir = UnityRuntimeServices.GetProperty(sPlayer, "chapeauMageNoir");
             chapeauBouffon = sPlayer.chapeauBouffon;
             chapeauPirate = sPlayer.chapeauPirate;
             chapeauSanglion = sPlayer.chapeauSanglion;
