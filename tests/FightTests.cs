@@ -48,4 +48,87 @@ public class FightTests
 			Assert.Empty(ProjectileTests.FightErrors());
 		}
 	}
+
+	static PNJ Pnj(string name) { return ProjectileTests.Get<PNJ>(name); }
+
+	[Fact]
+	public void FactionsAndWallsDecideWhoTakesWhomForAnEnemy()
+	{
+		using (GameRun game = new GameRun())
+		{
+			game.NewGame("Bob", "Mage");
+			// pairs of creatures, each pair within sight and far from the others
+			string[][] pairs =
+			{
+				new[] { "Loup monsterFaction", "Villageois npcFaction" }, new[] { "Orc1 monsterFaction", "Orc2 monsterFaction" },
+				new[] { "Sbire1 evilNPCFaction", "Sbire2 evilNPCFaction" }, new[] { "Fou madNPCFaction", "Garde npcFaction" },
+				new[] { "Lapin passiveMonsterFaction", "Ours monsterFaction" }, new[] { "Loup2 monsterFaction", "Berger npcFaction" },
+			};
+			for (int i = 0; i < pairs.Length; i++)
+				for (int j = 0; j < 2; j++)
+				{
+					string[] w = pairs[i][j].Split(' ');
+					game.Run("spawn " + w[0] + " Creature " + (100 * (i + 1) + 15 * j) + " 0 PNJ", "set " + w[0] + " PNJ." + w[1] + " true",
+						"set " + w[0] + " PNJ.immobile true");
+				}
+			// a wall between the last pair
+			game.Run("spawn Mur Untagged 607 0 MeshRenderer BoxCollider", "set Mur BoxCollider.size 2 10 10", "wait 1");
+			Assert.Equal(new[] { GameObject.Find("Villageois") }, Pnj("Loup").enemies);
+			Assert.Equal(new[] { GameObject.Find("Loup") }, Pnj("Villageois").enemies);
+			foreach (string name in new[] { "Orc1", "Orc2", "Sbire1", "Sbire2", "Fou", "Garde", "Lapin", "Ours", "Loup2", "Berger" })
+				Assert.Empty(Pnj(name).enemies);
+			Assert.Empty(ProjectileTests.FightErrors());
+		}
+	}
+
+	[Fact]
+	public void DamageTypesEffectsPoisonAndTheXPShareAmongAttackers()
+	{
+		using (GameRun game = new GameRun())
+		{
+			game.NewGame("Bob", "Mage");
+			GameObject player = GameRun.Player;
+			game.Run("spawn Cible Creature 100 0 PNJ", "set Cible PNJ.life 100", "set Cible PNJ.lifeMax 100", "set Cible PNJ.armure 6",
+				"set Cible PNJ.resFeu 3", "set Cible PNJ.immobile true", "wait 1");
+			PNJ cible = Pnj("Cible");
+			cible.TakeDamage(10, "Feu", null); // 10 - 3 of fire resistance - a third of the armour
+			Assert.Equal(95, cible.life);
+			cible.TakeDamage(10, "", null); // all the armour
+			Assert.Equal(91, cible.life);
+			cible.TakeDamage(2, "", null); // never heals
+			Assert.Equal(91, cible.life);
+			cible.GiveEffect("Resi-1");
+			Assert.Equal(new[] { -1, -1, -1 }, new[] { cible.resFeu, cible.resGlace, cible.resEclair });
+
+			cible.GiveEffect("Gel");
+			Assert.False(cible.canMove);
+			Assert.NotNull(GameObject.Find("icePrison(Clone)"));
+			game.Run("wait 0.1");
+			cible.TakeDamage(7, "Glace", null); // the hit breaks the ice: 7 + 1 - 2
+			Assert.Equal(85, cible.life);
+			Assert.True(cible.canMove);
+			game.Run("wait 0.1");
+			Assert.Null(GameObject.Find("icePrison(Clone)"));
+
+			cible.GiveEffect("Stun");
+			Assert.False(cible.canAttack);
+			game.Run("wait 3.2");
+			Assert.True(cible.canAttack);
+
+			cible.Poison(2, player); // two ticks of 5 - 2, 2.5 s apart
+			game.Run("wait 5.2");
+			Assert.Equal(79, cible.life);
+
+			// the XP is shared among those who hit it; the killer takes a second share
+			game.Run("spawn Ami Creature 130 0 PNJ", "set Ami PNJ.playerFaction true", "set Ami PNJ.immobile true",
+				"spawn Proie Creature 160 0 PNJ", "set Proie PNJ.xpDrop 9", "set Proie PNJ.life 5", "set Proie PNJ.lifeMax 5", "set Proie PNJ.immobile true", "wait 1");
+			StatsPlayer stats = player.GetComponent<StatsPlayer>();
+			float xp = stats.experience;
+			Pnj("Proie").TakeDamage(1, "Precise", GameObject.Find("Ami"));
+			Pnj("Proie").TakeDamage(10, "Precise", player);
+			Assert.Equal(xp + 8, stats.experience);
+			Assert.Equal(4, Pnj("Ami").experience);
+			Assert.Empty(ProjectileTests.FightErrors());
+		}
+	}
 }
