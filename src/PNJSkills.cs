@@ -64,7 +64,7 @@ public class PNJSkills : MonoBehaviour
 			// The line is spoken 0.7 s before the special skill fires; needToSpeak keeps it to
 			// once per cycle until the skill resets it.
 			if (needToSpeak && Timers.Cooldown(7, frequenceLancerSkillSpec-0.7f) && Timers.startedTime[7]!=-1 && scriptPNJ.enemies.Length!=0) {
-				if (PlayerPrefs.GetInt("Language", 1)!=0) {
+				if (PlayerPrefs.GetInt("Language", 0)!=0) {
 					((MessageDisplayOverHead)GetComponent(typeof(MessageDisplayOverHead))).DisplayText(phraseFr);
 				}else{
 					((MessageDisplayOverHead)GetComponent(typeof(MessageDisplayOverHead))).DisplayText(phraseEn);
@@ -228,6 +228,7 @@ public class PNJSkills : MonoBehaviour
 				proj.transform.position = position;
 				
 				OrienteVersCible(proj);
+				proj.transform.Rotate(0, j, 0, Space.World);
 				var projScript = proj.GetComponent("Projectile");
 				// Ice walls keep their default faction and power, may follow the target, and last
 				// 5 s instead of 0.9 s.

@@ -1,4 +1,5 @@
 using System.Globalization;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -128,6 +129,55 @@ public class FightTests
 			Pnj("Proie").TakeDamage(10, "Precise", player);
 			Assert.Equal(xp + 8, stats.experience);
 			Assert.Equal(4, Pnj("Ami").experience);
+			Assert.Empty(ProjectileTests.FightErrors());
+		}
+	}
+
+	[Fact]
+	public void ACasterSaysItsLineThenShootsItsSpecialFanAtItsEnemy()
+	{
+		using (GameRun game = new GameRun())
+		{
+			game.NewGame("Bob", "Mage");
+			game.Run("spawn Sorcier Creature 30 0 PNJ PNJSkills", "set Sorcier PNJ.monsterFaction true", "set Sorcier PNJ.speed 0",
+				"set Sorcier PNJ.life 100", "set Sorcier PNJ.lifeMax 100", "set Sorcier PNJSkills.projectiles fireball",
+				"set Sorcier PNJSkills.nombreShots 3", "set Sorcier PNJSkills.ecartRotationSkills 0", "set Sorcier PNJSkills.puissanceSpecial 2",
+				"set Sorcier PNJSkills.frequenceLancer 3 3", "set Sorcier PNJSkills.phraseEn Burn!", "set Sorcier PNJSkills.phraseFr Brule !", "wait 0.5");
+			// hit by the player's fire ball, it takes the player for an enemy
+			game.Run("clickat 840 360", "wait 2.4");
+			Assert.Contains("GUIText \"Burn!\"", game.Screen());
+			game.Run("frames 4");
+			Projectile[] fan = Object.FindObjectsOfType<Projectile>();
+			Assert.Equal(3, fan.Length);
+			Assert.Equal(new[] { 2, 2, 2 }, fan.Select(p => p.puissance));
+			Assert.All(fan, p => Assert.True(p.monsterFaction && !p.playerFaction && p.lanceur == GameObject.Find("Sorcier")));
+			Assert.Equal(3, fan.Select(p => Mathf.RoundToInt(p.transform.eulerAngles.y)).Distinct().Count());
+			StatsPlayer stats = GameRun.Player.GetComponent<StatsPlayer>();
+			game.Run("wait 1");
+			Assert.True(stats.life < stats.lifeMax);
+			Assert.Empty(ProjectileTests.FightErrors());
+		}
+	}
+
+	[Fact]
+	public void AnEquippedBanditDropsWhatItWearsAndItsDeathSetsItsSwitches()
+	{
+		using (GameRun game = new GameRun())
+		{
+			game.NewGame("Bob", "Mage");
+			game.Run("spawn Bandit Creature 30 0 PNJ CorpsPieces Equipement PNJEquipement MultiCreature SwitchMonster",
+				"set Bandit PNJEquipement.armure tuniqueCuir", "set Bandit PNJEquipement.chapeau chapeauPirate", "set Bandit PNJEquipement.arme epeeFer",
+				"set Bandit MultiCreature.sangliOurs true", "set Bandit SwitchMonster.switchAdded banditMort", "set Bandit PNJ.life 5",
+				"set Bandit PNJ.lifeMax 5", "set Bandit PNJ.immobile true", "wait 1");
+			PNJ bandit = Pnj("Bandit");
+			CorpsPieces corps = ProjectileTests.Get<CorpsPieces>("Bandit");
+			Assert.Equal(new[] { "tuniqueCuir", "chapeauPirate", "epeeFer" }, bandit.possibleLoots);
+			Assert.Same(GameRun.Player.GetComponent<_Script.Equipement>().epeeFer[0], corps.armeTextures[0]);
+			game.Run("clickat 840 360", "wait 1");
+			Assert.True(bandit.life <= 0);
+			Switches switches = GameRun.Player.GetComponent<Switches>();
+			Assert.True(switches.HasSwitch("banditMort") && switches.HasSwitch("bearKilled") && switches.HasSwitch("creatureKilled"));
+			Assert.False(switches.HasSwitch("sanglionKilled"));
 			Assert.Empty(ProjectileTests.FightErrors());
 		}
 	}
