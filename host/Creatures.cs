@@ -47,6 +47,9 @@ public static class Creatures
 		go.GetComponent<CapsuleCollider>().radius = BodyRadius;
 		go.GetComponent<AudioSource>().playOnAwake = false;
 		PNJ pnj = go.GetComponent<PNJ>();
+		// drawn with its twelve direction materials: the atlas fields stay empty
+		pnj.atlasTexture = null;
+		pnj.atlasTextures = new Texture2D[0];
 		pnj.idle = Part(go, "Idle");
 		pnj.walk = Part(go, "Walk");
 		pnj.attack = Part(go, "Attack");

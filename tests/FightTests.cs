@@ -16,7 +16,7 @@ public class FightTests
 	[Fact]
 	public void ACreatureSeesThePlayerChasesAndHitsThenDiesToFireBallsAndDropsItsLoot()
 	{
-		using (GameRun game = new GameRun())
+		using (GameRun game = ProjectileTests.Run())
 		{
 			game.NewGame("Bob", "Mage");
 			StatsPlayer stats = GameRun.Player.GetComponent<StatsPlayer>();
@@ -55,7 +55,7 @@ public class FightTests
 	[Fact]
 	public void FactionsAndWallsDecideWhoTakesWhomForAnEnemy()
 	{
-		using (GameRun game = new GameRun())
+		using (GameRun game = ProjectileTests.Run())
 		{
 			game.NewGame("Bob", "Mage");
 			// pairs of creatures, each pair within sight and far from the others
@@ -85,7 +85,7 @@ public class FightTests
 	[Fact]
 	public void DamageTypesEffectsPoisonAndTheXPShareAmongAttackers()
 	{
-		using (GameRun game = new GameRun())
+		using (GameRun game = ProjectileTests.Run())
 		{
 			game.NewGame("Bob", "Mage");
 			GameObject player = GameRun.Player;
@@ -136,7 +136,7 @@ public class FightTests
 	[Fact]
 	public void ACasterSaysItsLineThenShootsItsSpecialFanAtItsEnemy()
 	{
-		using (GameRun game = new GameRun())
+		using (GameRun game = ProjectileTests.Run())
 		{
 			game.NewGame("Bob", "Mage");
 			game.Run("spawn Sorcier Creature 30 0 PNJ PNJSkills", "set Sorcier PNJ.monsterFaction true", "set Sorcier PNJ.speed 0",
@@ -162,7 +162,7 @@ public class FightTests
 	[Fact]
 	public void AnEquippedBanditDropsWhatItWearsAndItsDeathSetsItsSwitches()
 	{
-		using (GameRun game = new GameRun())
+		using (GameRun game = ProjectileTests.Run())
 		{
 			game.NewGame("Bob", "Mage");
 			game.Run("spawn Bandit Creature 30 0 PNJ CorpsPieces Equipement PNJEquipement MultiCreature SwitchMonster",

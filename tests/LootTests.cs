@@ -7,7 +7,7 @@ public class LootTests
 	[Fact]
 	public void ABagIsTakenFromKeptWithTheLevelAndGoneOnceEmptied()
 	{
-		using (GameRun game = new GameRun())
+		using (GameRun game = ProjectileTests.Run())
 		{
 			game.NewGame("Bob", "Mage");
 			Inventory inventory = GameRun.Player.GetComponent<Inventory>();
@@ -50,7 +50,7 @@ public class LootTests
 	[Fact]
 	public void AChestOpensOnlyInReachInSightAndThroughItsConditions()
 	{
-		using (GameRun game = new GameRun())
+		using (GameRun game = ProjectileTests.Run())
 		{
 			game.NewGame("Bob", "Mage");
 			game.Run("spawn Coffre Contener 10 0 Contener Conditions MeshRenderer BoxCollider AudioSource MessageDisplayOverHead Timer",

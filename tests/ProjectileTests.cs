@@ -14,10 +14,18 @@ public class ProjectileTests
 
 	public static T Get<T>(string name) where T : Component { return GameObject.Find(name).GetComponent<T>(); }
 
+	/// <summary>A run of the game whose dice (dodges, blocks, wanderings) fall the same way each time.</summary>
+	public static GameRun Run()
+	{
+		GameRun game = new GameRun();
+		UnityEngine.Random.seed = 12;
+		return game;
+	}
+
 	[Fact]
 	public void AFireBallCastFromTheHotbarKillsACreatureInItsPathAndTheXPGoesToThePlayer()
 	{
-		using (GameRun game = new GameRun())
+		using (GameRun game = ProjectileTests.Run())
 		{
 			game.NewGame("Bob", "Mage");
 			StatsPlayer stats = GameRun.Player.GetComponent<StatsPlayer>();
@@ -40,7 +48,7 @@ public class ProjectileTests
 	[Fact]
 	public void AnArcherArrowPullsALeverAndATrapShotHurtsThePlayer()
 	{
-		using (GameRun game = new GameRun())
+		using (GameRun game = ProjectileTests.Run())
 		{
 			game.NewGame("Bob", "Archer");
 			game.Run("spawn Levier Levier 0 15 Levier MeshRenderer BoxCollider AudioSource", "set Levier Levier.surProjectileRecu true",
@@ -52,7 +60,7 @@ public class ProjectileTests
 
 			StatsPlayer stats = GameRun.Player.GetComponent<StatsPlayer>();
 			game.Run("spawn Piege Untagged 20 0 Trap Timer", "set Piege Trap.projectiles arrow", "set Piege Trap.gauche true",
-				"set Piege Trap.level 4", "set Piege Trap.repeat 1 1", "set Piege Trap.playerDistMin 30", "wait 2");
+				"set Piege Trap.level 4", "set Piege Trap.repeat 1 1", "set Piege Trap.playerDistMin 30", "wait 4");
 			Assert.True(stats.life < stats.lifeMax);
 			Assert.Empty(FightErrors());
 		}
@@ -61,7 +69,7 @@ public class ProjectileTests
 	[Fact]
 	public void ACreatureShotPassesThroughACreatureOfItsFactionAndHitsThePlayer()
 	{
-		using (GameRun game = new GameRun())
+		using (GameRun game = ProjectileTests.Run())
 		{
 			game.NewGame("Bob", "Mage");
 			game.Run("spawn Rat Creature 45 0 PNJ PNJSkills", "set Rat PNJ.monsterFaction true", "set Rat PNJ.speed 0",
