@@ -129,19 +129,19 @@ public static class Creatures
 		boss.trappesPattern = new GameObject[2];
 		for (int i = 0; i < 2; i++)
 		{
-			GameObject trappe = Game.Place("Trappe" + i, "Untagged", p + new Vector3(-10 + 20 * i, 0, -15), typeof(ae), typeof(MeshRenderer));
+			GameObject trappe = Game.Place("Trappe" + i, "Untagged", p + new Vector3(-10 + 20 * i, 0, -10), typeof(ae), typeof(MeshRenderer));
 			trappe.GetComponent<ae>().nombreCases = new Vector2(2, 1);
 			GameObject hurt = Part(trappe, "Hurtbox", typeof(BoxCollider));
 			hurt.GetComponent<BoxCollider>().isTrigger = true;
 			Part(trappe, "Passage", typeof(BoxCollider));
 			boss.trappesPattern[i] = trappe;
 		}
-		boss.spawnerPoing = new[] { Game.Place("SpawnerPoing0", "Untagged", p + new Vector3(-30, 0, 5)), Game.Place("SpawnerPoing1", "Untagged", p + new Vector3(-30, 0, -5)) };
-		boss.spawnerLazers = new[] { Game.Place("SpawnerLazer0", "Untagged", p + new Vector3(-30, 0, 10)), Game.Place("SpawnerLazer1", "Untagged", p + new Vector3(-30, 0, -10)) };
+		boss.spawnerPoing = new[] { Game.Place("SpawnerPoing0", "Untagged", p + new Vector3(-5, 0, 0)), Game.Place("SpawnerPoing1", "Untagged", p + new Vector3(5, 0, 0)) };
+		boss.spawnerLazers = new[] { Game.Place("SpawnerLazer0", "Untagged", p + new Vector3(-10, 0, 0)), Game.Place("SpawnerLazer1", "Untagged", p + new Vector3(10, 0, 0)) };
 		boss.fantomes = new GameObject[2];
 		for (int i = 0; i < 2; i++)
 		{
-			boss.fantomes[i] = Game.Place("Fantome" + i, "Untagged", p + new Vector3(-20 + 40 * i, 0, 20), typeof(Timer), typeof(MessageDisplayOverHead));
+			boss.fantomes[i] = Game.Place("Fantome" + i, "Untagged", p + new Vector3(-20 + 40 * i, 0, 0), typeof(Timer), typeof(MessageDisplayOverHead));
 		}
 	}
 }
