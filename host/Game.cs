@@ -176,6 +176,7 @@ public static class Game
 			grapin.tetePush = NamedPrefab("tetePush");
 			grapin.teteGrip = Prefab("teteGrip", typeof(GrapinTete), typeof(SphereCollider), typeof(MeshRenderer));
 			grapin.teteGrip.GetComponent<SphereCollider>().isTrigger = true;
+			grapin.teteGrip.GetComponent<SphereCollider>().radius = 2.5f;
 		}
 		else if (name == "fluffy")
 		{

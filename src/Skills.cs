@@ -781,6 +781,23 @@ public partial class Skills : MonoBehaviour
 			}
 		}
 		
+	/// <summary>
+	/// The grappling hook (CacArcher 2, Skills.4.cs's tooltip): thrown toward the side the player
+	/// faces, which follows the cursor. Held by the player, who cannot move until it is gone, it
+	/// holds the first creature it catches for up to 4 seconds (Grapin, GrapinTete).
+	/// </summary>
+	public virtual void Grappin()
+		{
+			if(scriptTimer.startedTime[9] == -1 && scriptStatsPlayer.EnergieCost(energieCostCacArcher[2]))
+			{
+			scriptTimer.InitializeTimer(9);
+			scriptDeplacement.SecondaryAttackAnimation();
+			GameObject hook = (GameObject)Instantiate(grapin, new Vector3(transform.position.x,hauteurProjectile,transform.position.z), Quaternion.identity);
+			hook.transform.parent = transform;
+			((Grapin)hook.GetComponent(typeof(Grapin))).direction = scriptDeplacement.directionLook;
+			scriptDeplacement.canMove = false;
+			}
+		}
 	
 	
 	
