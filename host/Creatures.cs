@@ -3,17 +3,63 @@ using System.Reflection;
 using UnityEngine;
 
 /// <summary>
-/// What a creature's scene object holds besides the scripts named at its spawn: a body (Rigidbody,
-/// collider, Timer, the text over its head, Animation), its sprite planes, its "Perception" child
-/// (PerceptionBox, trigger sphere, layer 9) and "AttackBox" child (AttackBox, Timer, trigger
-/// sphere), and the prefabs its fields name. Creatures live on layer 9, which the sight checks
-/// of PerceptionBox and Skills see through.
+/// The fight's part of what scenes and prefabs hold. A creature's scene object holds, besides the
+/// scripts named at its spawn, a body (Rigidbody, collider, Timer, the text over its head,
+/// Animation), its sprite planes, its "Perception" child (PerceptionBox, trigger sphere, layer 9)
+/// and "AttackBox" child (AttackBox, Timer, trigger sphere), and the prefabs its fields name.
+/// Creatures live on layer 9, which the sight checks of PerceptionBox and Skills see through.
+/// Also: the loot bags, the grappling hook, the pet Fluffy and the final boss's arena.
 /// </summary>
 public static class Creatures
 {
 	public const float PerceptionRadius = 20f, AttackRadius = 10f, BodyRadius = 1.5f;
 
 	static bool prefab;
+
+	/// <summary>The prefabs of the fight that fields name (null for the others).</summary>
+	public static GameObject NamedPrefab(string name)
+	{
+		GameObject go;
+		if (name == "contener" || name == "sacButin")
+		{
+			// a loot bag: a creature's (PNJ.contener) or one that SaveLoad puts back in a saved level
+			go = Prefab(name, typeof(Contener), typeof(BoxCollider), typeof(MeshRenderer), typeof(AudioSource));
+			Defaults(go.GetComponent<Contener>());
+			if (name == "sacButin") go.tag = "Loot";
+		}
+		else if (name == "grapin")
+		{
+			go = Prefab(name, typeof(Grapin));
+			Grapin grapin = go.GetComponent<Grapin>();
+			grapin.chaine = Game.NamedPrefab("chaine");
+			grapin.tetePush = Game.NamedPrefab("tetePush");
+			grapin.teteGrip = Prefab("teteGrip", typeof(GrapinTete), typeof(SphereCollider), typeof(MeshRenderer));
+			grapin.teteGrip.GetComponent<SphereCollider>().isTrigger = true;
+			grapin.teteGrip.GetComponent<SphereCollider>().radius = 2.5f;
+		}
+		else if (name == "fluffy")
+		{
+			// Thunder's pet: a creature of the player's side; its lines are named after their fields
+			go = Prefab("- Fluffy", typeof(PNJ), typeof(Fluffy));
+			go.tag = "Creature";
+			go.GetComponent<PNJ>().nameOf = "Fluffy";
+			go.GetComponent<PNJ>().playerFaction = true;
+			Outfit(go, true);
+			Fluffy fluffy = go.GetComponent<Fluffy>();
+			foreach (FieldInfo f in typeof(Fluffy).GetFields())
+				if (f.FieldType == typeof(string[])) f.SetValue(fluffy, new[] { "Fluffy." + f.Name + "[0]" });
+		}
+		else
+			return null;
+		return go;
+	}
+
+	static GameObject Prefab(string name, params Type[] components)
+	{
+		GameObject go = Engine.CreatePrefab(name);
+		foreach (Type t in components) Game.Fill(go.AddComponent(t));
+		return go;
+	}
 
 	/// <summary>The creatures' and bosses' life bars (empty, full), named so that the screen shows them.</summary>
 	public static void LifeBars(StatsPlayer stats)

@@ -161,36 +161,8 @@ public static class Game
 		}
 		else if (name == "textGUI")
 			go = Prefab(name, typeof(GUIText), typeof(TextOverObject));
-		else if (name == "contener" || name == "sacButin")
-		{
-			// a loot bag: a creature's (PNJ.contener) or one that SaveLoad puts back in a saved level
-			go = Prefab(name, typeof(Contener), typeof(BoxCollider), typeof(MeshRenderer), typeof(AudioSource));
-			Creatures.Defaults(go.GetComponent<Contener>());
-			if (name == "sacButin") go.tag = "Loot";
-		}
-		else if (name == "grapin")
-		{
-			go = Prefab(name, typeof(Grapin));
-			Grapin grapin = go.GetComponent<Grapin>();
-			grapin.chaine = NamedPrefab("chaine");
-			grapin.tetePush = NamedPrefab("tetePush");
-			grapin.teteGrip = Prefab("teteGrip", typeof(GrapinTete), typeof(SphereCollider), typeof(MeshRenderer));
-			grapin.teteGrip.GetComponent<SphereCollider>().isTrigger = true;
-			grapin.teteGrip.GetComponent<SphereCollider>().radius = 2.5f;
-		}
-		else if (name == "fluffy")
-		{
-			go = Prefab("- Fluffy", typeof(PNJ), typeof(Fluffy));
-			go.tag = "Creature";
-			go.GetComponent<PNJ>().nameOf = "Fluffy";
-			go.GetComponent<PNJ>().playerFaction = true;
-			Creatures.Outfit(go, true);
-			Fluffy fluffy = go.GetComponent<Fluffy>();
-			foreach (FieldInfo f in typeof(Fluffy).GetFields())
-				if (f.FieldType == typeof(string[])) f.SetValue(fluffy, new[] { "Fluffy." + f.Name + "[0]" });
-		}
 		else
-			go = Prefab(name, typeof(MeshRenderer));
+			go = Creatures.NamedPrefab(name) ?? Prefab(name, typeof(MeshRenderer));
 		prefabs[name] = go;
 		return go;
 	}
