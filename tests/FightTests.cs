@@ -98,6 +98,8 @@ public class FightTests
 			Assert.Equal(91, cible.life);
 			cible.TakeDamage(2, "", null); // never heals
 			Assert.Equal(91, cible.life);
+			cible.Debuff(); // a resistance above zero always loses a point
+			Assert.Equal(2, cible.resFeu);
 			cible.GiveEffect("Resi-1");
 			Assert.Equal(new[] { -1, -1, -1 }, new[] { cible.resFeu, cible.resGlace, cible.resEclair });
 

@@ -57,6 +57,10 @@ public class ProjectileTests
 			game.Run("clickat 640 160", "wait 1");
 			Assert.True(Get<Levier>("Levier").activated);
 			Assert.Equal(29, GameRun.Player.GetComponent<Inventory>().GetQuantity("arrow"));
+			// a trigger zone that a shot sets off
+			game.Run("spawn Cible Untagged -15 0 TriggerSwitches MeshRenderer BoxCollider", "set Cible TriggerSwitches.surProjectileRecu true",
+				"set Cible TriggerSwitches.switchToAdd cibleTouchee", "set Cible BoxCollider.size 2 4 2", "wait 0.5", "clickat 340 360", "wait 1");
+			Assert.True(GameRun.Player.GetComponent<Switches>().HasSwitch("cibleTouchee"));
 
 			StatsPlayer stats = GameRun.Player.GetComponent<StatsPlayer>();
 			game.Run("spawn Piege Untagged 20 0 Trap Timer", "set Piege Trap.projectiles arrow", "set Piege Trap.gauche true",
@@ -81,6 +85,39 @@ public class ProjectileTests
 			StatsPlayer stats = GameRun.Player.GetComponent<StatsPlayer>();
 			Assert.True(stats.life < stats.lifeMax);
 			Assert.Equal(20, Get<PNJ>("Blob").life);
+			Assert.Empty(FightErrors());
+		}
+	}
+
+	[Fact]
+	public void TheArchersMeleeSkillsCarryTheirStunAndPoison()
+	{
+		using (GameRun game = Run())
+		{
+			game.NewGame("Bob", "Archer");
+			GameObject player = GameRun.Player;
+			game.Run("spawn Rat Creature 4 0 PNJ", "set Rat PNJ.life 100", "set Rat PNJ.lifeMax 100", "set Rat PNJ.speed 0");
+			Input.HostMouse(new Vector3(900, 360, 0));
+			game.Run("wait 0.5");
+			PNJ rat = Get<PNJ>("Rat");
+			StatsPlayer stats = player.GetComponent<StatsPlayer>();
+			Skills skills = player.GetComponent<Skills>();
+			// as the hotbar's slots call them: the whirl stuns, the poisoned hit poisons
+			stats.energie = 10;
+			skills.Tornade();
+			game.Run("frames 2");
+			Assert.False(rat.canAttack);
+			Assert.True(rat.life < 100);
+			game.Run("wait 3.5");
+			Assert.True(rat.canAttack);
+			int life = rat.life;
+			skills.CacPoisonArcher();
+			game.Run("frames 2");
+			Assert.NotNull(GameObject.Find("poisonEffet(Clone)"));
+			int hit = rat.life;
+			Assert.True(hit < life);
+			game.Run("wait 2.6");
+			Assert.True(rat.life < hit);
 			Assert.Empty(FightErrors());
 		}
 	}
