@@ -102,36 +102,7 @@ public static class Game
 		GameObject go = new GameObject(name) { tag = tag };
 		go.transform.position = position;
 		Equip(go, components);
-		if (go.GetComponent<PNJ>() != null) Creature(go);
-		return go;
-	}
-
-	/// <summary>What a creature's prefab holds beside PNJ: its timer, overhead text, sounds and body, the idle/walk/attack
-	/// sprites, and the children "Perception" (PerceptionBox, a trigger) and "AttackBox".</summary>
-	static void Creature(GameObject go)
-	{
-		foreach (Type t in new[] { typeof(Timer), typeof(MessageDisplayOverHead), typeof(AudioPlayer), typeof(AudioSource), typeof(Animation), typeof(Rigidbody), typeof(CapsuleCollider) })
-			if (go.GetComponent(t) == null) go.AddComponent(t);
-		go.GetComponent<Rigidbody>().isKinematic = true;
-		go.GetComponent<AudioSource>().playOnAwake = false;
-		PNJ pnj = go.GetComponent<PNJ>();
-		pnj.idle = SceneChild(go, "idle", typeof(MeshFilter), typeof(MeshRenderer));
-		pnj.walk = SceneChild(go, "walk", typeof(MeshFilter), typeof(MeshRenderer));
-		pnj.attack = SceneChild(go, "attack", typeof(MeshFilter), typeof(MeshRenderer));
-		GameObject perception = SceneChild(go, "Perception", typeof(PerceptionBox), typeof(SphereCollider));
-		perception.GetComponent<SphereCollider>().isTrigger = true;
-		perception.GetComponent<SphereCollider>().radius = 10f;
-		GameObject attackBox = SceneChild(go, "AttackBox", typeof(AttackBox), typeof(Timer), typeof(BoxCollider));
-		attackBox.GetComponent<BoxCollider>().isTrigger = true;
-		foreach (Component c in go.GetComponents(typeof(Component))) { Fill(c); if (c is MonoBehaviour) PrefabFields(c); }
-	}
-
-	static GameObject SceneChild(GameObject parent, string name, params Type[] components)
-	{
-		GameObject go = new GameObject(name);
-		go.transform.parent = parent.transform;
-		go.transform.localPosition = Vector3.zero;
-		Equip(go, components);
+		Creatures.SceneObject(go);
 		return go;
 	}
 
@@ -207,9 +178,9 @@ public static class Game
 		foreach (FieldInfo f in typeof(CorpsPieces).GetFields())
 			if (f.FieldType == typeof(GameObject)) f.SetValue(pieces, Child(corps, f.Name, typeof(MeshRenderer)));
 		foreach (Component c in p.GetComponents(typeof(MonoBehaviour))) PrefabFields(c);
-		p.GetComponent<SaveLoad>().sacButin = Levels.SacButin();
 		p.GetComponent<InfoQuest>().checkBoxOn.name = "checkBoxOn"; // the journal's ticks, named so that the screen shows them
 		p.GetComponent<InfoQuest>().checkBoxOff.name = "checkBoxOff";
+		Creatures.LifeBars(p.GetComponent<StatsPlayer>());
 		return p;
 	}
 
@@ -232,7 +203,7 @@ public static class Game
 	static readonly HashSet<string> projectiles = new HashSet<string>
 	{
 		"arrow", "knockArrow", "daggerHit", "knife", "fireball", "fireballRound", "fireWallPart", "iceBolt", "freezeBolt",
-		"patinoire", "vortex", "thunderBolt", "orage", "piegeLoup",
+		"patinoire", "vortex", "thunderBolt", "orage", "piegeLoup", "poing", "lazer",
 	};
 
 	/// <summary>The projectiles that a skill places where they stay (a wall, a rink, a storm, a trap).</summary>
@@ -246,6 +217,7 @@ public static class Game
 		{
 			go = Prefab(name, typeof(Projectile), typeof(SphereCollider), typeof(Rigidbody), typeof(MeshRenderer));
 			go.GetComponent<SphereCollider>().isTrigger = true;
+			go.GetComponent<SphereCollider>().radius = 2.5f; // reaches the bodies from the heights shots fly at (traps shoot from 3)
 			go.GetComponent<Rigidbody>().isKinematic = true;
 			if (placed.Contains(name)) go.GetComponent<Projectile>().speed = 0;
 			// Skills.Vortex gives its vortex no launcher and no faction: the prefab holds the player's factions
@@ -266,7 +238,7 @@ public static class Game
 			go.tag = "Loot";
 		}
 		else
-			go = Prefab(name, typeof(MeshRenderer));
+			go = Creatures.NamedPrefab(name) ?? Prefab(name, typeof(MeshRenderer));
 		prefabs[name] = go;
 		return go;
 	}

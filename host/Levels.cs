@@ -61,20 +61,6 @@ public static class Levels
 		passage.newCoords = new Vector2(0, 5);
 	}
 
-	/// <summary>The loot bag that SaveLoad puts back in a level (sacButin): a container tagged Loot.</summary>
-	public static GameObject SacButin()
-	{
-		GameObject sac = Engine.CreatePrefab("sacButin");
-		sac.tag = "Loot";
-		sac.AddComponent<Contener>();
-		sac.AddComponent<BoxCollider>();
-		sac.AddComponent<MeshRenderer>();
-		Serialized(sac);
-		sac.GetComponent<Contener>().objets = new[] { "", "", "", "", "", "", "", "" };
-		sac.GetComponent<Contener>().quantity = new int[8];
-		return sac;
-	}
-
 	static GameObject Porte(string name, float x, float z)
 	{
 		return Objet(name, "Porte", x, z, typeof(Door), typeof(BoxCollider), typeof(MeshRenderer));
