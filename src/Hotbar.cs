@@ -260,6 +260,7 @@ public class Hotbar : MonoBehaviour
 			case "ArrowVolley": scriptSkills.StartCoroutine(scriptSkills.ArrowVolley()); break;
 			case "CacBaseArcher": scriptSkills.CacBaseArcher(); break;
 			case "CacPoisonArcher": scriptSkills.CacPoisonArcher(); break;
+			case "Grappin": scriptSkills.Grappin(); break;
 			case "Tornade": scriptSkills.Tornade(); break;
 			case "KnifeHit": scriptSkills.StartCoroutine(scriptSkills.KnifeHit()); break;
 			case "FeuDeCamp": scriptSkills.FeuDeCamp(true); break;

@@ -57,11 +57,16 @@ public class PetAndHookTests
 			Input.HostMouse(new Vector3(900, 360, 0));
 			game.Run("wait 0.5");
 			Assert.Equal("Droite", player.GetComponent<Deplacement>().directionLook);
-			// the skill costs 999 energy, which the developer panel gives
+			// learnt and bound to the key 1; the skill costs 999 energy, which the developer panel gives
+			Skills skills = player.GetComponent<Skills>();
+			skills.cacArcherSkills[2] = true;
+			skills.typeToBind = "CacArcher";
+			skills.posTreeToBind = 2;
+			skills.AddToHotbar(0);
 			StatsPlayer stats = player.GetComponent<StatsPlayer>();
-			stats.energie = 999;
-			// as the hotbar's slot would call it
-			player.GetComponent<Skills>().Grappin();
+			stats.energieMax = 999;
+			stats.GetEnergie(999);
+			game.Run("press Alpha1");
 			Assert.Equal(0, stats.energie);
 			Assert.False(player.GetComponent<Deplacement>().canMove);
 			game.Run("wait 1");
