@@ -65,6 +65,16 @@ public class Classes : UnityEngine.MonoBehaviour
         SetInterface();
     }
 
+    /// <summary>
+    /// Spawner's deathmatch message: args[3] is the player's class, whose look and equipment replace
+    /// the single player's. A player that has already started takes them at once.
+    /// </summary>
+    public virtual void Multiplayer(int[] args)
+    {
+        classeMulti = args[3];
+        if (Inventaire) SetAll();
+    }
+
     public virtual void SetSkin()
     {
         // Every class starts from the mage body; only the archer and knight replace it, so classes

@@ -49,6 +49,9 @@ public class DeathmatchTests
 			Assert.Equal(70, Player(1).GetComponent<StatsPlayer>().lifeMax);
 			Assert.Null(Player(2));
 			Assert.Equal(KeyCode.T, Player(1).GetComponent<InputC>().touches[0]);
+			// each wears its class's outfit, whether it had started before its class came or not
+			Assert.Equal("chapeauMultiplayer1", Player(0).GetComponent<Inventory>().equipement[0]);
+			Assert.Equal("armureMultiplayer3", Player(1).GetComponent<Inventory>().equipement[1]);
 			game.Start();
 			string panel = game.Run("click Multiplayer", "screen");
 			Assert.Contains("imagesClasses[0]\" @603", panel);
