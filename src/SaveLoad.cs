@@ -275,13 +275,13 @@ public class SaveLoad : MonoBehaviour
     }
 
 
-    // Permet de savoir si un profile existe
     // StatsPlayer.Start hands the player's profile name to its scripts.
     public virtual void GetProfileName(string nameOfProfile)
     {
         profileName = nameOfProfile;
     }
 
+    // Permet de savoir si un profile existe
     public virtual bool PlayerExist(string nameOfProfile)
     {
 
