@@ -86,11 +86,5 @@ public static class Levels
 	static void Serialized(GameObject go)
 	{
 		foreach (Component c in go.GetComponents<Component>()) Game.Fill(c);
-		foreach (MonoBehaviour c in go.GetComponents<MonoBehaviour>())
-			foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
-			{
-				if (f.FieldType == typeof(string) && f.GetValue(c) == null) f.SetValue(c, string.Empty);
-				else if (f.FieldType.IsArray && f.GetValue(c) == null) f.SetValue(c, Array.CreateInstance(f.FieldType.GetElementType(), 0));
-			}
 	}
 }

@@ -184,6 +184,9 @@ public class SaveTests
 			game.NewGame("Bob", "Mage");
 			Voyage.Stairs(game, "Tyluri", 10, 8);
 			game.Run("press Space");
+			// no dodge and no parry: the blow kills
+			GameRun.Player.GetComponent<StatsPlayer>().agilite = -1;
+			GameRun.Player.GetComponent<StatsPlayer>().puissanceArmeCac = 0;
 			GameRun.Player.GetComponent<StatsPlayer>().TakeDamage(999, "Normal", null);
 			game.Run("wait 8");
 			// Back at the respawn point, the level left saved.

@@ -13,7 +13,9 @@ public class WorldTests
 	{
 		GameRun game = new GameRun();
 		game.NewGame("Bob", "Mage");
-		GameRun.Player.GetComponent<StatsPlayer>().agilite = -1; // no dodging: every shot that reaches the player hurts
+		// no dodging and no parrying: every shot that reaches the player hurts
+		GameRun.Player.GetComponent<StatsPlayer>().agilite = -1;
+		GameRun.Player.GetComponent<StatsPlayer>().puissanceArmeCac = 0;
 		return game;
 	}
 
