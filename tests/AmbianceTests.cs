@@ -55,7 +55,7 @@ public class AmbianceTests
 			Voyage.WalkTo(game, 0, -40);
 			game.Run("wait 3");
 			Assert.Equal(new[] { "True", "12" }, File.ReadAllLines("Saves/Bob/player.sotm").Skip(File.ReadAllLines("Saves/Bob/player.sotm").Length - 2));
-			Assert.Empty(Voyage.ErrorsFrom(paths));
+			Assert.Empty(GameRun.ErrorsFrom(paths));
 			game.Start();
 			game.Run("click Continue", "wait 5");
 			time = GameRun.Player.GetComponent<TimeSotm>();
@@ -93,7 +93,7 @@ public class AmbianceTests
 			game.Run("wait 90");
 			Assert.Equal(2, time.heure);
 			Assert.Equal(Rgb(51, 51, 51), Ambient());
-			Assert.Empty(Voyage.ErrorsFrom(paths));
+			Assert.Empty(GameRun.ErrorsFrom(paths));
 		}
 	}
 
@@ -124,7 +124,7 @@ public class AmbianceTests
 			Assert.Equal("Music.musicTyluri", music.clip.name);
 			// When the song ends the next one starts.
 			Assert.Contains("Sound: play Music.musicTyluri", game.Run("wait 61"));
-			Assert.Empty(Voyage.ErrorsFrom(paths));
+			Assert.Empty(GameRun.ErrorsFrom(paths));
 		}
 	}
 
@@ -157,7 +157,7 @@ public class AmbianceTests
 			// The bell's sound object goes once it has rung.
 			game.Run("wait 3");
 			Assert.Null(GameObject.Find("Cloche"));
-			Assert.Empty(Voyage.ErrorsFrom(paths));
+			Assert.Empty(GameRun.ErrorsFrom(paths));
 		}
 	}
 }

@@ -50,7 +50,7 @@ public class FightTests
 		}
 	}
 
-	static PNJ Pnj(string name) { return ProjectileTests.Get<PNJ>(name); }
+	static PNJ Pnj(string name) { return GameRun.Get<PNJ>(name); }
 
 	[Fact]
 	public void FactionsAndWallsDecideWhoTakesWhomForAnEnemy()
@@ -172,7 +172,7 @@ public class FightTests
 				"set Bandit MultiCreature.sangliOurs true", "set Bandit SwitchMonster.switchAdded banditMort", "set Bandit PNJ.life 5",
 				"set Bandit PNJ.lifeMax 5", "set Bandit PNJ.immobile true", "wait 1");
 			PNJ bandit = Pnj("Bandit");
-			CorpsPieces corps = ProjectileTests.Get<CorpsPieces>("Bandit");
+			CorpsPieces corps = GameRun.Get<CorpsPieces>("Bandit");
 			Assert.Equal(new[] { "tuniqueCuir", "chapeauPirate", "epeeFer" }, bandit.possibleLoots);
 			Assert.Same(GameRun.Player.GetComponent<_Script.Equipement>().epeeFer[0], corps.armeTextures[0]);
 			game.Run("clickat 840 360", "wait 1");

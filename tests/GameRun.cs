@@ -47,6 +47,15 @@ public class GameRun : IDisposable
 
 	public static GameObject Player { get { return GameObject.FindWithTag("Player"); } }
 
+	/// <summary>A component of the scene object of that name.</summary>
+	public static T Get<T>(string name) where T : Component { return GameObject.Find(name).GetComponent<T>(); }
+
+	/// <summary>The errors and exceptions logged from these source files (names without ".cs").</summary>
+	public static string[] ErrorsFrom(params string[] files)
+	{
+		return Engine.errors.FindAll(e => Array.Exists(files, f => e.Contains("/" + f + ".cs"))).ToArray();
+	}
+
 	public void Dispose()
 	{
 		Engine.output = Console.Out;

@@ -75,7 +75,7 @@ public class ItemsTests
 			Assert.Equal(1, Count("epeeFer"));
 			Assert.Equal(cac - 1, Stats.puissanceArmeCac);
 			Assert.Same(GameRun.Player.GetComponent<Equipement>().poings[0], GameRun.Player.GetComponent<CorpsPieces>().armeTextures[0]);
-			Assert.Empty(Engine.errors.Where(e => !e.Contains("GetProfileName")));
+			Assert.Empty(Engine.errors);
 		}
 	}
 	[Fact]
@@ -110,7 +110,7 @@ public class ItemsTests
 			game.Run("set Player GameMaster.respawnX 6", "set Player GameMaster.respawnZ -4", Cell(3), Use, "wait 1");
 			Assert.Equal(new Vector3(6, 0, -4), GameRun.Player.transform.position);
 			Assert.Equal(0, Count("parcheminRetour"));
-			Assert.Empty(Engine.errors.Where(e => !e.Contains("GetProfileName")));
+			Assert.Empty(Engine.errors);
 		}
 	}
 
@@ -131,7 +131,7 @@ public class ItemsTests
 			game.Run("spawn FournisseurEau Untagged 3 0 BoxCollider", "set Player Deplacement.directionLook Droite", Use);
 			Assert.Equal(1, Count("fioleVide"));
 			Assert.Equal(1, Count("fioleEau"));
-			Assert.Empty(Engine.errors.Where(e => !e.Contains("GetProfileName")));
+			Assert.Empty(Engine.errors);
 		}
 	}
 	[Fact]
@@ -171,7 +171,7 @@ public class ItemsTests
 			game.Run(WeaponSlot, Equip, "frames 1");
 			Assert.Equal(distance, Stats.puissanceArmeDistance);
 			Assert.DoesNotContain("@1032,240 48x48", game.Screen());
-			Assert.Empty(Engine.errors.Where(e => !e.Contains("GetProfileName")));
+			Assert.Empty(Engine.errors);
 		}
 	}
 	[Fact]
@@ -199,7 +199,7 @@ public class ItemsTests
 			Assert.Equal(2, Count("potionSoin"));
 			Assert.Equal(3, bag.quantity[1]);
 			Assert.DoesNotContain("How many ?", game.Screen());
-			Assert.Empty(Engine.errors.Where(e => !e.Contains("GetProfileName")));
+			Assert.Empty(Engine.errors);
 		}
 	}
 	[Fact]
@@ -226,7 +226,7 @@ public class ItemsTests
 			Assert.Equal(1, Count("potionSoin"));
 			// the bought item, with its name, price and picture
 			AssertShown(game, "potionSoin", "Healing potion", 12, Info.potionSoinImage);
-			Assert.Empty(Engine.errors.Where(e => !e.Contains("GetProfileName")));
+			Assert.Empty(Engine.errors);
 		}
 	}
 
@@ -252,7 +252,7 @@ public class ItemsTests
 			game.Run(Cell(Inv.GetPositionObject("masqueJiub")));
 			Assert.Contains("Cannot be sold", game.Screen());
 			Assert.DoesNotContain("Button \"\" @760,556", game.Screen());
-			Assert.Empty(Engine.errors.Where(e => !e.Contains("GetProfileName")));
+			Assert.Empty(Engine.errors);
 		}
 	}
 	// A station's panel right of the inventory: ingredients on the top row from (894, 340), the
@@ -287,7 +287,7 @@ public class ItemsTests
 			game.Run("frames 1", Product, "frames 1");
 			Assert.Equal(new[] { "", "", "" }, alambic.ingredient);
 			AssertShown(game, "potionSoin", "Healing potion", 12, Info.potionSoinImage);
-			Assert.Empty(Engine.errors.Where(e => !e.Contains("GetProfileName")));
+			Assert.Empty(Engine.errors);
 		}
 	}
 
@@ -314,7 +314,7 @@ public class ItemsTests
 			ShiftClick(game, "viandeCrue");
 			game.Run("frames 1", Product, "frames 1");
 			Assert.Equal(1, Count("viandeCuite"));
-			Assert.Empty(Engine.errors.Where(e => !e.Contains("GetProfileName")));
+			Assert.Empty(Engine.errors);
 		}
 	}
 
@@ -338,7 +338,7 @@ public class ItemsTests
 			Assert.Equal("bois", etabli.ingredient[0]);
 			game.Run("set Player Inventory.inventaire " + string.Join(",", Enumerable.Repeat("pierre", 69)), "frames 1", Ingredient(0), "frames 1");
 			Assert.Equal("bois", etabli.ingredient[0]);
-			Assert.Empty(Engine.errors.Where(e => !e.Contains("GetProfileName")));
+			Assert.Empty(Engine.errors);
 		}
 	}
 	[Fact]
@@ -369,7 +369,7 @@ public class ItemsTests
 			Assert.Contains("Gathering failed", game.Screen());
 			game.Run("set Player Artisanat.herboristerie 100", "clickon Plante");
 			Assert.Equal(1, Count("herbeVerte"));
-			Assert.Empty(Engine.errors.Where(e => !e.Contains("GetProfileName")));
+			Assert.Empty(Engine.errors);
 		}
 	}
 	[Fact]
@@ -389,7 +389,7 @@ public class ItemsTests
 			game.Run("press I");
 			AssertShown(game, "guideDuJoueur", "Player's guide", 0, Info.imageBookGuideJoueur);
 			AssertShown(game, "epeeFer", "Iron sword", 15, Info.imageEpeeFer);
-			Assert.Empty(Engine.errors.Where(e => !e.Contains("GetProfileName")));
+			Assert.Empty(Engine.errors);
 		}
 	}
 }

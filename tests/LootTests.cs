@@ -35,7 +35,7 @@ public class LootTests
 				"set Retour BoxCollider.isTrigger true", "set Retour BoxCollider.size 10 10 10", "set Retour ChangeZone.changeMap true",
 				"set Retour ChangeZone.newMap AcademieMage", "set Retour ChangeZone.newCoords 27 10", "hold S", "wait 1", "release S", "wait 1");
 			Assert.Equal("AcademieMage", Application.loadedLevelName);
-			Contener bag = ProjectileTests.Get<Contener>("SACBUTIN_1");
+			Contener bag = GameRun.Get<Contener>("SACBUTIN_1");
 			Assert.Equal(new[] { "", "potionMana", "", "" }, bag.objets);
 			Assert.Equal(5, bag.goldLooted);
 			int gold = inventory.gold;
@@ -70,7 +70,7 @@ public class LootTests
 			Assert.Equal(1, GameRun.Player.GetComponent<Inventory>().GetQuantity("potionSoin"));
 			// a chest stays once emptied: only a "Loot" bag goes away
 			Assert.NotNull(GameObject.Find("Coffre"));
-			Assert.Empty(ProjectileTests.Get<Contener>("Coffre").objets[0]);
+			Assert.Empty(GameRun.Get<Contener>("Coffre").objets[0]);
 			Assert.Empty(ProjectileTests.FightErrors());
 		}
 	}

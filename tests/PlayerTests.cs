@@ -7,11 +7,6 @@ public class PlayerTests
 {
 	static T Get<T>() where T : Component { return GameRun.Player.GetComponent<T>(); }
 
-	static void NoErrorFrom(params string[] files)
-	{
-		foreach (string file in files) Assert.DoesNotContain(Engine.errors, e => e.Contains(file + ".cs"));
-	}
-
 	/// <summary>On the sheet: learns the skill of the fire tree at this place (its banner, then its icon) and binds it to a key.</summary>
 	static void LearnFireAndBind(GameRun game, int x, int y, string key)
 	{
@@ -34,7 +29,7 @@ public class PlayerTests
 			Assert.Equal("Droite", Get<Deplacement>().directionLook);
 			Assert.Equal(-9f, Camera.main.transform.position.x, 1);
 			Assert.Equal(9f, Camera.main.transform.position.z, 1);
-			NoErrorFrom("Deplacement", "InputC", "CameraPlayer");
+			Assert.Empty(GameRun.ErrorsFrom("Deplacement", "InputC", "CameraPlayer"));
 		}
 	}
 
@@ -156,7 +151,7 @@ public class PlayerTests
 			Assert.Equal("FireStrikes", Get<Hotbar>().contenuCase[0]);
 			Assert.Equal(3, Object.FindObjectsOfType<Projectile>().Length);
 			Assert.Equal(2, Get<StatsPlayer>().mana);
-			NoErrorFrom("Skills", "Skills.3", "Skills.4", "Hotbar");
+			Assert.Empty(GameRun.ErrorsFrom("Skills", "Skills.3", "Skills.4", "Hotbar"));
 		}
 	}
 
@@ -272,7 +267,7 @@ public class PlayerTests
 			Assert.Equal(20, stats.life);
 			Assert.True(Get<Deplacement>().canMove);
 			Assert.Null(GameObject.Find("corps0(Clone)"));
-			NoErrorFrom("StatsPlayer", "Projectile");
+			Assert.Empty(GameRun.ErrorsFrom("StatsPlayer", "Projectile"));
 		}
 	}
 

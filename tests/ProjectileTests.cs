@@ -12,7 +12,6 @@ public class ProjectileTests
 		return Engine.errors.Where(e => mine.Any(m => e.Contains(" at " + m) || e.Contains("<- at " + m))).ToArray();
 	}
 
-	public static T Get<T>(string name) where T : Component { return GameObject.Find(name).GetComponent<T>(); }
 
 	/// <summary>A run of the game whose dice (dodges, blocks, wanderings) fall the same way each time.</summary>
 	public static GameRun Run()
@@ -35,10 +34,10 @@ public class ProjectileTests
 			// the hotbar's left click casts the mage's fire ball toward the cursor, here 10 units right of the player
 			string said = game.Run("clickat 840 360", "wait 1");
 			Assert.Contains("Projectile.soundStart", said);
-			Assert.True(Get<PNJ>("Rat").life < 10);
+			Assert.True(GameRun.Get<PNJ>("Rat").life < 10);
 			Assert.Contains("GUIText \"- ", game.Screen());
 			game.Run("clickat 840 360", "wait 1");
-			Assert.True(Get<PNJ>("Rat").life <= 0);
+			Assert.True(GameRun.Get<PNJ>("Rat").life <= 0);
 			Assert.Equal(xp + 7, stats.experience);
 			Assert.Contains("GUIText \"+ 7 XP\"", game.Screen());
 			Assert.Empty(FightErrors());
@@ -53,9 +52,9 @@ public class ProjectileTests
 			game.NewGame("Bob", "Archer");
 			game.Run("spawn Levier Levier 0 15 Levier MeshRenderer BoxCollider AudioSource", "set Levier Levier.surProjectileRecu true",
 				"set Levier BoxCollider.size 2 4 2", "wait 0.5");
-			Assert.False(Get<Levier>("Levier").activated);
+			Assert.False(GameRun.Get<Levier>("Levier").activated);
 			game.Run("clickat 640 160", "wait 1");
-			Assert.True(Get<Levier>("Levier").activated);
+			Assert.True(GameRun.Get<Levier>("Levier").activated);
 			Assert.Equal(29, GameRun.Player.GetComponent<Inventory>().GetQuantity("arrow"));
 			// a trigger zone that a shot sets off
 			game.Run("spawn Cible Untagged -15 0 TriggerSwitches MeshRenderer BoxCollider", "set Cible TriggerSwitches.surProjectileRecu true",
@@ -84,7 +83,7 @@ public class ProjectileTests
 			game.Run("hold D", "wait 1", "release D", "wait 5");
 			StatsPlayer stats = GameRun.Player.GetComponent<StatsPlayer>();
 			Assert.True(stats.life < stats.lifeMax);
-			Assert.Equal(20, Get<PNJ>("Blob").life);
+			Assert.Equal(20, GameRun.Get<PNJ>("Blob").life);
 			Assert.Empty(FightErrors());
 		}
 	}
@@ -99,7 +98,7 @@ public class ProjectileTests
 			game.Run("spawn Rat Creature 4 0 PNJ", "set Rat PNJ.life 100", "set Rat PNJ.lifeMax 100", "set Rat PNJ.speed 0");
 			Input.HostMouse(new Vector3(900, 360, 0));
 			game.Run("wait 0.5");
-			PNJ rat = Get<PNJ>("Rat");
+			PNJ rat = GameRun.Get<PNJ>("Rat");
 			StatsPlayer stats = player.GetComponent<StatsPlayer>();
 			Skills skills = player.GetComponent<Skills>();
 			// as the hotbar's slots call them: the whirl stuns, the poisoned hit poisons

@@ -30,13 +30,6 @@ public static class Voyage
 
 	static string F(string format, params object[] args) { return string.Format(CultureInfo.InvariantCulture, format, args); }
 
-	public static T C<T>(string name) where T : Component { return GameObject.Find(name).GetComponent<T>(); }
-
-	/// <summary>The errors logged from these source files.</summary>
-	public static string[] ErrorsFrom(params string[] files)
-	{
-		return Engine.errors.FindAll(e => Array.Exists(files, f => e.Contains("/" + f + ".cs"))).ToArray();
-	}
 }
 
 public class SaveTests
@@ -65,7 +58,7 @@ public class SaveTests
 			Voyage.WalkTo(game, 0, -40);
 			game.Run("wait 3");
 			Voyage.Stairs(game, "Tyluri", 12, -3);
-			Assert.Empty(Voyage.ErrorsFrom(paths));
+			Assert.Empty(GameRun.ErrorsFrom(paths));
 
 			foreach (string load in new[] { "click Continue", "click Load game|click Bob" })
 			{
@@ -86,8 +79,8 @@ public class SaveTests
 				Assert.Equal("Tyluri", p.GetComponent<GameMaster>().respawnMap);
 				Assert.Equal(3, p.GetComponent<GameMaster>().respawnX);
 				Assert.Equal(15, p.GetComponent<TimeSotm>().heure);
-				Assert.True(Voyage.C<Door>("Porte_Maison").open);
-				Assert.Empty(Voyage.ErrorsFrom(paths));
+				Assert.True(GameRun.Get<Door>("Porte_Maison").open);
+				Assert.Empty(GameRun.ErrorsFrom(paths));
 			}
 		}
 	}
@@ -138,13 +131,13 @@ public class SaveTests
 			Voyage.WalkTo(game, -10, 0);
 			game.Run("clickon Champignon_Foret");
 			// The chest was looted, a bomb broke the wall, the villager was killed and left a bag.
-			Contener coffre = Voyage.C<Contener>("Coffre_Maison");
+			Contener coffre = GameRun.Get<Contener>("Coffre_Maison");
 			coffre.alreadyOpened = true;
 			coffre.objets[0] = "";
 			coffre.goldLooted = 0;
-			Voyage.C<StructureComplete>("Mur_Fissure").explosed = true;
-			Voyage.C<PNJ>("Villageois").life = 0;
-			Voyage.C<PNJ>("Villageois").Desactive();
+			GameRun.Get<StructureComplete>("Mur_Fissure").explosed = true;
+			GameRun.Get<PNJ>("Villageois").life = 0;
+			GameRun.Get<PNJ>("Villageois").Desactive();
 			GameObject sac = (GameObject)UnityEngine.Object.Instantiate(GameRun.Player.GetComponent<SaveLoad>().sacButin, new Vector3(3, 0, 3), Quaternion.identity);
 			sac.GetComponent<Contener>().alreadyOpened = true;
 			sac.GetComponent<Contener>().objets[0] = "chapeauBrun";
@@ -156,23 +149,23 @@ public class SaveTests
 			Assert.True(File.Exists("Saves/%Backup%/" + DateTime.Now.ToString("MM-dd-yyyy") + "/Bob/Tyluri/Porte_Maison.sotm"));
 
 			Voyage.Stairs(game, "Tyluri", 5, 5);
-			Assert.True(Voyage.C<Door>("Porte_Maison").open);
-			Assert.True(Voyage.C<Door>("Porte_Cellier").locked);
-			Assert.True(Voyage.C<Levier>("Levier_Maison").activated);
-			coffre = Voyage.C<Contener>("Coffre_Maison");
+			Assert.True(GameRun.Get<Door>("Porte_Maison").open);
+			Assert.True(GameRun.Get<Door>("Porte_Cellier").locked);
+			Assert.True(GameRun.Get<Levier>("Levier_Maison").activated);
+			coffre = GameRun.Get<Contener>("Coffre_Maison");
 			Assert.True(coffre.alreadyOpened);
 			Assert.Equal("", coffre.objets[0]);
 			Assert.Equal(0, coffre.goldLooted);
-			Assert.True(Voyage.C<PickUpObject>("Champignon_Foret").taken);
-			Assert.True(Voyage.C<StructureComplete>("Mur_Fissure").explosed);
-			Assert.Equal(0, Voyage.C<PNJ>("Villageois").life);
-			Assert.False(Voyage.C<PNJ>("Villageois").enabled);
+			Assert.True(GameRun.Get<PickUpObject>("Champignon_Foret").taken);
+			Assert.True(GameRun.Get<StructureComplete>("Mur_Fissure").explosed);
+			Assert.Equal(0, GameRun.Get<PNJ>("Villageois").life);
+			Assert.False(GameRun.Get<PNJ>("Villageois").enabled);
 			GameObject bag = GameObject.Find("SACBUTIN_1");
 			Assert.Equal(new Vector3(3, 0, 3), bag.transform.position);
 			Assert.Equal("chapeauBrun", bag.GetComponent<Contener>().objets[0]);
 			Assert.Single(GameObject.FindGameObjectsWithTag("Loot"));
 			Assert.Equal(1, GameRun.Player.GetComponent<Inventory>().GetQuantity("champignonRouge"));
-			Assert.Empty(Voyage.ErrorsFrom(paths));
+			Assert.Empty(GameRun.ErrorsFrom(paths));
 		}
 	}
 
@@ -206,8 +199,8 @@ public class SaveTests
 			GameRun.Player.GetComponent<DevPannel>().password = "dev";
 			game.Run("hold LeftShift", "press F12", "release LeftShift", "type dev", "frames 1", "clickat 1180 387", "type Tyluri", "click Load level", "wait 3");
 			Assert.Equal("Tyluri", Application.loadedLevelName);
-			Assert.True(Voyage.C<Door>("Porte_Maison").open);
-			Assert.Empty(Voyage.ErrorsFrom(paths));
+			Assert.True(GameRun.Get<Door>("Porte_Maison").open);
+			Assert.Empty(GameRun.ErrorsFrom(paths));
 		}
 	}
 }

@@ -19,17 +19,9 @@ public class WorldTests
 		return game;
 	}
 
-	static T Get<T>(string name) where T : Component { return GameObject.Find(name).GetComponent<T>(); }
-
 	static GameObject Player { get { return GameRun.Player; } }
 
 	static int Count(string item) { return Player.GetComponent<Inventory>().inventaire.Count(x => x == item); }
-
-	static void NoErrorsFrom(params string[] files)
-	{
-		foreach (string e in Engine.errors)
-			foreach (string f in files) Assert.DoesNotContain(f, e);
-	}
 
 	const string Key = "cléRéserveAcad";
 
@@ -46,16 +38,16 @@ public class WorldTests
 			GameObject grille = GameObject.Find("Grille1");
 			string said = game.Run("press Space", "wait 1");
 			Assert.Contains("play once Levier.sound", said);
-			Assert.True(Get<Levier>("Lever1").activated);
-			Assert.Equal(new Vector2(1, 0), Get<ae>("Lever1").posColRang);
+			Assert.True(GameRun.Get<Levier>("Lever1").activated);
+			Assert.Equal(new Vector2(1, 0), GameRun.Get<ae>("Lever1").posColRang);
 			Assert.Equal(new Vector2(0.5f, 0), GameObject.Find("Lever1").renderer.material.mainTextureOffset);
 			Assert.False(grille.activeSelf);
 			// The trap's arrow flew west into the player.
 			Assert.True(Player.GetComponent<StatsPlayer>().life < 30);
 			game.Run("press Space");
-			Assert.Equal(new Vector2(0, 0), Get<ae>("Lever1").posColRang);
+			Assert.Equal(new Vector2(0, 0), GameRun.Get<ae>("Lever1").posColRang);
 			Assert.True(grille.activeSelf);
-			NoErrorsFrom("Levier.cs", "Trap.cs", "ae.cs", "Projectile.cs");
+			Assert.Empty(GameRun.ErrorsFrom("Levier", "Trap", "ae", "Projectile"));
 		}
 	}
 
@@ -73,15 +65,15 @@ public class WorldTests
 				"set LeverShot Levier.surProjectileRecu true", "set LeverShot Levier.blockOnceActivate true",
 				"set LeverShot Levier.itemToAddInChest " + Key, "set LeverShot Levier.linkedObjects Coffre",
 				"wait 0.5");
-			Assert.False(Get<Levier>("LeverFloor").activated);
+			Assert.False(GameRun.Get<Levier>("LeverFloor").activated);
 			game.Run("hold S", "wait 0.3", "release S");
-			Assert.True(Get<Levier>("LeverFloor").activated);
+			Assert.True(GameRun.Get<Levier>("LeverFloor").activated);
 			// The trap shoots every second: the first shot puts the item in the chest and blocks
 			// the lever, the next ones are refused.
 			game.Run("wait 3");
-			Assert.True(Get<Levier>("LeverShot").blocked);
-			Assert.Equal(1, Get<Contener>("Coffre").objets.Count(x => x == Key));
-			NoErrorsFrom("Levier.cs", "Trap.cs", "Projectile.cs");
+			Assert.True(GameRun.Get<Levier>("LeverShot").blocked);
+			Assert.Equal(1, GameRun.Get<Contener>("Coffre").objets.Count(x => x == Key));
+			Assert.Empty(GameRun.ErrorsFrom("Levier", "Trap", "Projectile"));
 		}
 	}
 
@@ -102,7 +94,7 @@ public class WorldTests
 			Assert.Contains("Projectile.soundStart", game.Run("wait 1"));
 			game.Run("press Space");
 			Assert.DoesNotContain("Projectile.soundStart", game.Run("wait 2"));
-			NoErrorsFrom("Trap.cs", "Levier.cs", "Projectile.cs");
+			Assert.Empty(GameRun.ErrorsFrom("Trap", "Levier", "Projectile"));
 		}
 	}
 
@@ -137,7 +129,7 @@ public class WorldTests
 				"set Trap1 Trap.repeat 1 1", "set Trap1 Trap.playerDistMin 100", "wait 2.5");
 			Assert.Null(GameObject.Find("Cible"));
 			Assert.Contains("Quest succeeded: (Main) Revenge", game.Screen());
-			NoErrorsFrom("TriggerSwitches.cs", "Switches.cs", "Music.cs");
+			Assert.Empty(GameRun.ErrorsFrom("TriggerSwitches", "Switches", "Music"));
 		}
 	}
 
@@ -151,16 +143,16 @@ public class WorldTests
 				"spawn P2 Untagged -4 0 ObelisquesWLB ae Conditions MeshRenderer BoxCollider", "set P2 ae.nombreCases 3 1",
 				"set P1 ObelisquesWLB.sommeNecessaire 3", "set P1 ObelisquesWLB.porte Gate", "set P2 ObelisquesWLB.masterObelisque P1",
 				"wait 0.5", "clickon P1", "clickon P1");
-			Door gate = Get<Door>("Gate");
-			Assert.Equal(2, Get<ObelisquesWLB>("P1").sommeTotale);
+			Door gate = GameRun.Get<Door>("Gate");
+			Assert.Equal(2, GameRun.Get<ObelisquesWLB>("P1").sommeTotale);
 			Assert.False(gate.open);
 			game.Run("clickon P2");
-			Assert.Equal(new Vector2(1, 0), Get<ae>("P2").posColRang);
+			Assert.Equal(new Vector2(1, 0), GameRun.Get<ae>("P2").posColRang);
 			Assert.True(gate.open && !gate.locked);
 			Assert.Equal(90f, gate.transform.eulerAngles.y, 3);
 			// P2 past its last cell comes back to 0 (the sum drops by its 2): off the sum, the door locks again.
 			game.Run("clickon P2", "clickon P2");
-			Assert.Equal(2, Get<ObelisquesWLB>("P1").sommeTotale);
+			Assert.Equal(2, GameRun.Get<ObelisquesWLB>("P1").sommeTotale);
 			Assert.True(!gate.open && gate.locked);
 			Assert.Equal(0f, gate.transform.eulerAngles.y, 3);
 
@@ -172,12 +164,12 @@ public class WorldTests
 				"set P3 ObelisquesWLB.sommeNecessaire 1", "set P3 ObelisquesWLB.switchToAdd obelisquesOk",
 				"set P3 ObelisquesWLB.monsterToEnable Monster",
 				"spawn Lever1 Levier 2 0 Levier MeshRenderer BoxCollider AudioSource", "set Lever1 Levier.linkedObject P3", "wait 0.5");
-			Assert.True(Get<PNJ>("Monster").notActive);
+			Assert.True(GameRun.Get<PNJ>("Monster").notActive);
 			game.Run("press Space", "frames 2");
 			Assert.True(Player.GetComponent<Switches>().HasSwitch("obelisquesOk"));
-			Assert.False(Get<PNJ>("Monster").notActive);
-			Assert.True(Get<PNJ>("Monster").enabled);
-			NoErrorsFrom("ObelisquesWLB.cs", "Door.cs", "ae.cs", "Conditions.cs", "Levier.cs");
+			Assert.False(GameRun.Get<PNJ>("Monster").notActive);
+			Assert.True(GameRun.Get<PNJ>("Monster").enabled);
+			Assert.Empty(GameRun.ErrorsFrom("ObelisquesWLB", "Door", "ae", "Conditions", "Levier"));
 		}
 	}
 
@@ -196,16 +188,16 @@ public class WorldTests
 			game.Run("clickon Key1", "press Space");
 			Assert.Equal(new Vector3(50, 0, 60), Player.transform.position);
 			Assert.Equal(1, Count(Key));
-			Assert.True(Get<Door>("Door1").locked);
+			Assert.True(GameRun.Get<Door>("Door1").locked);
 
 			// A door without a link opens where it stands; porteMultiZone picks the link by the key.
 			game.Run("spawn Door2 Porte 52 60 Door MeshRenderer BoxCollider", "frames 2", "press Space");
-			Assert.True(Get<Door>("Door2").open && GameObject.Find("Door2").collider.isTrigger);
+			Assert.True(GameRun.Get<Door>("Door2").open && GameObject.Find("Door2").collider.isTrigger);
 			game.Run("spawn A Untagged 100 0", "spawn B Untagged -100 0",
 				"spawn Door3 Porte 48 60 Door porteMultiZone MeshRenderer BoxCollider", "set Door3 porteMultiZone.envoieSur A,B",
 				"set Door3 porteMultiZone.inventaireCondition " + Key + ",", "set Door3 porteMultiZone.switchCondition ,", "frames 2");
-			Assert.Equal("A", Get<Door>("Door3").linkedTo.name);
-			NoErrorsFrom("Door.cs", "PickUpObject.cs", "porteMultiZone.cs");
+			Assert.Equal("A", GameRun.Get<Door>("Door3").linkedTo.name);
+			Assert.Empty(GameRun.ErrorsFrom("Door", "PickUpObject", "porteMultiZone"));
 		}
 	}
 
@@ -240,7 +232,7 @@ public class WorldTests
 			game.Run("clickon Key1", "clickon Key2", "clickon Chest1", "frames 3");
 			Assert.Equal("Chest1", Player.GetComponent<Inventory>().contenerOpened.name);
 			Assert.Equal(1, Count(Key));
-			NoErrorsFrom("Conditions.cs", "Door.cs", "PickUpObject.cs");
+			Assert.Empty(GameRun.ErrorsFrom("Conditions", "Door", "PickUpObject"));
 		}
 	}
 
@@ -262,16 +254,16 @@ public class WorldTests
 			Assert.Contains("GUIText \"Rest here\"", game.Screen());
 			game.Run("spawn Tombe Untagged 0 5 Sign Tombes MeshRenderer BoxCollider", "set Tombe Sign.soundActivation", "wait 0.5",
 				"clickon Tombe");
-			Tombes tombe = Get<Tombes>("Tombe");
+			Tombes tombe = GameRun.Get<Tombes>("Tombe");
 			Assert.Contains("Label \"" + tombe.phrasesChoisiesEn[0] + "\"", game.Screen());
 			Assert.Contains(tombe.phrasesChoisiesEn[1], tombe.phrases1En.Cast<string>());
 			game.Run("spawn Biblio Contener 0 -5 Contener Bibliotheque MeshRenderer BoxCollider AudioSource", "set Biblio Contener.chanceLoot 100",
 				"wait 0.5");
-			string[] loots = Get<Contener>("Biblio").possibleLoots;
+			string[] loots = GameRun.Get<Contener>("Biblio").possibleLoots;
 			Assert.True(loots.Length == 9 ? loots[0] == "bluePrintViandePreparee" : loots.Length == 1 && loots[0].StartsWith("livre"));
 			game.Run("clickon Biblio");
-			Assert.Contains(Get<Contener>("Biblio").objets, o => loots.Contains(o));
-			NoErrorsFrom("Sign.cs", "Tombes.cs", "Bibliotheque.cs", "MessageDisplay.cs");
+			Assert.Contains(GameRun.Get<Contener>("Biblio").objets, o => loots.Contains(o));
+			Assert.Empty(GameRun.ErrorsFrom("Sign", "Tombes", "Bibliotheque", "MessageDisplay"));
 		}
 	}
 
@@ -290,7 +282,7 @@ public class WorldTests
 			game.Run("set Escorte Transform.position 40 0 40", "frames 3");
 			Switches switches = Player.GetComponent<Switches>();
 			Assert.True(switches.HasSwitch("escorteOk") && !switches.HasSwitch("escorteEnCours"));
-			Assert.True(Get<PNJ>("Escorte").notActive);
+			Assert.True(GameRun.Get<PNJ>("Escorte").notActive);
 			Assert.False(GameObject.Find("Escorte").transform.GetChild(0).gameObject.activeSelf); // its sprites are hidden
 			Assert.Contains("GUIText \"\"Thank you!\"\"", game.Screen());
 
@@ -302,11 +294,11 @@ public class WorldTests
 				"set Voleurs DetrousseJoueur.rasePlayer true", "set Voleurs Door.linkedTo Dehors", "wait 0.5",
 				"hold S", "wait 0.5", "release S", "frames 2");
 			Assert.Equal(0, Count(Key));
-			Assert.Equal(Key, Get<Contener>("Coffre").objets[0]);
+			Assert.Equal(Key, GameRun.Get<Contener>("Coffre").objets[0]);
 			Assert.True(Vector3.Distance(new Vector3(-60, 0, -60), Player.transform.position) < 2);
 			Assert.True(Player.GetComponent<Classes>().rase);
 			Assert.True(Player.GetComponent<TimeSotm>().blind);
-			NoErrorsFrom("PNJEscorte.cs", "ExtractionPoint.cs", "DetrousseJoueur.cs", "Door.cs");
+			Assert.Empty(GameRun.ErrorsFrom("PNJEscorte", "ExtractionPoint", "DetrousseJoueur", "Door"));
 		}
 	}
 
@@ -338,7 +330,7 @@ public class WorldTests
 			Assert.Null(GameObject.Find("Bombe2"));
 			Assert.Null(GameObject.Find("Nid"));
 			Assert.NotNull(GameObject.Find("debris(Clone)"));
-			StructureComplete mur = Get<StructureComplete>("Mur");
+			StructureComplete mur = GameRun.Get<StructureComplete>("Mur");
 			Assert.True(mur.explosed && mur.collider.isTrigger);
 			Assert.Equal(new Vector2(0.875f, 0.75f), mur.renderer.material.mainTextureOffset);
 			Assert.True(GameObject.Find("Tresor").renderer.enabled);
@@ -347,7 +339,7 @@ public class WorldTests
 				"clickon Key1", "set - Player Transform.position 25 0 0", "frames 2", "clickon Mur");
 			Assert.False(mur.explosed || mur.collider.isTrigger);
 			Assert.Equal(0, Count(Key));
-			NoErrorsFrom("Explosif.cs", "StructureComplete.cs", "SpawnCreature.cs", "Conditions.cs");
+			Assert.Empty(GameRun.ErrorsFrom("Explosif", "StructureComplete", "SpawnCreature", "Conditions"));
 		}
 	}
 
@@ -360,11 +352,11 @@ public class WorldTests
 				"spawn Veine ObjetRamassable -5 5 PickUpObject MeshRenderer BoxCollider", "set Veine PickUpObject.objet " + Key,
 				"set Veine PickUpObject.minage true", "frames 2", "clickon Veine", "frames 2");
 			// No pick: the vein stays.
-			Assert.False(Get<PickUpObject>("Veine").taken);
+			Assert.False(GameRun.Get<PickUpObject>("Veine").taken);
 			Assert.Contains("I need a pick to do that", game.Screen());
 			game.Run("clickon Herb");
 			Assert.Equal(1, Count(Key));
-			Assert.True(Get<PickUpObject>("Herb").taken);
+			Assert.True(GameRun.Get<PickUpObject>("Herb").taken);
 			game.Run("spawn Exit Untagged 0 0 ChangeZone BoxCollider", "set Exit BoxCollider.isTrigger true",
 				"set Exit ChangeZone.changeMap true", "set Exit ChangeZone.newMap Horn", "set Exit ChangeZone.newCoords 10 10", "wait 3");
 			Assert.Equal("Horn", Application.loadedLevelName);
@@ -372,11 +364,11 @@ public class WorldTests
 			game.Run("spawn Back Untagged 10 10 ChangeZone BoxCollider", "set Back BoxCollider.isTrigger true",
 				"set Back ChangeZone.changeMap true", "set Back ChangeZone.newMap AcademieMage", "set Back ChangeZone.newCoords 20 20", "wait 3");
 			Assert.Equal("AcademieMage", Application.loadedLevelName);
-			Assert.True(Get<PickUpObject>("Herb").taken);
+			Assert.True(GameRun.Get<PickUpObject>("Herb").taken);
 			Assert.False(GameObject.Find("Herb").renderer.enabled);
-			Assert.False(Get<PickUpObject>("Veine").taken);
+			Assert.False(GameRun.Get<PickUpObject>("Veine").taken);
 			Assert.Equal(1, Count(Key));
-			NoErrorsFrom("PickUpObject.cs", "ChangeZone.cs", "SaveLoad.cs");
+			Assert.Empty(GameRun.ErrorsFrom("PickUpObject", "ChangeZone", "SaveLoad"));
 		}
 	}
 }
