@@ -23,24 +23,23 @@ public static class Creatures
 		if (name == "contener" || name == "sacButin")
 		{
 			// a loot bag: a creature's (PNJ.contener) or one that SaveLoad puts back in a saved level
-			go = Prefab(name, typeof(Contener), typeof(BoxCollider), typeof(MeshRenderer), typeof(AudioSource));
-			Defaults(go.GetComponent<Contener>());
+			go = Game.Prefab(name, typeof(Contener), typeof(BoxCollider), typeof(MeshRenderer), typeof(AudioSource));
 			if (name == "sacButin") go.tag = "Loot";
 		}
 		else if (name == "grapin")
 		{
-			go = Prefab(name, typeof(Grapin));
+			go = Game.Prefab(name, typeof(Grapin));
 			Grapin grapin = go.GetComponent<Grapin>();
 			grapin.chaine = Game.NamedPrefab("chaine");
 			grapin.tetePush = Game.NamedPrefab("tetePush");
-			grapin.teteGrip = Prefab("teteGrip", typeof(GrapinTete), typeof(SphereCollider), typeof(MeshRenderer));
+			grapin.teteGrip = Game.Prefab("teteGrip", typeof(GrapinTete), typeof(SphereCollider), typeof(MeshRenderer));
 			grapin.teteGrip.GetComponent<SphereCollider>().isTrigger = true;
 			grapin.teteGrip.GetComponent<SphereCollider>().radius = 2.5f;
 		}
 		else if (name == "fluffy")
 		{
 			// Thunder's pet: a creature of the player's side; its lines are named after their fields
-			go = Prefab("- Fluffy", typeof(PNJ), typeof(Fluffy));
+			go = Game.Prefab("- Fluffy", typeof(PNJ), typeof(Fluffy));
 			go.tag = "Creature";
 			go.GetComponent<PNJ>().nameOf = "Fluffy";
 			go.GetComponent<PNJ>().playerFaction = true;
@@ -51,13 +50,6 @@ public static class Creatures
 		}
 		else
 			return null;
-		return go;
-	}
-
-	static GameObject Prefab(string name, params Type[] components)
-	{
-		GameObject go = Engine.CreatePrefab(name);
-		foreach (Type t in components) Game.Fill(go.AddComponent(t));
 		return go;
 	}
 
@@ -77,7 +69,6 @@ public static class Creatures
 	/// </summary>
 	public static void SceneObject(GameObject go)
 	{
-		foreach (Component c in go.GetComponents(typeof(MonoBehaviour))) Defaults(c);
 		MessageDisplayOverHead head = go.GetComponent<MessageDisplayOverHead>();
 		if (head != null && head.textGUI == null) head.textGUI = Game.NamedPrefab("textGUI");
 		if (go.GetComponent<PNJ>() != null) Outfit(go);
@@ -147,22 +138,9 @@ public static class Creatures
 	/// </summary>
 	static void Serialized(Component c)
 	{
-		Defaults(c);
 		foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
 			if (f.FieldType == typeof(GameObject) && !f.IsNotSerialized && (GameObject)f.GetValue(c) == null && f.Name != "targetToFollow")
 				f.SetValue(c, Game.NamedPrefab(f.Name));
-	}
-
-	/// <summary>As Unity's serializer leaves a scene's or prefab's values: no public array or string is null.</summary>
-	public static void Defaults(Component c)
-	{
-		foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
-		{
-			if (f.IsNotSerialized || f.IsInitOnly) continue;
-			Type t = f.FieldType;
-			if (t.IsArray && f.GetValue(c) == null) f.SetValue(c, Array.CreateInstance(t.GetElementType(), 0));
-			else if (t == typeof(string) && f.GetValue(c) == null) f.SetValue(c, "");
-		}
 	}
 
 	/// <summary>

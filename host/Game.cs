@@ -113,14 +113,14 @@ public static class Game
 	}
 
 	// ---- prefabs ----
-	static GameObject Prefab(string name, params Type[] components)
+	public static GameObject Prefab(string name, params Type[] components)
 	{
 		GameObject go = Engine.CreatePrefab(name);
 		Equip(go, components);
 		return go;
 	}
 
-	static GameObject Child(GameObject parent, string name, params Type[] components)
+	public static GameObject Child(GameObject parent, string name, params Type[] components)
 	{
 		GameObject go = Engine.CreatePrefab(name);
 		go.transform.parent = parent.transform;

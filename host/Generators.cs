@@ -1,5 +1,4 @@
 using System;
-using System.Reflection;
 using UnityEngine;
 
 /// <summary>
@@ -11,25 +10,17 @@ public static class Generators
 {
 	public const string TownMap = "Txtfiles/village.txt";
 
-	static GameObject Prefab(string name, params Type[] components)
-	{
-		GameObject go = Engine.CreatePrefab(name);
-		foreach (Type t in components) go.AddComponent(t);
-		foreach (Component c in go.GetComponents(typeof(Component))) Game.Fill(c);
-		return go;
-	}
-
 	static GameObject[] Tiles(string name, int count)
 	{
 		GameObject[] tiles = new GameObject[count];
-		for (int i = 0; i < count; i++) tiles[i] = Prefab(name + i, typeof(MeshRenderer));
+		for (int i = 0; i < count; i++) tiles[i] = Game.Prefab(name + i, typeof(MeshRenderer));
 		return tiles;
 	}
 
 	/// <summary>A creature: PNJ with its timers and sounds, a body and its perception and attack fields.</summary>
 	static GameObject Creature(string name, int boss)
 	{
-		GameObject go = Prefab(name, typeof(PNJ), typeof(Timer), typeof(AudioSource), typeof(Animation), typeof(CapsuleCollider), typeof(Rigidbody), typeof(MeshRenderer));
+		GameObject go = Game.Prefab(name, typeof(PNJ), typeof(Timer), typeof(AudioSource), typeof(Animation), typeof(CapsuleCollider), typeof(Rigidbody), typeof(MeshRenderer));
 		go.tag = "Creature";
 		go.GetComponent<Rigidbody>().isKinematic = true;
 		go.GetComponent<AudioSource>().playOnAwake = false;
@@ -37,25 +28,14 @@ public static class Generators
 		pnj.boss = boss;
 		pnj.nameOf = name;
 		pnj.contener = Game.NamedPrefab("contener");
-		// Unity gives a serialized array that the inspector left empty an empty array.
-		foreach (FieldInfo f in typeof(PNJ).GetFields())
-			if (f.FieldType.IsArray && f.GetValue(pnj) == null) f.SetValue(pnj, System.Array.CreateInstance(f.FieldType.GetElementType(), 0));
-		pnj.attack = Child(go, "Attack", typeof(MeshFilter), typeof(MeshRenderer));
-		pnj.idle = Child(go, "Idle", typeof(MeshFilter), typeof(MeshRenderer));
-		pnj.walk = Child(go, "Walk", typeof(MeshFilter), typeof(MeshRenderer));
+		pnj.attack = Game.Child(go, "Attack", typeof(MeshFilter), typeof(MeshRenderer));
+		pnj.idle = Game.Child(go, "Idle", typeof(MeshFilter), typeof(MeshRenderer));
+		pnj.walk = Game.Child(go, "Walk", typeof(MeshFilter), typeof(MeshRenderer));
 		foreach (GameObject plane in new[] { pnj.attack, pnj.idle, pnj.walk })
 			plane.GetComponent<MeshFilter>().sharedMesh = new Mesh { uv = new Vector2[4] };
-		Child(go, "Perception", typeof(SphereCollider)).GetComponent<SphereCollider>().isTrigger = true;
-		Child(go, "AttackBox", typeof(SphereCollider)).GetComponent<SphereCollider>().isTrigger = true;
+		Game.Child(go, "Perception", typeof(SphereCollider)).GetComponent<SphereCollider>().isTrigger = true;
+		Game.Child(go, "AttackBox", typeof(SphereCollider)).GetComponent<SphereCollider>().isTrigger = true;
 		return go;
-	}
-
-	static GameObject Child(GameObject parent, string name, params Type[] components)
-	{
-		GameObject child = Prefab(name, components);
-		child.transform.parent = parent.transform;
-		child.transform.localPosition = Vector3.zero;
-		return child;
 	}
 
 	public static void Dungeon(bool grotte)
@@ -72,10 +52,10 @@ public static class Generators
 		g.biblio = Tiles("Bibliotheque", 1);
 		g.water = Tiles("Eau", 1);
 		g.diversObjetsSol = new GameObject[0];
-		GameObject lanceur = Prefab("Lanceur", typeof(Trap), typeof(Timer), typeof(MeshRenderer));
+		GameObject lanceur = Game.Prefab("Lanceur", typeof(Trap), typeof(Timer), typeof(MeshRenderer));
 		lanceur.GetComponent<Trap>().projectiles = new[] { Game.NamedPrefab("fireball") };
 		g.magicLaunchers = new[] { lanceur };
-		g.spawn = Prefab("Spawn");
+		g.spawn = Game.Prefab("Spawn");
 		g.playerToSpawn = Game.playerPrefab;
 		g.enemies = new[] { Creature("Squelette", -1) };
 		g.npc = new[] { Creature("Prisonnier", -1) };
@@ -84,7 +64,7 @@ public static class Generators
 		g.nombreBoss = 1;
 		g.levelMin = 1;
 		g.levelMax = 3;
-		GameObject coffre = Prefab("Coffre", typeof(Contener), typeof(AudioSource), typeof(BoxCollider), typeof(MeshRenderer));
+		GameObject coffre = Game.Prefab("Coffre", typeof(Contener), typeof(AudioSource), typeof(BoxCollider), typeof(MeshRenderer));
 		coffre.GetComponent<AudioSource>().playOnAwake = false;
 		Contener c = coffre.GetComponent<Contener>();
 		c.possibleLoots = new string[0];
@@ -94,7 +74,7 @@ public static class Generators
 		g.possibleLoots = new[] { "fioleVide", "epeeFer" };
 		g.goldMin = 1;
 		g.goldMax = 1000;
-		GameObject escalier = Prefab("Escalier", typeof(ChangeZone), typeof(BoxCollider), typeof(MeshRenderer));
+		GameObject escalier = Game.Prefab("Escalier", typeof(ChangeZone), typeof(BoxCollider), typeof(MeshRenderer));
 		escalier.GetComponent<BoxCollider>().isTrigger = true;
 		escalier.GetComponent<BoxCollider>().size = new Vector3(4, 4, 4);
 		g.escalierUp = escalier;
@@ -106,21 +86,21 @@ public static class Generators
 		SimpleGenerator g = go.GetComponent<SimpleGenerator>();
 		g.file = TownMap;
 		g.dimensions = 16;
-		g.sable = Prefab("Sable", typeof(MeshRenderer));
-		g.eau = Prefab("Eau", typeof(MeshRenderer));
-		g.cheminPrincipal = Prefab("CheminPrincipal", typeof(MeshRenderer));
-		g.chemin2 = Prefab("Chemin", typeof(MeshRenderer));
-		g.solBase = Prefab("Sol", typeof(MeshRenderer));
-		g.arbre = Prefab("Arbre", typeof(MeshRenderer), typeof(BoxCollider));
-		g.barriere = Prefab("Barriere", typeof(MeshRenderer), typeof(BoxCollider));
-		g.barriereVerticale = Prefab("BarriereVerticale", typeof(MeshRenderer), typeof(BoxCollider));
-		g.toit1 = Prefab("Toit1", typeof(MeshRenderer));
-		g.toit2 = Prefab("Toit2", typeof(MeshRenderer));
-		g.toit3 = Prefab("Toit3", typeof(MeshRenderer));
-		g.bordureMaison1 = Prefab("Facade", typeof(MeshRenderer), typeof(BoxCollider), typeof(FacadeComplete));
-		g.bordureMaison2 = Prefab("Facade2", typeof(MeshRenderer), typeof(BoxCollider), typeof(FacadeComplete));
-		g.mur1 = Prefab("Mur", typeof(MeshRenderer), typeof(BoxCollider), typeof(WallsComplete));
-		g.porte = Prefab("Porte", typeof(MeshRenderer), typeof(BoxCollider), typeof(ChangeZone));
+		g.sable = Game.Prefab("Sable", typeof(MeshRenderer));
+		g.eau = Game.Prefab("Eau", typeof(MeshRenderer));
+		g.cheminPrincipal = Game.Prefab("CheminPrincipal", typeof(MeshRenderer));
+		g.chemin2 = Game.Prefab("Chemin", typeof(MeshRenderer));
+		g.solBase = Game.Prefab("Sol", typeof(MeshRenderer));
+		g.arbre = Game.Prefab("Arbre", typeof(MeshRenderer), typeof(BoxCollider));
+		g.barriere = Game.Prefab("Barriere", typeof(MeshRenderer), typeof(BoxCollider));
+		g.barriereVerticale = Game.Prefab("BarriereVerticale", typeof(MeshRenderer), typeof(BoxCollider));
+		g.toit1 = Game.Prefab("Toit1", typeof(MeshRenderer));
+		g.toit2 = Game.Prefab("Toit2", typeof(MeshRenderer));
+		g.toit3 = Game.Prefab("Toit3", typeof(MeshRenderer));
+		g.bordureMaison1 = Game.Prefab("Facade", typeof(MeshRenderer), typeof(BoxCollider), typeof(FacadeComplete));
+		g.bordureMaison2 = Game.Prefab("Facade2", typeof(MeshRenderer), typeof(BoxCollider), typeof(FacadeComplete));
+		g.mur1 = Game.Prefab("Mur", typeof(MeshRenderer), typeof(BoxCollider), typeof(WallsComplete));
+		g.porte = Game.Prefab("Porte", typeof(MeshRenderer), typeof(BoxCollider), typeof(ChangeZone));
 		g.porte.GetComponent<BoxCollider>().isTrigger = true;
 		g.bordureMaison1.GetComponent<FacadeComplete>().porte = new bool[0];
 		g.bordureMaison2.GetComponent<FacadeComplete>().porte = new bool[0];

@@ -1,5 +1,4 @@
 using System;
-using System.Reflection;
 using UnityEngine;
 
 /// <summary>
@@ -75,16 +74,9 @@ public static class Levels
 		return go;
 	}
 
-	/// <summary>A scene object; its arrays and strings left unset are empty, as Unity serializes them.</summary>
+	/// <summary>A scene object on the ground at x, z.</summary>
 	static GameObject Objet(string name, string tag, float x, float z, params Type[] components)
 	{
-		GameObject go = Game.Place(name, tag, new Vector3(x, 0, z), components);
-		Serialized(go);
-		return go;
-	}
-
-	static void Serialized(GameObject go)
-	{
-		foreach (Component c in go.GetComponents<Component>()) Game.Fill(c);
+		return Game.Place(name, tag, new Vector3(x, 0, z), components);
 	}
 }
