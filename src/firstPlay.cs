@@ -20,13 +20,13 @@ public class firstPlay : UnityEngine.MonoBehaviour
         if (UnityEngine.PlayerPrefs.GetInt("EverPlayed", 0) == 0)
         {
             UnityEngine.PlayerPrefs.SetInt("EverPlayed", 1);
-            UnityScript.Lang.UnityRuntimeServices.Invoke(GetComponent("StatsPlayer"), "CheckPoint", new object[]{}, typeof(UnityEngine.MonoBehaviour));
-            UnityScript.Lang.UnityRuntimeServices.Invoke(GetComponent("SaveLoad"), "SaveLevel", new object[]{}, typeof(UnityEngine.MonoBehaviour));
             GameMaster gameMaster = (GameMaster)GetComponent("GameMaster");
             // The respawn point is the current level and this object's X and Z; Y is not stored.
             gameMaster.respawnMap = UnityEngine.Application.loadedLevelName;
             gameMaster.respawnX = transform.position.x;
             gameMaster.respawnZ = transform.position.z;
+            UnityScript.Lang.UnityRuntimeServices.Invoke(GetComponent("StatsPlayer"), "CheckPoint", new object[]{}, typeof(UnityEngine.MonoBehaviour));
+            UnityScript.Lang.UnityRuntimeServices.Invoke(GetComponent("SaveLoad"), "SaveLevel", new object[]{}, typeof(UnityEngine.MonoBehaviour));
         }
     }
 

@@ -175,6 +175,10 @@ public class SaveTests
 		using (GameRun game = new GameRun())
 		{
 			game.NewGame("Bob", "Mage");
+			// The first checkpoint's respawn point comes back with a Continue.
+			game.Start();
+			game.Run("click Continue", "wait 3");
+			Assert.Equal("AcademieMage", GameRun.Player.GetComponent<GameMaster>().respawnMap);
 			Voyage.Stairs(game, "Tyluri", 10, 8);
 			game.Run("press Space");
 			// no dodge and no parry: the blow kills
