@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 
@@ -109,7 +110,51 @@ public static class Game
 	static void Equip(GameObject go, Type[] components)
 	{
 		foreach (Type t in components) go.AddComponent(t);
+		foreach (Type t in components)
+			foreach (Type part in PartsUsed(t))
+				if (go.GetComponent(part) == null) go.AddComponent(part == typeof(Renderer) ? typeof(MeshRenderer) : part);
 		foreach (Component c in go.GetComponents(typeof(Component))) Fill(c);
+	}
+
+	/// <summary>The engine's shortcuts to an object's sound and look: a script that calls them plays or tints through its own object.</summary>
+	static readonly MethodInfo[] shortcuts =
+	{
+		typeof(Component).GetProperty("audio").GetGetMethod(), typeof(GameObject).GetProperty("audio").GetGetMethod(),
+		typeof(Component).GetProperty("renderer").GetGetMethod(), typeof(GameObject).GetProperty("renderer").GetGetMethod(),
+	};
+	static readonly Dictionary<Type, HashSet<Type>> partsUsed = new Dictionary<Type, HashSet<Type>>();
+
+	/// <summary>
+	/// What a script reaches through the shortcuts `audio` and `renderer` (in its code, its base scripts' and its
+	/// coroutines'): its prefab holds an AudioSource and a renderer for it, as a chest holds the source of its sounds.
+	/// </summary>
+	static HashSet<Type> PartsUsed(Type script)
+	{
+		HashSet<Type> parts;
+		if (partsUsed.TryGetValue(script, out parts)) return parts;
+		parts = new HashSet<Type>();
+		const BindingFlags all = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static | BindingFlags.DeclaredOnly;
+		if (typeof(MonoBehaviour).IsAssignableFrom(script) && script != typeof(MonoBehaviour))
+		{
+			parts.UnionWith(PartsUsed(script.BaseType));
+			foreach (Type nested in script.GetNestedTypes(all)) parts.UnionWith(PartsUsed(nested));
+		}
+		if (script.Assembly != typeof(MonoBehaviour).Assembly)
+			foreach (MethodBase m in script.GetMethods(all).Concat<MethodBase>(script.GetConstructors(all)))
+			{
+				byte[] il = m.GetMethodBody() == null ? new byte[0] : m.GetMethodBody().GetILAsByteArray();
+				// call or callvirt of a member of another assembly (a MemberRef token, 0x0A……)
+				for (int i = 0; i + 4 < il.Length; i++)
+					if ((il[i] == 0x28 || il[i] == 0x6F) && il[i + 4] == 0x0A)
+					{
+						MethodBase called;
+						try { called = m.Module.ResolveMethod(BitConverter.ToInt32(il, i + 1)); }
+						catch (ArgumentException) { continue; }
+						if (Array.IndexOf(shortcuts, called) >= 0) parts.Add(((MethodInfo)called).ReturnType);
+					}
+			}
+		partsUsed[script] = parts;
+		return parts;
 	}
 
 	// ---- prefabs ----
@@ -164,7 +209,8 @@ public static class Game
 		// The body reaches the height the scenes' shots fly at (traps shoot at 3).
 		p.GetComponent<CapsuleCollider>().center = new Vector3(0, 1.5f, 0);
 		p.GetComponent<CapsuleCollider>().height = 4;
-		p.GetComponent<Inventory>().inventaireCoffrePerso = new[] { "", "", "", "", "", "", "", "", "", "", "", "" };
+		p.GetComponent<Inventory>().inventaireCoffrePerso = new string[12]; // the personal chest's cells, as the inspector sizes them
+		Fill(p.GetComponent<Inventory>());
 		// The cheat panel's password is the developers' own and isn't shipped: the panel stays shut until one is set.
 		p.GetComponent<DevPannel>().password = null;
 		p.GetComponent<Timer>().startedTime = new float[0];
@@ -278,9 +324,10 @@ public static class Game
 					if ((UnityEngine.Object)a.GetValue(i) == null) a.SetValue(Blank(t.GetElementType(), name + "[" + i + "]"), i);
 				f.SetValue(c, a);
 			}
-			// As Unity's serializer: a public string or array is never null in a scene or prefab.
+			// As Unity's serializer: a public string or array is never null in a scene or prefab, nor a string in an array.
 			else if (t == typeof(string) && f.GetValue(c) == null) f.SetValue(c, "");
 			else if (t.IsArray && f.GetValue(c) == null) f.SetValue(c, System.Array.CreateInstance(t.GetElementType(), 0));
+			else if (t == typeof(string[])) Array.ConvertAll((string[])f.GetValue(c), x => x ?? "").CopyTo((string[])f.GetValue(c), 0);
 		}
 	}
 }

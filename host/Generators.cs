@@ -17,24 +17,14 @@ public static class Generators
 		return tiles;
 	}
 
-	/// <summary>A creature: PNJ with its timers and sounds, a body and its perception and attack fields.</summary>
+	/// <summary>A creature: PNJ with the outfit of a spawned one (its body, its perception and attack fields, the prefabs its fields name).</summary>
 	static GameObject Creature(string name, int boss)
 	{
-		GameObject go = Game.Prefab(name, typeof(PNJ), typeof(Timer), typeof(AudioSource), typeof(Animation), typeof(CapsuleCollider), typeof(Rigidbody), typeof(MeshRenderer));
+		GameObject go = Game.Prefab(name, typeof(PNJ), typeof(MeshRenderer));
 		go.tag = "Creature";
-		go.GetComponent<Rigidbody>().isKinematic = true;
-		go.GetComponent<AudioSource>().playOnAwake = false;
-		PNJ pnj = go.GetComponent<PNJ>();
-		pnj.boss = boss;
-		pnj.nameOf = name;
-		pnj.contener = Game.NamedPrefab("contener");
-		pnj.attack = Game.Child(go, "Attack", typeof(MeshFilter), typeof(MeshRenderer));
-		pnj.idle = Game.Child(go, "Idle", typeof(MeshFilter), typeof(MeshRenderer));
-		pnj.walk = Game.Child(go, "Walk", typeof(MeshFilter), typeof(MeshRenderer));
-		foreach (GameObject plane in new[] { pnj.attack, pnj.idle, pnj.walk })
-			plane.GetComponent<MeshFilter>().sharedMesh = new Mesh { uv = new Vector2[4] };
-		Game.Child(go, "Perception", typeof(SphereCollider)).GetComponent<SphereCollider>().isTrigger = true;
-		Game.Child(go, "AttackBox", typeof(SphereCollider)).GetComponent<SphereCollider>().isTrigger = true;
+		Creatures.Outfit(go, true);
+		go.GetComponent<PNJ>().boss = boss;
+		go.GetComponent<PNJ>().nameOf = name;
 		return go;
 	}
 
@@ -49,7 +39,9 @@ public static class Generators
 		g.moquettes = Tiles("Moquette", 2);
 		g.solsCorridor = Tiles("Couloir", 2);
 		g.murs = Tiles("Mur", 1);
-		g.biblio = Tiles("Bibliotheque", 1);
+		// a bookshelf as the game's: a container of books
+		g.biblio = new[] { Game.Prefab("Bibliotheque", typeof(Contener), typeof(Bibliotheque), typeof(BoxCollider), typeof(MeshRenderer)) };
+		g.biblio[0].tag = "Contener";
 		g.water = Tiles("Eau", 1);
 		g.diversObjetsSol = new GameObject[0];
 		GameObject lanceur = Game.Prefab("Lanceur", typeof(Trap), typeof(Timer), typeof(MeshRenderer));

@@ -35,7 +35,7 @@ public class GeneratorTests
 	[Fact]
 	public void ADungeonIsBuiltFromItsMapSavedAndRebuiltOnReturn()
 	{
-		using (GameRun game = new GameRun())
+		using (GameRun game = ProjectileTests.Run())
 		{
 			CopyData(game, "Txtfiles");
 			game.NewGame("Bob", "Mage");
@@ -51,6 +51,19 @@ public class GeneratorTests
 			Assert.Equal("Gardien(Clone)70-4 Prisonnier(Clone) Squelette(Clone)68-13 Squelette(Clone)68-5",
 				string.Join(" ", GameObject.FindGameObjectsWithTag("Creature").Select(g => g.name).OrderBy(s => s, StringComparer.Ordinal)));
 
+			// a creature of the map hit by a fire ball from 10 units shows its damage and dies; a bookshelf opens
+			GameObject squelette = GameObject.Find("Squelette(Clone)68-13");
+			squelette.GetComponent<PNJ>().speed = 0;
+			squelette.transform.position = new Vector3(140, 0.9f, 40);
+			Voyage.WalkTo(game, 130, 40);
+			game.Run("clickat 840 360", "wait 1");
+			Assert.True(squelette.GetComponent<PNJ>().life <= 0);
+			Assert.Contains("GUIText \"- ", game.Screen());
+			Voyage.WalkTo(game, 20, 45);
+			game.Run("clickon Bibliotheque(Clone)");
+			Assert.Same(GameObject.Find("Bibliotheque(Clone)"), GameRun.Player.GetComponent<Inventory>().contenerOpened);
+			game.Run("press Return", "clickon Bibliotheque(Clone)");
+			GameRun.Player.transform.position = new Vector3(20, 1, 20);
 			game.Run("clickon Coffre67-3", "wait 0.5");
 			Contener coffre = GameObject.Find("Coffre67-3").GetComponent<Contener>();
 			Assert.True(coffre.alreadyOpened);
@@ -71,7 +84,7 @@ public class GeneratorTests
 			Assert.True(coffre.alreadyOpened);
 			Assert.Equal(gold, coffre.goldLooted);
 			Assert.Equal(loot, string.Join(",", coffre.objets));
-			Assert.DoesNotContain(Engine.errors, e => e.Contains("DungeonGenerator") || e.Contains("Contener") || e.Contains("ChangeZone"));
+			Assert.DoesNotContain(Engine.errors, e => e.Contains("DungeonGenerator") || e.Contains("Contener") || e.Contains("ChangeZone") || e.Contains("PNJ"));
 		}
 	}
 

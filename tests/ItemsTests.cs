@@ -332,9 +332,12 @@ public class ItemsTests
 			game.Run("frames 1", FirstOfTwo, "frames 1");
 			Assert.Equal(1, Count("tunique"));
 			Assert.Equal(0, Count("robe"));
+			// an ingredient selected, then an empty cell shift-clicked: nothing goes to the station
+			game.Run(Cell(Inv.GetPositionObject("bois")), "hold LeftShift", Cell(9), "release LeftShift", "frames 1");
+			Crafting etabli = GameObject.Find("Etabli").GetComponent<Crafting>();
+			Assert.Equal(new[] { "", "", "" }, etabli.ingredient);
 			// an ingredient taken back into a full inventory stays on the station
 			ShiftClick(game, "bois");
-			Crafting etabli = GameObject.Find("Etabli").GetComponent<Crafting>();
 			Assert.Equal("bois", etabli.ingredient[0]);
 			game.Run("set Player Inventory.inventaire " + string.Join(",", Enumerable.Repeat("pierre", 69)), "frames 1", Ingredient(0), "frames 1");
 			Assert.Equal("bois", etabli.ingredient[0]);

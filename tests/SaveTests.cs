@@ -131,10 +131,10 @@ public class SaveTests
 			Voyage.WalkTo(game, -10, 0);
 			game.Run("clickon Champignon_Foret");
 			// The chest was looted, a bomb broke the wall, the villager was killed and left a bag.
-			Contener coffre = GameRun.Get<Contener>("Coffre_Maison");
-			coffre.alreadyOpened = true;
-			coffre.objets[0] = "";
-			coffre.goldLooted = 0;
+			Voyage.WalkTo(game, -10, 5);
+			game.Run("clickon Coffre_Maison", "click Loot !", "clickon Coffre_Maison");
+			Assert.Equal(10, GameRun.Player.GetComponent<Inventory>().gold);
+			Assert.Equal(1, GameRun.Player.GetComponent<Inventory>().GetQuantity("potionSoin"));
 			GameRun.Get<StructureComplete>("Mur_Fissure").explosed = true;
 			GameRun.Get<PNJ>("Villageois").life = 0;
 			GameRun.Get<PNJ>("Villageois").Desactive();
@@ -152,7 +152,7 @@ public class SaveTests
 			Assert.True(GameRun.Get<Door>("Porte_Maison").open);
 			Assert.True(GameRun.Get<Door>("Porte_Cellier").locked);
 			Assert.True(GameRun.Get<Levier>("Levier_Maison").activated);
-			coffre = GameRun.Get<Contener>("Coffre_Maison");
+			Contener coffre = GameRun.Get<Contener>("Coffre_Maison");
 			Assert.True(coffre.alreadyOpened);
 			Assert.Equal("", coffre.objets[0]);
 			Assert.Equal(0, coffre.goldLooted);
