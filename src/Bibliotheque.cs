@@ -4,7 +4,7 @@ using System;
 
 /// <summary>
 /// Bookshelf container that rerolls its Contener loot table once, unless the container was already
-/// opened.
+/// opened, and shows one of its sentence pairs when the player opens it.
 /// </summary>
 [System.Serializable]
 public class Bibliotheque : MonoBehaviour
@@ -22,6 +22,11 @@ public class Bibliotheque : MonoBehaviour
     /// table is replaced.
     /// </summary>
     public IEnumerator  Start (){
+		// The lists are filled once; one pair is picked, the same index in both.
+		SetSentences();
+		int index = UnityEngine.Random.Range(0, phrases.length);
+		phrasesChoisies[0] = (string)phrases[index];
+		phrasesChoisies[1] = (string)phrases1[index];
 		Contener theContener = (Contener)GetComponent (typeof(Contener));
 		yield return new WaitForEndOfFrame ();
 		if (!theContener.alreadyOpened) {
@@ -129,6 +134,21 @@ public class Bibliotheque : MonoBehaviour
 
         this.phrases.push("\"Comment lire un livre\"");
         this.phrases1.push("Super utile...");
+    }
+
+    /// <summary>
+    /// Runs after Contener's own OnMouseDown: when that click opened the bookshelf, the chosen pair
+    /// is shown in the player's message box.
+    /// </summary>
+    public virtual void OnMouseDown()
+    {
+        GameObject player = GameObject.FindGameObjectWithTag("Player");
+        if (((Inventory)player.GetComponent(typeof(Inventory))).contenerOpened == gameObject)
+        {
+            scriptMessage = (MessageDisplay)player.GetComponent(typeof(MessageDisplay));
+            scriptMessage.text = phrasesChoisies;
+            scriptMessage.Display();
+        }
     }
 
     public virtual void Main()

@@ -257,13 +257,20 @@ public class WorldTests
 			Tombes tombe = GameRun.Get<Tombes>("Tombe");
 			Assert.Contains("Label \"" + tombe.phrasesChoisiesEn[0] + "\"", game.Screen());
 			Assert.Contains(tombe.phrasesChoisiesEn[1], tombe.phrases1En.Cast<string>());
-			game.Run("spawn Biblio Contener 0 -5 Contener Bibliotheque MeshRenderer BoxCollider AudioSource", "set Biblio Contener.chanceLoot 100",
-				"wait 0.5");
+			game.Run("spawn Biblio Contener 0 -5 Contener Bibliotheque BoxCollider", "set Biblio Contener.chanceLoot 100", "wait 0.5");
 			string[] loots = GameRun.Get<Contener>("Biblio").possibleLoots;
 			Assert.True(loots.Length == 9 ? loots[0] == "bluePrintViandePreparee" : loots.Length == 1 && loots[0].StartsWith("livre"));
 			game.Run("clickon Biblio");
-			Assert.Contains(GameRun.Get<Contener>("Biblio").objets, o => loots.Contains(o));
-			Assert.Empty(GameRun.ErrorsFrom("Sign", "Tombes", "Bibliotheque", "MessageDisplay"));
+			Bibliotheque biblio = GameRun.Get<Bibliotheque>("Biblio");
+			Assert.Contains("Label \"" + biblio.phrasesChoisies[0] + "\"", game.Screen());
+			Assert.Contains("Label \"" + biblio.phrasesChoisies[1] + "\"", game.Screen());
+			game.Run("press Return");
+			Assert.DoesNotContain(biblio.phrasesChoisies[1], game.Screen());
+			Assert.True(Player.GetComponent<Deplacement>().canMove);
+			string[] book = GameRun.Get<Contener>("Biblio").objets.Where(o => loots.Contains(o)).ToArray();
+			game.Run("click Loot !");
+			Assert.Equal(1, Player.GetComponent<Inventory>().GetQuantity(Assert.Single(book)));
+			Assert.Empty(GameRun.ErrorsFrom("Sign", "Tombes", "Bibliotheque", "MessageDisplay", "Contener"));
 		}
 	}
 
