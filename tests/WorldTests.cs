@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The world's objects (levers, traps, zones, obelisks, doors, signs, escort, robbery, bombs), placed
+/// The world's objects (levers, traps, zones, obelisks, doors, signs, escort, robbery, exchange, bombs), placed
 /// with spawn and set as the scenes would hold them, and used as a player would.
 /// </summary>
 public class WorldTests
@@ -306,6 +306,34 @@ public class WorldTests
 			Assert.True(Player.GetComponent<Classes>().rase);
 			Assert.True(Player.GetComponent<TimeSotm>().blind);
 			Assert.Empty(GameRun.ErrorsFrom("PNJEscorte", "ExtractionPoint", "DetrousseJoueur", "Door"));
+		}
+	}
+
+	[Fact]
+	public void AnExchangeTradesOnTheUseKeyWhileThePlayerIsInItsTriggerUntilItsCountRunsOut()
+	{
+		using (GameRun game = NewGame())
+		{
+			Inventory inv = Player.GetComponent<Inventory>();
+			inv.AjouterObjet("champignonRouge", 1, false);
+			game.Run("spawn Troc Untagged 0 3 ExchangeItem BoxCollider", "set Troc BoxCollider.isTrigger True", "set Troc ExchangeItem.itemIn champignonRouge",
+				"set Troc ExchangeItem.itemOut potionSoin", "set Troc ExchangeItem.howManyTime 2", "frames 2", "press Space");
+			Assert.Equal(1, inv.GetQuantity("potionSoin"));
+			Assert.Equal(0, inv.GetQuantity("champignonRouge"));
+			// without the mushroom a press gives nothing and counts no trade
+			game.Run("press Space");
+			Assert.Equal(1, inv.GetQuantity("potionSoin"));
+			inv.AjouterObjet("champignonRouge", 2, false);
+			// out of the trigger, nothing
+			Voyage.WalkTo(game, 0, -20);
+			game.Run("press Space");
+			Assert.Equal(2, inv.GetQuantity("champignonRouge"));
+			// back in it, the last trade, then none
+			Voyage.WalkTo(game, 0, 0);
+			game.Run("press Space", "press Space");
+			Assert.Equal(2, inv.GetQuantity("potionSoin"));
+			Assert.Equal(1, inv.GetQuantity("champignonRouge"));
+			Assert.Equal(0, GameRun.Get<_Script.ExchangeItem>("Troc").howManyTime);
 		}
 	}
 

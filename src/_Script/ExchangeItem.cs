@@ -27,6 +27,15 @@ namespace _Script
             }
         }
 
+        public virtual void Update()
+        {
+            // As a lever or a door: the use key trades while an ActionField is in the trigger.
+            if ((Inventaire != null) && ((InputC) Inventaire.GetComponent("InputC")).isInputDown[4])
+            {
+                Echange();
+            }
+        }
+
         public virtual void OnTriggerEnter(Collider col)
         {
             // Remembers the inventory at the root of whatever carries an object named
@@ -34,6 +43,15 @@ namespace _Script
             if (col.gameObject.name == "ActionField")
             {
                 Inventaire = (Inventory) col.transform.root.GetComponent("Inventory");
+            }
+        }
+
+        public virtual void OnTriggerExit(Collider col)
+        {
+            // Leaving the trigger stops the trades.
+            if (col.gameObject.name == "ActionField")
+            {
+                Inventaire = null;
             }
         }
     }
