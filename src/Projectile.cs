@@ -3,8 +3,8 @@ using System.Collections;
 
 /// <summary>
 /// Every spell, arrow, knife, trap shot and boss shot. It flies along its local X axis (the
-/// launchers turn it with LookAt then -90 on Y) and, on touching a creature, the player, a lever,
-/// a trigger zone or a bomb, hands the hit to that object and is gone. The faction flags name the
+/// launchers turn it with LookAt then -90 on Y) and, on touching a creature, the player, a lever
+/// or a trigger zone that takes shots, or a bomb, hands the hit to that object and is gone. The faction flags name the
 /// factions it does not hurt; its launcher ends its life otherwise.
 /// </summary>
 [System.Serializable]
@@ -117,9 +117,10 @@ public class Projectile : MonoBehaviour
 			if (chanceGel > 0)
 				scriptStatsPlayer.ChanceToFreeze(chanceGel);
 		}
-		else if (scriptLevier)
+		// Un levier ou une zone n'arrête le tir que s'il réagit aux tirs
+		else if (scriptLevier && scriptLevier.surProjectileRecu)
 			scriptLevier.HitByProjectile(gameObject);
-		else if (scriptTrigger)
+		else if (scriptTrigger && scriptTrigger.surProjectileRecu)
 			scriptTrigger.HitByProjectile(gameObject);
 		else if (scriptExplosif)
 			scriptExplosif.TakeDamage(type);

@@ -31,6 +31,9 @@ public class ProjectileTests
 			float xp = stats.experience;
 			game.Run("spawn Rat Creature 30 0 PNJ", "set Rat PNJ.life 10", "set Rat PNJ.lifeMax 10", "set Rat PNJ.xpDrop 7",
 				"set Rat PNJ.immobile true", "wait 1");
+			// a use-key lever on the way and a walk-in zone where the player stands take no shots: the ball flies on
+			game.Run("spawn Levier Levier 3 0 Levier BoxCollider", "spawn Zone Untagged 0 0 TriggerSwitches BoxCollider",
+				"set Zone BoxCollider.isTrigger true", "set Zone BoxCollider.size 4 4 4", "set Zone TriggerSwitches.surPassage true", "frames 2");
 			// the hotbar's left click casts the mage's fire ball toward the cursor, here 10 units right of the player
 			string said = game.Run("clickat 840 360", "wait 1");
 			Assert.Contains("Projectile.soundStart", said);
