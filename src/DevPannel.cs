@@ -10,6 +10,7 @@ using UnityScript.Lang;
 public class DevPannel : MonoBehaviour {
 
 	StatsPlayer scriptStatsPlayer;
+	Hotbar scriptHotbar;
 	Inventory Inventaire;
 	Artisanat scriptArtisanat;
 	Classes classes;
@@ -33,6 +34,7 @@ public class DevPannel : MonoBehaviour {
 	
 	public void Start() {
 		scriptStatsPlayer = (StatsPlayer)GetComponent("StatsPlayer");
+		scriptHotbar = (Hotbar)GetComponent("Hotbar");
 		scriptArtisanat = (Artisanat)GetComponent("Artisanat");
 
 		Inventaire = (Inventory)GetComponent("Inventory");
@@ -107,6 +109,21 @@ public class DevPannel : MonoBehaviour {
 							consoleOutput.push(args[1]+" x"+args[2] + " get");
 						else
 							consoleOutput.push("Item doesn't exist");
+					}
+					inputText = string.Empty;
+				} else if(inputText.Contains("/life") || inputText.Contains("/mana") || inputText.Contains("/energy")) {
+					// "/life 50" sets the life to 50 and "/life" alone fills it to its maximum; the
+					// same for mana and energy, whose hotbar copies follow as StatsPlayer keeps them.
+					args = inputText.Split(" "[0]);
+					if(inputText.Contains("/life")) {
+						scriptStatsPlayer.life = args.Length == 2 ? UnityBuiltins.parseInt(args[1]) : scriptStatsPlayer.lifeMax;
+						consoleOutput.push("Life " + scriptStatsPlayer.life);
+					} else if(inputText.Contains("/mana")) {
+						scriptStatsPlayer.mana = scriptHotbar.manaDispo = args.Length == 2 ? UnityBuiltins.parseInt(args[1]) : scriptStatsPlayer.manaMax;
+						consoleOutput.push("Mana " + scriptStatsPlayer.mana);
+					} else {
+						scriptStatsPlayer.energie = scriptHotbar.energieDispo = args.Length == 2 ? UnityBuiltins.parseInt(args[1]) : scriptStatsPlayer.energieMax;
+						consoleOutput.push("Energy " + scriptStatsPlayer.energie);
 					}
 					inputText = string.Empty;
 				}
@@ -194,11 +211,13 @@ public class DevPannel : MonoBehaviour {
 						// before current mana is filled to it.
 						scriptStatsPlayer.CalculeStats();
 						scriptStatsPlayer.mana = 999;
+						scriptHotbar.manaDispo = scriptStatsPlayer.mana;
 					}
 					if(GUI.Button(new Rect(0, height*row2, width, height), "Energie 999")) {
 						scriptStatsPlayer.energieMax = 999;
 						scriptStatsPlayer.CalculeStats();
 						scriptStatsPlayer.energie = 999;
+						scriptHotbar.energieDispo = scriptStatsPlayer.energie;
 					}
 					if(GUI.Button(new Rect(0, height*row3,width, height), "FireShield")) {
 						if(scriptStatsPlayer.fireShield)

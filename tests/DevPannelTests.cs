@@ -23,6 +23,18 @@ public class DevPannelTests
 			Assert.Contains("Console Unlocked", Console(game, "en"));
 			Assert.Contains("fioleEau x2 get", Console(game, "/give fioleEau 2"));
 			Assert.True(inventory.Possede("fioleEau", 2));
+			// life, mana and energy: set to a number, or filled to the maximum
+			StatsPlayer stats = GameRun.Player.GetComponent<StatsPlayer>();
+			Assert.Contains("Life 5", Console(game, "/life 5"));
+			Assert.Equal(5, stats.life);
+			Console(game, "/life");
+			Assert.Equal(stats.lifeMax, stats.life);
+			Console(game, "/mana 1");
+			Assert.Contains("Mana " + stats.manaMax, Console(game, "/mana"));
+			Assert.Equal(stats.manaMax, GameRun.Player.GetComponent<Hotbar>().manaDispo);
+			Console(game, "/energy 2");
+			Assert.Equal(2, GameRun.Player.GetComponent<Hotbar>().energieDispo);
+			Assert.DoesNotContain("/energy", game.Screen());
 			game.Run("wait 3");
 			Assert.DoesNotContain("Console", game.Screen());
 			game.Run("press F5");

@@ -64,8 +64,8 @@ public class PetAndHookTests
 			skills.posTreeToBind = 2;
 			skills.AddToHotbar(0);
 			StatsPlayer stats = player.GetComponent<StatsPlayer>();
-			stats.energieMax = 999;
-			stats.GetEnergie(999);
+			game.Run("set - Player DevPannel.password abc", "hold LeftShift", "press F12", "clickat 640 360", "type abc", "frames 1",
+				"click Energie 999", "press F12", "release LeftShift");
 			game.Run("press Alpha1");
 			Assert.Equal(0, stats.energie);
 			Assert.False(player.GetComponent<Deplacement>().canMove);
