@@ -78,6 +78,8 @@ public partial class Spawner : MonoBehaviour
 				int spawnerIndex = GetSpawner();
 				players[j] = SpawnPlayer(j, spawners[spawnerIndex]);
 			}
+			// A frame's wait: the players' own Start runs before their class is configured.
+			yield return null;
 			StartCoroutine_Auto(ConfigPlayersMulti());
 		}
 		else

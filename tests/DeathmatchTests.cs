@@ -20,6 +20,9 @@ public class DeathmatchTests
 			Assert.Equal("2 True 1 True 1 False 2 False 3 1 0", File.ReadAllText("ConfigTemp/multi.sotm").Replace("\n", " ").Trim());
 			Assert.Equal("DM-Forts", Application.loadedLevelName);
 			Assert.Equal(60, Player(0).GetComponent<StatsPlayer>().lifeMax);
+			// both mages: the first player too gets the class's mana once its own start has run
+			Assert.Equal(15, Player(0).GetComponent<StatsPlayer>().manaMax);
+			Assert.Equal(15, Player(1).GetComponent<StatsPlayer>().manaMax);
 			Assert.Equal(new Rect(0, 0, 1, 0.5f), GameObject.Find("Camera P2").camera.rect);
 			Assert.Contains("Player 2", game.Run("hold Tab", "frames 1", "release Tab", "screen"));
 
