@@ -4,8 +4,8 @@ using System.Collections;
 /// <summary>
 /// Every spell, arrow, knife, trap shot and boss shot. It flies along its local X axis (the
 /// launchers turn it with LookAt then -90 on Y) and, on touching a creature, the player, a lever
-/// or a trigger zone that takes shots, or a bomb, hands the hit to that object and is gone. The faction flags name the
-/// factions it does not hurt; its launcher ends its life otherwise.
+/// or a trigger zone that takes shots, or a bomb, hands the hit to that object and is gone. The
+/// faction flags name the factions it does not hurt; its launcher ends its life otherwise.
 /// </summary>
 [System.Serializable]
 public class Projectile : MonoBehaviour
