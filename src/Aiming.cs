@@ -23,10 +23,9 @@ public class Aiming : MonoBehaviour
 		transform.Rotate(0,-inputY,0);
 		if(directionLook == "Right")
 		{
-			// && binds tighter than ||, so this reads y<=90 || (y>=270 && inputY>=0). Any y in
-			// 0..90 therefore snaps to 90, and because of the return, yaw ends up at either 90 or
-			// 270.
-			if(transform.eulerAngles.y <= 90 || transform.eulerAngles.y >=270 && inputY >= 0)
+			// Yaw is held between 90 and 270: falling to 90 or below while turning down clamps to
+			// 90, and reaching 270 or above while turning up clamps to 270.
+			if(transform.eulerAngles.y <= 90 && inputY >= 0)
 			{
 				var setYRot = 90;
 				var tempVect3 = transform.eulerAngles;
@@ -34,7 +33,7 @@ public class Aiming : MonoBehaviour
 				transform.eulerAngles = tempVect3;
 				return;
 			}
-			if(transform.eulerAngles.y >= 270 || transform.eulerAngles.y <=90 && inputY <= 0)
+			if(transform.eulerAngles.y >= 270 && inputY <= 0)
 			{
 				var setYRot2 = 270;
 				var tempVect3_2 = transform.eulerAngles;
@@ -44,8 +43,9 @@ public class Aiming : MonoBehaviour
 		}
 		else if(directionLook == "Left")
 		{
-			// Same tests as the Right branch, with the two target angles swapped.
-			if(transform.eulerAngles.y <= 90 || transform.eulerAngles.y >=270 && inputY >= 0)
+			// Yaw is held outside 90..270: a yaw from 180 up to 270 clamps to 270, and one between
+			// 90 and 180 clamps to 90.
+			if(transform.eulerAngles.y < 270 && transform.eulerAngles.y >= 180)
 			{
 				var setYRot3 = 270;
 				var tempVect3_3 = transform.eulerAngles;
@@ -53,7 +53,7 @@ public class Aiming : MonoBehaviour
 				transform.eulerAngles = tempVect3_3;
 				return;
 			}
-			if(transform.eulerAngles.y >= 270 || transform.eulerAngles.y <=90 && inputY <= 0)
+			if(transform.eulerAngles.y > 90 && transform.eulerAngles.y < 180)
 			{
 				var setYRot4 = 90;
 				var tempVect3_4 = transform.eulerAngles;
