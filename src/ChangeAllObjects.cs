@@ -16,7 +16,7 @@ public class ChangeAllObjects : MonoBehaviour
 		// visited and cannot be replaced again.
 		GameObject[] objects = (GameObject[]) FindObjectsOfType(typeof(GameObject));
 		for(int i = 0, l = objects.Length; i < l; i++) {
-			if(objects[i].name == objetToChange) {
+			if(objects[i] != null && objects[i].name == objetToChange) {
 				Vector3 position = objects[i].transform.position;
 				Quaternion rotation = objects[i].transform.rotation;
 				// DestroyImmediate is used because this runs from the editor context menu, where a
