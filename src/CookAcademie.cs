@@ -77,6 +77,7 @@ public class CookAcademie : MonoBehaviour
 	// The cap question takes the next free index. That index is 3 here and 2 in the
 	// jimmyStory-only menu, so the index that leads to Jump(500) differs between the two menus.
 	if (Switches.HasSwitch ("casquetteJimmyFound")) {
+	Array.Resize(ref choices, Math.Max(choices.Length, 4));
 	choices[3] = "Qu'est-ce que la casquette de Jimmy faisait dans la réserve ?";
 	}
 	scriptPNJDial.Choice(choices);
@@ -412,6 +413,7 @@ public class CookAcademie : MonoBehaviour
 	choices[1] = "What can you tell me about Jimmy?";
 	choices[2] = "I heard today's stew tastes weird";
 	if (Switches.HasSwitch ("casquetteJimmyFound")) {
+	Array.Resize(ref choices, Math.Max(choices.Length, 4));
 	choices[3] = "What was Jimmy's cap doing in the stockpile ?";
 	}
 	scriptPNJDial.Choice(choices);
