@@ -57,7 +57,7 @@ public class Deplacement : MonoBehaviour {
 		// found.
 		InputC=GetComponent("InputC");
 
-		// Kept so RestoreSpeed can undo LoseSpeed; speedWalk is not recomputed by either.
+		// Kept so RestoreSpeed can undo LoseSpeed; both recompute speedWalk from speed.
 		initialSpeed=speed;
 		
 		Timers=(Timer)GetComponent(typeof(Timer));
@@ -100,11 +100,13 @@ public class Deplacement : MonoBehaviour {
 	public virtual void  RestoreSpeed ()
 	{
 		speed=initialSpeed;
+		speedWalk=speed/3*2;
 	}
 
 	public virtual void  LoseSpeed ()
 	{
 		speed=vitesseRalentissement;
+		speedWalk=speed/3*2;
 	}
 	
 	public virtual void  Deplacements ()
