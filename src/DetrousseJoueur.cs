@@ -51,11 +51,17 @@ public class DetrousseJoueur : MonoBehaviour
 					}
 					else
 					{
-						// Moves on one chest only. If that chest also refuses, the item is still
-						// removed from the inventory, and running past the last chest throws.
-						a=a + 1; // on comprendra que 1 coffre n'est pas assez grand
-						((Contener)coffresInventaire[a].GetComponent(typeof(Contener))).AddItem(Inventaire.inventaire[b]);
-						Inventaire.inventaire[b]=string.Empty;
+						// Moves on through the following chests until one accepts the item. If none
+						// does, the item stays in the inventory.
+						while (a + 1 < coffresInventaire.Length)
+						{
+							a=a + 1; // on comprendra que 1 coffre n'est pas assez grand
+							if (((Contener)coffresInventaire[a].GetComponent(typeof(Contener))).AddItem(Inventaire.inventaire[b]))
+							{
+								Inventaire.inventaire[b]=string.Empty;
+								break;
+							}
+						}
 					}
 				}
 			}
@@ -73,9 +79,15 @@ public class DetrousseJoueur : MonoBehaviour
 					}
 					else
 					{
-						a=a + 1;
-						((Contener)coffresEquipement[a].GetComponent(typeof(Contener))).AddItem(Inventaire.equipement[c]);
-						Inventaire.DesequiperEtSupprimer(c); // vider le slot en question
+						while (a + 1 < coffresEquipement.Length)
+						{
+							a=a + 1;
+							if (((Contener)coffresEquipement[a].GetComponent(typeof(Contener))).AddItem(Inventaire.equipement[c]))
+							{
+								Inventaire.DesequiperEtSupprimer(c); // vider le slot en question
+								break;
+							}
+						}
 					}
 				}
 			}

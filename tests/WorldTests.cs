@@ -294,14 +294,18 @@ public class WorldTests
 			Assert.Contains("GUIText \"\"Thank you!\"\"", game.Screen());
 
 			game.Run("spawn Key1 ObjetRamassable 5 5 PickUpObject MeshRenderer BoxCollider", "set Key1 PickUpObject.objet " + Key,
-				"clickon Key1", "spawn Coffre Contener 50 50 Contener MeshRenderer BoxCollider AudioSource", "set Coffre Contener.possibleLoots",
-				"spawn Dehors Untagged -60 -60", "spawn Voleurs Untagged 0 -10 DetrousseJoueur Door BoxCollider",
+				"clickon Key1", "spawn Coffre Contener 50 50 Contener MeshRenderer BoxCollider AudioSource", "set Coffre Contener.possibleLoots");
+			// five items for a chest of four: the one left over stays with the player
+			foreach (string item in new[] { "potionSoin", "fioleEau", "bluePrintKitFeu", "bluePrintViandePreparee" })
+				Player.GetComponent<Inventory>().AjouterObjet(item);
+			game.Run("spawn Dehors Untagged -60 -60", "spawn Voleurs Untagged 0 -10 DetrousseJoueur Door BoxCollider",
 				"set Voleurs BoxCollider.isTrigger true", "set Voleurs BoxCollider.size 4 4 4",
 				"set Voleurs DetrousseJoueur.coffresInventaire Coffre", "set Voleurs DetrousseJoueur.changePlayerPosition true",
 				"set Voleurs DetrousseJoueur.rasePlayer true", "set Voleurs Door.linkedTo Dehors", "wait 0.5",
 				"hold S", "wait 0.5", "release S", "frames 2");
 			Assert.Equal(0, Count(Key));
 			Assert.Equal(Key, GameRun.Get<Contener>("Coffre").objets[0]);
+			Assert.Equal("bluePrintViandePreparee", Assert.Single(Player.GetComponent<Inventory>().inventaire.Where(x => !string.IsNullOrEmpty(x))));
 			Assert.True(Vector3.Distance(new Vector3(-60, 0, -60), Player.transform.position) < 2);
 			Assert.True(Player.GetComponent<Classes>().rase);
 			Assert.True(Player.GetComponent<TimeSotm>().blind);
