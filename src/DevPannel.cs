@@ -95,7 +95,7 @@ public class DevPannel : MonoBehaviour {
 					inputText = string.Empty;
 				} else if(inputText.Contains("/give")) {
 					// Split on a single space: "/give sword 3" gives args of length 3; "/give"
-					// alone gives length 1 and falls into the else branch.
+					// alone gives length 1 and matches neither branch.
 					args = inputText.Split(" "[0]);
 					if(args.Length == 2) { // Object of one
 						// AjouterObjet returning 1 is taken as success; any other value is
@@ -104,7 +104,7 @@ public class DevPannel : MonoBehaviour {
 							consoleOutput.push(args[1] + " get");
 						else
 							consoleOutput.push("Item doesn't exists");
-					} else {
+					} else if(args.Length > 2) {
 						if(((Inventory)GetComponent(typeof(Inventory))).AjouterObjet(args[1], UnityBuiltins.parseInt(args[2]), true) == 1) 
 							consoleOutput.push(args[1]+" x"+args[2] + " get");
 						else

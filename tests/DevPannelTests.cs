@@ -40,6 +40,9 @@ public class DevPannelTests
 			game.Run("press F5");
 			Assert.Contains("Item doesn't exists", Console(game, "/give dragon"));
 			Assert.Contains("Item doesn't exist\"", Console(game, "/give dragon 3"));
+			// "/give" alone gives nothing, and the console goes on
+			Console(game, "/give");
+			Assert.Contains("fioleEau get", Console(game, "/give fioleEau"));
 
 			game.Run("wait 3", "hold LeftShift", "press F12", "release LeftShift");
 			Assert.DoesNotContain("Life 999", game.Screen());
