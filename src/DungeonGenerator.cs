@@ -291,9 +291,9 @@ public class DungeonGenerator : UnityEngine.MonoBehaviour
 		// range above zero.
 		while (this.nombreNPC > 0 && index < 500) {
 			int indexBefore = index;
-			// Scans only the object layer, rows 65 to 128; world z is (row - 64) * 10, so row 65
-			// maps to z = 10.
-			z = 65;
+			// Scans only the object layer, rows 64 to 128; world z is (row - 64) * 10, so row 64
+			// maps to z = 0.
+			z = 64;
 			for (; z < 129; z++) {
 				x = 0;
 				for (; x < 63; x++) {
@@ -327,7 +327,7 @@ public class DungeonGenerator : UnityEngine.MonoBehaviour
 		index = 0;
 		while (this.nombreBoss > 0 && index < 500) {
 			int indexBefore = index;
-			z = 65;
+			z = 64;
 			for (; z < 129; z++) {
 				x = 0;
 				for (; x < 63; x++) {
@@ -447,8 +447,8 @@ public class DungeonGenerator : UnityEngine.MonoBehaviour
 				}
 			}
 		}
-		// Second pass: object layer, rows 65 to 128, placed on top of the terrain at matching x/z.
-		x = 65;
+		// Second pass: object layer, rows 64 to 128, placed on top of the terrain at matching x/z.
+		x = 64;
 		for (; x < 129; x++) {
 			z = 0;
 			for (; z < 63; z++) {
