@@ -33,8 +33,11 @@ public class Fluffy : MonoBehaviour
 	{
 		scriptPNJ = GetComponent("PNJ") as PNJ;
 		scriptPNJ.targetToFollow = GameObject.FindGameObjectWithTag("Player");
+		string ownName = this.gameObject.name;
+		this.gameObject.name = string.Empty;
 		GameObject gameObject = GameObject.Find("- Fluffy(Clone)");
-		if (gameObject != this.gameObject)
+		this.gameObject.name = ownName;
+		if (gameObject != null && gameObject != this.gameObject)
 		{
 			Object.Destroy(gameObject);
 		}
