@@ -278,6 +278,7 @@ public class InGameGUI : MonoBehaviour {
         //rejeu
         if(GUI.Button(new Rect(w/2-sizeButton/2, posMiH, sizeButton, hButton), sRetourAuJeu)) {
             menuDisplayed = false;
+            mainMenu.displayed = false;
             gameObject.SendMessage("Pause", false);
         }
         
