@@ -907,9 +907,9 @@ textLine.Push("Fantastique ! Vous êtes revenu.");
 textLine.Push("Prêt a passer à la suite des opérations ?");
 choices.Push("Oui !"); //26
 choices.Push("Laissez-moi plus de temps"); //END
-// The third slot is always filled, with a blank string when the switch is missing, so that choice
+// The third slot is always filled, with a blank string when the switch is present, so that choice
 // indices stay fixed at 0, 1 and 2.
-if (Switches.HasSwitch("stuffRempartRetrouvé")) choices.Push("Non, je n'ai pas encore récupéré mes affaires");//25
+if (!Switches.HasSwitch("stuffRempartRetrouvé")) choices.Push("Non, je n'ai pas encore récupéré mes affaires");//25
 else choices.Push(" ");
 
 // The English arrays get blank strings here, and only two English choices are pushed.
@@ -941,10 +941,10 @@ if (Input.GetKeyDown("return") || Input.GetKeyDown(KeyCode.KeypadEnter))
 	if (choixFait == 0) Jump(26);
 	// Ending at 24 keeps this same block as the resume point for the next conversation.
 	if (choixFait == 1) End(24);
-	// The switch is tested again here because the player may pick the blank third slot. Without
+	// The switch is tested again here because the player may pick the blank third slot. With
 	// the switch, that pick jumps back to 24 and the block simply redraws.
-	if (choixFait == 2 && Switches.HasSwitch("stuffRempartRetrouvé")) Jump(25);
-	else if (choixFait == 2 && !Switches.HasSwitch("stuffRempartRetrouvé")) Jump(24);
+	if (choixFait == 2 && !Switches.HasSwitch("stuffRempartRetrouvé")) Jump(25);
+	else if (choixFait == 2 && Switches.HasSwitch("stuffRempartRetrouvé")) Jump(24);
 }
 	}//END 24
 
