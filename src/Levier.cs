@@ -226,7 +226,7 @@ public class Levier : MonoBehaviour
 	{
 		// Covers an action field that is already inside, for example when OnTriggerEnter returned
 		// early because of Conditions.
-		if ((col.gameObject.name == "ActionField") && (!this.playerInTrigger))
+		if ((col.gameObject.name == "ActionField") && (!this.playerInTrigger) && (!this.surPassage))
 		{
 			this.playerInTrigger = true;
 		}
