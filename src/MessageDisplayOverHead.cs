@@ -20,6 +20,8 @@ public class MessageDisplayOverHead : MonoBehaviour
 
 	private bool loseTarget;
 
+	private UnityScript.Lang.Array loseTargetQueue = new UnityScript.Lang.Array();
+
 	public virtual void Start()
 	{
 		this.scriptTimer = (Timer)this.GetComponent("Timer");
@@ -53,9 +55,8 @@ public class MessageDisplayOverHead : MonoBehaviour
 		test.target = this.transform;
 		test.text = (string)this.queue[0];
 		message.guiText.material.color = (Color)this.colorQueue[0];
-		// loseTarget is never reset here, so after DisplayTextFixedPosition every later message
-		// gets it too.
-		if (this.loseTarget)
+		// Each message keeps the loseTarget value it was queued with.
+		if (this.loseTargetQueue.length > 0 && (bool)this.loseTargetQueue.shift())
 		{
 			test.loseTarget = true;
 		}
@@ -108,6 +109,8 @@ public class MessageDisplayOverHead : MonoBehaviour
 			}
 		}
 		this.queue.push(text);
+		this.loseTargetQueue.push(this.loseTarget);
+		this.loseTarget = false;
 	}
 
 	public virtual void DisplayTextFixedPosition(string text)
