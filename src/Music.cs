@@ -61,7 +61,7 @@ public class Music : MonoBehaviour
 	public virtual void Update()
 	{
 		AudioSource val;
-		// Skipped while FadeOut runs so the per-frame volume reset does not undo the fade.
+		// Skipped while FadeOut or FadeIn runs so the per-frame volume reset does not undo the fade.
 		if (adjustVolume)
 		{
 			volumeUser = (float)volumeUserInt;
@@ -189,16 +189,19 @@ public class Music : MonoBehaviour
 
 	public virtual IEnumerator FadeIn()
 	{
+		adjustVolume = false;
 		((Component)this).audio.volume = (float)0;
 		int num = 0;
 		// One 0.1 step per user volume unit: a setting of 10 takes ten steps, about five seconds.
-		while (num < volumeUser)
+		// The fade ends at the setting as it stands then, even if it changed meanwhile.
+		while (num < volumeUserInt)
 		{
 			yield return new WaitForSeconds(0.5f);
 			((Component)this).audio.volume += 0.1f;
 			num++;
 		}
-		((Component)this).audio.volume = volumeUser / 10f;
+		((Component)this).audio.volume = volumeUserInt / 10f;
+		adjustVolume = true;
 	}
 
 	public virtual void Taverne(bool taverne)

@@ -105,6 +105,9 @@ public class AmbianceTests
 			game.Run("click Options", "clickat 880 215", "clickat 834 350", "wait 0.1");
 			AudioSource music = GameObject.Find("- Music").audio;
 			Assert.Equal("Music.musicMenu", music.clip.name);
+			// A new song fades in from silence, then keeps the volume of the options.
+			Assert.True(music.volume < 0.5f);
+			game.Run("wait 5");
 			Assert.Equal(0.5f, music.volume);
 			game.NewGame("Bob", "Mage");
 			Assert.StartsWith("Music.musiquesRandom[", music.clip.name);
