@@ -1817,6 +1817,7 @@ public class PNJ : MonoBehaviour
 		if(GetComponent("PNJSkills"))
 			((PNJSkills) GetComponent("PNJSkills")).enabled = true;
 		gameObject.SetActive(true);
+		enabled = true;
 		foreach(Transform child in transform)
 		{
 			if(child.collider)
