@@ -1447,6 +1447,15 @@ public class SaveLoad : MonoBehaviour
                     // state and nothing is read back for them.
                     if (compteurSacsPresents != compteurSacs)
                     {
+                        // On retire les sacs présents, ils sont recréés depuis le fichier
+                        foreach (GameObject objet in objets)
+                        {
+                            if (objet != sacButin)
+                            {
+                                DestroyImmediate(objet);
+                            }
+                        }
+
                         // S'il y a des sacs
                         if (compteurSacs != 0)
                         {
@@ -1559,6 +1568,7 @@ public class SaveLoad : MonoBehaviour
                                     print(objet.name);
                                 }
                             }
+                            sr.Close();
                         }
 
                     }
@@ -1570,7 +1580,7 @@ public class SaveLoad : MonoBehaviour
                     foreach (GameObject objet in objets)
                     {
                         // On ne charge que les créatures sauvegardées
-                        if (((PNJ)objet.GetComponent("PNJ")).saved)
+                        if (objet.GetComponent("PNJ") && ((PNJ)objet.GetComponent("PNJ")).saved)
                         {
                             LoadObject(objet);
                         }

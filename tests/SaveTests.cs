@@ -125,7 +125,8 @@ public class SaveTests
 		{
 			game.NewGame("Bob", "Mage");
 			Voyage.Stairs(game, "Tyluri", 10, 8);
-			game.Run("press Space");
+			// a creature of the scene that no PNJ drives is neither saved nor loaded
+			game.Run("spawn Statue Creature 20 20 BoxCollider", "press Space");
 			Voyage.WalkTo(game, 10, -8);
 			game.Run("press Space");
 			Voyage.WalkTo(game, -10, 0);
