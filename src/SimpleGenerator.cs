@@ -134,10 +134,10 @@ public class SimpleGenerator : MonoBehaviour
 				}
 			}
 		}
-		// Starts at dimensions + 1, so the first objects-layer line (row index dimensions) is
-		// never built; row m lands at z = -(m - dimensions) * 10, aligning objects row 1 with
-		// ground row 1.
-		for (int m = dimensions + 1; m < dimensions * 2 + 1; m++)
+		// Starts at dimensions, so the first objects-layer line (row index dimensions) is
+		// built; row m lands at z = -(m - dimensions) * 10, aligning objects row 0 with
+		// ground row 0.
+		for (int m = dimensions; m < dimensions * 2; m++)
 		{
 			for (int n = 0; n < dimensions - 1; n++)
 			{
