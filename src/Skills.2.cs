@@ -447,9 +447,10 @@ public partial class Skills : MonoBehaviour
 				SetStats();
 				int[] tabFeuNormal = new int [7] { 0, 10, -10, 20, -20, 30, -30}; // Tableau des positions du mur de feu
 				// Integer division: intelligence 5 fills 2 parts. tabFeuNormal has 7 entries, so
-				// intelligence of 14 or more would index past the array.
+				// at most 7 parts are filled.
 				int nbCasesRemplies = intelligence / 2; // Le nb de cases remplis est egal à la moitié de l'intelligence
 				if (nbCasesRemplies < 1) nbCasesRemplies = 1; // Le nb de cases remplis est au minimum egal à 1
+				if (nbCasesRemplies > tabFeuNormal.Length) nbCasesRemplies = tabFeuNormal.Length;
 				for(int i = 0; i < nbCasesRemplies; i++) 
 				{
 					GameObject projLaunched = Instantiate (fireWallPart, // Instancie le gameObject du projectile

@@ -215,6 +215,14 @@ public class PlayerTests
 			game.Run("mouse 640 500", "press Alpha2");
 			Assert.Equal(2, Get<StatsPlayer>().mana);
 			Assert.NotNull(GameObject.Find("fireWallPart(Clone)"));
+			// a high intelligence fills the wall's seven parts and no more
+			System.Func<int> parts = () => Object.FindObjectsOfType<GameObject>().Count(o => o.name == "fireWallPart(Clone)");
+			int before = parts();
+			Get<StatsPlayer>().intelligence = 20;
+			Get<StatsPlayer>().mana = Get<Hotbar>().manaDispo = 5;
+			game.Run("wait 5", "mouse 640 220", "press Alpha2");
+			Assert.Equal(7, parts() - before);
+			Assert.Empty(Engine.errors);
 		}
 	}
 
