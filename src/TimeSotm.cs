@@ -110,6 +110,7 @@ public class TimeSotm : MonoBehaviour
 	public virtual void ExitDark()
 	{
 		inDark = false;
+		changeLum = RuntimeServices.ToBool(UnityRuntime.GetProperty(GameObject.FindGameObjectWithTag("MainCamera").GetComponent("CameraPlayer"), "dayNightCycle"));
 		// The new colour comes from the current hour; Update fades to it.
 		DayCycle();
 	}
@@ -119,6 +120,7 @@ public class TimeSotm : MonoBehaviour
 		if (inDark)
 		{
 			inDark = false;
+			changeLum = RuntimeServices.ToBool(UnityRuntime.GetProperty(GameObject.FindGameObjectWithTag("MainCamera").GetComponent("CameraPlayer"), "dayNightCycle"));
 			DayCycle();
 		}
 		else

@@ -62,6 +62,11 @@ public class AmbianceTests
 			Assert.True(time.inDark);
 			Assert.Equal(12, time.heure);
 			Assert.Equal(Rgb(51, 51, 51), Ambient());
+			// a game loaded in the dark gets the hour's light back on leaving it
+			Voyage.WalkTo(game, 0, 0);
+			LeaveTheAcademy(game);
+			Assert.False(time.inDark);
+			Assert.Equal(Rgb(155, 155, 155), Ambient());
 		}
 	}
 
