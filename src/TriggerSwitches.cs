@@ -57,7 +57,7 @@ public class TriggerSwitches : MonoBehaviour
 	public virtual System.Collections.IEnumerator Initialize()
 	{
 		// The Switches lookup waits 0.1 s, so a trigger fired before then finds Switches null and
-		// only the switchToAdd path retries the lookup.
+		// CheckAndActive retries the lookup.
 		yield return new WaitForSeconds(0.1f);
 
 		player = GameObject.FindGameObjectWithTag("Player");
@@ -107,6 +107,11 @@ public class TriggerSwitches : MonoBehaviour
 	/// </summary>
 	public virtual void CheckAndActive()
 	{
+		if (!Switches)
+		{
+			Reinitialize();
+		}
+
 		if (switchConditionnel.Length != 0)
 		{
 			for (int i = 0; i < switchConditionnel.Length; i++)
