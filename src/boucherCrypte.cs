@@ -495,8 +495,15 @@ public class boucherCrypte : MonoBehaviour
 				}
 				if (this.choixFait == 1)
 				{
-					// Buying jumps to block 12 without checking gold against the 5-coin price.
-					this.Jump(12);
+					// Buying jumps to block 12 only when gold covers the 5-coin price.
+					if (this.scriptStatsPlayer.gold >= 5)
+					{
+						this.Jump(12);
+					}
+					else
+					{
+						this.End(11);
+					}
 				}
 			}
 		}
