@@ -144,7 +144,7 @@ public class c : UnityEngine.MonoBehaviour
                 //Bloc 2
                 // "Je cherche un passe pour Syl"
                 if (choixFait == 1 && Switches.HasSwitch("passeSylBanditsWest"))
-                    this.Jump(2000);
+                    this.Jump(3);
                 else
                     if (choixFait == 1 && !Switches.HasSwitch("passeSylBanditsWest"))
                         this.Jump(1);
