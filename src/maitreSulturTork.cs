@@ -173,6 +173,7 @@ public class maitreSulturTork : MonoBehaviour {
                     this.choices.Push("Non");
                     this.textLineEn.Push("");
                     this.textLineEn.Push("");
+                    this.choicesEn.Push("I\'d like more information first");
                     this.choicesEn.Push("Yes");
                     this.choicesEn.Push("No");
                     if ((this.language == 1)) {
