@@ -377,11 +377,11 @@ public class marinVersPhare : MonoBehaviour
 							// The 15 gold is taken before End closes the dialogue. GetGold with a
 							// negative amount is the deduction here.
 							scriptStatsPlayer.GetGold(-15);
-							// End(2) saves block 2, then the door opens, then End(3) overwrites
-							// it. Block 3 is what the next conversation starts from.
-							End(2);
+							// End(10) runs on both sides of Open, so the saved block stays 10.
+							// The next talk starts with the "ready to leave" greeting.
+							End(10);
 							((Door)GetComponent(typeof(Door))).Open();
-							End(3);
+							End(10);
 						}
 						else
 						{
