@@ -312,8 +312,14 @@ public class pretreTorkEntree : MonoBehaviour
 			}
 			choixFait = scriptPNJDial.ValidateChoice();
 			ClearArrays();
-			Jump(1);
-			Jump(6);
+			if (Switches.HasSwitch("adepteTork"))
+			{
+				Jump(1);
+			}
+			else
+			{
+				Jump(6);
+			}
 		}
 		else if (scriptPNJDial.blocDisplayed == 6)
 		{
