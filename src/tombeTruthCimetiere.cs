@@ -67,18 +67,21 @@ public class tombeTruthCimetiere : MonoBehaviour
             textLine.Push("\"Libères l'oiseau\"");
             textLine.Push("* Il y a une encoche en forme d'oiseau dans la pierre *");
             choices.Push("Drôle de tombe");
+            choicesEn.Push("Strange tomb");
             // A second choice is pushed in both cases, so index 1 always exists. Without the relic
             // it is a blank entry, and picking it leads to Jump(0) below.
             if ((Inventaire.Possede("reliqueTruth")))
             {
                 choices.Push("[Insérer la relique en forme d'oiseau dedans]");
+                choicesEn.Push("[Insert the bird-shaped relic into it]");
             }
             else
             {
                 choices.Push(" ");
+                choicesEn.Push(" ");
             }
-            textLineEn.Push(string.Empty);
-            textLineEn.Push(string.Empty);
+            textLineEn.Push("\"Free the bird\"");
+            textLineEn.Push("* There is a bird-shaped notch in the stone *");
 
             // Displays the above for the PNJ box, with the name of the PNJ and choice side box, with the question in the PNJ box.
             if (language == 1) {
