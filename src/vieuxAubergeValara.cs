@@ -538,7 +538,7 @@ public virtual void Dialogue () {
       if (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter)) {
         choixFait = scriptPNJDial.ValidateChoice();
         ClearArrays();
-        if (choixFait==0) Jump(2000);
+        if (choixFait==0) End(14);
       }
     } else if (scriptPNJDial.blocDisplayed==2000) {
       ClearArrays();
