@@ -267,9 +267,11 @@ public class WorldTests
 			game.Run("press Return");
 			Assert.DoesNotContain(biblio.phrasesChoisies[1], game.Screen());
 			Assert.True(Player.GetComponent<Deplacement>().canMove);
+			// a shelf of blueprints may hold several of them
 			string[] book = GameRun.Get<Contener>("Biblio").objets.Where(o => loots.Contains(o)).ToArray();
+			Assert.NotEmpty(book);
 			game.Run("click Loot !");
-			Assert.Equal(1, Player.GetComponent<Inventory>().GetQuantity(Assert.Single(book)));
+			Assert.All(book, b => Assert.True(Player.GetComponent<Inventory>().Possede(b)));
 			Assert.Empty(GameRun.ErrorsFrom("Sign", "Tombes", "Bibliotheque", "MessageDisplay", "Contener"));
 		}
 	}
