@@ -176,4 +176,33 @@ public class DialogueTests
 			Assert.Empty(Engine.errors.Skip(errors));
 		}
 	}
+
+	[Fact]
+	public void AChoiceThatASwitchOrAnItemAddsIsOfferedAndTaken()
+	{
+		using (GameRun game = new GameRun())
+		{
+			PlayerPrefs.SetInt("Language", 1);
+			game.NewGame("Bob", "Mage");
+			Inventory inventory = GameRun.Player.GetComponent<Inventory>();
+			int errors = Engine.errors.Count;
+			// the cook's fourth question, beyond his three prepared choices
+			foreach (string s in new[] { "jimmyStory", "ragoutPasBon", "casquetteJimmyFound" })
+				GameRun.Player.GetComponent<Switches>().AddSwitch(s);
+			Npc.Talk(game, "Cuisinier", "CookAcademie");
+			Assert.Contains("\"Qu'est-ce que la casquette de Jimmy faisait dans la réserve ?\"", game.Screen());
+			Npc.Validate(game);
+			game.Run("wait 2.5");
+			Assert.Empty(Engine.errors.Skip(errors));
+
+			// in English the tomb takes the relic that unlocks its stairs
+			PlayerPrefs.SetInt("Language", 0);
+			inventory.AjouterObjet("reliqueTruth");
+			game.Run("spawn EscalierDownTombe-DontRename! Untagged 20 20 Door", "set EscalierDownTombe-DontRename! Door.locked true");
+			Npc.Talk(game, "Tombe", "tombeTruthCimetiere", "", "-3 3");
+			game.Run("press S");
+			Npc.Validate(game);
+			Assert.False(GameRun.Get<Door>("EscalierDownTombe-DontRename!").locked);
+		}
+	}
 }
