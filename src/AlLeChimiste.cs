@@ -624,7 +624,7 @@ public class AlLeChimiste : MonoBehaviour
                 }
             }
             // Logged every frame while this block is shown, not only when a choice is made.
-            Debug.LogWarning(RuntimeServices.op_Addition(((UnityEngine.Object)this).name, ".js | Un choix n\'est pas assigné"));
+            Debug.LogWarning(RuntimeServices.op_Addition(name, ".js | Un choix n\'est pas assigné"));
         }
         else
         {
@@ -667,7 +667,7 @@ public class AlLeChimiste : MonoBehaviour
             }
             // Logs the unknown block number every frame it stays displayed. Choosing a reply ends
             // the dialogue and resets it to block 0.
-            Debug.LogWarning(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(((UnityEngine.Object)this).name, ".js | Le bloc de texte "), (object)this.scriptPNJDial.blocDisplayed), " n\'existe pas"));
+            Debug.LogWarning(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(name, ".js | Le bloc de texte "), (object)this.scriptPNJDial.blocDisplayed), " n\'existe pas"));
         }
     }
 

@@ -357,7 +357,7 @@ public class Aubergistes : MonoBehaviour
 			}
 			// This runs every frame while the block is displayed, so the warning repeats until the
 			// dialogue ends.
-			Debug.LogWarning((object)RuntimeServices.op_Addition(((UnityEngine.Object)this).name, ".js | Un choix n'est pas assigné"));
+			Debug.LogWarning((object)RuntimeServices.op_Addition(name, ".js | Un choix n'est pas assigné"));
 		}
 		else
 		{
@@ -397,7 +397,7 @@ public class Aubergistes : MonoBehaviour
 			}
 			// The warning includes the unknown block number so that the bad Jump target can be
 			// traced.
-			Debug.LogWarning((object)RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(((UnityEngine.Object)this).name, ".js | Le bloc de texte "), (object)scriptPNJDial.blocDisplayed), (object)" n'existe pas"));
+			Debug.LogWarning((object)RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(name, ".js | Le bloc de texte "), (object)scriptPNJDial.blocDisplayed), (object)" n'existe pas"));
 		}
 	}
 

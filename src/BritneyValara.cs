@@ -212,7 +212,7 @@ public class BritneyValara : MonoBehaviour
 					}
 				}
 				// The warning is logged every frame the error block stays displayed, not once.
-				Debug.LogWarning(((UnityEngine.Object)this).name + ".js | Un choix n'est pas assigné");
+				Debug.LogWarning(name + ".js | Un choix n'est pas assigné");
 			}
 			else
 			{
@@ -250,7 +250,7 @@ public class BritneyValara : MonoBehaviour
 						End(0);
 					}
 				}
-				Debug.LogWarning(((UnityEngine.Object)this).name + ".js | Le bloc de texte " + scriptPNJDial.blocDisplayed + " n'existe pas");
+				Debug.LogWarning(name + ".js | Le bloc de texte " + scriptPNJDial.blocDisplayed + " n'existe pas");
 			}
 		}
 	}
@@ -362,15 +362,15 @@ public class BritneyValara : MonoBehaviour
 	{
 		if (classeJoueur == 0 && disableIfMage == true)
 		{
-			((Behaviour)this).enabled = false;
+			enabled = false;
 		}
 		else if (classeJoueur == 1 && disableIfArcher == true)
 		{
-			((Behaviour)this).enabled = false;
+			enabled = false;
 		}
 		else if (classeJoueur == 2 && disableIfKnight == true)
 		{
-			((Behaviour)this).enabled = false;
+			enabled = false;
 		}
 		playerClass = classeJoueur;
 	}

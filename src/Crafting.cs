@@ -68,7 +68,7 @@ public class Crafting : MonoBehaviour
 		}
 		if (this.alchemy && this.cooking)
 		{
-			UnityEngine.Debug.LogWarning((object)Boo.Lang.Runtime.RuntimeServices.op_Addition(((Object)((Component)this).gameObject).name, " : alchimie + Cooking interdit"));
+			UnityEngine.Debug.LogWarning((object)Boo.Lang.Runtime.RuntimeServices.op_Addition(((Object)gameObject).name, " : alchimie + Cooking interdit"));
 		}
 		// Initialize waits 0.1 s before looking up the player, so player-dependent fields are null
 		// during the first frames. OnMouseOver restarts it if the player is still missing.
@@ -142,17 +142,17 @@ public class Crafting : MonoBehaviour
 		int layerMask = 256;
 		layerMask = ~layerMask;
 		RaycastHit hit = default(RaycastHit);
-		if (Physics.Linecast(this.player.transform.position, ((Component)this).transform.position, out hit, layerMask) && (Object)hit.transform.root != (Object)((Component)this).transform)
+		if (Physics.Linecast(this.player.transform.position, transform.position, out hit, layerMask) && (Object)hit.transform.root != (Object)transform)
 		{
 			return;
 		}
-		float distance = Vector3.Distance(((Component)this).transform.position, this.player.transform.position);
+		float distance = Vector3.Distance(transform.position, this.player.transform.position);
 		// The station can only be used from a distance of 20 units or less.
 		if (!(distance > (float)20))
 		{
 			// A station that has a Conditions component never opens through a click. It also stays
 			// shut while the inventory has a different container opened.
-			if (!(bool)(Object)((Conditions)((Component)this).GetComponent(typeof(Conditions)))) if ((Object)this.Inventaire.contenerOpened == (Object)((Component)this).gameObject || (Object)this.Inventaire.contenerOpened == (Object)null)
+			if (!(bool)(Object)((Conditions)GetComponent(typeof(Conditions)))) if ((Object)this.Inventaire.contenerOpened == (Object)gameObject || (Object)this.Inventaire.contenerOpened == (Object)null)
 			{
 				this.Open();
 				this.Curseur.Change(-1);
@@ -171,13 +171,13 @@ public class Crafting : MonoBehaviour
 			int layerMask = 256;
 			layerMask = ~layerMask;
 			RaycastHit hit = default(RaycastHit);
-			if (Physics.Linecast(this.player.transform.position, ((Component)this).transform.position, out hit, layerMask) && (Object)hit.transform.root != (Object)((Component)this).transform)
+			if (Physics.Linecast(this.player.transform.position, transform.position, out hit, layerMask) && (Object)hit.transform.root != (Object)transform)
 			{
 				this.Curseur.Change(-1);
 			}
 			else
 			{
-				float distance = Vector3.Distance(((Component)this).transform.position, this.player.transform.position);
+				float distance = Vector3.Distance(transform.position, this.player.transform.position);
 				if (!(distance > (float)20))
 				{
 					if (this.cooking)
@@ -216,7 +216,7 @@ public class Crafting : MonoBehaviour
 		RaycastHit hit = default(RaycastHit);
 		// The hover highlight depends on the "Surbrillance" preference, defaulting to on. F1
 		// highlights regardless of the preference.
-		if (Physics.Raycast(ray, out hit, (float)1000) && PlayerPrefs.GetInt("Surbrillance", 1) == 1 && (Object)((Component)hit.collider).gameObject == (Object)((Component)this).gameObject)
+		if (Physics.Raycast(ray, out hit, (float)1000) && PlayerPrefs.GetInt("Surbrillance", 1) == 1 && (Object)((Component)hit.collider).gameObject == (Object)gameObject)
 		{
 			this.changeSurbrillance((float)1.5);
 		}
@@ -228,7 +228,7 @@ public class Crafting : MonoBehaviour
 		{
 			// While the mouse is over this station, the reset is skipped, so hover highlighting
 			// keeps the 1.5 tint.
-			if (Physics.Raycast(ray, out hit, (float)1000) && (Object)((Component)hit.collider).gameObject == (Object)((Component)this).gameObject)
+			if (Physics.Raycast(ray, out hit, (float)1000) && (Object)((Component)hit.collider).gameObject == (Object)gameObject)
 			{
 				return;
 			}
@@ -242,23 +242,23 @@ public class Crafting : MonoBehaviour
 	/// </summary>
 	public virtual void changeSurbrillance(float valeur)
 	{
-		if ((bool)(Object)((Component)this).renderer)
+		if ((bool)(Object)renderer)
 		{
-			Color color = ((Component)this).renderer.material.color;
+			Color color = renderer.material.color;
 			color.r = valeur;
-			((Component)this).renderer.material.color = color;
-			color = ((Component)this).renderer.material.color;
+			renderer.material.color = color;
+			color = renderer.material.color;
 			color.g = valeur;
-			((Component)this).renderer.material.color = color;
-			color = ((Component)this).renderer.material.color;
+			renderer.material.color = color;
+			color = renderer.material.color;
 			color.b = valeur;
-			((Component)this).renderer.material.color = color;
+			renderer.material.color = color;
 		}
 		else
 		{
 			// Without a renderer of its own, the station tints its direct children only. Deeper
 			// descendants are not reached.
-			foreach (Transform i in ((Component)this).transform)
+			foreach (Transform i in transform)
 			{
 				if ((bool)(Object)((Component)i).renderer)
 				{

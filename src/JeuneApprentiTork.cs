@@ -1397,11 +1397,11 @@ public class JeuneApprentiTork : MonoBehaviour
     public virtual void VerifyClass(System.Int32 classeJoueur)
     {
         if ((System.Double)classeJoueur == (System.Double)0 && (bool)disableIfMage)
-            ((Behaviour)this).enabled = (bool)false;
+            enabled = (bool)false;
         else if ((System.Double)classeJoueur == (System.Double)1 && (bool)disableIfArcher)
-            ((Behaviour)this).enabled = (bool)false;
+            enabled = (bool)false;
         else if ((System.Double)classeJoueur == (System.Double)2 && (bool)disableIfKnight)
-            ((Behaviour)this).enabled = (bool)false;
+            enabled = (bool)false;
         // This runs after the possible disable, so the class is still stored for other code to
         // read.
         playerClass = (System.Int32)classeJoueur;

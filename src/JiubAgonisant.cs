@@ -280,7 +280,7 @@ public class JiubAgonisant : MonoBehaviour {
 			}
 			// This is reached on every frame without a handled Enter press, so the warning repeats
 			// each frame while this block is shown.
-			Debug.LogWarning(RuntimeServices.op_Addition(((UnityEngine.Object)this).name, ".js | Un choix n'est pas assigné"));
+			Debug.LogWarning(RuntimeServices.op_Addition(name, ".js | Un choix n'est pas assigné"));
 			return;
 		}
 		// Any blocDisplayed value not handled above lands here. It shows the same error screen and
@@ -315,7 +315,7 @@ public class JiubAgonisant : MonoBehaviour {
 				return;
 			}
 		}
-		Debug.LogWarning(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(((UnityEngine.Object)this).name, ".js | Le bloc de texte "), scriptPNJDial.blocDisplayed), " n'existe pas"));
+		Debug.LogWarning(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(name, ".js | Le bloc de texte "), scriptPNJDial.blocDisplayed), " n'existe pas"));
 	}
 
 	/// <summary>

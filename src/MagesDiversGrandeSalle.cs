@@ -45,7 +45,7 @@ public class MagesDiversGrandeSalle : MonoBehaviour
 	
 	public virtual void Start()
 	{
-		scriptPNJDial = (PNJDialogue)((Component)this).GetComponent("PNJDialogue");
+		scriptPNJDial = (PNJDialogue)GetComponent("PNJDialogue");
 	}
 	
 	/// <summary>
@@ -282,7 +282,7 @@ public class MagesDiversGrandeSalle : MonoBehaviour
 											}
 											// Logged on every frame this block stays displayed,
 											// not once.
-											Debug.LogWarning(RuntimeServices.op_Addition(((UnityEngine.Object)this).name, ".js | Un choix n'est pas assigné"));
+											Debug.LogWarning(RuntimeServices.op_Addition(name, ".js | Un choix n'est pas assigné"));
 										}
 										else
 										{
@@ -302,7 +302,7 @@ public class MagesDiversGrandeSalle : MonoBehaviour
 											}
 											// Names the object and the block number, for example
 											// "Mage (3).js | Le bloc de texte 5 n'existe pas".
-											Debug.LogWarning(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(((UnityEngine.Object)this).name, ".js | Le bloc de texte "), (object)scriptPNJDial.blocDisplayed), " n'existe pas"));
+											Debug.LogWarning(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(name, ".js | Le bloc de texte "), (object)scriptPNJDial.blocDisplayed), " n'existe pas"));
 										}
 									}
 								}
@@ -508,7 +508,7 @@ public class MagesDiversGrandeSalle : MonoBehaviour
 											}
 											// Logged on every frame this block stays displayed,
 											// not once.
-											Debug.LogWarning(RuntimeServices.op_Addition(((UnityEngine.Object)this).name, ".js | Un choix n'est pas assigné"));
+											Debug.LogWarning(RuntimeServices.op_Addition(name, ".js | Un choix n'est pas assigné"));
 										}
 										else
 										{
@@ -526,7 +526,7 @@ public class MagesDiversGrandeSalle : MonoBehaviour
 													End(0);
 												}
 											}
-											Debug.LogWarning(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(((UnityEngine.Object)this).name, ".js | Le bloc de texte "), (object)scriptPNJDial.blocDisplayed), " n'existe pas"));
+											Debug.LogWarning(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(name, ".js | Le bloc de texte "), (object)scriptPNJDial.blocDisplayed), " n'existe pas"));
 										}
 									}
 								}

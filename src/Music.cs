@@ -65,9 +65,9 @@ public class Music : MonoBehaviour
 		if (adjustVolume)
 		{
 			volumeUser = (float)volumeUserInt;
-			((Component)this).audio.volume = volumeUser / 10f;
+			audio.volume = volumeUser / 10f;
 		}
-		val = ((Component)this).audio;
+		val = audio;
 		// Stopping the source (end of clip, FadeOut, Taverne) is what triggers the next song.
 		if (!val.isPlaying)
 		{
@@ -82,65 +82,65 @@ public class Music : MonoBehaviour
 			int num = default(int);
 			if (PlayerPrefs.GetInt("GameWon", 0) == 1)
 			{
-				((Component)this).audio.clip = musiquesWLB[7];
+				audio.clip = musiquesWLB[7];
 			}
 			else if (Application.loadedLevelName == "MainMenu")
 			{
 				if (WLB)
 				{
-					((Component)this).audio.clip = musicMenuWLB;
+					audio.clip = musicMenuWLB;
 				}
 				else
 				{
-					((Component)this).audio.clip = musicMenu;
+					audio.clip = musicMenu;
 				}
 			}
 			else if (Application.loadedLevelName == "Tyluri")
 			{
-				((Component)this).audio.clip = musicTyluri;
+				audio.clip = musicTyluri;
 			}
 			else if (Application.loadedLevelName == "WLBVillage")
 			{
 				var val = UnityEngine.Random.Range(0, 2);
 				if (val == 0)
 				{
-					((Component)this).audio.clip = musiquesWLB[1];
+					audio.clip = musiquesWLB[1];
 				}
 				else
 				{
-					((Component)this).audio.clip = musiquesWLB[8];
+					audio.clip = musiquesWLB[8];
 				}
 			}
 			else if (Application.loadedLevelName.Contains("WLBEtage1"))
 			{
-				((Component)this).audio.clip = musiquesWLB[2];
+				audio.clip = musiquesWLB[2];
 			}
 			else if (Application.loadedLevelName == "WLBPrison")
 			{
-				((Component)this).audio.clip = musiquesWLB[3];
+				audio.clip = musiquesWLB[3];
 			}
 			else if (Application.loadedLevelName == "WLBMarais")
 			{
-				((Component)this).audio.clip = musiquesWLB[4];
+				audio.clip = musiquesWLB[4];
 			}
 			else if (Application.loadedLevelName == "WLBFinal")
 			{
-				((Component)this).audio.clip = musiquesWLB[5];
+				audio.clip = musiquesWLB[5];
 			}
 			else if (Application.loadedLevelName == "WLBBoss")
 			{
 				if (((Switches)GameObject.FindGameObjectWithTag("Player").GetComponent(typeof(Switches))).HasSwitch("bossFinWLB"))
 				{
-					((Component)this).audio.clip = musiquesWLB[7];
+					audio.clip = musiquesWLB[7];
 				}
 				else
 				{
-					((Component)this).audio.clip = musiquesWLB[6];
+					audio.clip = musiquesWLB[6];
 				}
 			}
 			else if (WLB)
 			{
-				((Component)this).audio.clip = musiquesWLB[0];
+				audio.clip = musiquesWLB[0];
 			}
 			else
 			{
@@ -151,17 +151,17 @@ public class Music : MonoBehaviour
 					num = UnityEngine.Random.Range(0, musiquesRandom.Length);
 				}
 				while (num == lastPlayed && musiquesRandom.Length > 1);
-				((Component)this).audio.clip = musiquesRandom[num];
+				audio.clip = musiquesRandom[num];
 				// Remembered so the next random pick avoids repeating this track.
 				lastPlayed = num;
 			}
 		}
 		else
 		{
-			((Component)this).audio.clip = musiquesAuberge[UnityEngine.Random.Range(0, musiquesAuberge.Length)];
+			audio.clip = musiquesAuberge[UnityEngine.Random.Range(0, musiquesAuberge.Length)];
 		}
-		((Component)this).audio.volume = (float)0;
-		((Component)this).audio.Play();
+		audio.volume = (float)0;
+		audio.Play();
 		// Volume was just zeroed, so FadeIn raises it in 0.1 steps up to the user setting.
 		this.StartCoroutine_Auto(FadeIn());
 	}
@@ -179,28 +179,28 @@ public class Music : MonoBehaviour
 		while (num < 9)
 		{
 			yield return new WaitForSeconds(0.5f);
-			((Component)this).audio.volume -= 0.1f;
+			audio.volume -= 0.1f;
 			num++;
 		}
-		((Component)this).audio.volume = (float)0;
-		((Component)this).audio.Stop();
+		audio.volume = (float)0;
+		audio.Stop();
 		adjustVolume = true;
 	}
 
 	public virtual IEnumerator FadeIn()
 	{
 		adjustVolume = false;
-		((Component)this).audio.volume = (float)0;
+		audio.volume = (float)0;
 		int num = 0;
 		// One 0.1 step per user volume unit: a setting of 10 takes ten steps, about five seconds.
 		// The fade ends at the setting as it stands then, even if it changed meanwhile.
 		while (num < volumeUserInt)
 		{
 			yield return new WaitForSeconds(0.5f);
-			((Component)this).audio.volume += 0.1f;
+			audio.volume += 0.1f;
 			num++;
 		}
-		((Component)this).audio.volume = volumeUserInt / 10f;
+		audio.volume = volumeUserInt / 10f;
 		adjustVolume = true;
 	}
 
@@ -214,7 +214,7 @@ public class Music : MonoBehaviour
 		}
 		// Stopping the source lets Update start a clip for the new mode on the next frame.
 		modeTaverne = taverne;
-		((Component)this).audio.Stop();
+		audio.Stop();
 	}
 
 	public virtual void Main()

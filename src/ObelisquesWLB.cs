@@ -39,7 +39,7 @@ public class ObelisquesWLB : MonoBehaviour
 
 	public virtual IEnumerator Start()
 	{
-		scriptChangeUV = (ae)((Component)this).GetComponent(typeof(ae));
+		scriptChangeUV = (ae)GetComponent(typeof(ae));
 		// Positions run 0..cells-1; e.g. 4 cells gives a maximum of 3.
 		sommeLocaleMax = (int)(scriptChangeUV.nombreCases.x - 1f);
 		// Delay lets the player object exist before it is looked up.
@@ -48,7 +48,7 @@ public class ObelisquesWLB : MonoBehaviour
 		// With no master set, this pillar counts as its own master.
 		if (!masterObelisque)
 		{
-			masterObelisque = ((Component)this).gameObject;
+			masterObelisque = gameObject;
 		}
 	}
 
@@ -57,9 +57,9 @@ public class ObelisquesWLB : MonoBehaviour
 		ObelisquesWLB obelisquesWLB;
 		Levier levier;
 
-		if ((bool)((Levier)((Component)this).GetComponent(typeof(Levier))))
+		if ((bool)((Levier)GetComponent(typeof(Levier))))
 		{
-			levier = (Levier)((Component)this).GetComponent(typeof(Levier));
+			levier = (Levier)GetComponent(typeof(Levier));
 			if (levier.blocked)
 			{
 				return;

@@ -73,8 +73,8 @@ public class Poe : MonoBehaviour
 	/// </summary>
 	public virtual void Start()
 	{
-		scriptPNJDial = (PNJDialogue)((Component)((Component)this).GetComponent("PNJDialogue"));
-		scriptPNJ = (PNJ)((Component)((Component)this).GetComponent("PNJ"));
+		scriptPNJDial = (PNJDialogue)((Component)GetComponent("PNJDialogue"));
+		scriptPNJ = (PNJ)((Component)GetComponent("PNJ"));
 		if (scriptPNJDial.displayRightAway)
 		{
 			GameObject player = GameObject.FindWithTag("Player");
@@ -1728,21 +1728,21 @@ public class Poe : MonoBehaviour
 		bool mageDisabled = classeJoueur == 0 && disableIfMage;
 		if (mageDisabled)
 		{
-			((Behaviour)this).enabled = false;
+			enabled = false;
 		}
 		else
 		{
 			bool archerDisabled = classeJoueur == 1 && disableIfArcher;
 			if (archerDisabled)
 			{
-				((Behaviour)this).enabled = false;
+				enabled = false;
 			}
 			else
 			{
 				bool knightDisabled = classeJoueur == 2 && disableIfKnight;
 				if (knightDisabled)
 				{
-					((Behaviour)this).enabled = false;
+					enabled = false;
 				}
 			}
 		}

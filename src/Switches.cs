@@ -23,7 +23,7 @@ public class Switches : MonoBehaviour
 
     public virtual void Start()
     {
-        this.InfoQuest = (InfoQuest)((Component)this).GetComponent("InfoQuest");
+        this.InfoQuest = (InfoQuest)GetComponent("InfoQuest");
     }
 
     public virtual Array GetActiveQuests()
@@ -65,95 +65,95 @@ public class Switches : MonoBehaviour
         string textToSend = null;
         if (PlayerPrefs.GetInt("Language", 0) == 1)
         {
-            textToSend = (string)("Quête terminée: " + UnityRuntimeServices.Invoke(((Component)this).GetComponent("InfoQuest"), "GetInfo", new object[] { name, "Name" }, typeof(MonoBehaviour)));
+            textToSend = (string)("Quête terminée: " + UnityRuntimeServices.Invoke(GetComponent("InfoQuest"), "GetInfo", new object[] { name, "Name" }, typeof(MonoBehaviour)));
         }
         else
         {
-            textToSend = (string)("Quest succeeded: " + UnityRuntimeServices.Invoke(((Component)this).GetComponent("InfoQuest"), "GetInfo", new object[] { name, "Name" }, typeof(MonoBehaviour)));
+            textToSend = (string)("Quest succeeded: " + UnityRuntimeServices.Invoke(GetComponent("InfoQuest"), "GetInfo", new object[] { name, "Name" }, typeof(MonoBehaviour)));
         }
-        ((MessageDisplayOverHead)((Component)this).GetComponent(typeof(MessageDisplayOverHead))).DisplayText(textToSend);
-        if (RuntimeServices.EqualityOperator(name, UnityRuntimeServices.GetProperty(((Component)this).GetComponent("InfoQuest"), "selectedQuest")))
+        ((MessageDisplayOverHead)GetComponent(typeof(MessageDisplayOverHead))).DisplayText(textToSend);
+        if (RuntimeServices.EqualityOperator(name, UnityRuntimeServices.GetProperty(GetComponent("InfoQuest"), "selectedQuest")))
         {
-            RuntimeServices.SetProperty(((Component)this).GetComponent("InfoQuest"), "selectedQuest", string.Empty);
+            RuntimeServices.SetProperty(GetComponent("InfoQuest"), "selectedQuest", string.Empty);
         }
         if (name == "edgarAlanPoe")
         {
-            UnityRuntimeServices.Invoke(((Component)this).GetComponent("StatsPlayer"), "GetXP", new object[] { 30 }, typeof(MonoBehaviour));
+            UnityRuntimeServices.Invoke(GetComponent("StatsPlayer"), "GetXP", new object[] { 30 }, typeof(MonoBehaviour));
         }
         else if (name == "oursToujours")
         {
-            UnityRuntimeServices.Invoke(((Component)this).GetComponent("StatsPlayer"), "GetXP", new object[] { 30 }, typeof(MonoBehaviour));
-            UnityRuntimeServices.Invoke(((Component)this).GetComponent("Inventory"), "AjouterObjet", new object[] { "tyluriSudKey" }, typeof(MonoBehaviour));
+            UnityRuntimeServices.Invoke(GetComponent("StatsPlayer"), "GetXP", new object[] { 30 }, typeof(MonoBehaviour));
+            UnityRuntimeServices.Invoke(GetComponent("Inventory"), "AjouterObjet", new object[] { "tyluriSudKey" }, typeof(MonoBehaviour));
         }
         else if (name == "fontaineJouvance")
         {
-            UnityRuntimeServices.Invoke(((Component)this).GetComponent("StatsPlayer"), "GetXP", new object[] { 10 }, typeof(MonoBehaviour));
+            UnityRuntimeServices.Invoke(GetComponent("StatsPlayer"), "GetXP", new object[] { 10 }, typeof(MonoBehaviour));
         }
         else if (name == "jimmyStory")
         {
-            UnityRuntimeServices.Invoke(((Component)this).GetComponent("StatsPlayer"), "GetXP", new object[] { 25 }, typeof(MonoBehaviour));
+            UnityRuntimeServices.Invoke(GetComponent("StatsPlayer"), "GetXP", new object[] { 25 }, typeof(MonoBehaviour));
             this.AddSwitch("jimmyTruthDiscovered");
         }
         else if (name == "ratAcademie")
         {
-            UnityRuntimeServices.Invoke(((Component)this).GetComponent("StatsPlayer"), "GetXP", new object[] { 10 }, typeof(MonoBehaviour));
+            UnityRuntimeServices.Invoke(GetComponent("StatsPlayer"), "GetXP", new object[] { 10 }, typeof(MonoBehaviour));
         }
         else if (name == "mauvaiseHerbe")
         {
-            RuntimeServices.SetProperty(((Component)this).GetComponent("StatsPlayer"), "pointsDispo", RuntimeServices.InvokeBinaryOperator("op_Addition", UnityRuntimeServices.GetProperty(((Component)this).GetComponent("StatsPlayer"), "pointsDispo"), 1));
-            UnityRuntimeServices.Invoke(((Component)this).GetComponent("StatsPlayer"), "GetXP", new object[] { 15 }, typeof(MonoBehaviour));
+            RuntimeServices.SetProperty(GetComponent("StatsPlayer"), "pointsDispo", RuntimeServices.InvokeBinaryOperator("op_Addition", UnityRuntimeServices.GetProperty(GetComponent("StatsPlayer"), "pointsDispo"), 1));
+            UnityRuntimeServices.Invoke(GetComponent("StatsPlayer"), "GetXP", new object[] { 15 }, typeof(MonoBehaviour));
             this.AddSwitch("jimmyQuestEnded");
         }
         else if (name == "bertieLove")
         {
-            UnityRuntimeServices.Invoke(((Component)this).GetComponent("StatsPlayer"), "GetXP", new object[] { 250 }, typeof(MonoBehaviour));
+            UnityRuntimeServices.Invoke(GetComponent("StatsPlayer"), "GetXP", new object[] { 250 }, typeof(MonoBehaviour));
             yield return new WaitForSeconds(1);
         }
         else if (name == "cueilletteChampis")
         {
-            UnityRuntimeServices.Invoke(((Component)this).GetComponent("StatsPlayer"), "GetXP", new object[] { 10 }, typeof(MonoBehaviour));
+            UnityRuntimeServices.Invoke(GetComponent("StatsPlayer"), "GetXP", new object[] { 10 }, typeof(MonoBehaviour));
         }
         else if (name == "breakingBad")
         {
-            UnityRuntimeServices.Invoke(((Component)this).GetComponent("StatsPlayer"), "GetXP", new object[] { 10 }, typeof(MonoBehaviour));
+            UnityRuntimeServices.Invoke(GetComponent("StatsPlayer"), "GetXP", new object[] { 10 }, typeof(MonoBehaviour));
         }
         else if (name == "leBoucher")
         {
-            UnityRuntimeServices.Invoke(((Component)this).GetComponent("StatsPlayer"), "GetXP", new object[] { 20 }, typeof(MonoBehaviour));
-            UnityRuntimeServices.Invoke(((Component)this).GetComponent("StatsPlayer"), "GetGold", new object[] { 17 }, typeof(MonoBehaviour));
+            UnityRuntimeServices.Invoke(GetComponent("StatsPlayer"), "GetXP", new object[] { 20 }, typeof(MonoBehaviour));
+            UnityRuntimeServices.Invoke(GetComponent("StatsPlayer"), "GetGold", new object[] { 17 }, typeof(MonoBehaviour));
         }
         else if (name == "qPortailArcher" && this.HasSwitch("qPortailArcher"))
         {
-            UnityRuntimeServices.Invoke(((Component)this).GetComponent("StatsPlayer"), "GetXP", new object[] { 20 }, typeof(MonoBehaviour));
+            UnityRuntimeServices.Invoke(GetComponent("StatsPlayer"), "GetXP", new object[] { 20 }, typeof(MonoBehaviour));
         }
         else if (name == "cultureHorn" && this.HasSwitch(name))
         {
-            UnityRuntimeServices.Invoke(((Component)this).GetComponent("StatsPlayer"), "GetXP", new object[] { 10 }, typeof(MonoBehaviour));
+            UnityRuntimeServices.Invoke(GetComponent("StatsPlayer"), "GetXP", new object[] { 10 }, typeof(MonoBehaviour));
         }
         else if (name == "reineHorn" && this.HasSwitch(name))
         {
-            UnityRuntimeServices.Invoke(((Component)this).GetComponent("StatsPlayer"), "GetXP", new object[] { 50 }, typeof(MonoBehaviour));
+            UnityRuntimeServices.Invoke(GetComponent("StatsPlayer"), "GetXP", new object[] { 50 }, typeof(MonoBehaviour));
         }
         else if (name == "serrurierHorn" && this.HasSwitch(name))
         {
-            UnityRuntimeServices.Invoke(((Component)this).GetComponent("StatsPlayer"), "GetXP", new object[] { 25 }, typeof(MonoBehaviour));
+            UnityRuntimeServices.Invoke(GetComponent("StatsPlayer"), "GetXP", new object[] { 25 }, typeof(MonoBehaviour));
         }
         else if (name == "traireMoutmouts" && this.HasSwitch(name))
         {
-            UnityRuntimeServices.Invoke(((Component)this).GetComponent("StatsPlayer"), "GetXP", new object[] { 20 }, typeof(MonoBehaviour));
-            UnityRuntimeServices.Invoke(((Component)this).GetComponent("Inventory"), "GetGold", new object[] { 5 }, typeof(MonoBehaviour));
+            UnityRuntimeServices.Invoke(GetComponent("StatsPlayer"), "GetXP", new object[] { 20 }, typeof(MonoBehaviour));
+            UnityRuntimeServices.Invoke(GetComponent("Inventory"), "GetGold", new object[] { 5 }, typeof(MonoBehaviour));
         }
         else if (name == "fleursSaly" && this.HasSwitch(name))
         {
-            UnityRuntimeServices.Invoke(((Component)this).GetComponent("StatsPlayer"), "GetXP", new object[] { 15 }, typeof(MonoBehaviour));
+            UnityRuntimeServices.Invoke(GetComponent("StatsPlayer"), "GetXP", new object[] { 15 }, typeof(MonoBehaviour));
         }
         else if (name == "maitreLoge" && this.HasSwitch(name))
         {
-            UnityRuntimeServices.Invoke(((Component)this).GetComponent("StatsPlayer"), "GetXP", new object[] { 20 }, typeof(MonoBehaviour));
+            UnityRuntimeServices.Invoke(GetComponent("StatsPlayer"), "GetXP", new object[] { 20 }, typeof(MonoBehaviour));
         }
         else if (name == "prisonWLB" && this.HasSwitch(name))
         {
-            UnityRuntimeServices.Invoke(((Component)this).GetComponent("StatsPlayer"), "GetXP", new object[] { 10 }, typeof(MonoBehaviour));
+            UnityRuntimeServices.Invoke(GetComponent("StatsPlayer"), "GetXP", new object[] { 10 }, typeof(MonoBehaviour));
         }
         else
         {
@@ -209,7 +209,7 @@ public class Switches : MonoBehaviour
             {
                 textToSend = (string)("New quest: " + this.InfoQuest.GetInfo(switchToAdd, "Name"));
             }
-            ((MessageDisplayOverHead)((Component)this).GetComponent(typeof(MessageDisplayOverHead))).DisplayText(textToSend);
+            ((MessageDisplayOverHead)GetComponent(typeof(MessageDisplayOverHead))).DisplayText(textToSend);
         }
     }
 
@@ -217,11 +217,11 @@ public class Switches : MonoBehaviour
     {
         if (toRemove == "leBoucher")
         {
-            UnityRuntimeServices.Invoke(((Component)this).GetComponent("StatsPlayer"), "GetXP", new object[] { 20 }, typeof(MonoBehaviour));
+            UnityRuntimeServices.Invoke(GetComponent("StatsPlayer"), "GetXP", new object[] { 20 }, typeof(MonoBehaviour));
         }
         else if (toRemove == "edgarAlanPoe")
         {
-            UnityRuntimeServices.Invoke(((Component)this).GetComponent("StatsPlayer"), "GetXP", new object[] { 15 }, typeof(MonoBehaviour));
+            UnityRuntimeServices.Invoke(GetComponent("StatsPlayer"), "GetXP", new object[] { 15 }, typeof(MonoBehaviour));
         }
         this.RemoveSwitch(toRemove);
         string textToSend = null;
@@ -233,7 +233,7 @@ public class Switches : MonoBehaviour
         {
             textToSend = (string)("Quest failed: " + this.InfoQuest.GetInfo(toRemove, "Name"));
         }
-        ((MessageDisplayOverHead)((Component)this).GetComponent(typeof(MessageDisplayOverHead))).DisplayText(textToSend);
+        ((MessageDisplayOverHead)GetComponent(typeof(MessageDisplayOverHead))).DisplayText(textToSend);
     }
 
     public virtual void RemoveSwitch(string toRemove)
@@ -273,7 +273,7 @@ public class Switches : MonoBehaviour
 
     public virtual void AddNote(string questName, string[] noteFR, string[] noteEN)
     {
-        string playerName = (string)RuntimeServices.Coerce(UnityRuntimeServices.GetProperty(((Component)this).GetComponent("StatsPlayer"), "playerName"), typeof(string));
+        string playerName = (string)RuntimeServices.Coerce(UnityRuntimeServices.GetProperty(GetComponent("StatsPlayer"), "playerName"), typeof(string));
         Directory.CreateDirectory("Saves/" + playerName + "/Journal/FR/");
         Directory.CreateDirectory("Saves/" + playerName + "/Journal/EN/");
         string path = "Saves/" + playerName + "/" + "Journal/FR/" + questName + ".sotm";
@@ -301,11 +301,11 @@ public class Switches : MonoBehaviour
         }
         if (PlayerPrefs.GetInt("Language", 0) == 1)
         {
-            ((MessageDisplayOverHead)((Component)this).GetComponent(typeof(MessageDisplayOverHead))).DisplayText((string)(UnityRuntimeServices.Invoke(((Component)this).GetComponent("InfoQuest"), "GetInfo", new object[] { questName, "Name" }, typeof(MonoBehaviour)) + ": note ajoutée"));
+            ((MessageDisplayOverHead)GetComponent(typeof(MessageDisplayOverHead))).DisplayText((string)(UnityRuntimeServices.Invoke(GetComponent("InfoQuest"), "GetInfo", new object[] { questName, "Name" }, typeof(MonoBehaviour)) + ": note ajoutée"));
         }
         else
         {
-            ((MessageDisplayOverHead)((Component)this).GetComponent(typeof(MessageDisplayOverHead))).DisplayText((string)(UnityRuntimeServices.Invoke(((Component)this).GetComponent("InfoQuest"), "GetInfo", new object[] { questName, "Name" }, typeof(MonoBehaviour)) + ": new note"));
+            ((MessageDisplayOverHead)GetComponent(typeof(MessageDisplayOverHead))).DisplayText((string)(UnityRuntimeServices.Invoke(GetComponent("InfoQuest"), "GetInfo", new object[] { questName, "Name" }, typeof(MonoBehaviour)) + ": new note"));
         }
     }
 

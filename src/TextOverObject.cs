@@ -70,18 +70,18 @@ public class TextOverObject : MonoBehaviour
 				// Keeps the point at least 1 unit in front of the camera so the viewport
 				// projection does not flip.
 				vector.z = Mathf.Max(vector.z, 1f);
-				((Component)this).transform.position = cam.WorldToViewportPoint(camTransform.TransformPoint(vector + offset));
-				((Component)this).transform.position = new Vector3(Mathf.Clamp(((Component)this).transform.position.x, clampBorderSize, 1f - clampBorderSize), Mathf.Clamp(((Component)this).transform.position.y, clampBorderSize, 1f - clampBorderSize), ((Component)this).transform.position.z);
+				transform.position = cam.WorldToViewportPoint(camTransform.TransformPoint(vector + offset));
+				transform.position = new Vector3(Mathf.Clamp(transform.position.x, clampBorderSize, 1f - clampBorderSize), Mathf.Clamp(transform.position.y, clampBorderSize, 1f - clampBorderSize), transform.position.z);
 			}
 			else if ((bool)target && (bool)cam)
 			{
 				if (shadow)
 				{
-					((Component)this).transform.position = cam.WorldToViewportPoint(new Vector3(target.position.x + 0.3f, target.position.y, target.position.z - 0.3f) + offset);
+					transform.position = cam.WorldToViewportPoint(new Vector3(target.position.x + 0.3f, target.position.y, target.position.z - 0.3f) + offset);
 				}
 				else
 				{
-					((Component)this).transform.position = cam.WorldToViewportPoint(target.position + offset);
+					transform.position = cam.WorldToViewportPoint(target.position + offset);
 				}
 			}
 		}

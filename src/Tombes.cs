@@ -20,7 +20,7 @@ public class Tombes : MonoBehaviour
 
 	public virtual void Start()
 	{
-		scriptSign = (Sign)((Component)this).GetComponent(typeof(Sign));
+		scriptSign = (Sign)GetComponent(typeof(Sign));
 		// The lists must be filled before PickSentences indexes them; each Start appends to the
 		// lists again.
 		SetSentences();

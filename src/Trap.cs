@@ -49,7 +49,7 @@ public class Trap : MonoBehaviour
 
 	public virtual IEnumerator Start()
 	{
-		IEnumerator enumerator = UnityRuntime.GetEnumerator(((Component)this).transform);
+		IEnumerator enumerator = UnityRuntime.GetEnumerator(transform);
 		while (enumerator.MoveNext())
 		{
 			object current = enumerator.Current;
@@ -61,7 +61,7 @@ public class Trap : MonoBehaviour
 			}
 		}
 		// Needs a Timer component on the same object; slot 0 is the shot cooldown.
-		Timers = (Timer)((Component)this).GetComponent("Timer");
+		Timers = (Timer)GetComponent("Timer");
 		if (repeat.x != repeat.y)
 		{
 			repeatRand = UnityEngine.Random.Range(repeat.x, repeat.y);
@@ -80,7 +80,7 @@ public class Trap : MonoBehaviour
 	public virtual void Update()
 	{
 		// Fires only once Start has found the player and started slot 0.
-		if (repeat != Vector2.zero && (bool)player && (bool)Timers && !(Timers.startedTime[0] == -1f) && !(Vector3.Distance(((Component)this).transform.position, player.transform.position) > (float)playerDistMin) && Timers.Cooldown(0, repeatRand))
+		if (repeat != Vector2.zero && (bool)player && (bool)Timers && !(Timers.startedTime[0] == -1f) && !(Vector3.Distance(transform.position, player.transform.position) > (float)playerDistMin) && Timers.Cooldown(0, repeatRand))
 		{
 			StartCoroutine(Shoot());
 			// A new interval is drawn after each shot, so spacing varies between repeat.x and
@@ -117,9 +117,9 @@ public class Trap : MonoBehaviour
 		}
 		int index = UnityEngine.Random.Range(0, projectiles.Length);
 		// Spawned at height 3 above the trap's x/z position.
-		GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(projectiles[index], new Vector3(((Component)this).transform.position.x, 3f, ((Component)this).transform.position.z), Quaternion.identity);
+		GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(projectiles[index], new Vector3(transform.position.x, 3f, transform.position.z), Quaternion.identity);
 		Projectile projectile = (Projectile)gameObject.GetComponent("Projectile");
-		projectile.lanceur = ((Component)((Component)this).transform).gameObject;
+		projectile.lanceur = ((Component)transform).gameObject;
 		if (!randomDir)
 		{
 			if (bas)

@@ -51,8 +51,8 @@ public class frereAugustin : MonoBehaviour
     /// </summary>
     public virtual void Start()
     {
-        this.scriptPNJDial = (PNJDialogue)((Component)this).GetComponent("PNJDialogue");
-        this.scriptPNJ = (PNJ)((Component)this).GetComponent("PNJ");
+        this.scriptPNJDial = (PNJDialogue)GetComponent("PNJDialogue");
+        this.scriptPNJ = (PNJ)GetComponent("PNJ");
 
         if (this.scriptPNJDial.displayRightAway)
         {
@@ -748,7 +748,7 @@ public class frereAugustin : MonoBehaviour
             }
 
             // This is logged on every frame the block is displayed, not once per visit.
-            Debug.LogWarning(RuntimeServices.op_Addition(((UnityEngine.Object)this).name, ".js | Un choix n'est pas assigné"));
+            Debug.LogWarning(RuntimeServices.op_Addition(name, ".js | Un choix n'est pas assigné"));
         }
         else
         {
@@ -790,7 +790,7 @@ public class frereAugustin : MonoBehaviour
 
             // The message names this object and the missing block number, so a bad Jump target can
             // be traced from the console.
-            Debug.LogWarning(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(((UnityEngine.Object)this).name, ".js | Le bloc de texte "), RuntimeServices.Coerce(this.scriptPNJDial.blocDisplayed, typeof(object))), " n'existe pas"));
+            Debug.LogWarning(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(name, ".js | Le bloc de texte "), RuntimeServices.Coerce(this.scriptPNJDial.blocDisplayed, typeof(object))), " n'existe pas"));
         }
     }
 
@@ -906,11 +906,11 @@ public class frereAugustin : MonoBehaviour
     public virtual void VerifyClass(int classeJoueur)
     {
         if (classeJoueur == 0 && this.disableIfMage == true)
-            ((Behaviour)this).enabled = false;
+            enabled = false;
         else if (classeJoueur == 1 && this.disableIfArcher == true)
-            ((Behaviour)this).enabled = false;
+            enabled = false;
         else if (classeJoueur == 2 && this.disableIfKnight == true)
-            ((Behaviour)this).enabled = false;
+            enabled = false;
 
         this.playerClass = classeJoueur;
     }
