@@ -44,7 +44,7 @@ public class directeurAcademieArcherKnight : MonoBehaviour
 	private Array choices = new Array();
 	private Array choicesEn = new Array();
 
-	private int language; // 0 = fr, 1 = en
+	private int language; // 1 = fr, 0 = en
 
 	private string playerName; // nom du joueur actuel
 
@@ -76,7 +76,7 @@ public class directeurAcademieArcherKnight : MonoBehaviour
 			scriptStatsPlayer = (StatsPlayer)gameObjectPlayer.GetComponent("StatsPlayer");
 
 			// Defaults to 0 when the preference has never been saved.
-			language = PlayerPrefs.GetInt("Language",0); // 0 = fr, 1 = en
+			language = PlayerPrefs.GetInt("Language",0); // 1 = fr, 0 = en
 		}
 
 	}
@@ -1102,7 +1102,7 @@ public class directeurAcademieArcherKnight : MonoBehaviour
 			Inventaire = (Inventory)col.transform.root.GetComponent("Inventory");
 			scriptStatsPlayer = (StatsPlayer)col.transform.root.GetComponent("StatsPlayer");
 
-			language = PlayerPrefs.GetInt("Language",0); // 0 = fr, 1 = en
+			language = PlayerPrefs.GetInt("Language",0); // 1 = fr, 0 = en
 		}
 
 	}
