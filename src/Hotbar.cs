@@ -104,7 +104,7 @@ public class Hotbar : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The action of each skill of a tree, by place in the tree (Skills.4.cs's tooltips). Passive
+	/// The action of each skill of a tree, by place in the tree (Skills.Tooltips.cs). Passive
 	/// skills have none.
 	/// </summary>
 	public virtual string NomSkill(string type, int posTree)

@@ -782,7 +782,7 @@ public partial class Skills : MonoBehaviour
 		}
 		
 	/// <summary>
-	/// The grappling hook (CacArcher 2, Skills.4.cs's tooltip): thrown toward the side the player
+	/// The grappling hook (CacArcher 2, Skills.Tooltips.cs): thrown toward the side the player
 	/// faces, which follows the cursor. Held by the player, who cannot move until it is gone, it
 	/// holds the first creature it catches for up to 4 seconds (Grapin, GrapinTete).
 	/// </summary>

@@ -151,7 +151,7 @@ public class PlayerTests
 			Assert.Equal("FireStrikes", Get<Hotbar>().contenuCase[0]);
 			Assert.Equal(3, Object.FindObjectsOfType<Projectile>().Length);
 			Assert.Equal(2, Get<StatsPlayer>().mana);
-			Assert.Empty(GameRun.ErrorsFrom("Skills", "Skills.3", "Skills.4", "Hotbar"));
+			Assert.Empty(GameRun.ErrorsFrom("Skills", "Skills.ThunderAndSheet", "Skills.Tooltips", "Hotbar"));
 		}
 	}
 

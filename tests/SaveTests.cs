@@ -34,7 +34,7 @@ public static class Voyage
 
 public class SaveTests
 {
-	static readonly string[] paths = { "SaveLoad", "Spawner", "Spawner.2", "MainMenu", "ChangeZone", "Door", "Timer", "DevPannel", "StatsPlayer", "TimeSotm" };
+	static readonly string[] paths = { "SaveLoad", "Spawner", "Spawner.Player", "MainMenu", "ChangeZone", "Door", "Timer", "DevPannel", "StatsPlayer", "TimeSotm" };
 
 	[Fact]
 	public void ContinueAndLoadBringBackTheSavedGameInANewRun()
