@@ -41,8 +41,7 @@ public class CookAcademie : MonoBehaviour
 	/// </summary>
 	public virtual void Update()
 	{
-	bool bTmp = true;
-	if (bTmp == scriptPNJDial.displayed) {
+	if (scriptPNJDial.displayed) {
 	// Only the value 1 selects French. The default from OnTriggerEnter is 0, and any other value
 	// falls through to English.
 	if (language == 1) {

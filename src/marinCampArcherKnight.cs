@@ -55,11 +55,7 @@ public class marinCampArcherKnight : UnityEngine.MonoBehaviour
 	/// </summary>
 	public virtual void  Update()
 	{
-		bool tmp50 = true;
-		
-		bool tmp51 = (scriptPNJDial.displayed == tmp50);
-		
-		if (tmp51)
+		if (scriptPNJDial.displayed)
 		{
 			Dialogue();
 		}
@@ -67,9 +63,7 @@ public class marinCampArcherKnight : UnityEngine.MonoBehaviour
 	
 	public virtual void  Dialogue()
 	{
-		bool tmp52 = (scriptPNJDial.blocDisplayed == 0);
-		
-		if (tmp52)
+		if (scriptPNJDial.blocDisplayed == 0)
 		{
 			textLine.Push("Salut mon gars !");
 			textLine.Push("Je fais la navette entre Tyluri et cette île, ça te tente?");
@@ -81,9 +75,7 @@ public class marinCampArcherKnight : UnityEngine.MonoBehaviour
 			choicesEn.Push("No, I'm just passing");
 			choicesEn.Push("Yeah, sure");
 			
-			bool tmp53 = (language == 1);
-			
-			if (tmp53)
+			if (language == 1)
 			{
 				// The arrays are replaced after being handed to PNJDialogue, so the next frame's
 				// Push calls start empty and do not append to the lines already shown.
@@ -100,22 +92,7 @@ public class marinCampArcherKnight : UnityEngine.MonoBehaviour
 				choicesEn  = new UnityScript.Lang.Array();
 			}
 			
-			bool tmp54;
-			
-			bool tmp55 = UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.Return);
-			
-			if (tmp55)
-			{
-				tmp54 = true;
-			}
-			else
-			{
-				bool tmp56 = UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.KeypadEnter);
-				
-				tmp54 = tmp56;
-			}
-			
-			if (tmp54)
+			if (UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.Return) || UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.KeypadEnter))
 			{
 				// ValidateChoice returns the index of the selected choice. Each index checked here
 				// must match the order of the Push calls above.
@@ -124,18 +101,14 @@ public class marinCampArcherKnight : UnityEngine.MonoBehaviour
 				// arrays.
 				ClearArrays();
 				
-				bool tmp57 = (choixFait == 0);
-				
-				if (tmp57)
+				if (choixFait == 0)
 				{
 					// Choice 0 is "just passing" and goes to farewell block 4. Choice 1 goes to
 					// the price offer.
 					Jump(4);
 				}
 				
-				bool tmp58 = (choixFait == 1);
-				
-				if (tmp58)
+				if (choixFait == 1)
 				{
 					Jump(1);
 				}
@@ -143,17 +116,13 @@ public class marinCampArcherKnight : UnityEngine.MonoBehaviour
 		}
 		else
 		{
-			bool tmp59 = (scriptPNJDial.blocDisplayed == 1);
-			
-			if (tmp59)
+			if (scriptPNJDial.blocDisplayed == 1)
 			{
 				textLine.Push("Ok, l'abonnement coût\' 15 pièces d\'or.");
 				textLine.Push("Avec ça t\'peux faire le voyage autant de fois qu\'tu veux");
 				choices.Push("Je n\'ai pas cette somme");
 				
-				bool tmp60 = (scriptStatsPlayer.gold >= 15);
-				
-				if (tmp60)
+				if (scriptStatsPlayer.gold >= 15)
 				{
 					choices.Push("D\'accord !");
 				}
@@ -168,9 +137,7 @@ public class marinCampArcherKnight : UnityEngine.MonoBehaviour
 				textLineEn.Push("Then you can shuttle with me as much as you want !");
 				choicesEn.Push("I don\'t have that much money");
 				
-				bool tmp61 = (scriptStatsPlayer.gold >= 15);
-				
-				if (tmp61)
+				if (scriptStatsPlayer.gold >= 15)
 				{
 					choicesEn.Push("Alright !");
 				}
@@ -179,9 +146,7 @@ public class marinCampArcherKnight : UnityEngine.MonoBehaviour
 					choicesEn.Push(" ");
 				}
 				
-				bool tmp62 = (language == 1);
-				
-				if (tmp62)
+				if (language == 1)
 				{
 					scriptPNJDial.Text(textLine);
 					scriptPNJDial.Choice(choices);
@@ -196,29 +161,12 @@ public class marinCampArcherKnight : UnityEngine.MonoBehaviour
 					choicesEn  = new UnityScript.Lang.Array();
 				}
 				
-				bool tmp63;
-				
-				bool tmp64 = UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.Return);
-				
-				if (tmp64)
-				{
-					tmp63 = true;
-				}
-				else
-				{
-					bool tmp65 = UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.KeypadEnter);
-					
-					tmp63 = tmp65;
-				}
-				
-				if (tmp63)
+				if (UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.Return) || UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.KeypadEnter))
 				{
 					choixFait = scriptPNJDial.ValidateChoice();
 					ClearArrays();
 					
-					bool tmp66 = (choixFait == 0);
-					
-					if (tmp66)
+					if (choixFait == 0)
 					{
 						Jump(5);
 					}
@@ -226,9 +174,7 @@ public class marinCampArcherKnight : UnityEngine.MonoBehaviour
 					// Gold is checked again at confirm time, not only when the choices were built,
 					// so the 15 gold is never taken from a player who has fewer than 15 on that
 					// frame.
-					bool tmp67 = (choixFait == 1 && scriptStatsPlayer.gold >= 15);
-					
-					if (tmp67)
+					if (choixFait == 1 && scriptStatsPlayer.gold >= 15)
 					{
 						// Pays the 15 gold pass. Example: 20 gold leaves 5.
 						scriptStatsPlayer.GetGold(-15);
@@ -239,9 +185,7 @@ public class marinCampArcherKnight : UnityEngine.MonoBehaviour
 					{
 						// A player short of gold who picks the second slot sees a blank choice.
 						// This sends them back to block 1 instead of accepting the purchase.
-						bool tmp68 = (choixFait == 1 && scriptStatsPlayer.gold < 15);
-						
-						if (tmp68)
+						if (choixFait == 1 && scriptStatsPlayer.gold < 15)
 						{
 							Jump(1);
 						}
@@ -250,9 +194,7 @@ public class marinCampArcherKnight : UnityEngine.MonoBehaviour
 			}
 			else
 			{
-				bool tmp69 = (scriptPNJDial.blocDisplayed == 2);
-				
-				if (tmp69)
+				if (scriptPNJDial.blocDisplayed == 2)
 				{
 					textLine.Push("C\'est parti ! Hissez les voiiiiles !");
 					textLine.Push("...Ah bah, elles y sont déja tiens...");
@@ -262,9 +204,7 @@ public class marinCampArcherKnight : UnityEngine.MonoBehaviour
 					textLineEn.Push("...it\'s already done... well...");
 					choicesEn.Push("...");
 					
-					bool tmp70 = (language == 1);
-					
-					if (tmp70)
+					if (language == 1)
 					{
 						scriptPNJDial.Text(textLine);
 						scriptPNJDial.Choice(choices);
@@ -279,29 +219,12 @@ public class marinCampArcherKnight : UnityEngine.MonoBehaviour
 						choicesEn  = new UnityScript.Lang.Array();
 					}
 					
-					bool tmp71;
-					
-					bool tmp72 = UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.Return);
-					
-					if (tmp72)
-					{
-						tmp71 = true;
-					}
-					else
-					{
-						bool tmp73 = UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.KeypadEnter);
-						
-						tmp71 = tmp73;
-					}
-					
-					if (tmp71)
+					if (UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.Return) || UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.KeypadEnter))
 					{
 						choixFait = scriptPNJDial.ValidateChoice();
 						ClearArrays();
 						
-						bool tmp74 = (choixFait == 0);
-						
-						if (tmp74)
+						if (choixFait == 0)
 						{
 							// End(3) comes before Open so later talks start at block 3, the
 							// returning-customer greeting. The Door component is invoked by name
@@ -316,9 +239,7 @@ public class marinCampArcherKnight : UnityEngine.MonoBehaviour
 				}
 				else
 				{
-					bool tmp75 = (scriptPNJDial.blocDisplayed == 3);
-					
-					if (tmp75)
+					if (scriptPNJDial.blocDisplayed == 3)
 					{
 						textLine.Push("Salut !");
 						textLine.Push("Tu souhaites te rendre à Tyluri?");
@@ -330,9 +251,7 @@ public class marinCampArcherKnight : UnityEngine.MonoBehaviour
 						choicesEn.Push("Yes");
 						choicesEn.Push("No");
 						
-						bool tmp76 = (language == 1);
-						
-						if (tmp76)
+						if (language == 1)
 						{
 							scriptPNJDial.Text(textLine);
 							scriptPNJDial.Choice(choices);
@@ -347,38 +266,19 @@ public class marinCampArcherKnight : UnityEngine.MonoBehaviour
 							choicesEn  = new UnityScript.Lang.Array();
 						}
 						
-						bool tmp77;
-						
-						bool tmp78 = UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.Return);
-						
-						if (tmp78)
-						{
-							tmp77 = true;
-						}
-						else
-						{
-							bool tmp79 = UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.KeypadEnter);
-							
-							tmp77 = tmp79;
-						}
-						
-						if (tmp77)
+						if (UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.Return) || UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.KeypadEnter))
 						{
 							choixFait = scriptPNJDial.ValidateChoice();
 							ClearArrays();
 							
-							bool tmp80 = (choixFait == 0);
-							
-							if (tmp80)
+							if (choixFait == 0)
 							{
 								// A returning player who says yes skips the payment and goes
 								// straight to departure block 2.
 								Jump(2);
 							}
 							
-							bool tmp81 = (choixFait == 1);
-							
-							if (tmp81)
+							if (choixFait == 1)
 							{
 								End(3);
 							}
@@ -386,9 +286,7 @@ public class marinCampArcherKnight : UnityEngine.MonoBehaviour
 					}
 					else
 					{
-						bool tmp82 = (scriptPNJDial.blocDisplayed == 4);
-						
-						if (tmp82)
+						if (scriptPNJDial.blocDisplayed == 4)
 						{
 							textLine.Push("D\'accord. c\'est gentil de passer me voir.");
 							textLine.Push("A la prochaine !");
@@ -398,9 +296,7 @@ public class marinCampArcherKnight : UnityEngine.MonoBehaviour
 							textLineEn.Push("See ya !");
 							choicesEn.Push("Bye");
 							
-							bool tmp83 = (language == 1);
-							
-							if (tmp83)
+							if (language == 1)
 							{
 								scriptPNJDial.Text(textLine);
 								scriptPNJDial.Choice(choices);
@@ -415,29 +311,12 @@ public class marinCampArcherKnight : UnityEngine.MonoBehaviour
 								choicesEn  = new UnityScript.Lang.Array();
 							}
 							
-							bool tmp84;
-							
-							bool tmp85 = UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.Return);
-							
-							if (tmp85)
-							{
-								tmp84 = true;
-							}
-							else
-							{
-								bool tmp86 = UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.KeypadEnter);
-								
-								tmp84 = tmp86;
-							}
-							
-							if (tmp84)
+							if (UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.Return) || UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.KeypadEnter))
 							{
 								choixFait = scriptPNJDial.ValidateChoice();
 								ClearArrays();
 								
-								bool tmp87 = (choixFait == 0);
-								
-								if (tmp87)
+								if (choixFait == 0)
 								{
 									// Farewell resets to block 0, so the next talk offers the pass
 									// again.
@@ -447,9 +326,7 @@ public class marinCampArcherKnight : UnityEngine.MonoBehaviour
 						}
 						else
 						{
-							bool tmp88 = (scriptPNJDial.blocDisplayed == 5);
-							
-							if (tmp88)
+							if (scriptPNJDial.blocDisplayed == 5)
 							{
 								textLine.Push("Hmm... Bon, aller, vu que tu m\'as l\'air bien sympa.");
 								textLine.Push("Je vais quand-mêm\' t\'laisser faire le voyage. J\'ai aucun client aujourd\'hui d\'t\'façon...");
@@ -459,9 +336,7 @@ public class marinCampArcherKnight : UnityEngine.MonoBehaviour
 								textLineEn.Push("I\'ll let you make the trip. I got no customer today anyway...");
 								choicesEn.Push("Great ! Thank you !");
 								
-								bool tmp89 = (language == 1);
-								
-								if (tmp89)
+								if (language == 1)
 								{
 									scriptPNJDial.Text(textLine);
 									scriptPNJDial.Choice(choices);
@@ -476,29 +351,12 @@ public class marinCampArcherKnight : UnityEngine.MonoBehaviour
 									choicesEn  = new UnityScript.Lang.Array();
 								}
 								
-								bool tmp90;
-								
-								bool tmp91 = UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.Return);
-								
-								if (tmp91)
-								{
-									tmp90 = true;
-								}
-								else
-								{
-									bool tmp92 = UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.KeypadEnter);
-									
-									tmp90 = tmp92;
-								}
-								
-								if (tmp90)
+								if (UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.Return) || UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.KeypadEnter))
 								{
 									choixFait = scriptPNJDial.ValidateChoice();
 									ClearArrays();
 									
-									bool tmp93 = (choixFait == 0);
-									
-									if (tmp93)
+									if (choixFait == 0)
 									{
 										// After the free-trip line, moves to block 6, where the
 										// player confirms boarding.
@@ -508,9 +366,7 @@ public class marinCampArcherKnight : UnityEngine.MonoBehaviour
 							}
 							else
 							{
-								bool tmp94 = (scriptPNJDial.blocDisplayed == 6);
-								
-								if (tmp94)
+								if (scriptPNJDial.blocDisplayed == 6)
 								{
 									textLine.Push("Hey ! Dépêches toi un peu !");
 									textLine.Push("J\'ai hâte de voir une... une amie... sur le continent.");
@@ -522,9 +378,7 @@ public class marinCampArcherKnight : UnityEngine.MonoBehaviour
 									choicesEn.Push("Fine, fine. I\'m ready !");
 									choicesEn.Push("Wait a little more, I\'m not ready yet");
 									
-									bool tmp95 = (language == 1);
-									
-									if (tmp95)
+									if (language == 1)
 									{
 										scriptPNJDial.Text(textLine);
 										scriptPNJDial.Choice(choices);
@@ -539,29 +393,12 @@ public class marinCampArcherKnight : UnityEngine.MonoBehaviour
 										choicesEn  = new UnityScript.Lang.Array();
 									}
 									
-									bool tmp96;
-									
-									bool tmp97 = UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.Return);
-									
-									if (tmp97)
-									{
-										tmp96 = true;
-									}
-									else
-									{
-										bool tmp98 = UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.KeypadEnter);
-										
-										tmp96 = tmp98;
-									}
-									
-									if (tmp96)
+									if (UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.Return) || UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.KeypadEnter))
 									{
 										choixFait = scriptPNJDial.ValidateChoice();
 										ClearArrays();
 										
-										bool tmp99 = (choixFait == 0);
-										
-										if (tmp99)
+										if (choixFait == 0)
 										{
 											End(3);
 											UnityScript.Lang.UnityRuntimeServices.Invoke(GetComponent("Door"), "Open", new object[]{}, typeof(UnityEngine.MonoBehaviour))
@@ -569,11 +406,9 @@ public class marinCampArcherKnight : UnityEngine.MonoBehaviour
 											End(3);
 										}
 										
-										bool tmp100 = (choixFait == 1);
-										
 										// "Not ready yet" closes the dialogue with block 3 as the
 										// next entry point, so talking again asks about Tyluri.
-										if (tmp100)
+										if (choixFait == 1)
 										{
 											End(3);
 										}
@@ -581,9 +416,7 @@ public class marinCampArcherKnight : UnityEngine.MonoBehaviour
 								}
 								else
 								{
-									bool tmp101 = (scriptPNJDial.blocDisplayed == 2000);
-									
-									if (tmp101)
+									if (scriptPNJDial.blocDisplayed == 2000)
 									{
 										// The error blocks write by index into arrays that
 										// ClearArrays just refilled. Indexes 0 and 1 of choices
@@ -600,9 +433,7 @@ public class marinCampArcherKnight : UnityEngine.MonoBehaviour
 										choicesEn[0] = "Ok, and I\'ll detail a maximum the problem (place, NPC concerned,...)";
 										choicesEn[1] = "But, I\'m the dev ! Give me the infos in the console please ;)";
 										
-										bool tmp102 = (language == 1);
-										
-										if (tmp102)
+										if (language == 1)
 										{
 											scriptPNJDial.Text(textLine);
 											scriptPNJDial.Choice(choices);
@@ -615,37 +446,18 @@ public class marinCampArcherKnight : UnityEngine.MonoBehaviour
 										
 										textLine = new UnityScript.Lang.Array();
 										
-										bool tmp103;
-										
-										bool tmp104 = UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.Return);
-										
-										if (tmp104)
-										{
-											tmp103 = true;
-										}
-										else
-										{
-											bool tmp105 = UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.KeypadEnter);
-											
-											tmp103 = tmp105;
-										}
-										
-										if (tmp103)
+										if (UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.Return) || UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.KeypadEnter))
 										{
 											choixFait = scriptPNJDial.ValidateChoice();
 											ClearArrays();
 											
-											bool tmp106 = (choixFait == 0);
-											
-											if (tmp106)
+											if (choixFait == 0)
 											{
 												End(0);
 											}
 											else
 											{
-												bool tmp107 = (choixFait == 1);
-												
-												if (tmp107)
+												if (choixFait == 1)
 												{
 													UnityEngine.MonoBehaviour.print("il est probable que les blocs suivants le bloc 0 commencent par if au lieu de lese if");
 													End(0);
@@ -670,9 +482,7 @@ public class marinCampArcherKnight : UnityEngine.MonoBehaviour
 										choicesEn[0] = "Ok, and I\'ll detail a maximum the problem (place, NPC concerned,...)";
 										choicesEn[1] = "But, I\'m the dev ! Give me the infos in the console please ;)";
 										
-										bool tmp108 = (language == 1);
-										
-										if (tmp108)
+										if (language == 1)
 										{
 											scriptPNJDial.Text(textLine);
 											scriptPNJDial.Choice(choices);
@@ -685,37 +495,18 @@ public class marinCampArcherKnight : UnityEngine.MonoBehaviour
 										
 										textLine = new UnityScript.Lang.Array();
 										
-										bool tmp109;
-										
-										bool tmp110 = UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.Return);
-										
-										if (tmp110)
-										{
-											tmp109 = true;
-										}
-										else
-										{
-											bool tmp111 = UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.KeypadEnter);
-											
-											tmp109 = tmp111;
-										}
-										
-										if (tmp109)
+										if (UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.Return) || UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.KeypadEnter))
 										{
 											choixFait = scriptPNJDial.ValidateChoice();
 											ClearArrays();
 											
-											bool tmp112 = (choixFait == 0);
-											
-											if (tmp112)
+											if (choixFait == 0)
 											{
 												End(0);
 											}
 											else
 											{
-												bool tmp113 = (choixFait == 1);
-												
-												if (tmp113)
+												if (choixFait == 1)
 												{
 													UnityEngine.MonoBehaviour.print("il est probable que les blocs suivants le bloc 0 commencent par if au lieu de lese if");
 													End(0);
@@ -801,43 +592,33 @@ public class marinCampArcherKnight : UnityEngine.MonoBehaviour
 		scriptPNJ.monsterFaction = false;
 		scriptPNJ.passiveMonsterFaction = false;
 		
-		bool tmp116 = (faction == "NPC");
-		
-		if (tmp116)
+		if (faction == "NPC")
 		{
 			scriptPNJ.npcFaction = true;
 		}
 		else
 		{
-			bool tmp117 = (faction == "madNPC");
-			
-			if (tmp117)
+			if (faction == "madNPC")
 			{
 				scriptPNJ.madNPCFaction = true;
 			}
 			else
 			{
-				bool tmp118 = (faction == "evilNPC");
-				
-				if (tmp118)
+				if (faction == "evilNPC")
 				{
 					scriptPNJ.evilNPCFaction = true;
 					scriptPNJDial.enabled = false;
 				}
 				else
 				{
-					bool tmp119 = (faction == "monster");
-					
-					if (tmp119)
+					if (faction == "monster")
 					{
 						scriptPNJ.monsterFaction = true;
 						scriptPNJDial.enabled = false;
 					}
 					else
 					{
-						bool tmp120 = (faction == "passiveMonster");
-						
-						if (tmp120)
+						if (faction == "passiveMonster")
 						{
 							scriptPNJ.passiveMonsterFaction = true;
 						}
@@ -856,22 +637,7 @@ public class marinCampArcherKnight : UnityEngine.MonoBehaviour
 		scriptPNJ.nameOf = newName;
 		scriptPNJ.nameOfEn = newNameEn;
 		
-		bool tmp121;
-		
-		bool tmp122 = (scriptPNJDial.nameOf != newName);
-		
-		if (tmp122)
-		{
-			bool tmp123 = (scriptPNJDial.nameOf != newNameEn);
-			
-			tmp121 = tmp123;
-		}
-		else
-		{
-			tmp121 = false;
-		}
-		
-		if (tmp121)
+		if (scriptPNJDial.nameOf != newName && scriptPNJDial.nameOf != newNameEn)
 		{
 			scriptPNJDial.ChangeNamePosition();
 			scriptPNJDial.GetName();
@@ -884,9 +650,7 @@ public class marinCampArcherKnight : UnityEngine.MonoBehaviour
 	/// </summary>
 	public virtual void  OnTriggerEnter(UnityEngine.Collider col)
 	{
-		bool tmp124 = (col.transform.root.tag == "Player");
-		
-		if (tmp124)
+		if (col.transform.root.tag == "Player")
 		{
 			this.playerName = (String) (UnityScript.Lang.UnityRuntimeServices.GetProperty((col.transform.root.GetComponent("StatsPlayer") as StatsPlayer), "playerName"));
 			Switches = ((Switches) col.transform.root.GetComponent("Switches"));
@@ -902,47 +666,19 @@ public class marinCampArcherKnight : UnityEngine.MonoBehaviour
 	/// </summary>
 	public virtual void  VerifyClass(int classeJoueur)
 	{
-		bool tmp125;
-		
-		bool tmp126 = (classeJoueur == 0);
-		
-		if (tmp126)
-		{
-			tmp125 = disableIfMage;
-		}
-		else
-		{
-			tmp125 = false;
-		}
-		
-		if (tmp125)
+		if (classeJoueur == 0 && disableIfMage)
 		{
 			this.enabled = false;
 		}
 		else
 		{
-			bool tmp127;
-			
-			bool tmp128 = (classeJoueur == 1);
-			
-			if (tmp128)
-			{
-				tmp127 = disableIfArcher;
-			}
-			else
-			{
-				tmp127 = false;
-			}
-			
-			if (tmp127)
+			if (classeJoueur == 1 && disableIfArcher)
 			{
 				this.enabled = false;
 			}
 			else
 			{
-				bool tmp129 = (classeJoueur == 2);
-				
-				if (tmp129)
+				if (classeJoueur == 2)
 				{
 					if (disableIfKnight)
 					{

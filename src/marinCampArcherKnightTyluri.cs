@@ -57,10 +57,8 @@ public class marinCampArcherKnightTyluri : MonoBehaviour
 	/// </summary>
 	public virtual void Update()
 	{
-		bool displayedBool = true;
-
 		// Si le script dit que les options ont été affichées
-		if(scriptPNJDial.displayed == displayedBool)
+		if(scriptPNJDial.displayed)
 		{
 			// Le PNJ parle
 			Dialogue();
