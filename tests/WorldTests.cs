@@ -307,7 +307,7 @@ public class WorldTests
 				"hold S", "wait 0.5", "release S", "frames 2");
 			Assert.Equal(0, Count(Key));
 			Assert.Equal(Key, GameRun.Get<Contener>("Coffre").objets[0]);
-			Assert.Equal("bluePrintViandePreparee", Assert.Single(Player.GetComponent<Inventory>().inventaire.Where(x => !string.IsNullOrEmpty(x))));
+			Assert.Equal("bluePrintViandePreparee", Assert.Single(Player.GetComponent<Inventory>().inventaire, x => !string.IsNullOrEmpty(x)));
 			Assert.True(Vector3.Distance(new Vector3(-60, 0, -60), Player.transform.position) < 2);
 			Assert.True(Player.GetComponent<Classes>().rase);
 			Assert.True(Player.GetComponent<TimeSotm>().blind);
