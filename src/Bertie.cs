@@ -77,8 +77,7 @@ public class Bertie : MonoBehaviour
 	/// </summary>
 	public virtual void Update()
 	{
-		bool flag = true;
-		if (scriptPNJDial.displayed == flag)
+		if (scriptPNJDial.displayed)
 		{
 			Dialogue();
 		}

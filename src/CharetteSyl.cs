@@ -40,8 +40,7 @@ public class CharetteSyl : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual void Update()
     {
-        bool flag = true;
-        if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(this.scriptPNJDial.displayed, flag))
+        if (this.scriptPNJDial.displayed)
         {
             this.Dialogue();
         }

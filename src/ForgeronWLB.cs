@@ -63,8 +63,7 @@ public class ForgeronWLB : MonoBehaviour
 	/// </summary>
 	public virtual void Update()
 	{
-		bool flag = true;
-		if (scriptPNJDial.displayed == flag)
+		if (scriptPNJDial.displayed)
 		{
 			Dialogue();
 		}

@@ -72,10 +72,9 @@ public class GardeAcademie_Second : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool flag = true;
 		// Dialogue runs on every frame while the panel is displayed, so each block rebuilds its
 		// text per frame.
-		if (scriptPNJDial.displayed == flag)
+		if (scriptPNJDial.displayed)
 		{
 			Dialogue();
 		}

@@ -100,8 +100,7 @@ public class GardesAcademie_V2 : MonoBehaviour
 	/// </summary>
 	public virtual void Update()
 	{
-		bool flag = true;
-		if (this.scriptPNJDial.displayed == flag)
+		if (this.scriptPNJDial.displayed)
 		{
 			this.Dialogue();
 		}

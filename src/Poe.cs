@@ -99,9 +99,7 @@ public class Poe : MonoBehaviour
 	/// </summary>
 	public virtual void Update()
 	{
-		bool flag = true;
-		bool flag2 = scriptPNJDial.displayed == flag;
-		if (flag2)
+		if (scriptPNJDial.displayed)
 		{
 			Dialogue();
 		}
@@ -116,15 +114,13 @@ public class Poe : MonoBehaviour
 	{
 		// Block 0 is the entry point. It validates at once and sends the player to block 1 when
 		// Alan was found alive, otherwise to block 7.
-		bool flag = scriptPNJDial.blocDisplayed == 0;
-		if (flag)
+		if (scriptPNJDial.blocDisplayed == 0)
 		{
 			textLine.Push(".");
 			textLine.Push(".");
 			// A blank " " entry instead of a missing one keeps later choices at fixed indices, so
 			// the same choixFait value always means the same slot.
-			bool flag3 = Switches.HasSwitch("alanVivantFind");
-			if (flag3)
+			if (Switches.HasSwitch("alanVivantFind"))
 			{
 				choices.Push(".");
 			}
@@ -135,8 +131,7 @@ public class Poe : MonoBehaviour
 			choices.Push(".");
 			textLineEn.Push(".");
 			textLineEn.Push(".");
-			bool flag4 = Switches.HasSwitch("alanVivantFind");
-			if (flag4)
+			if (Switches.HasSwitch("alanVivantFind"))
 			{
 				choicesEn.Push(".");
 			}
@@ -165,8 +160,7 @@ public class Poe : MonoBehaviour
 			// the state before routing on alanVivantFind.
 			choixFait = scriptPNJDial.ValidateChoice();
 			ClearArrays();
-			bool flag5 = Switches.HasSwitch("alanVivantFind");
-			if (flag5)
+			if (Switches.HasSwitch("alanVivantFind"))
 			{
 				Jump(1);
 			}
@@ -177,15 +171,13 @@ public class Poe : MonoBehaviour
 		}
 		else
 		{
-			bool flag6 = scriptPNJDial.blocDisplayed == 1;
-			if (flag6)
+			if (scriptPNJDial.blocDisplayed == 1)
 			{
 				textLine.Push("Hé vous !");
 				textLine.Push("C'est vous qui avez ramené Alan ?!");
 				// The two slots are exclusive on edgarAlanPoe. Slot 0 is for a player who was not
 				// sent by Edgar, slot 1 for one who was. The other slot is blank.
-				bool flag7 = !Switches.HasSwitch("edgarAlanPoe");
-				if (flag7)
+				if (!Switches.HasSwitch("edgarAlanPoe"))
 				{
 					choices.Push("Alan ? Ah, lui ! Oui oui, c'est moi");
 				}
@@ -193,8 +185,7 @@ public class Poe : MonoBehaviour
 				{
 					choices.Push(" ");
 				}
-				bool flag8 = Switches.HasSwitch("edgarAlanPoe");
-				if (flag8)
+				if (Switches.HasSwitch("edgarAlanPoe"))
 				{
 					choices.Push("Oui ! C'est Edgar qui m'a envoyé.");
 				}
@@ -204,8 +195,7 @@ public class Poe : MonoBehaviour
 				}
 				textLineEn.Push("Hey you !");
 				textLineEn.Push("It's you that bring back Alan ?!");
-				bool flag9 = !Switches.HasSwitch("edgarAlanPoe");
-				if (flag9)
+				if (!Switches.HasSwitch("edgarAlanPoe"))
 				{
 					choicesEn.Push("Alan ? Ah, that guy ! Yes, it's me");
 				}
@@ -213,8 +203,7 @@ public class Poe : MonoBehaviour
 				{
 					choicesEn.Push(" ");
 				}
-				bool flag10 = Switches.HasSwitch("edgarAlanPoe");
-				if (flag10)
+				if (Switches.HasSwitch("edgarAlanPoe"))
 				{
 					choicesEn.Push("Yes ! Edgar sent me");
 				}
@@ -236,8 +225,7 @@ public class Poe : MonoBehaviour
 					textLineEn = new UnityScript.Lang.Array();
 					choicesEn = new UnityScript.Lang.Array();
 				}
-				bool flag11 = Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter);
-				if (flag11)
+				if (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter))
 				{
 					choixFait = scriptPNJDial.ValidateChoice();
 					ClearArrays();
@@ -245,16 +233,14 @@ public class Poe : MonoBehaviour
 					// before the slot 1 check reads it, which does not matter only because
 					// choixFait cannot be 0 and 1 at once. Keep the index tests if these are
 					// reordered.
-					bool flag12 = choixFait == 0 && !Switches.HasSwitch("edgarAlanPoe");
-					if (flag12)
+					if (choixFait == 0 && !Switches.HasSwitch("edgarAlanPoe"))
 					{
 						Switches.AddSwitch("edgarAlanPoe");
 						Jump(2);
 					}
 					else
 					{
-						bool flag13 = choixFait == 0 && Switches.HasSwitch("edgarAlanPoe");
-						if (flag13)
+						if (choixFait == 0 && Switches.HasSwitch("edgarAlanPoe"))
 						{
 							// Picking the blank slot 0 jumps back to this same block, so the
 							// choice just reappears.
@@ -263,16 +249,14 @@ public class Poe : MonoBehaviour
 					}
 					// Slot 1 is only live with edgarAlanPoe. It marks poeFind and goes to the
 					// thanks in block 2.
-					bool flag14 = choixFait == 1 && Switches.HasSwitch("edgarAlanPoe");
-					if (flag14)
+					if (choixFait == 1 && Switches.HasSwitch("edgarAlanPoe"))
 					{
 						Switches.AddSwitch("poeFind");
 						Jump(2);
 					}
 					else
 					{
-						bool flag15 = choixFait == 1 && !Switches.HasSwitch("edgarAlanPoe");
-						if (flag15)
+						if (choixFait == 1 && !Switches.HasSwitch("edgarAlanPoe"))
 						{
 							Jump(1);
 						}
@@ -281,8 +265,7 @@ public class Poe : MonoBehaviour
 			}
 			else
 			{
-				bool flag16 = scriptPNJDial.blocDisplayed == 2;
-				if (flag16)
+				if (scriptPNJDial.blocDisplayed == 2)
 				{
 					textLine.Push("Oh merci !");
 					textLine.Push("Merci mille fois !");
@@ -306,21 +289,18 @@ public class Poe : MonoBehaviour
 						textLineEn = new UnityScript.Lang.Array();
 						choicesEn = new UnityScript.Lang.Array();
 					}
-					bool flag17 = Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter);
-					if (flag17)
+					if (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter))
 					{
 						choixFait = scriptPNJDial.ValidateChoice();
 						ClearArrays();
 						// Both answers mark poeFind. Slot 0 goes to the explanation in block 3,
 						// slot 1 straight to the reward in block 5.
-						bool flag18 = choixFait == 0;
-						if (flag18)
+						if (choixFait == 0)
 						{
 							Switches.AddSwitch("poeFind");
 							Jump(3);
 						}
-						bool flag19 = choixFait == 1;
-						if (flag19)
+						if (choixFait == 1)
 						{
 							Switches.AddSwitch("poeFind");
 							Jump(5);
@@ -329,8 +309,7 @@ public class Poe : MonoBehaviour
 				}
 				else
 				{
-					bool flag20 = scriptPNJDial.blocDisplayed == 3;
-					if (flag20)
+					if (scriptPNJDial.blocDisplayed == 3)
 					{
 						textLine.Push("On étais venu tuer l'ours qui terrifie Tyluri.");
 						textLine.Push("On l'a suivi jusqu'à son repaire mais je n'ai pas osé entrer...");
@@ -352,15 +331,13 @@ public class Poe : MonoBehaviour
 							textLineEn = new UnityScript.Lang.Array();
 							choicesEn = new UnityScript.Lang.Array();
 						}
-						bool flag21 = Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter);
-						if (flag21)
+						if (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter))
 						{
 							choixFait = scriptPNJDial.ValidateChoice();
 							ClearArrays();
 							// Single-choice blocks 3 and 4 chain on: 3 goes to 4, then 4 goes to
 							// 5.
-							bool flag22 = choixFait == 0;
-							if (flag22)
+							if (choixFait == 0)
 							{
 								Jump(4);
 							}
@@ -368,8 +345,7 @@ public class Poe : MonoBehaviour
 					}
 					else
 					{
-						bool flag23 = scriptPNJDial.blocDisplayed == 4;
-						if (flag23)
+						if (scriptPNJDial.blocDisplayed == 4)
 						{
 							textLine.Push("Alan lui a osé entrer. Il est resté là-dedans des heures et des heures...");
 							textLine.Push("Je ne savais pas quoi faire. heureusement vous êtes arrivé !");
@@ -391,13 +367,11 @@ public class Poe : MonoBehaviour
 								textLineEn = new UnityScript.Lang.Array();
 								choicesEn = new UnityScript.Lang.Array();
 							}
-							bool flag24 = Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter);
-							if (flag24)
+							if (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter))
 							{
 								choixFait = scriptPNJDial.ValidateChoice();
 								ClearArrays();
-								bool flag25 = choixFait == 0;
-								if (flag25)
+								if (choixFait == 0)
 								{
 									Jump(5);
 								}
@@ -405,16 +379,14 @@ public class Poe : MonoBehaviour
 						}
 						else
 						{
-							bool flag26 = scriptPNJDial.blocDisplayed == 5;
-							if (flag26)
+							if (scriptPNJDial.blocDisplayed == 5)
 							{
 								textLine.Push("Tenez, voilà pour vous remercier !");
 								textLine.Push("Je ne sais pas ce qu'on aurait fait sans vous. *Il vous tend un petit sac de pièces*");
 								// Both slots read "Merci", but only one is live, depending on
 								// edgarAlanPoe. Slot 0 covers the player on the quest and slot 1
 								// the player without it. The blank slot loops back to block 5.
-								bool flag27 = Switches.HasSwitch("edgarAlanPoe");
-								if (flag27)
+								if (Switches.HasSwitch("edgarAlanPoe"))
 								{
 									choices.Push("Merci");
 								}
@@ -422,8 +394,7 @@ public class Poe : MonoBehaviour
 								{
 									choices.Push(" ");
 								}
-								bool flag28 = !Switches.HasSwitch("edgarAlanPoe");
-								if (flag28)
+								if (!Switches.HasSwitch("edgarAlanPoe"))
 								{
 									choices.Push("Merci");
 								}
@@ -433,8 +404,7 @@ public class Poe : MonoBehaviour
 								}
 								textLineEn.Push("Here, take that as a reward.");
 								textLineEn.Push("I don't know what we would have done without you. *He hands you a small purse of coins*");
-								bool flag29 = Switches.HasSwitch("edgarAlanPoe");
-								if (flag29)
+								if (Switches.HasSwitch("edgarAlanPoe"))
 								{
 									choicesEn.Push("Thank you !");
 								}
@@ -442,8 +412,7 @@ public class Poe : MonoBehaviour
 								{
 									choicesEn.Push(" ");
 								}
-								bool flag30 = !Switches.HasSwitch("edgarAlanPoe");
-								if (flag30)
+								if (!Switches.HasSwitch("edgarAlanPoe"))
 								{
 									choicesEn.Push("Thank you !");
 								}
@@ -465,13 +434,11 @@ public class Poe : MonoBehaviour
 									textLineEn = new UnityScript.Lang.Array();
 									choicesEn = new UnityScript.Lang.Array();
 								}
-								bool flag31 = Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter);
-								if (flag31)
+								if (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter))
 								{
 									choixFait = scriptPNJDial.ValidateChoice();
 									ClearArrays();
-									bool flag32 = choixFait == 0 && Switches.HasSwitch("edgarAlanPoe");
-									if (flag32)
+									if (choixFait == 0 && Switches.HasSwitch("edgarAlanPoe"))
 									{
 										// Reward with the quest active: 5 gold, then the quest is
 										// closed through the EndOfQuest coroutine. End(6) makes
@@ -482,14 +449,12 @@ public class Poe : MonoBehaviour
 									}
 									else
 									{
-										bool flag33 = choixFait == 0 && !Switches.HasSwitch("edgarAlanPoe");
-										if (flag33)
+										if (choixFait == 0 && !Switches.HasSwitch("edgarAlanPoe"))
 										{
 											Jump(5);
 										}
 									}
-									bool flag34 = choixFait == 1 && !Switches.HasSwitch("edgarAlanPoe");
-									if (flag34)
+									if (choixFait == 1 && !Switches.HasSwitch("edgarAlanPoe"))
 									{
 										// Reward without the quest: the same 5 gold but no quest
 										// closing, since none was started.
@@ -498,8 +463,7 @@ public class Poe : MonoBehaviour
 									}
 									else
 									{
-										bool flag35 = choixFait == 1 && Switches.HasSwitch("edgarAlanPoe");
-										if (flag35)
+										if (choixFait == 1 && Switches.HasSwitch("edgarAlanPoe"))
 										{
 											Jump(5);
 										}
@@ -510,8 +474,7 @@ public class Poe : MonoBehaviour
 							{
 								// Block 6 is the resting state after a successful talk. It only
 								// repeats its thanks and ends back on itself.
-								bool flag36 = scriptPNJDial.blocDisplayed == 6;
-								if (flag36)
+								if (scriptPNJDial.blocDisplayed == 6)
 								{
 									textLine.Push("Encore merci pour votre aide !");
 									textLine.Push("Sans vous... Enfin merci !");
@@ -533,13 +496,11 @@ public class Poe : MonoBehaviour
 										textLineEn = new UnityScript.Lang.Array();
 										choicesEn = new UnityScript.Lang.Array();
 									}
-									bool flag37 = Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter);
-									if (flag37)
+									if (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter))
 									{
 										choixFait = scriptPNJDial.ValidateChoice();
 										ClearArrays();
-										bool flag38 = choixFait == 0;
-										if (flag38)
+										if (choixFait == 0)
 										{
 											End(6);
 										}
@@ -547,8 +508,7 @@ public class Poe : MonoBehaviour
 								}
 								else
 								{
-									bool flag39 = scriptPNJDial.blocDisplayed == 7;
-									if (flag39)
+									if (scriptPNJDial.blocDisplayed == 7)
 									{
 										// Block 7 is the first meeting when Alan has not been
 										// found alive. Slot 1, "are you Poe", exists only for
@@ -556,8 +516,7 @@ public class Poe : MonoBehaviour
 										textLine.Push("Au secours !!!");
 										textLine.Push("Vous devez m'aider !!");
 										choices.Push("Que se passe-t-il ?");
-										bool flag40 = Switches.HasSwitch("edgarAlanPoe");
-										if (flag40)
+										if (Switches.HasSwitch("edgarAlanPoe"))
 										{
 											choices.Push("C'est vous Poe ?");
 										}
@@ -568,8 +527,7 @@ public class Poe : MonoBehaviour
 										textLineEn.Push("Heeeelp !");
 										textLineEn.Push("You have to help me !");
 										choicesEn.Push("What's happening ?");
-										bool flag41 = Switches.HasSwitch("edgarAlanPoe");
-										if (flag41)
+										if (Switches.HasSwitch("edgarAlanPoe"))
 										{
 											choicesEn.Push("Are you Poe ?");
 										}
@@ -591,31 +549,27 @@ public class Poe : MonoBehaviour
 											textLineEn = new UnityScript.Lang.Array();
 											choicesEn = new UnityScript.Lang.Array();
 										}
-										bool flag42 = Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter);
-										if (flag42)
+										if (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter))
 										{
 											choixFait = scriptPNJDial.ValidateChoice();
 											ClearArrays();
 											// Slot 0 marks poeFind and goes to the explanation in
 											// block 8.
-											bool flag43 = choixFait == 0;
-											if (flag43)
+											if (choixFait == 0)
 											{
 												Switches.AddSwitch("poeFind");
 												Jump(8);
 											}
 											// Slot 1 goes to block 16, which leads back to block
 											// 8. A blank slot 1 reloops to block 7.
-											bool flag44 = choixFait == 1 && Switches.HasSwitch("edgarAlanPoe");
-											if (flag44)
+											if (choixFait == 1 && Switches.HasSwitch("edgarAlanPoe"))
 											{
 												Switches.AddSwitch("poeFind");
 												Jump(16);
 											}
 											else
 											{
-												bool flag45 = choixFait == 1 && !Switches.HasSwitch("edgarAlanPoe");
-												if (flag45)
+												if (choixFait == 1 && !Switches.HasSwitch("edgarAlanPoe"))
 												{
 													Jump(7);
 												}
@@ -624,8 +578,7 @@ public class Poe : MonoBehaviour
 									}
 									else
 									{
-										bool flag46 = scriptPNJDial.blocDisplayed == 8;
-										if (flag46)
+										if (scriptPNJDial.blocDisplayed == 8)
 										{
 											textLine.Push("Mon frère Alan est dans cette grotte !");
 											textLine.Push("Ca fait des heures maintenant et je n'ose vraiment pas m'y aventurer.");
@@ -633,8 +586,7 @@ public class Poe : MonoBehaviour
 											choices.Push("Pourquoi ?");
 											// Slot 2 is offered only once alanMortFind is set, and
 											// leads to the sad path in block 12.
-											bool flag47 = Switches.HasSwitch("alanMortFind");
-											if (flag47)
+											if (Switches.HasSwitch("alanMortFind"))
 											{
 												choices.Push("Votre frère est mort...");
 											}
@@ -646,8 +598,7 @@ public class Poe : MonoBehaviour
 											textLineEn.Push("It's been hours now and I don't dare to venture in there.");
 											choicesEn.Push("Ok, I'll look after him");
 											choicesEn.Push("Why ?");
-											bool flag48 = Switches.HasSwitch("alanMortFind");
-											if (flag48)
+											if (Switches.HasSwitch("alanMortFind"))
 											{
 												choicesEn.Push("Your brother is dead...");
 											}
@@ -669,8 +620,7 @@ public class Poe : MonoBehaviour
 												textLineEn = new UnityScript.Lang.Array();
 												choicesEn = new UnityScript.Lang.Array();
 											}
-											bool flag49 = Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter);
-											if (flag49)
+											if (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter))
 											{
 												choixFait = scriptPNJDial.ValidateChoice();
 												ClearArrays();
@@ -678,28 +628,24 @@ public class Poe : MonoBehaviour
 												// block 9 and slot 1, "why", to block 17. The two
 												// blocks differ in wording but have the same
 												// outcome.
-												bool flag50 = choixFait == 0;
-												if (flag50)
+												if (choixFait == 0)
 												{
 													Switches.AddSwitch("queteParPoe");
 													Jump(9);
 												}
-												bool flag51 = choixFait == 1;
-												if (flag51)
+												if (choixFait == 1)
 												{
 													Switches.AddSwitch("queteParPoe");
 													Jump(17);
 												}
-												bool flag52 = choixFait == 2 && Switches.HasSwitch("alanMortFind");
-												if (flag52)
+												if (choixFait == 2 && Switches.HasSwitch("alanMortFind"))
 												{
 													// A blank slot 2 jumps back to block 8.
 													Jump(12);
 												}
 												else
 												{
-													bool flag53 = choixFait == 2 && !Switches.HasSwitch("alanMortFind");
-													if (flag53)
+													if (choixFait == 2 && !Switches.HasSwitch("alanMortFind"))
 													{
 														Jump(8);
 													}
@@ -708,8 +654,7 @@ public class Poe : MonoBehaviour
 										}
 										else
 										{
-											bool flag54 = scriptPNJDial.blocDisplayed == 9;
-											if (flag54)
+											if (scriptPNJDial.blocDisplayed == 9)
 											{
 												textLine.Push("Attendez ! Il y a un ours là-dedans !");
 												textLine.Push("Tenez, prenez ça pour vous aider. *Il vous tend une épée en fer*");
@@ -733,8 +678,7 @@ public class Poe : MonoBehaviour
 													textLineEn = new UnityScript.Lang.Array();
 													choicesEn = new UnityScript.Lang.Array();
 												}
-												bool flag55 = Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter);
-												if (flag55)
+												if (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter))
 												{
 													choixFait = scriptPNJDial.ValidateChoice();
 													ClearArrays();
@@ -742,16 +686,14 @@ public class Poe : MonoBehaviour
 													// and records epeePoePrise. Both answers start the
 													// edgarAlanPoe quest and park the dialogue on block
 													// 10 for the next talk.
-													bool flag56 = choixFait == 0;
-													if (flag56)
+													if (choixFait == 0)
 													{
 														Inventaire.AjouterObjet("epeeFer");
 														Switches.AddSwitch("epeePoePrise");
 														Switches.AddQuest("edgarAlanPoe");
 														End(10);
 													}
-													bool flag57 = choixFait == 1;
-													if (flag57)
+													if (choixFait == 1)
 													{
 														Switches.AddQuest("edgarAlanPoe");
 														End(10);
@@ -763,13 +705,11 @@ public class Poe : MonoBehaviour
 												// Block 10 is where the dialogue waits while the
 												// quest runs. Like block 0, it routes at once
 												// without a key press.
-												bool flag58 = scriptPNJDial.blocDisplayed == 10;
-												if (flag58)
+												if (scriptPNJDial.blocDisplayed == 10)
 												{
 													textLine.Push(".");
 													textLine.Push(".");
-													bool flag59 = Switches.HasSwitch("alanVivantFind");
-													if (flag59)
+													if (Switches.HasSwitch("alanVivantFind"))
 													{
 														choices.Push(".");
 													}
@@ -777,8 +717,7 @@ public class Poe : MonoBehaviour
 													{
 														choices.Push(" ");
 													}
-													bool flag60 = Switches.HasSwitch("alanMortFind");
-													if (flag60)
+													if (Switches.HasSwitch("alanMortFind"))
 													{
 														choices.Push(".");
 													}
@@ -789,8 +728,7 @@ public class Poe : MonoBehaviour
 													choices.Push(".");
 													textLineEn.Push(".");
 													textLineEn.Push(".");
-													bool flag61 = Switches.HasSwitch("alanVivantFind");
-													if (flag61)
+													if (Switches.HasSwitch("alanVivantFind"))
 													{
 														choicesEn.Push(".");
 													}
@@ -798,8 +736,7 @@ public class Poe : MonoBehaviour
 													{
 														choicesEn.Push(" ");
 													}
-													bool flag62 = Switches.HasSwitch("alanMortFind");
-													if (flag62)
+													if (Switches.HasSwitch("alanMortFind"))
 													{
 														choicesEn.Push(".");
 													}
@@ -827,15 +764,13 @@ public class Poe : MonoBehaviour
 													// Alan alive goes to block 18. In every other case
 													// the route is block 11, whether alanMortFind is set
 													// or not.
-													bool flag63 = Switches.HasSwitch("alanVivantFind");
-													if (flag63)
+													if (Switches.HasSwitch("alanVivantFind"))
 													{
 														Jump(18);
 													}
 													else
 													{
-														bool flag64 = Switches.HasSwitch("alanMortFind");
-														if (flag64)
+														if (Switches.HasSwitch("alanMortFind"))
 														{
 															Jump(11);
 														}
@@ -847,16 +782,14 @@ public class Poe : MonoBehaviour
 												}
 												else
 												{
-													bool flag65 = scriptPNJDial.blocDisplayed == 11;
-													if (flag65)
+													if (scriptPNJDial.blocDisplayed == 11)
 													{
 														textLine.Push("Ouf ! Vous êtes sorti sain et sauf !");
 														textLine.Push("Mais ! Alan n'est pas avec vous ?!");
 														// Slot 0, "not found yet", goes to block 19, which
 														// ends back on block 10.
 														choices.Push("Non, je ne l'ai pas encore retrouvé");
-														bool flag66 = Switches.HasSwitch("alanMortFind");
-														if (flag66)
+														if (Switches.HasSwitch("alanMortFind"))
 														{
 															choices.Push("Alan... *secoues la tête*");
 														}
@@ -867,8 +800,7 @@ public class Poe : MonoBehaviour
 														textLineEn.Push("Phew ! You escaped safe and sound !");
 														textLineEn.Push("But ! Alan isn't with you ?!");
 														choicesEn.Push("I didn't find him yet");
-														bool flag67 = Switches.HasSwitch("alanMortFind");
-														if (flag67)
+														if (Switches.HasSwitch("alanMortFind"))
 														{
 															choicesEn.Push("Alan... He didn't make it");
 														}
@@ -890,27 +822,23 @@ public class Poe : MonoBehaviour
 															textLineEn = new UnityScript.Lang.Array();
 															choicesEn = new UnityScript.Lang.Array();
 														}
-														bool flag68 = Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter);
-														if (flag68)
+														if (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter))
 														{
 															choixFait = scriptPNJDial.ValidateChoice();
 															ClearArrays();
-															bool flag69 = choixFait == 0;
-															if (flag69)
+															if (choixFait == 0)
 															{
 																Jump(19);
 															}
 															// Slot 1 is live only with alanMortFind and leads to
 															// block 12. A blank slot reloops to block 11.
-															bool flag70 = choixFait == 1 && Switches.HasSwitch("alanMortFind");
-															if (flag70)
+															if (choixFait == 1 && Switches.HasSwitch("alanMortFind"))
 															{
 																Jump(12);
 															}
 															else
 															{
-																bool flag71 = choixFait == 1 && !Switches.HasSwitch("alanMortFind");
-																if (flag71)
+																if (choixFait == 1 && !Switches.HasSwitch("alanMortFind"))
 																{
 																	Jump(11);
 																}
@@ -919,8 +847,7 @@ public class Poe : MonoBehaviour
 													}
 													else
 													{
-														bool flag72 = scriptPNJDial.blocDisplayed == 12;
-														if (flag72)
+														if (scriptPNJDial.blocDisplayed == 12)
 														{
 															textLine.Push("Oh non !");
 															textLine.Push("Qu'est-ce qu'il lui est arrivé !?");
@@ -946,8 +873,7 @@ public class Poe : MonoBehaviour
 																textLineEn = new UnityScript.Lang.Array();
 																choicesEn = new UnityScript.Lang.Array();
 															}
-															bool flag73 = Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter);
-															if (flag73)
+															if (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter))
 															{
 																choixFait = scriptPNJDial.ValidateChoice();
 																ClearArrays();
@@ -955,18 +881,15 @@ public class Poe : MonoBehaviour
 																// condolence that fails the quest. Slot 1, the
 																// heroic story, goes to block 15, where coins are
 																// offered.
-																bool flag74 = choixFait == 0;
-																if (flag74)
+																if (choixFait == 0)
 																{
 																	Jump(13);
 																}
-																bool flag75 = choixFait == 1;
-																if (flag75)
+																if (choixFait == 1)
 																{
 																	Jump(15);
 																}
-																bool flag76 = choixFait == 2;
-																if (flag76)
+																if (choixFait == 2)
 																{
 																	Jump(13);
 																}
@@ -974,8 +897,7 @@ public class Poe : MonoBehaviour
 														}
 														else
 														{
-															bool flag77 = scriptPNJDial.blocDisplayed == 13;
-															if (flag77)
+															if (scriptPNJDial.blocDisplayed == 13)
 															{
 																textLine.Push("D'accord, j'imagine que ça a dû être éprouvant.");
 																textLine.Push("Merci d'avoir essayé en tout cas.");
@@ -983,8 +905,7 @@ public class Poe : MonoBehaviour
 																// edgarAlanPoe, so slot 0 fails the quest and slot 1
 																// only ends the talk. The blank one reloops to block
 																// 13.
-																bool flag78 = Switches.HasSwitch("edgarAlanPoe");
-																if (flag78)
+																if (Switches.HasSwitch("edgarAlanPoe"))
 																{
 																	choices.Push("De rien");
 																}
@@ -992,8 +913,7 @@ public class Poe : MonoBehaviour
 																{
 																	choices.Push(" ");
 																}
-																bool flag79 = !Switches.HasSwitch("edgarAlanPoe");
-																if (flag79)
+																if (!Switches.HasSwitch("edgarAlanPoe"))
 																{
 																	choices.Push("De rien");
 																}
@@ -1003,8 +923,7 @@ public class Poe : MonoBehaviour
 																}
 																textLineEn.Push("Okay, I guess it must have been challenging in here.");
 																textLineEn.Push("Thank you for trying anyway");
-																bool flag80 = Switches.HasSwitch("edgarAlanPoe");
-																if (flag80)
+																if (Switches.HasSwitch("edgarAlanPoe"))
 																{
 																	choicesEn.Push("It was nothing");
 																}
@@ -1012,8 +931,7 @@ public class Poe : MonoBehaviour
 																{
 																	choicesEn.Push(" ");
 																}
-																bool flag81 = !Switches.HasSwitch("edgarAlanPoe");
-																if (flag81)
+																if (!Switches.HasSwitch("edgarAlanPoe"))
 																{
 																	choicesEn.Push("It was nothing");
 																}
@@ -1035,13 +953,11 @@ public class Poe : MonoBehaviour
 																	textLineEn = new UnityScript.Lang.Array();
 																	choicesEn = new UnityScript.Lang.Array();
 																}
-																bool flag82 = Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter);
-																if (flag82)
+																if (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter))
 																{
 																	choixFait = scriptPNJDial.ValidateChoice();
 																	ClearArrays();
-																	bool flag83 = choixFait == 0 && Switches.HasSwitch("edgarAlanPoe");
-																	if (flag83)
+																	if (choixFait == 0 && Switches.HasSwitch("edgarAlanPoe"))
 																	{
 																		// Failing is done only when the quest flag is
 																		// present. Both paths park the dialogue on block 14,
@@ -1051,21 +967,18 @@ public class Poe : MonoBehaviour
 																	}
 																	else
 																	{
-																		bool flag84 = choixFait == 0 && !Switches.HasSwitch("edgarAlanPoe");
-																		if (flag84)
+																		if (choixFait == 0 && !Switches.HasSwitch("edgarAlanPoe"))
 																		{
 																			Jump(13);
 																		}
 																	}
-																	bool flag85 = choixFait == 1 && !Switches.HasSwitch("edgarAlanPoe");
-																	if (flag85)
+																	if (choixFait == 1 && !Switches.HasSwitch("edgarAlanPoe"))
 																	{
 																		End(14);
 																	}
 																	else
 																	{
-																		bool flag86 = choixFait == 1 && Switches.HasSwitch("edgarAlanPoe");
-																		if (flag86)
+																		if (choixFait == 1 && Switches.HasSwitch("edgarAlanPoe"))
 																		{
 																			Jump(13);
 																		}
@@ -1076,8 +989,7 @@ public class Poe : MonoBehaviour
 															{
 																// Block 14 is the final state after Alan's death. It
 																// ends back on itself.
-																bool flag87 = scriptPNJDial.blocDisplayed == 14;
-																if (flag87)
+																if (scriptPNJDial.blocDisplayed == 14)
 																{
 																	textLine.Push("Bouhouhouuuu...");
 																	textLine.Push("Pauvre Alan...");
@@ -1099,13 +1011,11 @@ public class Poe : MonoBehaviour
 																		textLineEn = new UnityScript.Lang.Array();
 																		choicesEn = new UnityScript.Lang.Array();
 																	}
-																	bool flag88 = Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter);
-																	if (flag88)
+																	if (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter))
 																	{
 																		choixFait = scriptPNJDial.ValidateChoice();
 																		ClearArrays();
-																		bool flag89 = choixFait == 0;
-																		if (flag89)
+																		if (choixFait == 0)
 																		{
 																			End(14);
 																		}
@@ -1113,8 +1023,7 @@ public class Poe : MonoBehaviour
 																}
 																else
 																{
-																	bool flag90 = scriptPNJDial.blocDisplayed == 15;
-																	if (flag90)
+																	if (scriptPNJDial.blocDisplayed == 15)
 																	{
 																		textLine.Push("J'en suis persuadé. Alan a toujours été le plus courageux d'entre-nous.");
 																		textLine.Push("Tenez, voilà pour vos efforts. *Il vous tend quelques pièces*");
@@ -1122,8 +1031,7 @@ public class Poe : MonoBehaviour
 																		// 0/1 accept the coins, 2/3 refuse. With the quest,
 																		// slots 0 and 2 are live; without it, slots 1 and 3
 																		// are. This needs numberOfChoicesMax of at least 4.
-																		bool flag91 = Switches.HasSwitch("edgarAlanPoe");
-																		if (flag91)
+																		if (Switches.HasSwitch("edgarAlanPoe"))
 																		{
 																			choices.Push("Merci");
 																		}
@@ -1131,8 +1039,7 @@ public class Poe : MonoBehaviour
 																		{
 																			choices.Push(" ");
 																		}
-																		bool flag92 = !Switches.HasSwitch("edgarAlanPoe");
-																		if (flag92)
+																		if (!Switches.HasSwitch("edgarAlanPoe"))
 																		{
 																			choices.Push("Merci");
 																		}
@@ -1140,8 +1047,7 @@ public class Poe : MonoBehaviour
 																		{
 																			choices.Push(" ");
 																		}
-																		bool flag93 = Switches.HasSwitch("edgarAlanPoe");
-																		if (flag93)
+																		if (Switches.HasSwitch("edgarAlanPoe"))
 																		{
 																			choices.Push("Non, je ne le mérite pas. Gardez votre argent");
 																		}
@@ -1149,8 +1055,7 @@ public class Poe : MonoBehaviour
 																		{
 																			choices.Push(" ");
 																		}
-																		bool flag94 = !Switches.HasSwitch("edgarAlanPoe");
-																		if (flag94)
+																		if (!Switches.HasSwitch("edgarAlanPoe"))
 																		{
 																			choices.Push("Non, je ne le mérite pas. Gardez votre argent");
 																		}
@@ -1160,8 +1065,7 @@ public class Poe : MonoBehaviour
 																		}
 																		textLineEn.Push("I am sure of it. Alan has always been the bravest among us.");
 																		textLineEn.Push("Here, take this for your efforts. *He hands you some coins*");
-																		bool flag95 = Switches.HasSwitch("edgarAlanPoe");
-																		if (flag95)
+																		if (Switches.HasSwitch("edgarAlanPoe"))
 																		{
 																			choicesEn.Push("Thanks");
 																		}
@@ -1169,8 +1073,7 @@ public class Poe : MonoBehaviour
 																		{
 																			choicesEn.Push(" ");
 																		}
-																		bool flag96 = !Switches.HasSwitch("edgarAlanPoe");
-																		if (flag96)
+																		if (!Switches.HasSwitch("edgarAlanPoe"))
 																		{
 																			choicesEn.Push("Thanks");
 																		}
@@ -1178,8 +1081,7 @@ public class Poe : MonoBehaviour
 																		{
 																			choicesEn.Push(" ");
 																		}
-																		bool flag97 = Switches.HasSwitch("edgarAlanPoe");
-																		if (flag97)
+																		if (Switches.HasSwitch("edgarAlanPoe"))
 																		{
 																			choicesEn.Push("I don't deserve it. Keep your money");
 																		}
@@ -1187,8 +1089,7 @@ public class Poe : MonoBehaviour
 																		{
 																			choicesEn.Push(" ");
 																		}
-																		bool flag98 = !Switches.HasSwitch("edgarAlanPoe");
-																		if (flag98)
+																		if (!Switches.HasSwitch("edgarAlanPoe"))
 																		{
 																			choicesEn.Push("I don't deserve it. Keep your money");
 																		}
@@ -1210,18 +1111,16 @@ public class Poe : MonoBehaviour
 																			textLineEn = new UnityScript.Lang.Array();
 																			choicesEn = new UnityScript.Lang.Array();
 																		}
-																		bool flag99 = Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter);
-																		if (flag99)
+																		if (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter))
 																		{
 																			choixFait = scriptPNJDial.ValidateChoice();
 																			ClearArrays();
-																			bool flag100 = choixFait == 0 && Switches.HasSwitch("edgarAlanPoe");
 																			// Accepting gives 3 gold, fewer than the 5 of the
 																			// alive ending. With the quest it also fails it.
 																			// Refusing gives nothing. Every live choice goes to
 																			// block 14 through Jump, not End, so the box stays
 																			// open and shows block 14 on the next frame.
-																			if (flag100)
+																			if (choixFait == 0 && Switches.HasSwitch("edgarAlanPoe"))
 																			{
 																				scriptStatsPlayer.GetGold(3);
 																				Switches.FailQuest("edgarAlanPoe");
@@ -1229,49 +1128,42 @@ public class Poe : MonoBehaviour
 																			}
 																			else
 																			{
-																				bool flag101 = choixFait == 0 && !Switches.HasSwitch("edgarAlanPoe");
-																				if (flag101)
+																				if (choixFait == 0 && !Switches.HasSwitch("edgarAlanPoe"))
 																				{
 																					Jump(15);
 																				}
 																			}
-																			bool flag102 = choixFait == 1 && !Switches.HasSwitch("edgarAlanPoe");
-																			if (flag102)
+																			if (choixFait == 1 && !Switches.HasSwitch("edgarAlanPoe"))
 																			{
 																				scriptStatsPlayer.GetGold(3);
 																				Jump(14);
 																			}
 																			else
 																			{
-																				bool flag103 = choixFait == 1 && Switches.HasSwitch("edgarAlanPoe");
-																				if (flag103)
+																				if (choixFait == 1 && Switches.HasSwitch("edgarAlanPoe"))
 																				{
 																					Jump(15);
 																				}
 																			}
-																			bool flag104 = choixFait == 2 && Switches.HasSwitch("edgarAlanPoe");
-																			if (flag104)
+																			if (choixFait == 2 && Switches.HasSwitch("edgarAlanPoe"))
 																			{
 																				Switches.FailQuest("edgarAlanPoe");
 																				Jump(14);
 																			}
 																			else
 																			{
-																				bool flag105 = choixFait == 2 && !Switches.HasSwitch("edgarAlanPoe");
-																				if (flag105)
+																				if (choixFait == 2 && !Switches.HasSwitch("edgarAlanPoe"))
 																				{
 																					Jump(15);
 																				}
 																			}
-																			bool flag106 = choixFait == 3 && !Switches.HasSwitch("edgarAlanPoe");
-																			if (flag106)
+																			if (choixFait == 3 && !Switches.HasSwitch("edgarAlanPoe"))
 																			{
 																				Jump(14);
 																			}
 																			else
 																			{
-																				bool flag107 = choixFait == 3 && Switches.HasSwitch("edgarAlanPoe");
-																				if (flag107)
+																				if (choixFait == 3 && Switches.HasSwitch("edgarAlanPoe"))
 																				{
 																					Jump(15);
 																				}
@@ -1282,8 +1174,7 @@ public class Poe : MonoBehaviour
 																	{
 																		// Block 16 answers "are you Poe" and goes back into
 																		// block 8 for the quest offer.
-																		bool flag108 = scriptPNJDial.blocDisplayed == 16;
-																		if (flag108)
+																		if (scriptPNJDial.blocDisplayed == 16)
 																		{
 																			textLine.Push("Oui.");
 																			textLine.Push("C'est Edgar qui vous envoie ?");
@@ -1305,13 +1196,11 @@ public class Poe : MonoBehaviour
 																				textLineEn = new UnityScript.Lang.Array();
 																				choicesEn = new UnityScript.Lang.Array();
 																			}
-																			bool flag109 = Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter);
-																			if (flag109)
+																			if (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter))
 																			{
 																				choixFait = scriptPNJDial.ValidateChoice();
 																				ClearArrays();
-																				bool flag110 = choixFait == 0;
-																				if (flag110)
+																				if (choixFait == 0)
 																				{
 																					Jump(8);
 																				}
@@ -1322,8 +1211,7 @@ public class Poe : MonoBehaviour
 																			// Same outcome as block 9, reached from the "why"
 																			// answer: the sword is optional and the quest always
 																			// starts.
-																			bool flag111 = scriptPNJDial.blocDisplayed == 17;
-																			if (flag111)
+																			if (scriptPNJDial.blocDisplayed == 17)
 																			{
 																				textLine.Push("Il y a un ours là-dedans !");
 																				textLine.Push("Tenez, prenez ça pour vous aider *Il vous tend une épée en fer*");
@@ -1347,21 +1235,18 @@ public class Poe : MonoBehaviour
 																					textLineEn = new UnityScript.Lang.Array();
 																					choicesEn = new UnityScript.Lang.Array();
 																				}
-																				bool flag112 = Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter);
-																				if (flag112)
+																				if (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter))
 																				{
 																					choixFait = scriptPNJDial.ValidateChoice();
 																					ClearArrays();
-																					bool flag113 = choixFait == 0;
-																					if (flag113)
+																					if (choixFait == 0)
 																					{
 																						Inventaire.AjouterObjet("epeeFer");
 																						Switches.AddSwitch("epeePoePrise");
 																						Switches.AddQuest("edgarAlanPoe");
 																						End(10);
 																					}
-																					bool flag114 = choixFait == 1;
-																					if (flag114)
+																					if (choixFait == 1)
 																					{
 																						Switches.AddQuest("edgarAlanPoe");
 																						End(10);
@@ -1373,8 +1258,7 @@ public class Poe : MonoBehaviour
 																				// Block 18 is reached from block 10 when Alan is
 																				// alive. It goes to the reward in block 5, whose
 																				// branches depend on edgarAlanPoe.
-																				bool flag115 = scriptPNJDial.blocDisplayed == 18;
-																				if (flag115)
+																				if (scriptPNJDial.blocDisplayed == 18)
 																				{
 																					textLine.Push("Ouf ! Vous êtes sorti saint et sauf !");
 																					textLine.Push("Et Alan est avec vous ! Parfait !");
@@ -1396,13 +1280,11 @@ public class Poe : MonoBehaviour
 																						textLineEn = new UnityScript.Lang.Array();
 																						choicesEn = new UnityScript.Lang.Array();
 																					}
-																					bool flag116 = Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter);
-																					if (flag116)
+																					if (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter))
 																					{
 																						choixFait = scriptPNJDial.ValidateChoice();
 																						ClearArrays();
-																						bool flag117 = choixFait == 0;
-																						if (flag117)
+																						if (choixFait == 0)
 																						{
 																							Jump(5);
 																						}
@@ -1410,8 +1292,7 @@ public class Poe : MonoBehaviour
 																				}
 																				else
 																				{
-																					bool flag118 = scriptPNJDial.blocDisplayed == 19;
-																					if (flag118)
+																					if (scriptPNJDial.blocDisplayed == 19)
 																					{
 																						// Block 19 keeps the quest running and parks the
 																						// dialogue back on block 10.
@@ -1435,13 +1316,11 @@ public class Poe : MonoBehaviour
 																							textLineEn = new UnityScript.Lang.Array();
 																							choicesEn = new UnityScript.Lang.Array();
 																						}
-																						bool flag119 = Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter);
-																						if (flag119)
+																						if (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter))
 																						{
 																							choixFait = scriptPNJDial.ValidateChoice();
 																							ClearArrays();
-																							bool flag120 = choixFait == 0;
-																							if (flag120)
+																							if (choixFait == 0)
 																							{
 																								End(10);
 																							}
@@ -1453,8 +1332,7 @@ public class Poe : MonoBehaviour
 																						// into the arrays just rebuilt by ClearArrays and
 																						// logs a warning every frame it is shown. Either
 																						// answer ends on block 0.
-																						bool flag121 = scriptPNJDial.blocDisplayed == 2000;
-																						if (flag121)
+																						if (scriptPNJDial.blocDisplayed == 2000)
 																						{
 																							ClearArrays();
 																							textLine[0] = "### Erreur dans le dialogue ###";
@@ -1476,20 +1354,17 @@ public class Poe : MonoBehaviour
 																								scriptPNJDial.Choice(choicesEn);
 																							}
 																							textLine = new UnityScript.Lang.Array();
-																							bool flag122 = Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter);
-																							if (flag122)
+																							if (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter))
 																							{
 																								choixFait = scriptPNJDial.ValidateChoice();
 																								ClearArrays();
-																								bool flag123 = choixFait == 0;
-																								if (flag123)
+																								if (choixFait == 0)
 																								{
 																									End(0);
 																								}
 																								else
 																								{
-																									bool flag124 = choixFait == 1;
-																									if (flag124)
+																									if (choixFait == 1)
 																									{
 																										// Console hint kept as shown, printed only when the
 																										// second answer is chosen.
@@ -1526,20 +1401,17 @@ public class Poe : MonoBehaviour
 																								scriptPNJDial.Choice(choicesEn);
 																							}
 																							textLine = new UnityScript.Lang.Array();
-																							bool flag125 = Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter);
-																							if (flag125)
+																							if (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter))
 																							{
 																								choixFait = scriptPNJDial.ValidateChoice();
 																								ClearArrays();
-																								bool flag126 = choixFait == 0;
-																								if (flag126)
+																								if (choixFait == 0)
 																								{
 																									End(0);
 																								}
 																								else
 																								{
-																									bool flag127 = choixFait == 1;
-																									if (flag127)
+																									if (choixFait == 1)
 																									{
 																										print("il est probable que les blocs suivants le bloc 0 commencent par if au lieu de lese if");
 																										End(0);
@@ -1689,8 +1561,7 @@ public class Poe : MonoBehaviour
 	{
 		scriptPNJ.nameOf = newName;
 		scriptPNJ.nameOfEn = newNameEn;
-		bool flag = scriptPNJDial.nameOf != newName && scriptPNJDial.nameOf != newNameEn;
-		if (flag)
+		if (scriptPNJDial.nameOf != newName && scriptPNJDial.nameOf != newNameEn)
 		{
 			scriptPNJDial.ChangeNamePosition();
 			scriptPNJDial.GetName();

@@ -82,8 +82,7 @@ public class VillageoisHornTorim : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool flag = true;
-		if (scriptPNJDial.displayed == flag)
+		if (scriptPNJDial.displayed)
 		{
 			Dialogue();
 		}

@@ -98,8 +98,7 @@ public class Edgar : MonoBehaviour
     /// </summary>
     public virtual void Update()
     {
-        bool flag = true;
-        if (scriptPNJDial.displayed == flag)
+        if (scriptPNJDial.displayed)
         {
             Dialogue();
         }

@@ -66,8 +66,7 @@ public class mageBanditCampW : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool flag = true;
-		if (scriptPNJDial.displayed == flag)
+		if (scriptPNJDial.displayed)
 		{
 			Dialogue();
 		}

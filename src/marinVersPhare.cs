@@ -73,9 +73,8 @@ public class marinVersPhare : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool flag = true;
 		// Dialogue is only driven while PNJDialogue reports the box as displayed, once per frame.
-		if (scriptPNJDial.displayed == flag)
+		if (scriptPNJDial.displayed)
 		{
 			Dialogue();
 		}
@@ -88,7 +87,6 @@ public class marinVersPhare : MonoBehaviour
 	/// </summary>
 	public virtual void Dialogue()
 	{
-		bool flag = default(bool);
 		if (scriptPNJDial.blocDisplayed == 0)
 		{
 			textLine.Push("Salut mon gars !");
@@ -99,8 +97,7 @@ public class marinVersPhare : MonoBehaviour
 			textLineEn.Push(string.Empty);
 			// Only language 1 shows the French lines in textLine and choices. Any other value,
 			// including the default 0, shows textLineEn and choicesEn.
-			flag = (language == 1);
-			if (flag)
+			if (language == 1)
 			{
 				scriptPNJDial.Text(textLine);
 				scriptPNJDial.Choice(choices);
@@ -119,20 +116,17 @@ public class marinVersPhare : MonoBehaviour
 			}
 			// The choice is read only on the frame Return or keypad Enter goes down, so holding
 			// the key does not repeat it.
-			flag = (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter));
-			if (flag)
+			if (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter))
 			{
 				choixFait = scriptPNJDial.ValidateChoice();
 				// The arrays are emptied before branching, so the next block builds its text from
 				// nothing.
 				ClearArrays();
-				flag = (choixFait == 0);
-				if (flag)
+				if (choixFait == 0)
 				{
 					Jump(1);
 				}
-				flag = (choixFait == 1);
-				if (flag)
+				if (choixFait == 1)
 				{
 					// The greeting is left with End(0), so the first greeting plays again next
 					// time. Most other exits store 3, the shorter greeting.
@@ -142,8 +136,7 @@ public class marinVersPhare : MonoBehaviour
 		}
 		else
 		{
-			flag = (scriptPNJDial.blocDisplayed == 1);
-			if (flag)
+			if (scriptPNJDial.blocDisplayed == 1)
 			{
 				textLine.Push("Oui !");
 				textLine.Push("Je fais la navette entre la prison et ce port.");
@@ -152,8 +145,7 @@ public class marinVersPhare : MonoBehaviour
 				choices.Push("D'accord. Au revoir");
 				textLineEn.Push(string.Empty);
 				textLineEn.Push(string.Empty);
-				flag = (language == 1);
-				if (flag)
+				if (language == 1)
 				{
 					scriptPNJDial.Text(textLine);
 					scriptPNJDial.Choice(choices);
@@ -167,31 +159,26 @@ public class marinVersPhare : MonoBehaviour
 					textLineEn = new UnityScript.Lang.Array();
 					choicesEn = new UnityScript.Lang.Array();
 				}
-				flag = (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter));
-				if (flag)
+				if (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter))
 				{
 					choixFait = scriptPNJDial.ValidateChoice();
 					ClearArrays();
-					flag = (choixFait == 0);
-					if (flag)
+					if (choixFait == 0)
 					{
 						Jump(2);
 					}
-					flag = (choixFait == 1);
-					if (flag)
+					if (choixFait == 1)
 					{
 						Jump(4);
 					}
-					flag = (choixFait == 2);
-					if (flag)
+					if (choixFait == 2)
 					{
 						End(3);
 					}
 				}
 				return;
 			}
-			flag = (scriptPNJDial.blocDisplayed == 2);
-			if (flag)
+			if (scriptPNJDial.blocDisplayed == 2)
 			{
 				textLine.Push("La prison de Syl, elle se situe sur une île au Sud d'ici.");
 				textLine.Push("C'est là que finissent la plupart des bandits.");
@@ -199,8 +186,7 @@ public class marinVersPhare : MonoBehaviour
 				choices.Push("D'accord, merci pour ces informations");
 				textLineEn.Push(string.Empty);
 				textLineEn.Push(string.Empty);
-				flag = (language == 1);
-				if (flag)
+				if (language == 1)
 				{
 					scriptPNJDial.Text(textLine);
 					scriptPNJDial.Choice(choices);
@@ -214,18 +200,15 @@ public class marinVersPhare : MonoBehaviour
 					textLineEn = new UnityScript.Lang.Array();
 					choicesEn = new UnityScript.Lang.Array();
 				}
-				flag = (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter));
-				if (flag)
+				if (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter))
 				{
 					choixFait = scriptPNJDial.ValidateChoice();
 					ClearArrays();
-					flag = (choixFait == 0);
-					if (flag)
+					if (choixFait == 0)
 					{
 						Jump(4);
 					}
-					flag = (choixFait == 1);
-					if (flag)
+					if (choixFait == 1)
 					{
 						End(3);
 					}
@@ -233,8 +216,7 @@ public class marinVersPhare : MonoBehaviour
 			}
 			else
 			{
-				flag = (scriptPNJDial.blocDisplayed == 3);
-				if (flag)
+				if (scriptPNJDial.blocDisplayed == 3)
 				{
 					textLine.Push("Salut !");
 					textLine.Push("Je peux t'aider ?");
@@ -243,8 +225,7 @@ public class marinVersPhare : MonoBehaviour
 					choices.Push("Non, je passais simplement");
 					textLineEn.Push(string.Empty);
 					textLineEn.Push(string.Empty);
-					flag = (language == 1);
-					if (flag)
+					if (language == 1)
 					{
 						scriptPNJDial.Text(textLine);
 						scriptPNJDial.Choice(choices);
@@ -258,36 +239,30 @@ public class marinVersPhare : MonoBehaviour
 						textLineEn = new UnityScript.Lang.Array();
 						choicesEn = new UnityScript.Lang.Array();
 					}
-					flag = (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter));
-					if (flag)
+					if (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter))
 					{
 						choixFait = scriptPNJDial.ValidateChoice();
 						ClearArrays();
-						flag = (choixFait == 0);
-						if (flag)
+						if (choixFait == 0)
 						{
 							Jump(2);
 						}
-						flag = (choixFait == 1);
-						if (flag)
+						if (choixFait == 1)
 						{
 							Jump(4);
 						}
-						flag = (choixFait == 2);
-						if (flag)
+						if (choixFait == 2)
 						{
 							End(3);
 						}
 					}
 					return;
 				}
-				flag = (scriptPNJDial.blocDisplayed == 4);
-				if (flag)
+				if (scriptPNJDial.blocDisplayed == 4)
 				{
 					textLine.Push("Seulement si tu as un laissez-passer et les 15 pièces d'or que coûte l'aller-retour.");
 					textLine.Push("L'île est sous haute surveillance.");
-					flag = !Inventaire.Possede("laissezPasserPrison");
-					if (flag)
+					if (!Inventaire.Possede("laissezPasserPrison"))
 					{
 						choices.Push("Comment puis-je me procurer un laissez-passer ?");
 					}
@@ -298,8 +273,7 @@ public class marinVersPhare : MonoBehaviour
 						// slots 0 and 1 are blank and picking them just reshows block 4.
 						choices.Push(" ");
 					}
-					flag = !Inventaire.Possede("laissezPasserPrison");
-					if (flag)
+					if (!Inventaire.Possede("laissezPasserPrison"))
 					{
 						choices.Push("Je n'en ai pas, je repasserai");
 					}
@@ -307,8 +281,7 @@ public class marinVersPhare : MonoBehaviour
 					{
 						choices.Push(" ");
 					}
-					flag = (Inventaire.HasGold(15) && Inventaire.Possede("laissezPasserPrison"));
-					if (flag)
+					if (Inventaire.HasGold(15) && Inventaire.Possede("laissezPasserPrison"))
 					{
 						choices.Push("Voici mon laissez-passer, en route !");
 					}
@@ -319,8 +292,7 @@ public class marinVersPhare : MonoBehaviour
 					choices.Push("J'ai changé d'avis. Au revoir");
 					textLineEn.Push(string.Empty);
 					textLineEn.Push(string.Empty);
-					flag = (language == 1);
-					if (flag)
+					if (language == 1)
 					{
 						scriptPNJDial.Text(textLine);
 						scriptPNJDial.Choice(choices);
@@ -334,36 +306,31 @@ public class marinVersPhare : MonoBehaviour
 						textLineEn = new UnityScript.Lang.Array();
 						choicesEn = new UnityScript.Lang.Array();
 					}
-					flag = (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter));
-					if (flag)
+					if (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter))
 					{
 						choixFait = scriptPNJDial.ValidateChoice();
 						ClearArrays();
 						// The inventory is re-read after ValidateChoice. Each index maps to one
 						// meaning depending on whether the pass is held: a real question, or the
 						// blank placeholder that loops back to 4.
-						flag = (choixFait == 0 && !Inventaire.Possede("laissezPasserPrison"));
-						if (flag)
+						if (choixFait == 0 && !Inventaire.Possede("laissezPasserPrison"))
 						{
 							Jump(5);
 						}
 						else
 						{
-							flag = (choixFait == 0 && Inventaire.Possede("laissezPasserPrison"));
-							if (flag)
+							if (choixFait == 0 && Inventaire.Possede("laissezPasserPrison"))
 							{
 								Jump(4);
 							}
 						}
-						flag = (choixFait == 1 && !Inventaire.Possede("laissezPasserPrison"));
-						if (flag)
+						if (choixFait == 1 && !Inventaire.Possede("laissezPasserPrison"))
 						{
 							End(3);
 						}
 						else
 						{
-							flag = (choixFait == 1 && Inventaire.Possede("laissezPasserPrison"));
-							if (flag)
+							if (choixFait == 1 && Inventaire.Possede("laissezPasserPrison"))
 							{
 								Jump(4);
 							}
@@ -371,8 +338,7 @@ public class marinVersPhare : MonoBehaviour
 						// The fee and pass are checked again at confirmation rather than trusting
 						// the menu built earlier this frame. When either is missing, index 2 is a
 						// blank slot and only reshows block 4.
-						flag = (choixFait == 2 && Inventaire.HasGold(15) && Inventaire.Possede("laissezPasserPrison"));
-						if (flag)
+						if (choixFait == 2 && Inventaire.HasGold(15) && Inventaire.Possede("laissezPasserPrison"))
 						{
 							// The 15 gold is taken before End closes the dialogue. GetGold with a
 							// negative amount is the deduction here.
@@ -385,26 +351,22 @@ public class marinVersPhare : MonoBehaviour
 						}
 						else
 						{
-							flag = (choixFait == 2);
-							if (flag)
+							if (choixFait == 2)
 							{
-								flag = (!Inventaire.HasGold(15) || !Inventaire.Possede("laissezPasserPrison"));
-								if (flag)
+								if (!Inventaire.HasGold(15) || !Inventaire.Possede("laissezPasserPrison"))
 								{
 									Jump(4);
 								}
 							}
 						}
-						flag = (choixFait == 3);
-						if (flag)
+						if (choixFait == 3)
 						{
 							End(3);
 						}
 					}
 					return;
 				}
-				flag = (scriptPNJDial.blocDisplayed == 5);
-				if (flag)
+				if (scriptPNJDial.blocDisplayed == 5)
 				{
 					textLine.Push("Ils sont délivrés par la garde. Tu devrais demander à la caserne.");
 					textLine.Push("Bien entendu ils ne t'en donneront pas sans une bonne raison.");
@@ -413,8 +375,7 @@ public class marinVersPhare : MonoBehaviour
 					choices.Push("Quel genre de bonne raison ?");
 					textLineEn.Push(string.Empty);
 					textLineEn.Push(string.Empty);
-					flag = (language == 1);
-					if (flag)
+					if (language == 1)
 					{
 						scriptPNJDial.Text(textLine);
 						scriptPNJDial.Choice(choices);
@@ -428,23 +389,19 @@ public class marinVersPhare : MonoBehaviour
 						textLineEn = new UnityScript.Lang.Array();
 						choicesEn = new UnityScript.Lang.Array();
 					}
-					flag = (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter));
-					if (flag)
+					if (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter))
 					{
 						choixFait = scriptPNJDial.ValidateChoice();
 						ClearArrays();
-						flag = (choixFait == 0);
-						if (flag)
+						if (choixFait == 0)
 						{
 							End(3);
 						}
-						flag = (choixFait == 1);
-						if (flag)
+						if (choixFait == 1)
 						{
 							Jump(6);
 						}
-						flag = (choixFait == 2);
-						if (flag)
+						if (choixFait == 2)
 						{
 							Jump(7);
 						}
@@ -452,16 +409,14 @@ public class marinVersPhare : MonoBehaviour
 				}
 				else
 				{
-					flag = (scriptPNJDial.blocDisplayed == 6);
-					if (flag)
+					if (scriptPNJDial.blocDisplayed == 6)
 					{
 						textLine.Push("Vous êtes vraiment nouveau ici, vous !");
 						textLine.Push("Elle se trouve dans la ville haute.");
 						choices.Push("D'accord");
 						textLineEn.Push(string.Empty);
 						textLineEn.Push(string.Empty);
-						flag = (language == 1);
-						if (flag)
+						if (language == 1)
 						{
 							scriptPNJDial.Text(textLine);
 							scriptPNJDial.Choice(choices);
@@ -475,21 +430,18 @@ public class marinVersPhare : MonoBehaviour
 							textLineEn = new UnityScript.Lang.Array();
 							choicesEn = new UnityScript.Lang.Array();
 						}
-						flag = (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter));
-						if (flag)
+						if (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter))
 						{
 							choixFait = scriptPNJDial.ValidateChoice();
 							ClearArrays();
-							flag = (choixFait == 0);
-							if (flag)
+							if (choixFait == 0)
 							{
 								End(3);
 							}
 						}
 						return;
 					}
-					flag = (scriptPNJDial.blocDisplayed == 7);
-					if (flag)
+					if (scriptPNJDial.blocDisplayed == 7)
 					{
 						textLine.Push("...");
 						textLine.Push("* L'air méfiant * Pour quelle raison tu veux te rendre là-bas exactement ?");
@@ -497,8 +449,7 @@ public class marinVersPhare : MonoBehaviour
 						choices.Push("Je dois y voir quelqu'un");
 						textLineEn.Push(string.Empty);
 						textLineEn.Push(string.Empty);
-						flag = (language == 1);
-						if (flag)
+						if (language == 1)
 						{
 							scriptPNJDial.Text(textLine);
 							scriptPNJDial.Choice(choices);
@@ -512,34 +463,29 @@ public class marinVersPhare : MonoBehaviour
 							textLineEn = new UnityScript.Lang.Array();
 							choicesEn = new UnityScript.Lang.Array();
 						}
-						flag = (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter));
-						if (flag)
+						if (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter))
 						{
 							choixFait = scriptPNJDial.ValidateChoice();
 							ClearArrays();
-							flag = (choixFait == 0);
-							if (flag)
+							if (choixFait == 0)
 							{
 								Jump(8);
 							}
-							flag = (choixFait == 1);
-							if (flag)
+							if (choixFait == 1)
 							{
 								Jump(9);
 							}
 						}
 						return;
 					}
-					flag = (scriptPNJDial.blocDisplayed == 8);
-					if (flag)
+					if (scriptPNJDial.blocDisplayed == 8)
 					{
 						textLine.Push("Alors je doute que les gardes ne te laissent y aller.");
 						textLine.Push("Comme je l'ai dit la prison est sous haute surveillance.");
 						choices.Push("D'accord. A plus tard !");
 						textLineEn.Push(string.Empty);
 						textLineEn.Push(string.Empty);
-						flag = (language == 1);
-						if (flag)
+						if (language == 1)
 						{
 							scriptPNJDial.Text(textLine);
 							scriptPNJDial.Choice(choices);
@@ -553,29 +499,25 @@ public class marinVersPhare : MonoBehaviour
 							textLineEn = new UnityScript.Lang.Array();
 							choicesEn = new UnityScript.Lang.Array();
 						}
-						flag = (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter));
-						if (flag)
+						if (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter))
 						{
 							choixFait = scriptPNJDial.ValidateChoice();
 							ClearArrays();
-							flag = (choixFait == 0);
-							if (flag)
+							if (choixFait == 0)
 							{
 								End(3);
 							}
 						}
 						return;
 					}
-					flag = (scriptPNJDial.blocDisplayed == 9);
-					if (flag)
+					if (scriptPNJDial.blocDisplayed == 9)
 					{
 						textLine.Push("Hmmm... Si tu as une bonne raison de voir cette personne...");
 						textLine.Push("Oui... Hmmm... Il y a peut-être moyen qu'ils te donnent un passe...");
 						choices.Push("Chouette ! A plus tard alors !");
 						textLineEn.Push(string.Empty);
 						textLineEn.Push(string.Empty);
-						flag = (language == 1);
-						if (flag)
+						if (language == 1)
 						{
 							scriptPNJDial.Text(textLine);
 							scriptPNJDial.Choice(choices);
@@ -589,21 +531,18 @@ public class marinVersPhare : MonoBehaviour
 							textLineEn = new UnityScript.Lang.Array();
 							choicesEn = new UnityScript.Lang.Array();
 						}
-						flag = (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter));
-						if (flag)
+						if (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter))
 						{
 							choixFait = scriptPNJDial.ValidateChoice();
 							ClearArrays();
-							flag = (choixFait == 0);
-							if (flag)
+							if (choixFait == 0)
 							{
 								End(3);
 							}
 						}
 						return;
 					}
-					flag = (scriptPNJDial.blocDisplayed == 10);
-					if (flag)
+					if (scriptPNJDial.blocDisplayed == 10)
 					{
 						textLine.Push("Vous revoilà !");
 						textLine.Push("Prêt à démarrer ?");
@@ -611,8 +550,7 @@ public class marinVersPhare : MonoBehaviour
 						choices.Push("J'ai encore des choses à faire ici");
 						textLineEn.Push(string.Empty);
 						textLineEn.Push(string.Empty);
-						flag = (language == 1);
-						if (flag)
+						if (language == 1)
 						{
 							scriptPNJDial.Text(textLine);
 							scriptPNJDial.Choice(choices);
@@ -626,33 +564,28 @@ public class marinVersPhare : MonoBehaviour
 							textLineEn = new UnityScript.Lang.Array();
 							choicesEn = new UnityScript.Lang.Array();
 						}
-						flag = (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter));
-						if (flag)
+						if (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter))
 						{
 							choixFait = scriptPNJDial.ValidateChoice();
 							ClearArrays();
-							flag = (choixFait == 0);
-							if (flag)
+							if (choixFait == 0)
 							{
 								Jump(11);
 							}
-							flag = (choixFait == 1);
-							if (flag)
+							if (choixFait == 1)
 							{
 								End(10);
 							}
 						}
 						return;
 					}
-					flag = (scriptPNJDial.blocDisplayed == 11);
-					if (flag)
+					if (scriptPNJDial.blocDisplayed == 11)
 					{
 						textLine.Push("Vous avez bien votre laissez-passer avec vous ?");
 						textLine.Push("Ce serait dommage de l'oublier ici.");
 						// The same placeholder scheme as block 4 applies: exactly one of the two
 						// slots is real, depending on whether the pass is held.
-						flag = Inventaire.Possede("laissezPasserPrison");
-						if (flag)
+						if (Inventaire.Possede("laissezPasserPrison"))
 						{
 							choices.Push("Oui, je l'ai toujours");
 						}
@@ -660,8 +593,7 @@ public class marinVersPhare : MonoBehaviour
 						{
 							choices.Push(" ");
 						}
-						flag = !Inventaire.Possede("laissezPasserPrison");
-						if (flag)
+						if (!Inventaire.Possede("laissezPasserPrison"))
 						{
 							choices.Push("Ah zut, je l'ai laissé quelque part");
 						}
@@ -671,8 +603,7 @@ public class marinVersPhare : MonoBehaviour
 						}
 						textLineEn.Push(string.Empty);
 						textLineEn.Push(string.Empty);
-						flag = (language == 1);
-						if (flag)
+						if (language == 1)
 						{
 							scriptPNJDial.Text(textLine);
 							scriptPNJDial.Choice(choices);
@@ -686,16 +617,14 @@ public class marinVersPhare : MonoBehaviour
 							textLineEn = new UnityScript.Lang.Array();
 							choicesEn = new UnityScript.Lang.Array();
 						}
-						flag = (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter));
-						if (flag)
+						if (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter))
 						{
 							choixFait = scriptPNJDial.ValidateChoice();
 							ClearArrays();
 							// Opening the door here does not charge gold. Only block 4 takes the
 							// fee, and block 10 is reached only after leaving a conversation with
 							// End(10).
-							flag = (choixFait == 0 && Inventaire.Possede("laissezPasserPrison"));
-							if (flag)
+							if (choixFait == 0 && Inventaire.Possede("laissezPasserPrison"))
 							{
 								// End(10) runs on both sides of Open, so the saved block stays 10.
 								// The next talk starts with the "ready to leave" greeting.
@@ -705,21 +634,18 @@ public class marinVersPhare : MonoBehaviour
 							}
 							else
 							{
-								flag = (choixFait == 0 && !Inventaire.Possede("laissezPasserPrison"));
-								if (flag)
+								if (choixFait == 0 && !Inventaire.Possede("laissezPasserPrison"))
 								{
 									Jump(11);
 								}
 							}
-							flag = (choixFait == 1 && !Inventaire.Possede("laissezPasserPrison"));
-							if (flag)
+							if (choixFait == 1 && !Inventaire.Possede("laissezPasserPrison"))
 							{
 								Jump(12);
 							}
 							else
 							{
-								flag = (choixFait == 1 && Inventaire.Possede("laissezPasserPrison"));
-								if (flag)
+								if (choixFait == 1 && Inventaire.Possede("laissezPasserPrison"))
 								{
 									Jump(11);
 								}
@@ -727,16 +653,14 @@ public class marinVersPhare : MonoBehaviour
 						}
 						return;
 					}
-					flag = (scriptPNJDial.blocDisplayed == 12);
-					if (flag)
+					if (scriptPNJDial.blocDisplayed == 12)
 					{
 						textLine.Push("D'accord.");
 						textLine.Push("Revenez quand vous l'aurez retrouvé.");
 						choices.Push("A tout de suite !");
 						textLineEn.Push(string.Empty);
 						textLineEn.Push(string.Empty);
-						flag = (language == 1);
-						if (flag)
+						if (language == 1)
 						{
 							scriptPNJDial.Text(textLine);
 							scriptPNJDial.Choice(choices);
@@ -750,13 +674,11 @@ public class marinVersPhare : MonoBehaviour
 							textLineEn = new UnityScript.Lang.Array();
 							choicesEn = new UnityScript.Lang.Array();
 						}
-						flag = (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter));
-						if (flag)
+						if (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter))
 						{
 							choixFait = scriptPNJDial.ValidateChoice();
 							ClearArrays();
-							flag = (choixFait == 0);
-							if (flag)
+							if (choixFait == 0)
 							{
 								End(10);
 							}
@@ -765,8 +687,7 @@ public class marinVersPhare : MonoBehaviour
 					}
 					// Block 2000 and unknown block numbers show the same error text. Closing
 					// either with End(0) restarts at the greeting.
-					flag = (scriptPNJDial.blocDisplayed == 2000);
-					if (flag)
+					if (scriptPNJDial.blocDisplayed == 2000)
 					{
 						ClearArrays();
 						textLine[0] = "### Erreur dans le dialogue ###";
@@ -777,8 +698,7 @@ public class marinVersPhare : MonoBehaviour
 						textLineEn[1] = "### Thanks to feed back to the dev: support@studio.example ###";
 						choicesEn[0] = "Ok, and I'll detail a maximum the problem (place, NPC concerned,...)";
 						choicesEn[1] = "But, I'm the dev ! Give me the infos in the console please ;)";
-						flag = (language == 1);
-						if (flag)
+						if (language == 1)
 						{
 							scriptPNJDial.Text(textLine);
 							scriptPNJDial.Choice(choices);
@@ -789,20 +709,17 @@ public class marinVersPhare : MonoBehaviour
 							scriptPNJDial.Choice(choicesEn);
 						}
 						textLine = new UnityScript.Lang.Array();
-						flag = (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter));
-						if (flag)
+						if (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter))
 						{
 							choixFait = scriptPNJDial.ValidateChoice();
 							ClearArrays();
-							flag = (choixFait == 0);
-							if (flag)
+							if (choixFait == 0)
 							{
 								End(0);
 							}
 							else
 							{
-								flag = (choixFait == 1);
-								if (flag)
+								if (choixFait == 1)
 								{
 									MonoBehaviour.print("il est probable que les blocs suivants le bloc 0 commencent par if au lieu de lese if");
 									End(0);
@@ -824,8 +741,7 @@ public class marinVersPhare : MonoBehaviour
 						textLineEn[1] = "### Thanks to feed back to the dev: support@studio.example ###";
 						choicesEn[0] = "Ok, and I'll detail a maximum the problem (place, NPC concerned,...)";
 						choicesEn[1] = "But, I'm the dev ! Give me the infos in the console please ;)";
-						flag = (language == 1);
-						if (flag)
+						if (language == 1)
 						{
 							scriptPNJDial.Text(textLine);
 							scriptPNJDial.Choice(choices);
@@ -836,20 +752,17 @@ public class marinVersPhare : MonoBehaviour
 							scriptPNJDial.Choice(choicesEn);
 						}
 						textLine = new UnityScript.Lang.Array();
-						flag = (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter));
-						if (flag)
+						if (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter))
 						{
 							choixFait = scriptPNJDial.ValidateChoice();
 							ClearArrays();
-							flag = (choixFait == 0);
-							if (flag)
+							if (choixFait == 0)
 							{
 								End(0);
 							}
 							else
 							{
-								flag = (choixFait == 1);
-								if (flag)
+								if (choixFait == 1)
 								{
 									MonoBehaviour.print("il est probable que les blocs suivants le bloc 0 commencent par if au lieu de lese if");
 									End(0);
@@ -919,36 +832,31 @@ public class marinVersPhare : MonoBehaviour
 		scriptPNJ.evilNPCFaction = false;
 		scriptPNJ.monsterFaction = false;
 		scriptPNJ.passiveMonsterFaction = false;
-		bool flag = faction == "NPC";
-		if (flag)
+		if (faction == "NPC")
 		{
 			scriptPNJ.npcFaction = true;
 		}
 		else
 		{
-			flag = faction == "madNPC";
-			if (flag)
+			if (faction == "madNPC")
 			{
 				scriptPNJ.madNPCFaction = true;
 			}
 			else
 			{
-				flag = faction == "evilNPC";
-				if (flag)
+				if (faction == "evilNPC")
 				{
 					scriptPNJ.evilNPCFaction = true;
 				}
 				else
 				{
-					flag = faction == "monster";
-					if (flag)
+					if (faction == "monster")
 					{
 						scriptPNJ.monsterFaction = true;
 					}
 					else
 					{
-						flag = faction == "passiveMonster";
-						if (flag)
+						if (faction == "passiveMonster")
 						{
 							scriptPNJ.passiveMonsterFaction = true;
 						}
@@ -962,8 +870,7 @@ public class marinVersPhare : MonoBehaviour
 	{
 		// The name is only updated when it differs. ChangeNamePosition is called before the new
 		// name is assigned.
-		bool flag = scriptPNJDial.nameOf != newName;
-		if (flag)
+		if (scriptPNJDial.nameOf != newName)
 		{
 			scriptPNJDial.ChangeNamePosition();
 			scriptPNJDial.nameOf = newName;
@@ -974,8 +881,7 @@ public class marinVersPhare : MonoBehaviour
 	{
 		// The root of the collider's hierarchy is tested, so a child collider of the player object
 		// also counts.
-		bool flag = col.transform.root.tag == "Player";
-		if (flag)
+		if (col.transform.root.tag == "Player")
 		{
 			playerName = (string)RuntimeServices.Coerce(UnityRuntimeServices.GetProperty(col.transform.root.GetComponent("StatsPlayer"), "playerName"), typeof(string));
 			Switches = (Switches)col.transform.root.GetComponent("Switches");
@@ -993,22 +899,19 @@ public class marinVersPhare : MonoBehaviour
 	/// </summary>
 	public virtual void VerifyClass(int classeJoueur)
 	{
-		bool flag = classeJoueur == 0 && disableIfMage;
-		if (flag)
+		if (classeJoueur == 0 && disableIfMage)
 		{
 			enabled = false;
 		}
 		else
 		{
-			flag = (classeJoueur == 1 && disableIfArcher);
-			if (flag)
+			if (classeJoueur == 1 && disableIfArcher)
 			{
 				enabled = false;
 			}
 			else
 			{
-				flag = (classeJoueur == 2 && disableIfKnight);
-				if (flag)
+				if (classeJoueur == 2 && disableIfKnight)
 				{
 					enabled = false;
 				}

@@ -80,8 +80,7 @@ public class pecheurHorn : MonoBehaviour
     /// </summary>
     public virtual void Update()
     {
-        bool flag = true;
-        if (scriptPNJDial.displayed == flag) {
+        if (scriptPNJDial.displayed) {
 		Dialogue(); }
     }
 

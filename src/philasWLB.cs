@@ -67,8 +67,7 @@ public class philasWLB : MonoBehaviour
 
     public virtual void Update()
     {
-        bool flag = true;
-        if (scriptPNJDial.displayed == flag) {
+        if (scriptPNJDial.displayed) {
 		Dialogue(); }
     }
 
