@@ -203,6 +203,25 @@ public class DialogueTests
 			game.Run("press S");
 			Npc.Validate(game);
 			Assert.False(GameRun.Get<Door>("EscalierDownTombe-DontRename!").locked);
+			game.Run("wait 2.5");
+
+			// with the prison's pass and the fare, the boatman takes the player across once for
+			// the round trip: the next talk starts at his return greeting
+			PlayerPrefs.SetInt("Language", 1);
+			inventory.GetGold(40);
+			inventory.AjouterObjet("laissezPasserPrison");
+			game.Run("spawn Prison Untagged -60 -60");
+			PNJDialogue boatman = Npc.Talk(game, "Marin", "marinVersPhare Door", "set Marin Door.linkedTo Prison", "3 -3");
+			Npc.Validate(game);
+			game.Run("press S");
+			Npc.Validate(game);
+			Assert.Contains("\"Voici mon laissez-passer, en route !\"", game.Screen());
+			game.Run("press S");
+			Npc.Validate(game);
+			game.Run("wait 3");
+			Assert.Equal(25, inventory.gold);
+			Assert.True(Vector3.Distance(new Vector3(-60, 0, -60), GameRun.Player.transform.position) < 2);
+			Assert.Equal(10, boatman.blocDisplayed);
 		}
 	}
 }
