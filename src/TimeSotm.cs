@@ -119,9 +119,7 @@ public class TimeSotm : MonoBehaviour
 	{
 		if (inDark)
 		{
-			inDark = false;
-			changeLum = RuntimeServices.ToBool(UnityRuntime.GetProperty(GameObject.FindGameObjectWithTag("MainCamera").GetComponent("CameraPlayer"), "dayNightCycle"));
-			DayCycle();
+			ExitDark();
 		}
 		else
 		{
