@@ -97,11 +97,11 @@ public class AlLeChimiste : MonoBehaviour
     {
         if (this.scriptPNJDial.blocDisplayed == 0)
         {
-            this.textLine.Push((object)"Bienvenue !");
-            this.textLine.Push((object)"Bienvenue dans le meilleur magasin de potions de toute la région !");
-            this.choices.Push((object)"...");
-            this.textLineEn.Push((object)"");
-            this.textLineEn.Push((object)"");
+            this.textLine.Push("Bienvenue !");
+            this.textLine.Push("Bienvenue dans le meilleur magasin de potions de toute la région !");
+            this.choices.Push("...");
+            this.textLineEn.Push("");
+            this.textLineEn.Push("");
             // Language 1 shows the French arrays. Any other value, including the default 0 from
             // PlayerPrefs, shows the English arrays.
             if (this.language == 1)
@@ -132,11 +132,11 @@ public class AlLeChimiste : MonoBehaviour
         }
         else if (this.scriptPNJDial.blocDisplayed == 1)
         {
-            this.textLine.Push((object)"...Hem... oui bon, techniquement je n'ai plus le droit de dire ça.");
-            this.textLine.Push((object)"Le Commité des Artisans va encore nous demander des preuves sinon...");
-            this.choices.Push((object)"Heu...");
-            this.textLineEn.Push((object)"");
-            this.textLineEn.Push((object)"");
+            this.textLine.Push("...Hem... oui bon, techniquement je n'ai plus le droit de dire ça.");
+            this.textLine.Push("Le Commité des Artisans va encore nous demander des preuves sinon...");
+            this.choices.Push("Heu...");
+            this.textLineEn.Push("");
+            this.textLineEn.Push("");
             if (this.language == 1)
             {
                 this.scriptPNJDial.Text(this.textLine);
@@ -163,12 +163,12 @@ public class AlLeChimiste : MonoBehaviour
         }
         else if (this.scriptPNJDial.blocDisplayed == 2)
         {
-            this.textLine.Push((object)"Bon !");
-            this.textLine.Push((object)"Laissez-moi recommencer...");
-            this.choices.Push((object)"Je...");
-            this.choices.Push((object)"Mais att... !");
-            this.textLineEn.Push((object)"");
-            this.textLineEn.Push((object)"");
+            this.textLine.Push("Bon !");
+            this.textLine.Push("Laissez-moi recommencer...");
+            this.choices.Push("Je...");
+            this.choices.Push("Mais att... !");
+            this.textLineEn.Push("");
+            this.textLineEn.Push("");
             if (this.language == 1)
             {
                 this.scriptPNJDial.Text(this.textLine);
@@ -200,11 +200,11 @@ public class AlLeChimiste : MonoBehaviour
         }
         else if (this.scriptPNJDial.blocDisplayed == 3)
         {
-            this.textLine.Push((object)"Bienvenue !");
-            this.textLine.Push((object)"Bienvenue dans cet agréable magasin de potions !");
-            this.choices.Push((object)"Oui bonjour je...");
-            this.textLineEn.Push((object)"");
-            this.textLineEn.Push((object)"");
+            this.textLine.Push("Bienvenue !");
+            this.textLine.Push("Bienvenue dans cet agréable magasin de potions !");
+            this.choices.Push("Oui bonjour je...");
+            this.textLineEn.Push("");
+            this.textLineEn.Push("");
             if (this.language == 1)
             {
                 this.scriptPNJDial.Text(this.textLine);
@@ -231,16 +231,16 @@ public class AlLeChimiste : MonoBehaviour
         }
         else if (this.scriptPNJDial.blocDisplayed == 4)
         {
-            this.textLine.Push((object)"Alors...");
-            this.textLine.Push((object)"Qu'est-ce que je peux faire pour vous aider ?");
-            this.choices.Push((object)"M'écouter ?");
-            this.choices.Push((object)"Rien, je ne faisais que passer");
+            this.textLine.Push("Alors...");
+            this.textLine.Push("Qu'est-ce que je peux faire pour vous aider ?");
+            this.choices.Push("M'écouter ?");
+            this.choices.Push("Rien, je ne faisais que passer");
             // A third entry is always pushed, either the quest line or a single space, so that
             // choice index 2 means the same slot whether or not the quest reply is available. The
             // same switch test is repeated when the choice is validated.
-            if (this.Switches.HasSwitch("boutiquePotionsRenseignee") && !this.Switches.HasSwitch("boutiquePotionsRenseignementPris")) this.choices.Push((object)"Je cherche un certain Hairy Polter. On m'a dit que je le trouverais ici."); else this.choices.Push((object)" ");
-            this.textLineEn.Push((object)"");
-            this.textLineEn.Push((object)"");
+            if (this.Switches.HasSwitch("boutiquePotionsRenseignee") && !this.Switches.HasSwitch("boutiquePotionsRenseignementPris")) this.choices.Push("Je cherche un certain Hairy Polter. On m'a dit que je le trouverais ici."); else this.choices.Push(" ");
+            this.textLineEn.Push("");
+            this.textLineEn.Push("");
             if (this.language == 1)
             {
                 this.scriptPNJDial.Text(this.textLine);
@@ -291,14 +291,14 @@ public class AlLeChimiste : MonoBehaviour
         }
         else if (this.scriptPNJDial.blocDisplayed == 5)
         {
-            this.textLine.Push((object)"Mais je vous écoute.");
-            this.textLine.Push((object)"Qu'est-ce que je peux faire pour vous ?");
-            this.choices.Push((object)"Heu... Ben rien en fait...");
+            this.textLine.Push("Mais je vous écoute.");
+            this.textLine.Push("Qu'est-ce que je peux faire pour vous ?");
+            this.choices.Push("Heu... Ben rien en fait...");
             // Same placeholder rule as block 4, but here the conditional reply is choice index 1.
             // Picking the blank entry re-enters block 5.
-            if (this.Switches.HasSwitch("boutiquePotionsRenseignee") && !this.Switches.HasSwitch("boutiquePotionsRenseignementPris")) this.choices.Push((object)"Je cherche un certain Hairy Polter. On m'a dit que je le trouverais ici."); else this.choices.Push((object)" ");
-            this.textLineEn.Push((object)"");
-            this.textLineEn.Push((object)"");
+            if (this.Switches.HasSwitch("boutiquePotionsRenseignee") && !this.Switches.HasSwitch("boutiquePotionsRenseignementPris")) this.choices.Push("Je cherche un certain Hairy Polter. On m'a dit que je le trouverais ici."); else this.choices.Push(" ");
+            this.textLineEn.Push("");
+            this.textLineEn.Push("");
             if (this.language == 1)
             {
                 this.scriptPNJDial.Text(this.textLine);
@@ -341,12 +341,12 @@ public class AlLeChimiste : MonoBehaviour
         }
         else if (this.scriptPNJDial.blocDisplayed == 6)
         {
-            this.textLine.Push((object)"Ah ! Monsieur Polter !");
-            this.textLine.Push((object)"Il est parti il y a quelques temps avec un mage bizarre.");
-            this.choices.Push((object)"Bizarre, genre aveugle ?");
-            this.choices.Push((object)"Vous savez où il sont partis ?");
-            this.textLineEn.Push((object)"");
-            this.textLineEn.Push((object)"");
+            this.textLine.Push("Ah ! Monsieur Polter !");
+            this.textLine.Push("Il est parti il y a quelques temps avec un mage bizarre.");
+            this.choices.Push("Bizarre, genre aveugle ?");
+            this.choices.Push("Vous savez où il sont partis ?");
+            this.textLineEn.Push("");
+            this.textLineEn.Push("");
             if (this.language == 1)
             {
                 this.scriptPNJDial.Text(this.textLine);
@@ -382,11 +382,11 @@ public class AlLeChimiste : MonoBehaviour
         }
         else if (this.scriptPNJDial.blocDisplayed == 7)
         {
-            this.textLine.Push((object)"Oui voilà, c'est ça.");
-            this.textLine.Push((object)"Un mage habillé tout en noir qui sentait le brûlé.");
-            this.choices.Push((object)"Et vous savez où ils sont partis ?");
-            this.textLineEn.Push((object)"");
-            this.textLineEn.Push((object)"");
+            this.textLine.Push("Oui voilà, c'est ça.");
+            this.textLine.Push("Un mage habillé tout en noir qui sentait le brûlé.");
+            this.choices.Push("Et vous savez où ils sont partis ?");
+            this.textLineEn.Push("");
+            this.textLineEn.Push("");
             if (this.language == 1)
             {
                 this.scriptPNJDial.Text(this.textLine);
@@ -413,11 +413,11 @@ public class AlLeChimiste : MonoBehaviour
         }
         else if (this.scriptPNJDial.blocDisplayed == 8)
         {
-            this.textLine.Push((object)"Non, ils ont parlé un moment avant de partir, je n'entendais pas ce qu'ils disaient.");
-            this.textLine.Push((object)"Mais monsieur Polter avait l'air inquiet !");
-            this.choices.Push((object)"Et bien merci pour ces informations");
-            this.textLineEn.Push((object)"");
-            this.textLineEn.Push((object)"");
+            this.textLine.Push("Non, ils ont parlé un moment avant de partir, je n'entendais pas ce qu'ils disaient.");
+            this.textLine.Push("Mais monsieur Polter avait l'air inquiet !");
+            this.choices.Push("Et bien merci pour ces informations");
+            this.textLineEn.Push("");
+            this.textLineEn.Push("");
             if (this.language == 1)
             {
                 this.scriptPNJDial.Text(this.textLine);
@@ -444,11 +444,11 @@ public class AlLeChimiste : MonoBehaviour
         }
         else if (this.scriptPNJDial.blocDisplayed == 9)
         {
-            this.textLine.Push((object)"Attendez !");
-            this.textLine.Push((object)"Ils se sont peut-être rendus au domicile de monsieur Polter. Ca ne coûte rien d'aller y frapper.");
-            this.choices.Push((object)"Où est-ce qu'il habite ?");
-            this.textLineEn.Push((object)"");
-            this.textLineEn.Push((object)"");
+            this.textLine.Push("Attendez !");
+            this.textLine.Push("Ils se sont peut-être rendus au domicile de monsieur Polter. Ca ne coûte rien d'aller y frapper.");
+            this.choices.Push("Où est-ce qu'il habite ?");
+            this.textLineEn.Push("");
+            this.textLineEn.Push("");
             if (this.language == 1)
             {
                 this.scriptPNJDial.Text(this.textLine);
@@ -475,12 +475,12 @@ public class AlLeChimiste : MonoBehaviour
         }
         else if (this.scriptPNJDial.blocDisplayed == 10)
         {
-            this.textLine.Push((object)"Dans les hauts quartiers.");
-            this.textLine.Push((object)"Monsieur Polter habite *il baisse la voix* à côté du manoir hanté, dans une petite maison.");
-            this.choices.Push((object)"Le manoir hanté ?");
-            this.choices.Push((object)"D'accord. Encore merci pour votre aide !");
-            this.textLineEn.Push((object)"");
-            this.textLineEn.Push((object)"");
+            this.textLine.Push("Dans les hauts quartiers.");
+            this.textLine.Push("Monsieur Polter habite *il baisse la voix* à côté du manoir hanté, dans une petite maison.");
+            this.choices.Push("Le manoir hanté ?");
+            this.choices.Push("D'accord. Encore merci pour votre aide !");
+            this.textLineEn.Push("");
+            this.textLineEn.Push("");
             if (this.language == 1)
             {
                 this.scriptPNJDial.Text(this.textLine);
@@ -511,11 +511,11 @@ public class AlLeChimiste : MonoBehaviour
         }
         else if (this.scriptPNJDial.blocDisplayed == 11)
         {
-            this.textLine.Push((object)"Tout le monde l'appelle comme ça ici.");
-            this.textLine.Push((object)"On y entend souvent des bruits bizarres la nuit, et il fout les jetons ! Vous ne pouvez pas le manquer.");
-            this.choices.Push((object)"D\'accord, merci encore pour votre aide");
-            this.textLineEn.Push((object)"");
-            this.textLineEn.Push((object)"");
+            this.textLine.Push("Tout le monde l'appelle comme ça ici.");
+            this.textLine.Push("On y entend souvent des bruits bizarres la nuit, et il fout les jetons ! Vous ne pouvez pas le manquer.");
+            this.choices.Push("D\'accord, merci encore pour votre aide");
+            this.textLineEn.Push("");
+            this.textLineEn.Push("");
             if (this.language == 1)
             {
                 this.scriptPNJDial.Text(this.textLine);
@@ -545,12 +545,12 @@ public class AlLeChimiste : MonoBehaviour
         }
         else if (this.scriptPNJDial.blocDisplayed == 12)
         {
-            this.textLine.Push((object)"De rien !");
-            this.textLine.Push((object)"N\'hésitez pas à m'acheter des potions pour me remercier.");
-            this.choices.Push((object)"Heu...");
-            this.choices.Push((object)"D\'accord !");
-            this.textLineEn.Push((object)"");
-            this.textLineEn.Push((object)"");
+            this.textLine.Push("De rien !");
+            this.textLine.Push("N\'hésitez pas à m'acheter des potions pour me remercier.");
+            this.choices.Push("Heu...");
+            this.choices.Push("D\'accord !");
+            this.textLineEn.Push("");
+            this.textLineEn.Push("");
             if (this.language == 1)
             {
                 this.scriptPNJDial.Text(this.textLine);
@@ -586,14 +586,14 @@ public class AlLeChimiste : MonoBehaviour
             // These writes go by index after ClearArrays. On choices that fills slots of the
             // numberOfChoicesMax-sized array, and on the text arrays it starts from a new empty
             // Array.
-            this.textLine[0] = (object)"### Erreur dans le dialogue ###";
-            this.textLine[1] = (object)"### Merci de le signaler au développeur du jeu: dev@jeu.example ###";
-            this.choices[0] = (object)"Ok, et je renseignerai bien le problème (lieu, PNJ concerné,...)";
-            this.choices[1] = (object)"Mais c\'est moi le dev ! Met moi les infos en console s\'il te plait ;)";
-            this.textLineEn[0] = (object)"### Error in the dialogue ###";
-            this.textLineEn[1] = (object)"### Thanks to feed back to the dev: dev@jeu.example ###";
-            this.choicesEn[0] = (object)"Ok, and I\'ll detail a maximum the problem (place, NPC concerned,...)";
-            this.choicesEn[1] = (object)"But, I\'m the dev ! Give me the infos in the console please ;)";
+            this.textLine[0] = "### Erreur dans le dialogue ###";
+            this.textLine[1] = "### Merci de le signaler au développeur du jeu: dev@jeu.example ###";
+            this.choices[0] = "Ok, et je renseignerai bien le problème (lieu, PNJ concerné,...)";
+            this.choices[1] = "Mais c\'est moi le dev ! Met moi les infos en console s\'il te plait ;)";
+            this.textLineEn[0] = "### Error in the dialogue ###";
+            this.textLineEn[1] = "### Thanks to feed back to the dev: dev@jeu.example ###";
+            this.choicesEn[0] = "Ok, and I\'ll detail a maximum the problem (place, NPC concerned,...)";
+            this.choicesEn[1] = "But, I\'m the dev ! Give me the infos in the console please ;)";
             if (this.language == 1)
             {
                 this.scriptPNJDial.Text(this.textLine);
@@ -629,14 +629,14 @@ public class AlLeChimiste : MonoBehaviour
         else
         {
             this.ClearArrays();
-            this.textLine[0] = (object)"### Erreur dans le dialogue ###";
-            this.textLine[1] = (object)"### Merci de le signaler au développeur du jeu: dev@jeu.example ###";
-            this.choices[0] = (object)"Ok, et je renseignerai bien le problème (lieu, PNJ concerné,...)";
-            this.choices[1] = (object)"Mais c\'est moi le dev ! Met moi les infos en console s\'il te plait ;)";
-            this.textLineEn[0] = (object)"### Error in the dialogue ###";
-            this.textLineEn[1] = (object)"### Thanks to feed back to the dev: dev@jeu.example ###";
-            this.choicesEn[0] = (object)"Ok, and I\'ll detail a maximum the problem (place, NPC concerned,...)";
-            this.choicesEn[1] = (object)"But, I\'m the dev ! Give me the infos in the console please ;)";
+            this.textLine[0] = "### Erreur dans le dialogue ###";
+            this.textLine[1] = "### Merci de le signaler au développeur du jeu: dev@jeu.example ###";
+            this.choices[0] = "Ok, et je renseignerai bien le problème (lieu, PNJ concerné,...)";
+            this.choices[1] = "Mais c\'est moi le dev ! Met moi les infos en console s\'il te plait ;)";
+            this.textLineEn[0] = "### Error in the dialogue ###";
+            this.textLineEn[1] = "### Thanks to feed back to the dev: dev@jeu.example ###";
+            this.choicesEn[0] = "Ok, and I\'ll detail a maximum the problem (place, NPC concerned,...)";
+            this.choicesEn[1] = "But, I\'m the dev ! Give me the infos in the console please ;)";
             if (this.language == 1)
             {
                 this.scriptPNJDial.Text(this.textLine);
@@ -667,7 +667,7 @@ public class AlLeChimiste : MonoBehaviour
             }
             // Logs the unknown block number every frame it stays displayed. Choosing a reply ends
             // the dialogue and resets it to block 0.
-            Debug.LogWarning(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(name, ".js | Le bloc de texte "), (object)this.scriptPNJDial.blocDisplayed), " n\'existe pas"));
+            Debug.LogWarning(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(name, ".js | Le bloc de texte "), this.scriptPNJDial.blocDisplayed), " n\'existe pas"));
         }
     }
 
@@ -685,11 +685,11 @@ public class AlLeChimiste : MonoBehaviour
         this.textLineEn = new Array();
         for (int i = 0; i < this.choices.length; i++)
         {
-            this.choices[i] = (object)"";
+            this.choices[i] = "";
         }
         for (int i = 0; i < this.textLine.length; i++)
         {
-            this.textLine[i] = (object)"";
+            this.textLine[i] = "";
         }
     }
 

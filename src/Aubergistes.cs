@@ -59,7 +59,7 @@ public class Aubergistes : MonoBehaviour
 
 	public virtual void Start()
 	{
-		scriptPNJDial = (PNJDialogue)(object)GetComponent("PNJDialogue");
+		scriptPNJDial = (PNJDialogue)GetComponent("PNJDialogue");
 	}
 
 	public virtual void Update()
@@ -77,12 +77,12 @@ public class Aubergistes : MonoBehaviour
 	{
 		if (scriptPNJDial.blocDisplayed == 0)
 		{
-			textLine.Push((object)RuntimeServices.op_Addition(RuntimeServices.op_Addition("Bienvenue ", (object)nomAuberge), (object)" !"));
-			textLine.Push((object)"Je peux vous aider ?");
+			textLine.Push(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Bienvenue ", nomAuberge), " !"));
+			textLine.Push("Je peux vous aider ?");
 			choices[0] = "J'aimerais louer une chambre";
 			choices[1] = "Non, je ne faisais que passer";
-			textLineEn.Push((object)RuntimeServices.op_Addition(RuntimeServices.op_Addition("Welcome ", (object)nomAubergeEn), (object)" !"));
-			textLineEn.Push((object)"Can I help you ?");
+			textLineEn.Push(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Welcome ", nomAubergeEn), " !"));
+			textLineEn.Push("Can I help you ?");
 			choicesEn[0] = "I would like to rent a room";
 			choicesEn[1] = "No, I was just passing";
 			// Only language 1 selects French. Any other value, including the default 0, shows
@@ -108,11 +108,11 @@ public class Aubergistes : MonoBehaviour
 				// Choice 0 goes to the price offer only when the player lacks the key and the
 				// door's "locked" property is true. Holding the key or an unlocked door sends them
 				// to block 13 instead.
-				if (choixFait == 0 && !Inventaire.Possede(key) && RuntimeServices.ToBool(UnityRuntimeServices.GetProperty((object)porte.GetComponent("Door"), "locked")))
+				if (choixFait == 0 && !Inventaire.Possede(key) && RuntimeServices.ToBool(UnityRuntimeServices.GetProperty(porte.GetComponent("Door"), "locked")))
 				{
 					Jump(5);
 				}
-				else if (choixFait == 0 && (Inventaire.Possede(key) || !RuntimeServices.ToBool(UnityRuntimeServices.GetProperty((object)porte.GetComponent("Door"), "locked"))))
+				else if (choixFait == 0 && (Inventaire.Possede(key) || !RuntimeServices.ToBool(UnityRuntimeServices.GetProperty(porte.GetComponent("Door"), "locked"))))
 				{
 					Jump(13);
 				}
@@ -124,8 +124,8 @@ public class Aubergistes : MonoBehaviour
 		}
 		else if (scriptPNJDial.blocDisplayed == 5)
 		{
-			textLine.Push((object)RuntimeServices.op_Addition(RuntimeServices.op_Addition("C'est  ", (object)prix), (object)" pièces d'or la nuit."));
-			textLine.Push((object)"D'accord ?");
+			textLine.Push(RuntimeServices.op_Addition(RuntimeServices.op_Addition("C'est  ", prix), " pièces d'or la nuit."));
+			textLine.Push("D'accord ?");
 			// Gold is checked while building the text so that choice 0 reads as either an
 			// acceptance or a refusal. It is checked again on confirm, because the amount can
 			// change between frames.
@@ -138,8 +138,8 @@ public class Aubergistes : MonoBehaviour
 				choices[0] = "Je n'ai pas cette somme";
 			}
 			choices[1] = "Je n'ai soudainement plus sommeil";
-			textLineEn.Push((object)RuntimeServices.op_Addition(RuntimeServices.op_Addition("It's  ", (object)prix), (object)" gold coins the night."));
-			textLineEn.Push((object)"Will you take it?");
+			textLineEn.Push(RuntimeServices.op_Addition(RuntimeServices.op_Addition("It's  ", prix), " gold coins the night."));
+			textLineEn.Push("Will you take it?");
 			if (scriptStatsPlayer.HasGold(prix))
 			{
 				choicesEn[0] = "Yes";
@@ -184,11 +184,11 @@ public class Aubergistes : MonoBehaviour
 		}
 		else if (scriptPNJDial.blocDisplayed == 8)
 		{
-			textLine.Push((object)"Voici la clé.");
-			textLine.Push((object)"Reposez-vous bien !");
+			textLine.Push("Voici la clé.");
+			textLine.Push("Reposez-vous bien !");
 			choices[0] = "Merci";
-			textLineEn.Push((object)"Here's the key.");
-			textLineEn.Push((object)"Rest well !");
+			textLineEn.Push("Here's the key.");
+			textLineEn.Push("Rest well !");
 			choicesEn[0] = "Thank you";
 			if (language == 1)
 			{
@@ -217,12 +217,12 @@ public class Aubergistes : MonoBehaviour
 		}
 		else if (scriptPNJDial.blocDisplayed == 10)
 		{
-			textLine.Push((object)"Je vois, revenez quand vous voulez.");
-			textLine.Push((object)"[Tout bas] Radin...");
+			textLine.Push("Je vois, revenez quand vous voulez.");
+			textLine.Push("[Tout bas] Radin...");
 			choices[0] = "Au revoir";
 			choices[1] = "[Partir sans rien dire]";
-			textLineEn.Push((object)"I see, come back whenever you want.");
-			textLineEn.Push((object)"[Very low] Tightwad");
+			textLineEn.Push("I see, come back whenever you want.");
+			textLineEn.Push("[Very low] Tightwad");
 			choicesEn[0] = "Goodbye";
 			choicesEn[1] = "[Leave without a word]";
 			if (language == 1)
@@ -253,12 +253,12 @@ public class Aubergistes : MonoBehaviour
 		}
 		else if (scriptPNJDial.blocDisplayed == 12)
 		{
-			textLine.Push((object)"D'accord, revenez quand vous aurez assez...");
-			textLine.Push((object)"[Plus bas] Sale pauvre...");
+			textLine.Push("D'accord, revenez quand vous aurez assez...");
+			textLine.Push("[Plus bas] Sale pauvre...");
 			choices[0] = "Au revoir";
 			choices[1] = "[Partir sans rien dire]";
-			textLineEn.Push((object)"I see, come back when you'll get the money.");
-			textLineEn.Push((object)"[Very low] Damned wretch");
+			textLineEn.Push("I see, come back when you'll get the money.");
+			textLineEn.Push("[Very low] Damned wretch");
 			choicesEn[0] = "Goodbye";
 			choicesEn[1] = "[Leave without a word]";
 			if (language == 1)
@@ -289,11 +289,11 @@ public class Aubergistes : MonoBehaviour
 		}
 		else if (scriptPNJDial.blocDisplayed == 13)
 		{
-			textLine.Push((object)"...");
-			textLine.Push((object)"Vous avez déja loué cette chambre...");
+			textLine.Push("...");
+			textLine.Push("Vous avez déja loué cette chambre...");
 			choices[0] = "Oh... c'est vrai... Quel distrait !";
-			textLineEn.Push((object)"...");
-			textLineEn.Push((object)"You already rent this room...");
+			textLineEn.Push("...");
+			textLineEn.Push("You already rent this room...");
 			choicesEn[0] = "Oh... right, sorry. I was in the clouds";
 			if (language == 1)
 			{
@@ -322,12 +322,12 @@ public class Aubergistes : MonoBehaviour
 			// The error lines are written at indexes 0 and 1 after ClearArrays has given the
 			// arrays fresh instances.
 			ClearArrays();
-			textLine[0] = (object)"### Erreur dans le dialogue ###";
-			textLine[1] = (object)"### Merci de le signaler au développeur du jeu: contact@studio.example ###";
+			textLine[0] = "### Erreur dans le dialogue ###";
+			textLine[1] = "### Merci de le signaler au développeur du jeu: contact@studio.example ###";
 			choices[0] = "Ok, et je renseignerai bien le problème (lieu, PNJ concerné,...)";
 			choices[1] = "Mais c'est moi le dev ! Met moi les infos en console s'il te plait ;)";
-			textLineEn[0] = (object)"### Error in the dialogue ###";
-			textLineEn[1] = (object)"### Thanks to feed back to the dev: contact@studio.example ###";
+			textLineEn[0] = "### Error in the dialogue ###";
+			textLineEn[1] = "### Thanks to feed back to the dev: contact@studio.example ###";
 			choicesEn[0] = "Ok, and I'll detail a maximum the problem (place, NPC concerned,...)";
 			choicesEn[1] = "But, I'm the dev ! Give me the infos in the console please ;)";
 			if (language == 1)
@@ -351,23 +351,23 @@ public class Aubergistes : MonoBehaviour
 				}
 				else if (choixFait == 1)
 				{
-					print((object)"il est probable que les blocs suivants le bloc 0 commencent par if au lieu de lese if");
+					print("il est probable que les blocs suivants le bloc 0 commencent par if au lieu de lese if");
 					End(0);
 				}
 			}
 			// This runs every frame while the block is displayed, so the warning repeats until the
 			// dialogue ends.
-			Debug.LogWarning((object)RuntimeServices.op_Addition(name, ".js | Un choix n'est pas assigné"));
+			Debug.LogWarning(RuntimeServices.op_Addition(name, ".js | Un choix n'est pas assigné"));
 		}
 		else
 		{
 			ClearArrays();
-			textLine[0] = (object)"### Erreur dans le dialogue ###";
-			textLine[1] = (object)"### Merci de le signaler au développeur du jeu: contact@studio.example ###";
+			textLine[0] = "### Erreur dans le dialogue ###";
+			textLine[1] = "### Merci de le signaler au développeur du jeu: contact@studio.example ###";
 			choices[0] = "Ok, et je renseignerai bien le problème (lieu, PNJ concerné,...)";
 			choices[1] = "Mais c'est moi le dev ! Met moi les infos en console s'il te plait ;)";
-			textLineEn[0] = (object)"### Error in the dialogue ###";
-			textLineEn[1] = (object)"### Thanks to feed back to the dev: contact@studio.example ###";
+			textLineEn[0] = "### Error in the dialogue ###";
+			textLineEn[1] = "### Thanks to feed back to the dev: contact@studio.example ###";
 			choicesEn[0] = "Ok, and I'll detail a maximum the problem (place, NPC concerned,...)";
 			choicesEn[1] = "But, I'm the dev ! Give me the infos in the console please ;)";
 			if (language == 1)
@@ -391,13 +391,13 @@ public class Aubergistes : MonoBehaviour
 				}
 				else if (choixFait == 1)
 				{
-					print((object)"il est probable que les blocs suivants le bloc 0 commencent par if au lieu de lese if");
+					print("il est probable que les blocs suivants le bloc 0 commencent par if au lieu de lese if");
 					End(0);
 				}
 			}
 			// The warning includes the unknown block number so that the bad Jump target can be
 			// traced.
-			Debug.LogWarning((object)RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(name, ".js | Le bloc de texte "), (object)scriptPNJDial.blocDisplayed), (object)" n'existe pas"));
+			Debug.LogWarning(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(name, ".js | Le bloc de texte "), scriptPNJDial.blocDisplayed), " n'existe pas"));
 		}
 	}
 
@@ -415,7 +415,7 @@ public class Aubergistes : MonoBehaviour
 		}
 		for (int j = 0; j < textLine.length; j++)
 		{
-			textLine[j] = (object)string.Empty;
+			textLine[j] = string.Empty;
 		}
 	}
 
@@ -458,9 +458,9 @@ public class Aubergistes : MonoBehaviour
 		// player must pass through this trigger before talking.
 		if (((Component)col.transform.root).tag == "Player")
 		{
-			Switches = (Switches)(object)((Component)col.transform.root).GetComponent("Switches");
-			Inventaire = (Inventory)(object)((Component)col.transform.root).GetComponent("Inventory");
-			scriptStatsPlayer = (StatsPlayer)(object)((Component)col.transform.root).GetComponent("StatsPlayer");
+			Switches = (Switches)((Component)col.transform.root).GetComponent("Switches");
+			Inventaire = (Inventory)((Component)col.transform.root).GetComponent("Inventory");
+			scriptStatsPlayer = (StatsPlayer)((Component)col.transform.root).GetComponent("StatsPlayer");
 			// The language is read only when the player enters the trigger, so a setting changed
 			// mid-conversation takes effect on the next entry.
 			language = PlayerPrefs.GetInt("Language", 0);

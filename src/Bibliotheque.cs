@@ -50,7 +50,7 @@ public class Bibliotheque : MonoBehaviour
 				theContener.possibleLoots = new String[1];
                 // Book case: builds "livre" plus a number from 0 to 16, for example "livre7";
                 // Range with ints excludes the upper bound 17.
-                theContener.possibleLoots[0] = Boo.Lang.Runtime.RuntimeServices.op_Addition("livre", (object)UnityEngine.Random.Range(0, 17));
+                theContener.possibleLoots[0] = Boo.Lang.Runtime.RuntimeServices.op_Addition("livre", UnityEngine.Random.Range(0, 17));
 			}
 
 			// Start is called again so Contener rebuilds its loot from the new possibleLoots.

@@ -74,7 +74,7 @@ public class BossFinalWLBPattern : MonoBehaviour
 			// Ghost warnings only while life is above 2000, which marks the early part of the
 			// fight.
 			if(sPNJ.life > 2000)
-				((MessageDisplayOverHead)(object)fantomes[0].GetComponent(typeof(MessageDisplayOverHead))).DisplayText("Attention !");
+				((MessageDisplayOverHead)fantomes[0].GetComponent(typeof(MessageDisplayOverHead))).DisplayText("Attention !");
             nextID = 1;
         }
         // Poing bas
@@ -82,7 +82,7 @@ public class BossFinalWLBPattern : MonoBehaviour
         {
             this.LaunchFist(false);
 			if(sPNJ.life > 2000)
-				((MessageDisplayOverHead)(object)fantomes[1].GetComponent(typeof(MessageDisplayOverHead))).DisplayText("Attention !");
+				((MessageDisplayOverHead)fantomes[1].GetComponent(typeof(MessageDisplayOverHead))).DisplayText("Attention !");
             nextID = 2;
         }
         // Lazer/Trappe
@@ -100,17 +100,17 @@ public class BossFinalWLBPattern : MonoBehaviour
                 // life below 500; between 500 and 2000 no ghost speaks.
                 if (talk == 0)
                     if(sPNJ.life > 2000)
-                        ((MessageDisplayOverHead)(object)fantomes[UnityEngine.Random.Range(0,2)].GetComponent(typeof(MessageDisplayOverHead))).DisplayText("Détruis les portails !");
+                        ((MessageDisplayOverHead)fantomes[UnityEngine.Random.Range(0,2)].GetComponent(typeof(MessageDisplayOverHead))).DisplayText("Détruis les portails !");
                     else if (sPNJ.life < 500)
-                        ((MessageDisplayOverHead)(object)fantomes[UnityEngine.Random.Range(0,2)].GetComponent(typeof(MessageDisplayOverHead))).DisplayText("Les yeux ! C'est son point faible !");
+                        ((MessageDisplayOverHead)fantomes[UnityEngine.Random.Range(0,2)].GetComponent(typeof(MessageDisplayOverHead))).DisplayText("Les yeux ! C'est son point faible !");
             }
             else
             {
                 if (talk == 0)
                     if(sPNJ.life > 2000)
-                        ((MessageDisplayOverHead)(object)fantomes[UnityEngine.Random.Range(0,2)].GetComponent(typeof(MessageDisplayOverHead))).DisplayText("Destroy the portals !");
+                        ((MessageDisplayOverHead)fantomes[UnityEngine.Random.Range(0,2)].GetComponent(typeof(MessageDisplayOverHead))).DisplayText("Destroy the portals !");
                     else if (sPNJ.life < 500)
-                        ((MessageDisplayOverHead)(object)fantomes[UnityEngine.Random.Range(0,2)].GetComponent(typeof(MessageDisplayOverHead))).DisplayText("The eyes ! That's its weakness !");
+                        ((MessageDisplayOverHead)fantomes[UnityEngine.Random.Range(0,2)].GetComponent(typeof(MessageDisplayOverHead))).DisplayText("The eyes ! That's its weakness !");
             }
             nextID = 0;
         }

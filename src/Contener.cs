@@ -534,7 +534,7 @@ public class Contener : MonoBehaviour
 			}
 			displayed = false;
 			Inventaire.contenerOpened = null;
-			GameObject.FindGameObjectWithTag("Player").SendMessage("PauseTotale", (object)false);
+			GameObject.FindGameObjectWithTag("Player").SendMessage("PauseTotale", false);
 			Inventaire.CloseWindow();
 			return;
 		}
@@ -553,7 +553,7 @@ public class Contener : MonoBehaviour
 		alreadyOpened = true;
 		language = PlayerPrefs.GetInt("Language", 0);
 		// Opening pauses the game; every closing path must send PauseTotale false to undo it.
-		GameObject.FindGameObjectWithTag("Player").SendMessage("PauseTotale", (object)true);
+		GameObject.FindGameObjectWithTag("Player").SendMessage("PauseTotale", true);
 		if (!Inventaire.displayed)
 		{
 			GameObject.FindGameObjectWithTag("Player").SendMessage("CloseWindow");
@@ -584,7 +584,7 @@ public class Contener : MonoBehaviour
 				}
 				i++;
 			}
-			GameObject.FindGameObjectWithTag("Player").SendMessage("PauseTotale", (object)false);
+			GameObject.FindGameObjectWithTag("Player").SendMessage("PauseTotale", false);
 			UnityEngine.Object.Destroy(gameObject);
 		}
 	}

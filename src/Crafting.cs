@@ -68,7 +68,7 @@ public class Crafting : MonoBehaviour
 		}
 		if (this.alchemy && this.cooking)
 		{
-			UnityEngine.Debug.LogWarning((object)Boo.Lang.Runtime.RuntimeServices.op_Addition(((Object)gameObject).name, " : alchimie + Cooking interdit"));
+			UnityEngine.Debug.LogWarning(Boo.Lang.Runtime.RuntimeServices.op_Addition(((Object)gameObject).name, " : alchimie + Cooking interdit"));
 		}
 		// Initialize waits 0.1 s before looking up the player, so player-dependent fields are null
 		// during the first frames. OnMouseOver restarts it if the player is still missing.
@@ -78,7 +78,7 @@ public class Crafting : MonoBehaviour
 	public virtual IEnumerator Initialize()
 	{
 		yield return new WaitForSeconds((float)0.1f);
-		this.player = GameObject.FindGameObjectWithTag((string)"Player");
+		this.player = GameObject.FindGameObjectWithTag("Player");
 		this.Curseur = (CurseurSouris)this.player.GetComponent(typeof(CurseurSouris));
 		this.scriptInfoItem = (InfoItem)this.player.GetComponent(typeof(InfoItem));
 		this.Inventaire = (Inventory)this.player.GetComponent(typeof(Inventory));
@@ -297,12 +297,12 @@ public class Crafting : MonoBehaviour
 				if (this.ingredient[i] == "viandeCrue")
 				{
 					this.CleanPF();
-					this.produitFini.push((object)"viandeCuite");
+					this.produitFini.push("viandeCuite");
 				}
 				else if (this.ingredient[i] == "cervelleBoucherCrue")
 				{
 					this.CleanPF();
-					this.produitFini.push((object)"cervelleBoucherBurned");
+					this.produitFini.push("cervelleBoucherBurned");
 				}
 				i++;
 			}
@@ -319,7 +319,7 @@ public class Crafting : MonoBehaviour
 						if (this.ingredient[j] == "carotte" || this.ingredient[j] == "tomate" || this.ingredient[j] == "champignonRouge" || this.ingredient[j] == "champignonJaune" || this.ingredient[j] == "champignonBleu")
 						{
 							this.CleanPF();
-							this.produitFini.push((object)"viandePreparee");
+							this.produitFini.push("viandePreparee");
 						}
 					}
 				}
@@ -348,15 +348,15 @@ public class Crafting : MonoBehaviour
 			{
 				if (this.ingredient[i] == "herbeVerte")
 				{
-					this.produitFini.push((object)"poudreVerte");
+					this.produitFini.push("poudreVerte");
 				}
 				else if (this.ingredient[i] == "herbeRouge")
 				{
-					this.produitFini.push((object)"poudreRouge");
+					this.produitFini.push("poudreRouge");
 				}
 				else if (this.ingredient[i] == "herbeBleue")
 				{
-					this.produitFini.push((object)"poudreBleue");
+					this.produitFini.push("poudreBleue");
 				}
 				i++;
 			}
@@ -375,7 +375,7 @@ public class Crafting : MonoBehaviour
 						if (this.ingredient[j] == "herbeRouge" && i != j)
 						{
 							this.CleanPF();
-							this.produitFini.push((object)"potionSoin");
+							this.produitFini.push("potionSoin");
 						}
 						j++;
 					}
@@ -393,7 +393,7 @@ public class Crafting : MonoBehaviour
 						if (this.ingredient[j] == "herbeBleue" && i != j)
 						{
 							this.CleanPF();
-							this.produitFini.push((object)"potionMana");
+							this.produitFini.push("potionMana");
 						}
 						j++;
 					}
@@ -411,7 +411,7 @@ public class Crafting : MonoBehaviour
 						if (this.ingredient[j] == "champignonJaune" && i != j)
 						{
 							this.CleanPF();
-							this.produitFini.push((object)"potionEnergie");
+							this.produitFini.push("potionEnergie");
 						}
 						j++;
 					}
@@ -429,7 +429,7 @@ public class Crafting : MonoBehaviour
 						if (this.ingredient[j] == "champignonRouge" && i != j)
 						{
 							this.CleanPF();
-							this.produitFini.push((object)"potionSoinPetite");
+							this.produitFini.push("potionSoinPetite");
 						}
 						j++;
 					}
@@ -447,7 +447,7 @@ public class Crafting : MonoBehaviour
 						if (this.ingredient[j] == "champignonBleu" && i != j)
 						{
 							this.CleanPF();
-							this.produitFini.push((object)"potionManaPetite");
+							this.produitFini.push("potionManaPetite");
 						}
 						j++;
 					}
@@ -465,7 +465,7 @@ public class Crafting : MonoBehaviour
 						if (this.ingredient[j] == "champignonJaune" && i != j)
 						{
 							this.CleanPF();
-							this.produitFini.push((object)"potionEnergiePetite");
+							this.produitFini.push("potionEnergiePetite");
 						}
 						j++;
 					}
@@ -483,7 +483,7 @@ public class Crafting : MonoBehaviour
 						if (this.ingredient[j] == "orMinerai" && i != j)
 						{
 							this.CleanPF();
-							this.produitFini.push((object)"GoldStrike");
+							this.produitFini.push("GoldStrike");
 						}
 						j++;
 					}
@@ -501,7 +501,7 @@ public class Crafting : MonoBehaviour
 						if (this.ingredient[j] == "fioleEau" && i != j)
 						{
 							this.CleanPF();
-							this.produitFini.push((object)"teintureVerte");
+							this.produitFini.push("teintureVerte");
 						}
 						j++;
 					}
@@ -519,7 +519,7 @@ public class Crafting : MonoBehaviour
 						if (this.ingredient[j] == "fioleEau" && i != j)
 						{
 							this.CleanPF();
-							this.produitFini.push((object)"teintureRouge");
+							this.produitFini.push("teintureRouge");
 						}
 						j++;
 					}
@@ -537,7 +537,7 @@ public class Crafting : MonoBehaviour
 						if (this.ingredient[j] == "fioleEau" && i != j)
 						{
 							this.CleanPF();
-							this.produitFini.push((object)"teintureBleue");
+							this.produitFini.push("teintureBleue");
 						}
 						j++;
 					}
@@ -555,7 +555,7 @@ public class Crafting : MonoBehaviour
 						if (this.ingredient[j] == "potionManaGrande" && i != j)
 						{
 							this.CleanPF();
-							this.produitFini.push((object)"orbeMagique");
+							this.produitFini.push("orbeMagique");
 						}
 						j++;
 					}
@@ -585,7 +585,7 @@ public class Crafting : MonoBehaviour
 								if (this.ingredient[k] == "herbeRouge" && i != j && i != k && j != k)
 								{
 									this.CleanPF();
-									this.produitFini.push((object)"potionSoinGrande");
+									this.produitFini.push("potionSoinGrande");
 								}
 								k++;
 							}
@@ -611,7 +611,7 @@ public class Crafting : MonoBehaviour
 								if (this.ingredient[k] == "herbeBleue" && i != j && i != k && j != k)
 								{
 									this.CleanPF();
-									this.produitFini.push((object)"potionManaGrande");
+									this.produitFini.push("potionManaGrande");
 								}
 								k++;
 							}
@@ -640,7 +640,7 @@ public class Crafting : MonoBehaviour
 								if (this.ingredient[k] == "champignonJaune" && i != j && i != k && j != k)
 								{
 									this.CleanPF();
-									this.produitFini.push((object)"potionEnergieGrande");
+									this.produitFini.push("potionEnergieGrande");
 								}
 								k++;
 							}
@@ -686,52 +686,52 @@ public class Crafting : MonoBehaviour
 			{
 				// Contains rather than equality lets every variant whose name holds "calecon" or
 				// "chaussette" break down into tissu.
-				if (this.ingredient[i].Contains((string)"calecon") || this.ingredient[i].Contains((string)"chaussette"))
+				if (this.ingredient[i].Contains("calecon") || this.ingredient[i].Contains("chaussette"))
 				{
-					this.produitFini.push((object)"tissu");
+					this.produitFini.push("tissu");
 				}
 				else if (this.ingredient[i] == "tunique" || this.ingredient[i] == "guenilles")
 				{
-					this.produitFini.push((object)"tissu");
+					this.produitFini.push("tissu");
 				}
 				else if (this.ingredient[i] == "robe")
 				{
-					this.produitFini.push((object)"tissu");
+					this.produitFini.push("tissu");
 				}
 				else if (this.ingredient[i] == "tuniqueCuir")
 				{
-					this.produitFini.push((object)"cuir");
+					this.produitFini.push("cuir");
 				}
 				else if (this.ingredient[i] == "masqueBois")
 				{
-					this.produitFini.push((object)"bois");
+					this.produitFini.push("bois");
 				}
 				else if (this.ingredient[i] == "fer")
 				{
-					this.produitFini.push((object)"ferLingot");
+					this.produitFini.push("ferLingot");
 				}
 				else if (this.ingredient[i] == "ferLingot")
 				{
-					this.produitFini.push((object)"ciseaux");
+					this.produitFini.push("ciseaux");
 				}
 				else if (this.ingredient[i] == "argent")
 				{
-					this.produitFini.push((object)"argentLingot");
+					this.produitFini.push("argentLingot");
 				}
 				else if (this.ingredient[i] == "orMinerai")
 				{
-					this.produitFini.push((object)"orLingot");
+					this.produitFini.push("orLingot");
 				}
 				else if (this.ingredient[i] == "cuivre")
 				{
-					this.produitFini.push((object)"cuivreLingot");
+					this.produitFini.push("cuivreLingot");
 				}
 				else if (this.ingredient[i] == "boutTuyau")
 				{
 					// This recipe yields two products at once. andState = true makes OnGUI draw
 					// the plus icon and makes a click take both through Prendre(-10).
-					this.produitFini.push((object)"cuivre");
-					this.produitFini.push((object)"fer");
+					this.produitFini.push("cuivre");
+					this.produitFini.push("fer");
 					// andState is set to true here and to false only in the cuir+tissu+tissu
 					// recipe. It is never reset in CleanPF, so it persists into later recipes
 					// until that one matches.
@@ -739,7 +739,7 @@ public class Crafting : MonoBehaviour
 				}
 				else if (this.ingredient[i] == "bois")
 				{
-					this.produitFini.push((object)"quiver");
+					this.produitFini.push("quiver");
 				}
 				i++;
 			}
@@ -758,7 +758,7 @@ public class Crafting : MonoBehaviour
 						if (this.ingredient[j] == "pierreCoupante" && i != j)
 						{
 							this.CleanPF();
-							this.produitFini.push((object)"tissu");
+							this.produitFini.push("tissu");
 							// quantityPF[0] = 2 must follow CleanPF, because CleanPF zeroes all
 							// quantities. Prendre treats 0 as 1, so only values above 1 need
 							// setting.
@@ -781,11 +781,11 @@ public class Crafting : MonoBehaviour
 						if (this.ingredient[j] == "ciseaux" && i != j)
 						{
 							this.CleanPF();
-							this.produitFini.push((object)"tissu");
+							this.produitFini.push("tissu");
 							this.quantityPF[0] = 2;
 							// ciseaux is pushed second so it lands at index 1 and is handed back
 							// along with the tissu at index 0 when both are taken together.
-							this.produitFini.push((object)"ciseaux");
+							this.produitFini.push("ciseaux");
 							this.andState = true;
 						}
 						j++;
@@ -804,7 +804,7 @@ public class Crafting : MonoBehaviour
 						if (this.ingredient[j] == "pierreCoupante" && i != j)
 						{
 							this.CleanPF();
-							this.produitFini.push((object)"tissu");
+							this.produitFini.push("tissu");
 							this.quantityPF[0] = 2;
 							this.andState = true;
 						}
@@ -824,9 +824,9 @@ public class Crafting : MonoBehaviour
 						if (this.ingredient[j] == "ciseaux" && i != j)
 						{
 							this.CleanPF();
-							this.produitFini.push((object)"tissu");
+							this.produitFini.push("tissu");
 							this.quantityPF[0] = 2;
-							this.produitFini.push((object)"ciseaux");
+							this.produitFini.push("ciseaux");
 							this.andState = true;
 						}
 						j++;
@@ -845,8 +845,8 @@ public class Crafting : MonoBehaviour
 						if (this.ingredient[j] == "pierreCoupante" && i != j)
 						{
 							this.CleanPF();
-							this.produitFini.push((object)"tuniqueCuir");
-							this.produitFini.push((object)"cuir");
+							this.produitFini.push("tuniqueCuir");
+							this.produitFini.push("cuir");
 							this.andState = true;
 						}
 						j++;
@@ -865,9 +865,9 @@ public class Crafting : MonoBehaviour
 						if (this.ingredient[j] == "ciseaux" && i != j)
 						{
 							this.CleanPF();
-							this.produitFini.push((object)"tuniqueCuir");
-							this.produitFini.push((object)"cuir");
-							this.produitFini.push((object)"ciseaux");
+							this.produitFini.push("tuniqueCuir");
+							this.produitFini.push("cuir");
+							this.produitFini.push("ciseaux");
 							this.andState = true;
 						}
 						j++;
@@ -886,7 +886,7 @@ public class Crafting : MonoBehaviour
 						if (this.ingredient[j] == "pierreCoupante" && i != j)
 						{
 							this.CleanPF();
-							this.produitFini.push((object)"cuir");
+							this.produitFini.push("cuir");
 							this.quantityPF[0] = 2;
 							this.andState = true;
 						}
@@ -906,9 +906,9 @@ public class Crafting : MonoBehaviour
 						if (this.ingredient[j] == "ciseaux" && i != j)
 						{
 							this.CleanPF();
-							this.produitFini.push((object)"cuir");
+							this.produitFini.push("cuir");
 							this.quantityPF[0] = 2;
-							this.produitFini.push((object)"ciseaux");
+							this.produitFini.push("ciseaux");
 							this.andState = true;
 						}
 						j++;
@@ -927,7 +927,7 @@ public class Crafting : MonoBehaviour
 						if (this.ingredient[j] == "bois" && i != j)
 						{
 							this.CleanPF();
-							this.produitFini.push((object)"kitFeu");
+							this.produitFini.push("kitFeu");
 						}
 						j++;
 					}
@@ -945,7 +945,7 @@ public class Crafting : MonoBehaviour
 						if (this.ingredient[j] == "herbeVerte" && i != j)
 						{
 							this.CleanPF();
-							this.produitFini.push((object)"bandage");
+							this.produitFini.push("bandage");
 						}
 						j++;
 					}
@@ -963,7 +963,7 @@ public class Crafting : MonoBehaviour
 						if (this.ingredient[j] == "cuivre" && i != j)
 						{
 							this.CleanPF();
-							this.produitFini.push((object)"bronzeLingot");
+							this.produitFini.push("bronzeLingot");
 						}
 						j++;
 					}
@@ -981,7 +981,7 @@ public class Crafting : MonoBehaviour
 						if (this.ingredient[j] == "teintureVerte" && i != j)
 						{
 							this.CleanPF();
-							this.produitFini.push((object)"tuniqueVerte");
+							this.produitFini.push("tuniqueVerte");
 						}
 						j++;
 					}
@@ -999,7 +999,7 @@ public class Crafting : MonoBehaviour
 						if (this.ingredient[j] == "teintureBleue" && i != j)
 						{
 							this.CleanPF();
-							this.produitFini.push((object)"tuniqueBleue");
+							this.produitFini.push("tuniqueBleue");
 						}
 						j++;
 					}
@@ -1017,7 +1017,7 @@ public class Crafting : MonoBehaviour
 						if (this.ingredient[j] == "cuir" && i != j)
 						{
 							this.CleanPF();
-							this.produitFini.push((object)"tuniqueCuirRenforcee");
+							this.produitFini.push("tuniqueCuirRenforcee");
 						}
 						j++;
 					}
@@ -1035,7 +1035,7 @@ public class Crafting : MonoBehaviour
 						if (this.ingredient[j] == "cuir" && i != j)
 						{
 							this.CleanPF();
-							this.produitFini.push((object)"mancheBois");
+							this.produitFini.push("mancheBois");
 						}
 						j++;
 					}
@@ -1055,7 +1055,7 @@ public class Crafting : MonoBehaviour
 						if (this.ingredient[j] == "ferLingot" && i != j)
 						{
 							this.CleanPF();
-							this.produitFini.push((object)"casqueFer");
+							this.produitFini.push("casqueFer");
 						}
 						j++;
 					}
@@ -1073,7 +1073,7 @@ public class Crafting : MonoBehaviour
 						if (this.ingredient[j] == "cuivreLingot" && i != j)
 						{
 							this.CleanPF();
-							this.produitFini.push((object)"casqueFermeCuivre");
+							this.produitFini.push("casqueFermeCuivre");
 						}
 						j++;
 					}
@@ -1091,7 +1091,7 @@ public class Crafting : MonoBehaviour
 						if (this.ingredient[j] == "orLingot" && i != j)
 						{
 							this.CleanPF();
-							this.produitFini.push((object)"casqueFermeOr");
+							this.produitFini.push("casqueFermeOr");
 						}
 						j++;
 					}
@@ -1109,7 +1109,7 @@ public class Crafting : MonoBehaviour
 						if (this.ingredient[j] == "argentLingot" && i != j)
 						{
 							this.CleanPF();
-							this.produitFini.push((object)"casqueFerArgent");
+							this.produitFini.push("casqueFerArgent");
 						}
 						j++;
 					}
@@ -1127,7 +1127,7 @@ public class Crafting : MonoBehaviour
 						if (this.ingredient[j] == "tissu" && i != j)
 						{
 							this.CleanPF();
-							this.produitFini.push((object)"banditHood");
+							this.produitFini.push("banditHood");
 						}
 						j++;
 					}
@@ -1145,7 +1145,7 @@ public class Crafting : MonoBehaviour
 						if (this.ingredient[j] == "cuir" && i != j)
 						{
 							this.CleanPF();
-							this.produitFini.push((object)"casqueCuir");
+							this.produitFini.push("casqueCuir");
 						}
 						j++;
 					}
@@ -1163,7 +1163,7 @@ public class Crafting : MonoBehaviour
 						if (this.ingredient[j] == "mancheBois" && i != j)
 						{
 							this.CleanPF();
-							this.produitFini.push((object)"dagueFer");
+							this.produitFini.push("dagueFer");
 						}
 						j++;
 					}
@@ -1186,7 +1186,7 @@ public class Crafting : MonoBehaviour
 							// This recipe is the only one here that pushes without calling CleanPF
 							// first. Any earlier match stays in produitFini, and the two-product
 							// layout and "take all" path can then apply.
-							this.produitFini.push((object)"capucheRenforcee");
+							this.produitFini.push("capucheRenforcee");
 						}
 						j++;
 					}
@@ -1204,7 +1204,7 @@ public class Crafting : MonoBehaviour
 						if (this.ingredient[j] == "tissu" && i != j)
 						{
 							this.CleanPF();
-							this.produitFini.push((object)"cotteMailleFerCape");
+							this.produitFini.push("cotteMailleFerCape");
 						}
 						j++;
 					}
@@ -1222,7 +1222,7 @@ public class Crafting : MonoBehaviour
 						if (this.ingredient[j] == "orLingot" && i != j)
 						{
 							this.CleanPF();
-							this.produitFini.push((object)"tiareBleue");
+							this.produitFini.push("tiareBleue");
 						}
 						j++;
 					}
@@ -1240,7 +1240,7 @@ public class Crafting : MonoBehaviour
 						if (this.ingredient[j] == "argentLingot" && i != j)
 						{
 							this.CleanPF();
-							this.produitFini.push((object)"tiareJaune");
+							this.produitFini.push("tiareJaune");
 						}
 						j++;
 					}
@@ -1258,7 +1258,7 @@ public class Crafting : MonoBehaviour
 						if (this.ingredient[j] == "poulet" && i != j)
 						{
 							this.CleanPF();
-							this.produitFini.push((object)"armurePoulet");
+							this.produitFini.push("armurePoulet");
 						}
 						j++;
 					}
@@ -1276,7 +1276,7 @@ public class Crafting : MonoBehaviour
 						if (this.ingredient[j] == "pierre" && i != j)
 						{
 							this.CleanPF();
-							this.produitFini.push((object)"pierreCoupante");
+							this.produitFini.push("pierreCoupante");
 						}
 						j++;
 					}
@@ -1294,7 +1294,7 @@ public class Crafting : MonoBehaviour
 						if (this.ingredient[j] == "potionMana" && i != j)
 						{
 							this.CleanPF();
-							this.produitFini.push((object)"chapeauInstructeurMagique");
+							this.produitFini.push("chapeauInstructeurMagique");
 						}
 						j++;
 					}
@@ -1315,7 +1315,7 @@ public class Crafting : MonoBehaviour
 							// blocks match, only the last matching block in source order is shown.
 							// Reordering these blocks changes which product wins.
 							this.CleanPF();
-							this.produitFini.push((object)"casqueBois");
+							this.produitFini.push("casqueBois");
 						}
 						j++;
 					}
@@ -1328,7 +1328,7 @@ public class Crafting : MonoBehaviour
 				// Any name containing "tunique" counts except leather ones, which are filtered by
 				// both "Cuir" and "cuir". So tuniqueVerte plus pierre turns back into a plain
 				// tunique.
-				if (this.ingredient[i].Contains((string)"tunique") && !this.ingredient[i].Contains((string)"Cuir") && !this.ingredient[i].Contains((string)"cuir"))
+				if (this.ingredient[i].Contains("tunique") && !this.ingredient[i].Contains("Cuir") && !this.ingredient[i].Contains("cuir"))
 				{
 					j = 0;
 					while (j < UnityScript.Lang.Extensions.get_length(this.ingredient))
@@ -1336,7 +1336,7 @@ public class Crafting : MonoBehaviour
 						if (this.ingredient[j] == "pierre" && i != j)
 						{
 							this.CleanPF();
-							this.produitFini.push((object)"tunique");
+							this.produitFini.push("tunique");
 						}
 						j++;
 					}
@@ -1349,9 +1349,9 @@ public class Crafting : MonoBehaviour
 				// Both casings are tested because "robe" can appear at the start of a name or,
 				// capitalised, in the middle, for example cotteMailleFerRobe. Leather variants are
 				// excluded as for tunique.
-				if (this.ingredient[i].Contains((string)"robe") || this.ingredient[i].Contains((string)"Robe"))
+				if (this.ingredient[i].Contains("robe") || this.ingredient[i].Contains("Robe"))
 				{
-					if (!this.ingredient[i].Contains((string)"Cuir") && !this.ingredient[i].Contains((string)"cuir"))
+					if (!this.ingredient[i].Contains("Cuir") && !this.ingredient[i].Contains("cuir"))
 					{
 						j = 0;
 						while (j < UnityScript.Lang.Extensions.get_length(this.ingredient))
@@ -1359,7 +1359,7 @@ public class Crafting : MonoBehaviour
 							if (this.ingredient[j] == "pierre" && i != j)
 							{
 								this.CleanPF();
-								this.produitFini.push((object)"robe");
+								this.produitFini.push("robe");
 							}
 							j++;
 						}
@@ -1388,10 +1388,10 @@ public class Crafting : MonoBehaviour
 								// Contains matches any name holding "potionMana", so
 								// potionManaPetite, potionMana and potionManaGrande are all
 								// accepted as the third ingredient.
-								if (this.ingredient[k].Contains((string)"potionMana") && i != j && i != k && j != k)
+								if (this.ingredient[k].Contains("potionMana") && i != j && i != k && j != k)
 								{
 									this.CleanPF();
-									this.produitFini.push((object)"poupeeVaudou");
+									this.produitFini.push("poupeeVaudou");
 								}
 								k++;
 							}
@@ -1412,8 +1412,8 @@ public class Crafting : MonoBehaviour
 								if (this.ingredient[k] == "tissu" && i != j && i != k && j != k)
 								{
 									this.CleanPF();
-									this.produitFini.push((object)"tunique");
-									this.produitFini.push((object)"robe");
+									this.produitFini.push("tunique");
+									this.produitFini.push("robe");
 									// This recipe offers a choice of tunique or robe. andState =
 									// false makes OnGUI show the crossed arrows, and a click on
 									// any product calls Prendre(-2), which takes produitFini[1].
@@ -1438,7 +1438,7 @@ public class Crafting : MonoBehaviour
 								if (this.ingredient[k] == "ferLingot" && i != j && i != k && j != k)
 								{
 									this.CleanPF();
-									this.produitFini.push((object)"armureFer");
+									this.produitFini.push("armureFer");
 								}
 								k++;
 							}
@@ -1459,7 +1459,7 @@ public class Crafting : MonoBehaviour
 								if (this.ingredient[k] == "cuivreLingot" && i != j && i != k && j != k)
 								{
 									this.CleanPF();
-									this.produitFini.push((object)"armureCuivre");
+									this.produitFini.push("armureCuivre");
 								}
 								k++;
 							}
@@ -1480,7 +1480,7 @@ public class Crafting : MonoBehaviour
 								if (this.ingredient[k] == "tissu" && i != j && i != k && j != k)
 								{
 									this.CleanPF();
-									this.produitFini.push((object)"chapeauInstructeur");
+									this.produitFini.push("chapeauInstructeur");
 								}
 								k++;
 							}
@@ -1501,7 +1501,7 @@ public class Crafting : MonoBehaviour
 								if (this.ingredient[k] == "orLingot" && i != j && i != k && j != k)
 								{
 									this.CleanPF();
-									this.produitFini.push((object)"armureOr");
+									this.produitFini.push("armureOr");
 								}
 								k++;
 							}
@@ -1522,7 +1522,7 @@ public class Crafting : MonoBehaviour
 								if (this.ingredient[k] == "ferLingot" && i != j && i != k && j != k)
 								{
 									this.CleanPF();
-									this.produitFini.push((object)"cotteMailleFer");
+									this.produitFini.push("cotteMailleFer");
 								}
 								k++;
 							}
@@ -1543,7 +1543,7 @@ public class Crafting : MonoBehaviour
 								if (this.ingredient[k] == "ferLingot" && i != j && i != k && j != k)
 								{
 									this.CleanPF();
-									this.produitFini.push((object)"cotteMailleFerRobe");
+									this.produitFini.push("cotteMailleFerRobe");
 								}
 								k++;
 							}
@@ -1564,7 +1564,7 @@ public class Crafting : MonoBehaviour
 								if (this.ingredient[k] == "tissu" && i != j && i != k && j != k)
 								{
 									this.CleanPF();
-									this.produitFini.push((object)"tuniqueCuir");
+									this.produitFini.push("tuniqueCuir");
 								}
 								k++;
 							}
@@ -1585,7 +1585,7 @@ public class Crafting : MonoBehaviour
 								if (this.ingredient[k] == "mancheBois" && i != j && i != k && j != k)
 								{
 									this.CleanPF();
-									this.produitFini.push((object)"epeeFer");
+									this.produitFini.push("epeeFer");
 								}
 								k++;
 							}
@@ -1606,7 +1606,7 @@ public class Crafting : MonoBehaviour
 								if (this.ingredient[k] == "mancheBois" && i != j && i != k && j != k)
 								{
 									this.CleanPF();
-									this.produitFini.push((object)"epeeCuivre");
+									this.produitFini.push("epeeCuivre");
 								}
 								k++;
 							}
@@ -1627,7 +1627,7 @@ public class Crafting : MonoBehaviour
 								if (this.ingredient[k] == "bois" && i != j && i != k && j != k)
 								{
 									this.CleanPF();
-									this.produitFini.push((object)"lanceFer");
+									this.produitFini.push("lanceFer");
 								}
 								k++;
 							}
@@ -1648,7 +1648,7 @@ public class Crafting : MonoBehaviour
 								if (this.ingredient[k] == "mancheBois" && i != j && i != k && j != k)
 								{
 									this.CleanPF();
-									this.produitFini.push((object)"arcBase");
+									this.produitFini.push("arcBase");
 								}
 								k++;
 							}
@@ -1669,7 +1669,7 @@ public class Crafting : MonoBehaviour
 								if (this.ingredient[k] == "bois" && i != j && i != k && j != k)
 								{
 									this.CleanPF();
-									this.produitFini.push((object)"batonSimple");
+									this.produitFini.push("batonSimple");
 								}
 								k++;
 							}
@@ -1690,7 +1690,7 @@ public class Crafting : MonoBehaviour
 								if (this.ingredient[k] == "orbeMagique" && i != j && i != k && j != k)
 								{
 									this.CleanPF();
-									this.produitFini.push((object)"batonQualite");
+									this.produitFini.push("batonQualite");
 								}
 								k++;
 							}
@@ -1711,7 +1711,7 @@ public class Crafting : MonoBehaviour
 								if (this.ingredient[k] == "tissu" && i != j && i != k && j != k)
 								{
 									this.CleanPF();
-									this.produitFini.push((object)"tuniqueCapeBrune");
+									this.produitFini.push("tuniqueCapeBrune");
 								}
 								k++;
 							}
@@ -1736,7 +1736,7 @@ public class Crafting : MonoBehaviour
 			{
 				StartCoroutine_Auto(this.Inventaire.OpenInventory());
 			}
-			this.player.SendMessage((string)"PauseTotale", (object)false);
+			this.player.SendMessage("PauseTotale", false);
 			this.Inventaire.scriptCrafting = (Crafting)null;
 		}
 		else
@@ -1749,7 +1749,7 @@ public class Crafting : MonoBehaviour
 			this.language = PlayerPrefs.GetInt("Language", 0);
 			if (!this.Inventaire.displayed)
 			{
-				this.player.SendMessage((string)"CloseWindow");
+				this.player.SendMessage("CloseWindow");
 			}
 			this.displayed = true;
 			this.Inventaire.modeCraft = true;
@@ -1758,7 +1758,7 @@ public class Crafting : MonoBehaviour
 				StartCoroutine_Auto(this.Inventaire.OpenInventory());
 			}
 			this.Inventaire.scriptCrafting = this;
-			this.player.SendMessage((string)"PauseTotale", (object)true);
+			this.player.SendMessage("PauseTotale", true);
 		}
 	}
 	
@@ -1780,7 +1780,7 @@ public class Crafting : MonoBehaviour
 				{
 					this.quantityPF[0] = 1;
 				}
-				((Switches)this.player.GetComponent(typeof(Switches))).AddSwitch((string)"potionsPreparees");
+				((Switches)this.player.GetComponent(typeof(Switches))).AddSwitch("potionsPreparees");
 				Inventory inventaire = this.Inventaire;
 				object produitFini = this.produitFini[0];
 				if (!(produitFini is string))
@@ -1797,11 +1797,11 @@ public class Crafting : MonoBehaviour
 				{
 					if (this.alchemy)
 					{
-						scriptAudioPlayer.PlaySound((string)"Alchimie");
+						scriptAudioPlayer.PlaySound("Alchimie");
 					}
 					else if (this.atelier)
 					{
-						scriptAudioPlayer.PlaySound((string)"Hammer");
+						scriptAudioPlayer.PlaySound("Hammer");
 					}
 					this.EmptyAll();
 				}
@@ -1820,11 +1820,11 @@ public class Crafting : MonoBehaviour
 				{
 					if (this.alchemy)
 					{
-						scriptAudioPlayer.PlaySound((string)"Alchimie");
+						scriptAudioPlayer.PlaySound("Alchimie");
 					}
 					else if (this.atelier)
 					{
-						scriptAudioPlayer.PlaySound((string)"Hammer");
+						scriptAudioPlayer.PlaySound("Hammer");
 					}
 					this.EmptyAll();
 				}
@@ -1870,11 +1870,11 @@ public class Crafting : MonoBehaviour
 					}
 					if (this.alchemy)
 					{
-						scriptAudioPlayer.PlaySound((string)"Alchimie");
+						scriptAudioPlayer.PlaySound("Alchimie");
 					}
 					else if (this.atelier)
 					{
-						scriptAudioPlayer.PlaySound((string)"Hammer");
+						scriptAudioPlayer.PlaySound("Hammer");
 					}
 					this.EmptyAll();
 				}
@@ -1932,7 +1932,7 @@ public class Crafting : MonoBehaviour
 				{
 					GUI.DrawTexture(new Rect((float)(width * i), (float)0, (float)width, (float)width), (Texture)this.caseTexture);
 				}
-				object image = this.scriptInfoItem.GetInfo(this.ingredient[i], (string)"Image");
+				object image = this.scriptInfoItem.GetInfo(this.ingredient[i], "Image");
 				if (!(image is Texture2D))
 					image = Boo.Lang.Runtime.RuntimeServices.Coerce(image, typeof(Texture2D));
 				icon = (Texture2D)image;
@@ -1948,7 +1948,7 @@ public class Crafting : MonoBehaviour
 						// An item is placed only on a station whose flag matches the tag in its
 						// selectedIngredient: Cuisine for cooking, Alchimie for alchemy and
 						// Atelier for atelier.
-						if ((this.Inventaire.selectedIngredient.Contains((string)"Cuisine") && this.cooking) || (this.Inventaire.selectedIngredient.Contains((string)"Alchimie") && this.alchemy) || this.Inventaire.selectedIngredient.Contains((string)"Atelier") && this.atelier)
+						if ((this.Inventaire.selectedIngredient.Contains("Cuisine") && this.cooking) || (this.Inventaire.selectedIngredient.Contains("Alchimie") && this.alchemy) || this.Inventaire.selectedIngredient.Contains("Atelier") && this.atelier)
 						{
 							this.Inventaire.PutInCraft(i);
 						}
@@ -1979,7 +1979,7 @@ public class Crafting : MonoBehaviour
 				while (i < this.produitFini.length)
 				{
 					GUI.DrawTexture(new Rect((float)labelWidth[i], (float)(width * 2), (float)width, (float)width), (Texture)this.caseTexture);
-					object infoImage = this.scriptInfoItem.GetInfo((string)this.produitFini[i], (string)"Image");
+					object infoImage = this.scriptInfoItem.GetInfo((string)this.produitFini[i], "Image");
 					if (!(infoImage is Texture2D))
 						infoImage = Boo.Lang.Runtime.RuntimeServices.Coerce(infoImage, typeof(Texture2D));
 					icon = (Texture2D)infoImage;
@@ -1999,7 +1999,7 @@ public class Crafting : MonoBehaviour
 					GUI.contentColor = new Color((float)0.2, (float)0.2, (float)0.2);
 					if (this.quantityPF[i] > 1)
 					{
-						GUI.Label(new Rect((float)(labelWidth[i] + 10), (float)(width * 2 - 8), (float)width, (float)width), Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, (object)this.quantityPF[i]));
+						GUI.Label(new Rect((float)(labelWidth[i] + 10), (float)(width * 2 - 8), (float)width, (float)width), Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, this.quantityPF[i]));
 					}
 					GUI.contentColor = savedColor;
 					i++;
@@ -2010,7 +2010,7 @@ public class Crafting : MonoBehaviour
 				GUI.DrawTexture(new Rect((float)width, (float)(width * 2), (float)width, (float)width), (Texture)this.caseTexture);
 				if (this.produitFini.length > 0)
 				{
-					object infoImage2 = this.scriptInfoItem.GetInfo((string)this.produitFini[0], (string)"Image");
+					object infoImage2 = this.scriptInfoItem.GetInfo((string)this.produitFini[0], "Image");
 					if (!(infoImage2 is Texture2D))
 						infoImage2 = Boo.Lang.Runtime.RuntimeServices.Coerce(infoImage2, typeof(Texture2D));
 					icon = (Texture2D)infoImage2;
@@ -2027,7 +2027,7 @@ public class Crafting : MonoBehaviour
 				GUI.contentColor = new Color((float)0.2, (float)0.2, (float)0.2);
 				if (this.quantityPF[0] > 1)
 				{
-					GUI.Label(new Rect((float)(labelWidth[0] + 10), (float)(width * 2 - 8), (float)width, (float)width), Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, (object)this.quantityPF[0]));
+					GUI.Label(new Rect((float)(labelWidth[0] + 10), (float)(width * 2 - 8), (float)width, (float)width), Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, this.quantityPF[0]));
 				}
 				GUI.contentColor = savedColor;
 			}
@@ -2064,35 +2064,35 @@ public class Crafting : MonoBehaviour
 		GUI.Box(positionBox, string.Empty);
 		GUI.BeginGroup(positionBox, string.Empty);
 		GUI.skin = this.skinMenu;
-		UnityScript.Lang.UnityRuntimeServices.Invoke(typeof(GUI), "Label", new object[] {(object)new Rect((float)0, (float)25, (float)widthBox, (float)40), this.scriptInfoItem.GetInfo(this.objectSelected, (string)"Nom")}, typeof(MonoBehaviour));
+		UnityScript.Lang.UnityRuntimeServices.Invoke(typeof(GUI), "Label", new object[] {new Rect((float)0, (float)25, (float)widthBox, (float)40), this.scriptInfoItem.GetInfo(this.objectSelected, "Nom")}, typeof(MonoBehaviour));
 		int margeX = 15;
 		int margeY = 15;
 		int width = 32;
-		object ingredientYet = this.scriptInfoItem.GetInfo(this.objectSelected, (string)"Ingredient?");
+		object ingredientYet = this.scriptInfoItem.GetInfo(this.objectSelected, "Ingredient?");
 		if (!(ingredientYet is string))
 			ingredientYet = Boo.Lang.Runtime.RuntimeServices.Coerce(ingredientYet, typeof(string));
 		// The icons are placed left to right, each shifting margeX by 47, so only the stations
 		// whose name appears in "Ingredient?" take space.
-		if (((string)ingredientYet).Contains((string)"Cuisine"))
+		if (((string)ingredientYet).Contains("Cuisine"))
 		{
 			GUI.DrawTexture(new Rect((float)margeX, (float)margeY, (float)width, (float)width), (Texture)this.cookingIcon);
 			margeX += width + 15;
 		}
-		if (((string)ingredientYet).Contains((string)"Alchimie"))
+		if (((string)ingredientYet).Contains("Alchimie"))
 		{
 			GUI.DrawTexture(new Rect((float)margeX, (float)margeY, (float)width, (float)width), (Texture)this.alchemyIcon);
 			margeX += width + 15;
 		}
-		if (((string)ingredientYet).Contains((string)"Atelier"))
+		if (((string)ingredientYet).Contains("Atelier"))
 		{
 			GUI.DrawTexture(new Rect((float)margeX, (float)margeY, (float)width, (float)width), (Texture)this.atelierIcon);
 			margeX += width + 15;
 		}
-		object Type = this.scriptInfoItem.GetInfo(this.objectSelected, (string)"Type");
+		object Type = this.scriptInfoItem.GetInfo(this.objectSelected, "Type");
 		if (!(Type is UnityScript.Lang.Array))
 			Type = Boo.Lang.Runtime.RuntimeServices.Coerce(Type, typeof(UnityScript.Lang.Array));
 		this.typeObjectSelected = (UnityScript.Lang.Array)Type;
-		object Force = this.scriptInfoItem.GetInfo(this.objectSelected, (string)"Force");
+		object Force = this.scriptInfoItem.GetInfo(this.objectSelected, "Force");
 		if (!(Force is int[]))
 			Force = Boo.Lang.Runtime.RuntimeServices.Coerce(Force, typeof(int[]));
 		this.puissanceObjectSelected = (int[])Force;
@@ -2105,40 +2105,40 @@ public class Crafting : MonoBehaviour
 		{
 			// "Vie" and "RegenVie" are exclusive through else if. Each of the other stat types is
 			// tested separately, and each drawn stat advances margeX by 35.
-			if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(this.typeObjectSelected[j], (object)"Vie"))
+			if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(this.typeObjectSelected[j], "Vie"))
 			{
 				GUI.DrawTexture(new Rect((float)(margeX + 2), (float)(y - 2), (float)width, (float)width), (Texture)this.hearthIcon);
-				GUI.Label(new Rect((float)margeX, (float)(y + margeInterne), (float)width, (float)width), Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, (object)this.puissanceObjectSelected[j]));
+				GUI.Label(new Rect((float)margeX, (float)(y + margeInterne), (float)width, (float)width), Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, this.puissanceObjectSelected[j]));
 				margeX += width + margeExterne;
 			}
-			else if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(this.typeObjectSelected[j], (object)"RegenVie"))
+			else if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(this.typeObjectSelected[j], "RegenVie"))
 			{
 				GUI.DrawTexture(new Rect((float)(margeX + 2), (float)(y - 2), (float)width, (float)width), (Texture)this.regenVieIcon);
-				GUI.Label(new Rect((float)margeX, (float)(y + margeInterne), (float)width, (float)width), Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, (object)this.puissanceObjectSelected[j]));
+				GUI.Label(new Rect((float)margeX, (float)(y + margeInterne), (float)width, (float)width), Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, this.puissanceObjectSelected[j]));
 				margeX += width + margeExterne;
 			}
-			if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(this.typeObjectSelected[j], (object)"Mana"))
+			if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(this.typeObjectSelected[j], "Mana"))
 			{
 				GUI.DrawTexture(new Rect((float)(margeX + 2), (float)(y - 2), (float)width, (float)width), (Texture)this.manaIcon);
-				GUI.Label(new Rect((float)margeX, (float)(y + margeInterne), (float)width, (float)width), Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, (object)this.puissanceObjectSelected[j]));
+				GUI.Label(new Rect((float)margeX, (float)(y + margeInterne), (float)width, (float)width), Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, this.puissanceObjectSelected[j]));
 				margeX += width + margeExterne;
 			}
-			if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(this.typeObjectSelected[j], (object)"RegenMana"))
+			if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(this.typeObjectSelected[j], "RegenMana"))
 			{
 				GUI.DrawTexture(new Rect((float)(margeX + 2), (float)(y - 2), (float)width, (float)width), (Texture)this.regenManaIcon);
-				GUI.Label(new Rect((float)margeX, (float)(y + margeInterne), (float)width, (float)width), Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, (object)this.puissanceObjectSelected[j]));
+				GUI.Label(new Rect((float)margeX, (float)(y + margeInterne), (float)width, (float)width), Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, this.puissanceObjectSelected[j]));
 				margeX += width + margeExterne;
 			}
-			if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(this.typeObjectSelected[j], (object)"Energie"))
+			if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(this.typeObjectSelected[j], "Energie"))
 			{
 				GUI.DrawTexture(new Rect((float)(margeX + 2), (float)(y - 2), (float)width, (float)width), (Texture)this.energyIcon);
-				GUI.Label(new Rect((float)margeX, (float)(y + margeInterne), (float)width, (float)width), Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, (object)this.puissanceObjectSelected[j]));
+				GUI.Label(new Rect((float)margeX, (float)(y + margeInterne), (float)width, (float)width), Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, this.puissanceObjectSelected[j]));
 				margeX += width + margeExterne;
 			}
-			if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(this.typeObjectSelected[j], (object)"RegenEnergie"))
+			if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(this.typeObjectSelected[j], "RegenEnergie"))
 			{
 				GUI.DrawTexture(new Rect((float)(margeX + 2), (float)(y - 2), (float)width, (float)width), (Texture)this.regenEnergieIcon);
-				GUI.Label(new Rect((float)margeX, (float)(y + margeInterne), (float)width, (float)width), Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, (object)this.puissanceObjectSelected[j]));
+				GUI.Label(new Rect((float)margeX, (float)(y + margeInterne), (float)width, (float)width), Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, this.puissanceObjectSelected[j]));
 				margeX += width + margeExterne;
 			}
 		}
@@ -2148,7 +2148,7 @@ public class Crafting : MonoBehaviour
 		// attribute. Damage and armor go left to right from margeX.
 		int xTypeEquip = widthBox - 50;
 		int margeBetweenType = 37;
-		Type = this.scriptInfoItem.GetInfo(this.objectSelected, (string)"EquipementEffet");
+		Type = this.scriptInfoItem.GetInfo(this.objectSelected, "EquipementEffet");
 		if (!(Type is UnityScript.Lang.Array))
 			Type = Boo.Lang.Runtime.RuntimeServices.Coerce(Type, typeof(UnityScript.Lang.Array));
 		this.typeObjectSelected = (UnityScript.Lang.Array)Type;
@@ -2157,49 +2157,49 @@ public class Crafting : MonoBehaviour
 			j = 0;
 			while (j < this.typeObjectSelected.length)
 			{
-				if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(this.typeObjectSelected[j], (object)"DegatsCac"))
+				if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(this.typeObjectSelected[j], "DegatsCac"))
 				{
-					Force = this.scriptInfoItem.GetInfo(this.objectSelected, (string)"EquipementForce");
+					Force = this.scriptInfoItem.GetInfo(this.objectSelected, "EquipementForce");
 					if (!(Force is int[]))
 						Force = Boo.Lang.Runtime.RuntimeServices.Coerce(Force, typeof(int[]));
 					this.puissanceObjectSelected = (int[])Force;
 					GUI.DrawTexture(new Rect((float)(margeX + 2), (float)(y - 2), (float)width, (float)width), (Texture)this.damageIcon);
-					GUI.Label(new Rect((float)margeX, (float)(y + margeInterne), (float)width, (float)width), Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, (object)this.puissanceObjectSelected[j]));
+					GUI.Label(new Rect((float)margeX, (float)(y + margeInterne), (float)width, (float)width), Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, this.puissanceObjectSelected[j]));
 					margeX += width + 30;
 				}
-				if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(this.typeObjectSelected[j], (object)"DegatsDistance"))
+				if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(this.typeObjectSelected[j], "DegatsDistance"))
 				{
-					Force = this.scriptInfoItem.GetInfo(this.objectSelected, (string)"EquipementForce");
+					Force = this.scriptInfoItem.GetInfo(this.objectSelected, "EquipementForce");
 					if (!(Force is int[]))
 						Force = Boo.Lang.Runtime.RuntimeServices.Coerce(Force, typeof(int[]));
 					this.puissanceObjectSelected = (int[])Force;
 					GUI.DrawTexture(new Rect((float)(margeX + 2), (float)(y - 2), (float)width, (float)width), (Texture)this.damageDistanceIcon);
-					GUI.Label(new Rect((float)margeX, (float)(y + margeInterne), (float)width, (float)width), Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, (object)this.puissanceObjectSelected[j]));
+					GUI.Label(new Rect((float)margeX, (float)(y + margeInterne), (float)width, (float)width), Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, this.puissanceObjectSelected[j]));
 					margeX += width + 30;
 				}
-				if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(this.typeObjectSelected[j], (object)"Armure"))
+				if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(this.typeObjectSelected[j], "Armure"))
 				{
-					Force = this.scriptInfoItem.GetInfo(this.objectSelected, (string)"EquipementForce");
+					Force = this.scriptInfoItem.GetInfo(this.objectSelected, "EquipementForce");
 					if (!(Force is int[]))
 						Force = Boo.Lang.Runtime.RuntimeServices.Coerce(Force, typeof(int[]));
 					this.puissanceObjectSelected = (int[])Force;
 					GUI.DrawTexture(new Rect((float)(margeX + 2), (float)(y - 2), (float)width, (float)width), (Texture)this.armorIcon);
-					GUI.Label(new Rect((float)margeX, (float)(y + margeInterne), (float)width, (float)width), Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, (object)this.puissanceObjectSelected[j]));
+					GUI.Label(new Rect((float)margeX, (float)(y + margeInterne), (float)width, (float)width), Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, this.puissanceObjectSelected[j]));
 					margeX += width + 30;
 				}
-				if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(this.typeObjectSelected[j], (object)"Intelligence"))
+				if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(this.typeObjectSelected[j], "Intelligence"))
 				{
-					Force = this.scriptInfoItem.GetInfo(this.objectSelected, (string)"EquipementForce");
+					Force = this.scriptInfoItem.GetInfo(this.objectSelected, "EquipementForce");
 					if (!(Force is int[]))
 						Force = Boo.Lang.Runtime.RuntimeServices.Coerce(Force, typeof(int[]));
 					this.puissanceObjectSelected = (int[])Force;
-					GUI.Label(new Rect((float)(xTypeEquip + 2), (float)y, (float)width, (float)width), (string)"Int");
-					GUI.Label(new Rect((float)xTypeEquip, (float)(y + margeInterne), (float)width, (float)width), Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, (object)this.puissanceObjectSelected[j]));
+					GUI.Label(new Rect((float)(xTypeEquip + 2), (float)y, (float)width, (float)width), "Int");
+					GUI.Label(new Rect((float)xTypeEquip, (float)(y + margeInterne), (float)width, (float)width), Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, this.puissanceObjectSelected[j]));
 					xTypeEquip -= margeBetweenType;
 				}
-				if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(this.typeObjectSelected[j], (object)"Volonte") || Boo.Lang.Runtime.RuntimeServices.EqualityOperator(this.typeObjectSelected[j], (object)"Volonté"))
+				if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(this.typeObjectSelected[j], "Volonte") || Boo.Lang.Runtime.RuntimeServices.EqualityOperator(this.typeObjectSelected[j], "Volonté"))
 				{
-					Force = this.scriptInfoItem.GetInfo(this.objectSelected, (string)"EquipementForce");
+					Force = this.scriptInfoItem.GetInfo(this.objectSelected, "EquipementForce");
 					if (!(Force is int[]))
 						Force = Boo.Lang.Runtime.RuntimeServices.Coerce(Force, typeof(int[]));
 					this.puissanceObjectSelected = (int[])Force;
@@ -2207,73 +2207,73 @@ public class Crafting : MonoBehaviour
 					// uses English.
 					if (this.language == 1)
 					{
-						GUI.Label(new Rect((float)(xTypeEquip + 2), (float)y, (float)width, (float)width), (string)"Vol");
+						GUI.Label(new Rect((float)(xTypeEquip + 2), (float)y, (float)width, (float)width), "Vol");
 					}
 					else
 					{
-						GUI.Label(new Rect((float)(xTypeEquip + 2), (float)y, (float)width, (float)width), (string)"Wil");
+						GUI.Label(new Rect((float)(xTypeEquip + 2), (float)y, (float)width, (float)width), "Wil");
 					}
-					GUI.Label(new Rect((float)xTypeEquip, (float)(y + margeInterne), (float)width, (float)width), Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, (object)this.puissanceObjectSelected[j]));
+					GUI.Label(new Rect((float)xTypeEquip, (float)(y + margeInterne), (float)width, (float)width), Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, this.puissanceObjectSelected[j]));
 					xTypeEquip -= margeBetweenType;
 				}
-				if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(this.typeObjectSelected[j], (object)"Force"))
+				if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(this.typeObjectSelected[j], "Force"))
 				{
-					Force = this.scriptInfoItem.GetInfo(this.objectSelected, (string)"EquipementForce");
+					Force = this.scriptInfoItem.GetInfo(this.objectSelected, "EquipementForce");
 					if (!(Force is int[]))
 						Force = Boo.Lang.Runtime.RuntimeServices.Coerce(Force, typeof(int[]));
 					this.puissanceObjectSelected = (int[])Force;
 					if (this.language == 1)
 					{
-						GUI.Label(new Rect((float)(xTypeEquip + 2), (float)y, (float)width, (float)width), (string)"For");
+						GUI.Label(new Rect((float)(xTypeEquip + 2), (float)y, (float)width, (float)width), "For");
 					}
 					else
 					{
-						GUI.Label(new Rect((float)(xTypeEquip + 2), (float)y, (float)width, (float)width), (string)"Str");
+						GUI.Label(new Rect((float)(xTypeEquip + 2), (float)y, (float)width, (float)width), "Str");
 					}
-					GUI.Label(new Rect((float)xTypeEquip, (float)(y + margeInterne), (float)width, (float)width), Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, (object)this.puissanceObjectSelected[j]));
+					GUI.Label(new Rect((float)xTypeEquip, (float)(y + margeInterne), (float)width, (float)width), Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, this.puissanceObjectSelected[j]));
 					xTypeEquip -= margeBetweenType;
 				}
-				if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(this.typeObjectSelected[j], (object)"Dexterite") || Boo.Lang.Runtime.RuntimeServices.EqualityOperator(this.typeObjectSelected[j], (object)"Dexterité") || Boo.Lang.Runtime.RuntimeServices.EqualityOperator(this.typeObjectSelected[j], (object)"Dextérité"))
+				if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(this.typeObjectSelected[j], "Dexterite") || Boo.Lang.Runtime.RuntimeServices.EqualityOperator(this.typeObjectSelected[j], "Dexterité") || Boo.Lang.Runtime.RuntimeServices.EqualityOperator(this.typeObjectSelected[j], "Dextérité"))
 				{
-					Force = this.scriptInfoItem.GetInfo(this.objectSelected, (string)"EquipementForce");
+					Force = this.scriptInfoItem.GetInfo(this.objectSelected, "EquipementForce");
 					if (!(Force is int[]))
 						Force = Boo.Lang.Runtime.RuntimeServices.Coerce(Force, typeof(int[]));
 					this.puissanceObjectSelected = (int[])Force;
-					GUI.Label(new Rect((float)(xTypeEquip + 2), (float)y, (float)width, (float)width), (string)"Dex");
-					GUI.Label(new Rect((float)xTypeEquip, (float)(y + margeInterne), (float)width, (float)width), Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, (object)this.puissanceObjectSelected[j]));
+					GUI.Label(new Rect((float)(xTypeEquip + 2), (float)y, (float)width, (float)width), "Dex");
+					GUI.Label(new Rect((float)xTypeEquip, (float)(y + margeInterne), (float)width, (float)width), Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, this.puissanceObjectSelected[j]));
 					xTypeEquip -= margeBetweenType;
 				}
-				if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(this.typeObjectSelected[j], (object)"Agilite") || Boo.Lang.Runtime.RuntimeServices.EqualityOperator(this.typeObjectSelected[j], (object)"Agilité"))
+				if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(this.typeObjectSelected[j], "Agilite") || Boo.Lang.Runtime.RuntimeServices.EqualityOperator(this.typeObjectSelected[j], "Agilité"))
 				{
-					Force = this.scriptInfoItem.GetInfo(this.objectSelected, (string)"EquipementForce");
+					Force = this.scriptInfoItem.GetInfo(this.objectSelected, "EquipementForce");
 					if (!(Force is int[]))
 						Force = Boo.Lang.Runtime.RuntimeServices.Coerce(Force, typeof(int[]));
 					this.puissanceObjectSelected = (int[])Force;
-					GUI.Label(new Rect((float)(xTypeEquip + 2), (float)y, (float)width, (float)width), (string)"Agi");
-					GUI.Label(new Rect((float)xTypeEquip, (float)(y + margeInterne), (float)width, (float)width), Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, (object)this.puissanceObjectSelected[j]));
+					GUI.Label(new Rect((float)(xTypeEquip + 2), (float)y, (float)width, (float)width), "Agi");
+					GUI.Label(new Rect((float)xTypeEquip, (float)(y + margeInterne), (float)width, (float)width), Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, this.puissanceObjectSelected[j]));
 					xTypeEquip -= margeBetweenType;
 				}
-				if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(this.typeObjectSelected[j], (object)"Celerite") || Boo.Lang.Runtime.RuntimeServices.EqualityOperator(this.typeObjectSelected[j], (object)"Celerité") || Boo.Lang.Runtime.RuntimeServices.EqualityOperator(this.typeObjectSelected[j], (object)"Célérité"))
+				if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(this.typeObjectSelected[j], "Celerite") || Boo.Lang.Runtime.RuntimeServices.EqualityOperator(this.typeObjectSelected[j], "Celerité") || Boo.Lang.Runtime.RuntimeServices.EqualityOperator(this.typeObjectSelected[j], "Célérité"))
 				{
-					Force = this.scriptInfoItem.GetInfo(this.objectSelected, (string)"EquipementForce");
+					Force = this.scriptInfoItem.GetInfo(this.objectSelected, "EquipementForce");
 					if (!(Force is int[]))
 						Force = Boo.Lang.Runtime.RuntimeServices.Coerce(Force, typeof(int[]));
 					this.puissanceObjectSelected = (int[])Force;
 					if (this.language == 1)
 					{
-						GUI.Label(new Rect((float)(xTypeEquip + 2), (float)y, (float)width, (float)width), (string)"Cel");
+						GUI.Label(new Rect((float)(xTypeEquip + 2), (float)y, (float)width, (float)width), "Cel");
 					}
 					else
 					{
-						GUI.Label(new Rect((float)(xTypeEquip + 2), (float)y, (float)width, (float)width), (string)"Swi");
+						GUI.Label(new Rect((float)(xTypeEquip + 2), (float)y, (float)width, (float)width), "Swi");
 					}
-					GUI.Label(new Rect((float)xTypeEquip, (float)(y + margeInterne), (float)width, (float)width), Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, (object)this.puissanceObjectSelected[j]));
+					GUI.Label(new Rect((float)xTypeEquip, (float)(y + margeInterne), (float)width, (float)width), Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, this.puissanceObjectSelected[j]));
 					xTypeEquip -= margeBetweenType;
 				}
 				j++;
 			}
 		}
-		int valeurMarchande = Boo.Lang.Runtime.RuntimeServices.UnboxInt32(this.scriptInfoItem.GetInfo(this.objectSelected, (string)"Valeur marchande"));
+		int valeurMarchande = Boo.Lang.Runtime.RuntimeServices.UnboxInt32(this.scriptInfoItem.GetInfo(this.objectSelected, "Valeur marchande"));
 		// A selling value of 0 means the item cannot be sold, and a message replaces the price.
 		if (valeurMarchande == 0)
 		{
@@ -2290,14 +2290,14 @@ public class Crafting : MonoBehaviour
 		}
 		else if (this.language == 1)
 		{
-			GUI.Label(new Rect((float)0, (float)y, (float)widthBox, (float)40), Boo.Lang.Runtime.RuntimeServices.op_Addition("Valeur de vente: ", (object)valeurMarchande));
+			GUI.Label(new Rect((float)0, (float)y, (float)widthBox, (float)40), Boo.Lang.Runtime.RuntimeServices.op_Addition("Valeur de vente: ", valeurMarchande));
 		}
 		else
 		{
-			GUI.Label(new Rect((float)0, (float)y, (float)widthBox, (float)40), Boo.Lang.Runtime.RuntimeServices.op_Addition("Selling value: ", (object)valeurMarchande));
+			GUI.Label(new Rect((float)0, (float)y, (float)widthBox, (float)40), Boo.Lang.Runtime.RuntimeServices.op_Addition("Selling value: ", valeurMarchande));
 		}
 		GUI.skin = this.skinInventory;
-		UnityScript.Lang.UnityRuntimeServices.Invoke(typeof(GUI), "Label", new object[] {(object)new Rect((float)25, (float)0, (float)(widthBox - 50), (float)200), this.scriptInfoItem.GetInfo(this.objectSelected, (string)"Description")}, typeof(MonoBehaviour));
+		UnityScript.Lang.UnityRuntimeServices.Invoke(typeof(GUI), "Label", new object[] {new Rect((float)25, (float)0, (float)(widthBox - 50), (float)200), this.scriptInfoItem.GetInfo(this.objectSelected, "Description")}, typeof(MonoBehaviour));
 		GUI.skin = this.skinMenu;
 		GUI.EndGroup();
 	}
@@ -2317,7 +2317,7 @@ public class Crafting : MonoBehaviour
 			{
 				StartCoroutine_Auto(this.Inventaire.OpenInventory());
 			}
-			this.player.SendMessage((string)"PauseTotale", (object)false);
+			this.player.SendMessage("PauseTotale", false);
 		}
 	}
 	

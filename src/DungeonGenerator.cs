@@ -103,7 +103,7 @@ public class DungeonGenerator : UnityEngine.MonoBehaviour
 			int numItemInDir = 0;
 			System.Collections.IEnumerator mapEnumerator = UnityRuntimeServices.GetEnumerator (this.maps);
 			while (mapEnumerator.MoveNext ()) {
-				object map = (object)mapEnumerator.Current;
+				object map = mapEnumerator.Current;
 				if (this.CheckIntegrity ((string)UnityRuntimeServices.GetProperty (map, "Name"))) {
 					this.mapsValides.Push (UnityRuntimeServices.GetProperty (map, "Name"));
 					UnityRuntimeServices.Update (mapEnumerator, map);

@@ -131,9 +131,9 @@ public class Inventory : MonoBehaviour
  {
 		Timers = (Timer)GetComponent(typeof(Timer));
 		scriptDeplacement = (Deplacement)GetComponent(typeof(Deplacement));
-		InputC = (object)GetComponent("InputC");
+		InputC = GetComponent("InputC");
 		scriptInfoItem = (InfoItem)GetComponent(typeof(InfoItem));
-		goldImage = (UnityEngine.Texture2D)(object)scriptInfoItem.GetInfo("gold", "Image");
+		goldImage = (UnityEngine.Texture2D)scriptInfoItem.GetInfo("gold", "Image");
 		scriptStatsPlayer = (StatsPlayer)GetComponent(typeof(StatsPlayer));
 		language = UnityEngine.PlayerPrefs.GetInt(@"Language", 0);
 	// images Craft
@@ -150,8 +150,8 @@ public class Inventory : MonoBehaviour
 		regenManaIcon = scriptStatsPlayer.regenManaIcon;
 		maxEnergieIcon = scriptStatsPlayer.maxEnergieIcon;
 		regenEnergieIcon = scriptStatsPlayer.regenEnergieIcon;
-		manaIcon = (UnityEngine.Texture2D)(object)scriptStatsPlayer.manaTexture;
-		energyIcon = (UnityEngine.Texture2D)(object)scriptStatsPlayer.energieTexture;
+		manaIcon = (UnityEngine.Texture2D)scriptStatsPlayer.manaTexture;
+		energyIcon = (UnityEngine.Texture2D)scriptStatsPlayer.energieTexture;
  }
 
  public virtual void  Update () 
@@ -160,7 +160,7 @@ public class Inventory : MonoBehaviour
 		// because it may be added after Start.
 		if(!Boo.Lang.Runtime.RuntimeServices.ToBool(InputC))
 		{
-			InputC = (object)GetComponent("InputC");
+			InputC = GetComponent("InputC");
 		}
 		// Input index 5 toggles the inventory. This is skipped once Multiplayer has been called,
 		// so the key does nothing in that mode.
@@ -439,7 +439,7 @@ public class Inventory : MonoBehaviour
 		UnityEngine.GUI.BeginGroup(new UnityEngine.Rect(posShopX - padding, posShopY, sizeIBX, sizeIBY), string.Empty);
 		UnityEngine.GUI.Box(new UnityEngine.Rect(0, 0, sizeIBX, sizeIBY), string.Empty);
 		UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(padding, padding, sizeCase, sizeCase), caseTexture);
-		UnityEngine.Texture2D image = (UnityEngine.Texture2D)(object)scriptInfoItem.GetInfo(itemSold, "Image");
+		UnityEngine.Texture2D image = (UnityEngine.Texture2D)scriptInfoItem.GetInfo(itemSold, "Image");
 		if((bool)((System.Object)UnityEngine.GUI.Button(new UnityEngine.Rect(padding, padding, sizeCase, sizeCase), new UnityEngine.GUIContent(image, itemSold))))
 		{
 			// Gold is taken only when the add succeeds. A full inventory returns -1 and nothing is
@@ -972,7 +972,7 @@ while(i < UnityScript.Lang.Extensions.get_length(inventaire))
 						UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(x * sizeCase, y * sizeCase, sizeCase, sizeCase), caseTexture);
 					}
 					UnityEngine.Texture2D image;
-					image = (UnityEngine.Texture2D)(object)scriptInfoItem.GetInfo(inventaire[i], "Image");
+					image = (UnityEngine.Texture2D)scriptInfoItem.GetInfo(inventaire[i], "Image");
 					// While the "how many" box is open, items are drawn as plain images, not
 					// buttons, so the grid cannot change the selection under the dialog.
 					if(howManyBox)
@@ -2248,7 +2248,7 @@ for(; h < UnityScript.Lang.Extensions.get_length(hits); h+=1)
 		((AudioPlayer)GetComponent(typeof(AudioPlayer))).PlaySound("Paper");
 		texte = (UnityScript.Lang.Array)scriptInfoItem.GetInfo(objet, "Texte");
 		texteDisplayed = true;
-		paperTexture = (UnityEngine.Texture2D)(object)scriptInfoItem.GetInfo(objet, "Papier");
+		paperTexture = (UnityEngine.Texture2D)scriptInfoItem.GetInfo(objet, "Papier");
 		if(contenerOpened)
 		{
 			((Contener)contenerOpened.GetComponent(typeof(Contener))).Hide(true);

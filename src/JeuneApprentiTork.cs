@@ -48,16 +48,16 @@ public class JeuneApprentiTork : MonoBehaviour
     /// </summary>
     public virtual void Start()
     {
-        scriptPNJDial = (PNJDialogue)(object)GetComponent("PNJDialogue");
-        scriptPNJ = (PNJ)(object)GetComponent("PNJ");
+        scriptPNJDial = (PNJDialogue)GetComponent("PNJDialogue");
+        scriptPNJ = (PNJ)GetComponent("PNJ");
         // When the dialogue does not open immediately, there is no need to look up the player yet.
         if (!(bool)scriptPNJDial.displayRightAway)
             return;
         GameObject player = GameObject.FindWithTag("Player");
         playerName = (System.String)RuntimeServices.Coerce(UnityRuntimeServices.GetProperty(player.GetComponent("StatsPlayer"), "playerName"), typeof(System.String));
-        this.Switches = (Switches)(object)player.GetComponent("Switches");
-        Inventaire = (Inventory)(object)player.GetComponent("Inventory");
-        scriptStatsPlayer = (StatsPlayer)(object)player.GetComponent("StatsPlayer");
+        this.Switches = (Switches)player.GetComponent("Switches");
+        Inventaire = (Inventory)player.GetComponent("Inventory");
+        scriptStatsPlayer = (StatsPlayer)player.GetComponent("StatsPlayer");
         // Language defaults to 0, which selects the English arrays.
         language = PlayerPrefs.GetInt("Language", 0);
     }
@@ -1381,9 +1381,9 @@ public class JeuneApprentiTork : MonoBehaviour
         if (col.transform.root.tag == "Player")
         {
             playerName = (System.String)RuntimeServices.Coerce(UnityRuntimeServices.GetProperty(col.transform.root.GetComponent("StatsPlayer"), "playerName"), typeof(System.String));
-            this.Switches = (Switches)(object)col.transform.root.GetComponent("Switches");
-            Inventaire = (Inventory)(object)col.transform.root.GetComponent("Inventory");
-            scriptStatsPlayer = (StatsPlayer)(object)col.transform.root.GetComponent("StatsPlayer");
+            this.Switches = (Switches)col.transform.root.GetComponent("Switches");
+            Inventaire = (Inventory)col.transform.root.GetComponent("Inventory");
+            scriptStatsPlayer = (StatsPlayer)col.transform.root.GetComponent("StatsPlayer");
             language = PlayerPrefs.GetInt("Language", 0);
         }
         return;

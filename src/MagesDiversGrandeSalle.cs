@@ -302,7 +302,7 @@ public class MagesDiversGrandeSalle : MonoBehaviour
 											}
 											// Names the object and the block number, for example
 											// "Mage (3).js | Le bloc de texte 5 n'existe pas".
-											Debug.LogWarning(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(name, ".js | Le bloc de texte "), (object)scriptPNJDial.blocDisplayed), " n'existe pas"));
+											Debug.LogWarning(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(name, ".js | Le bloc de texte "), scriptPNJDial.blocDisplayed), " n'existe pas"));
 										}
 									}
 								}
@@ -526,7 +526,7 @@ public class MagesDiversGrandeSalle : MonoBehaviour
 													End(0);
 												}
 											}
-											Debug.LogWarning(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(name, ".js | Le bloc de texte "), (object)scriptPNJDial.blocDisplayed), " n'existe pas"));
+											Debug.LogWarning(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(name, ".js | Le bloc de texte "), scriptPNJDial.blocDisplayed), " n'existe pas"));
 										}
 									}
 								}

@@ -86,9 +86,9 @@ public class Poe : MonoBehaviour
 				playerNameValue = RuntimeServices.Coerce(playerNameValue, typeof(string));
 			}
 			playerName = (string)playerNameValue;
-			Switches = (Switches)(object)player.GetComponent("Switches");
-			Inventaire = (Inventory)(object)player.GetComponent("Inventory");
-			scriptStatsPlayer = (StatsPlayer)(object)player.GetComponent("StatsPlayer");
+			Switches = (Switches)player.GetComponent("Switches");
+			Inventaire = (Inventory)player.GetComponent("Inventory");
+			scriptStatsPlayer = (StatsPlayer)player.GetComponent("StatsPlayer");
 			language = PlayerPrefs.GetInt("Language", 0);
 		}
 	}
@@ -1583,9 +1583,9 @@ public class Poe : MonoBehaviour
 				playerNameValue = RuntimeServices.Coerce(playerNameValue, typeof(string));
 			}
 			playerName = (string)playerNameValue;
-			Switches = (Switches)(object)((Component)((Component)col).transform.root).GetComponent("Switches");
-			Inventaire = (Inventory)(object)((Component)((Component)col).transform.root).GetComponent("Inventory");
-			scriptStatsPlayer = (StatsPlayer)(object)((Component)((Component)col).transform.root).GetComponent("StatsPlayer");
+			Switches = (Switches)((Component)((Component)col).transform.root).GetComponent("Switches");
+			Inventaire = (Inventory)((Component)((Component)col).transform.root).GetComponent("Inventory");
+			scriptStatsPlayer = (StatsPlayer)((Component)((Component)col).transform.root).GetComponent("StatsPlayer");
 			language = PlayerPrefs.GetInt("Language", 0);
 		}
 	}

@@ -168,7 +168,7 @@ public class StatsPlayer : MonoBehaviour
         scriptSkills = (Skills)GetComponent(typeof(Skills));
         scriptAudioPlayer = (AudioPlayer)GetComponent(typeof(AudioPlayer));
         scriptMessageOverHead = (MessageDisplayOverHead)GetComponent(typeof(MessageDisplayOverHead));
-        InputC = (object)GetComponent("InputC");
+        InputC = GetComponent("InputC");
 
         gameObject.SendMessage("GetProfileName", playerName);
 
@@ -215,7 +215,7 @@ public class StatsPlayer : MonoBehaviour
 
     public virtual void Update()
     {
-        if (InputC == null) InputC = (object)GetComponent("InputC");
+        if (InputC == null) InputC = GetComponent("InputC");
 
         // Reads the input component by reflection through its public field isInputDown, which must
         // be an IList of bools; index 6 is the slot that toggles the character sheet. If InputC is

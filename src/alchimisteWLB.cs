@@ -222,7 +222,7 @@ public class alchimisteWLB : UnityEngine.MonoBehaviour {
             }
             // The warning includes the current bloc number, for example "alchimisteWLB.js | Le
             // bloc de texte 7 n'existe pas".
-            UnityEngine.Debug.LogWarning(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(this.name, ".js | Le bloc de texte "), (object)this.scriptPNJDial.blocDisplayed), " n\'existe pas"));
+            UnityEngine.Debug.LogWarning(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(this.name, ".js | Le bloc de texte "), this.scriptPNJDial.blocDisplayed), " n\'existe pas"));
         }
     }
 

@@ -285,7 +285,7 @@ public class alcooliqueWLB : UnityEngine.MonoBehaviour {
             }
             // The message includes the bloc number, for example "alcooliqueWLB.js | Le bloc de
             // texte 9 n'existe pas".
-            UnityEngine.Debug.LogWarning(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(this.name, ".js | Le bloc de texte "), (object)this.scriptPNJDial.blocDisplayed), " n\'existe pas"));
+            UnityEngine.Debug.LogWarning(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(this.name, ".js | Le bloc de texte "), this.scriptPNJDial.blocDisplayed), " n\'existe pas"));
         }
     }
 

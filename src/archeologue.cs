@@ -1113,7 +1113,7 @@ public class archeologue : MonoBehaviour
                     End(((0)));
                 }
             }
-            Debug.LogWarning(((((((((((name) + (".js | Le bloc de texte "))) + (((object)(scriptPNJDial.blocDisplayed))))) + (" n'existe pas")))))));
+            Debug.LogWarning(((((((((((name) + (".js | Le bloc de texte "))) + (((scriptPNJDial.blocDisplayed))))) + (" n'existe pas")))))));
         }
     }
 

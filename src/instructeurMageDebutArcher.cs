@@ -938,7 +938,7 @@ public class instructeurMageDebutArcher : MonoBehaviour
                                                                                                         // Puts this object's name and the missing bloc
                                                                                                         // number in the log; for example, a bloc of 23 logs
                                                                                                         // that bloc 23 does not exist.
-                                                                                                        Debug.LogWarning(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(this.name, ".js | Le bloc de texte "), (object)this.scriptPNJDial.blocDisplayed), " n\'existe pas"));
+                                                                                                        Debug.LogWarning(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(this.name, ".js | Le bloc de texte "), this.scriptPNJDial.blocDisplayed), " n\'existe pas"));
                                                                                                     }
         }
 
@@ -958,7 +958,7 @@ public class instructeurMageDebutArcher : MonoBehaviour
         int i = 0;
         while (i < choiceCount)
         {
-            this.choices[i] = (object)string.Empty;
+            this.choices[i] = string.Empty;
             i++;
         }
 
@@ -967,7 +967,7 @@ public class instructeurMageDebutArcher : MonoBehaviour
         int j = 0;
         while (j < lineCount)
         {
-            this.textLine[j] = (object)string.Empty;
+            this.textLine[j] = string.Empty;
             j++;
         }
     }

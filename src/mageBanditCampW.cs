@@ -356,7 +356,7 @@ public class mageBanditCampW : MonoBehaviour
 				}
 			}
 			// Logged on every frame this block stays displayed, not once.
-			Debug.LogWarning((object)RuntimeServices.op_Addition(name, ".js | Un choix n'est pas assigné"));
+			Debug.LogWarning(RuntimeServices.op_Addition(name, ".js | Un choix n'est pas assigné"));
 		}
 		else
 		{
@@ -397,7 +397,7 @@ public class mageBanditCampW : MonoBehaviour
 			}
 			// The message includes the missing block number. For example, block 7 gives "<name>.js
 			// | Le bloc de texte 7 n'existe pas". It is logged on every frame while shown.
-			Debug.LogWarning((object)RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(name, ".js | Le bloc de texte "), (object)scriptPNJDial.blocDisplayed), " n'existe pas"));
+			Debug.LogWarning(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(name, ".js | Le bloc de texte "), scriptPNJDial.blocDisplayed), " n'existe pas"));
 		}
 	}
 

@@ -967,9 +967,9 @@ public class marchandValara : MonoBehaviour
         // Only the French choices are set to empty strings here. The English choice slots are left
         // as they were created.
         for (int i = 0; i < choices.length; i++)
-            choices[i] = (object)string.Empty;
+            choices[i] = string.Empty;
         for (int i = 0; i < textLine.length; i++)
-            textLine[i] = (object)string.Empty;
+            textLine[i] = string.Empty;
     }
 
     /// <summary>

@@ -505,12 +505,12 @@ public class premierPrisonierRempart : MonoBehaviour
                 // no object has this exact name, and the cast then throws.
                 if (choixFait == 0)
                 {
-                    ((Behaviour)(object)GameObject.Find("Meuble_litPaille").GetComponent(typeof(Contener))).enabled = true;
+                    ((Behaviour)GameObject.Find("Meuble_litPaille").GetComponent(typeof(Contener))).enabled = true;
                     Jump(13);
                 }
                 if (choixFait == 1)
                 {
-                    ((Behaviour)(object)GameObject.Find("Meuble_litPaille").GetComponent(typeof(Contener))).enabled = true;
+                    ((Behaviour)GameObject.Find("Meuble_litPaille").GetComponent(typeof(Contener))).enabled = true;
                     // The short answer skips block 13 and closes the talk. Blocks 12 and 13 both
                     // leave the NPC no longer immobile, and the next talk resumes at block 16.
                     scriptPNJ.PlusImmobile();
