@@ -456,11 +456,11 @@ public class Aubergistes : MonoBehaviour
 	{
 		// Inventaire and scriptStatsPlayer are set only here. Blocks 0 and 5 use them, so the
 		// player must pass through this trigger before talking.
-		if (((Component)col.transform.root).tag == "Player")
+		if (col.transform.root.tag == "Player")
 		{
-			Switches = (Switches)((Component)col.transform.root).GetComponent("Switches");
-			Inventaire = (Inventory)((Component)col.transform.root).GetComponent("Inventory");
-			scriptStatsPlayer = (StatsPlayer)((Component)col.transform.root).GetComponent("StatsPlayer");
+			Switches = (Switches)col.transform.root.GetComponent("Switches");
+			Inventaire = (Inventory)col.transform.root.GetComponent("Inventory");
+			scriptStatsPlayer = (StatsPlayer)col.transform.root.GetComponent("StatsPlayer");
 			// The language is read only when the player enters the trigger, so a setting changed
 			// mid-conversation takes effect on the next entry.
 			language = PlayerPrefs.GetInt("Language", 0);

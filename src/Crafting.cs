@@ -68,7 +68,7 @@ public class Crafting : MonoBehaviour
 		}
 		if (this.alchemy && this.cooking)
 		{
-			UnityEngine.Debug.LogWarning(Boo.Lang.Runtime.RuntimeServices.op_Addition(((Object)gameObject).name, " : alchimie + Cooking interdit"));
+			UnityEngine.Debug.LogWarning(Boo.Lang.Runtime.RuntimeServices.op_Addition(gameObject.name, " : alchimie + Cooking interdit"));
 		}
 		// Initialize waits 0.1 s before looking up the player, so player-dependent fields are null
 		// during the first frames. OnMouseOver restarts it if the player is still missing.
@@ -142,7 +142,7 @@ public class Crafting : MonoBehaviour
 		int layerMask = 256;
 		layerMask = ~layerMask;
 		RaycastHit hit = default(RaycastHit);
-		if (Physics.Linecast(this.player.transform.position, transform.position, out hit, layerMask) && (Object)hit.transform.root != (Object)transform)
+		if (Physics.Linecast(this.player.transform.position, transform.position, out hit, layerMask) && hit.transform.root != transform)
 		{
 			return;
 		}
@@ -152,7 +152,7 @@ public class Crafting : MonoBehaviour
 		{
 			// A station that has a Conditions component never opens through a click. It also stays
 			// shut while the inventory has a different container opened.
-			if (!(bool)(Object)((Conditions)GetComponent(typeof(Conditions)))) if ((Object)this.Inventaire.contenerOpened == (Object)gameObject || (Object)this.Inventaire.contenerOpened == (Object)null)
+			if (!((Conditions)GetComponent(typeof(Conditions)))) if (this.Inventaire.contenerOpened == gameObject || this.Inventaire.contenerOpened == null)
 			{
 				this.Open();
 				this.Curseur.Change(-1);
@@ -162,7 +162,7 @@ public class Crafting : MonoBehaviour
 	
 	public virtual void OnMouseOver()
 	{
-		if (!(bool)(Object)this.player)
+		if (!this.player)
 		{
 			StartCoroutine_Auto(this.Initialize());
 		}
@@ -171,7 +171,7 @@ public class Crafting : MonoBehaviour
 			int layerMask = 256;
 			layerMask = ~layerMask;
 			RaycastHit hit = default(RaycastHit);
-			if (Physics.Linecast(this.player.transform.position, transform.position, out hit, layerMask) && (Object)hit.transform.root != (Object)transform)
+			if (Physics.Linecast(this.player.transform.position, transform.position, out hit, layerMask) && hit.transform.root != transform)
 			{
 				this.Curseur.Change(-1);
 			}
@@ -208,7 +208,7 @@ public class Crafting : MonoBehaviour
 	
 	public virtual void Surbrillance()
 	{
-		if (!(bool)(Object)Camera.main)
+		if (!Camera.main)
 		{
 			return;
 		}
@@ -216,7 +216,7 @@ public class Crafting : MonoBehaviour
 		RaycastHit hit = default(RaycastHit);
 		// The hover highlight depends on the "Surbrillance" preference, defaulting to on. F1
 		// highlights regardless of the preference.
-		if (Physics.Raycast(ray, out hit, (float)1000) && PlayerPrefs.GetInt("Surbrillance", 1) == 1 && (Object)((Component)hit.collider).gameObject == (Object)gameObject)
+		if (Physics.Raycast(ray, out hit, (float)1000) && PlayerPrefs.GetInt("Surbrillance", 1) == 1 && hit.collider.gameObject == gameObject)
 		{
 			this.changeSurbrillance((float)1.5);
 		}
@@ -228,7 +228,7 @@ public class Crafting : MonoBehaviour
 		{
 			// While the mouse is over this station, the reset is skipped, so hover highlighting
 			// keeps the 1.5 tint.
-			if (Physics.Raycast(ray, out hit, (float)1000) && (Object)((Component)hit.collider).gameObject == (Object)gameObject)
+			if (Physics.Raycast(ray, out hit, (float)1000) && hit.collider.gameObject == gameObject)
 			{
 				return;
 			}
@@ -242,7 +242,7 @@ public class Crafting : MonoBehaviour
 	/// </summary>
 	public virtual void changeSurbrillance(float valeur)
 	{
-		if ((bool)(Object)renderer)
+		if (renderer)
 		{
 			Color color = renderer.material.color;
 			color.r = valeur;
@@ -260,17 +260,17 @@ public class Crafting : MonoBehaviour
 			// descendants are not reached.
 			foreach (Transform i in transform)
 			{
-				if ((bool)(Object)((Component)i).renderer)
+				if (i.renderer)
 				{
-					Color color = ((Component)i).renderer.material.color;
+					Color color = i.renderer.material.color;
 					color.r = valeur;
-					((Component)i).renderer.material.color = color;
-					color = ((Component)i).renderer.material.color;
+					i.renderer.material.color = color;
+					color = i.renderer.material.color;
 					color.g = valeur;
-					((Component)i).renderer.material.color = color;
-					color = ((Component)i).renderer.material.color;
+					i.renderer.material.color = color;
+					color = i.renderer.material.color;
 					color.b = valeur;
-					((Component)i).renderer.material.color = color;
+					i.renderer.material.color = color;
 				}
 			}
 		}
@@ -1917,7 +1917,7 @@ public class Crafting : MonoBehaviour
 			float y = (float)340;
 			GUI.Box(new Rect(x - (float)marge, y - (float)marge, (float)(UnityScript.Lang.Extensions.get_length(this.ingredient) * width + 2 * marge), (float)(3 * width + 2 * marge)), string.Empty);
 			GUI.BeginGroup(new Rect(x, y, (float)(10 * width), (float)(7 * width)), string.Empty);
-			if ((bool)(Object)this.backgroundBox)
+			if (this.backgroundBox)
 			{
 				GUI.DrawTexture(new Rect((float)0, (float)0, (float)(UnityScript.Lang.Extensions.get_length(this.ingredient) * width), (float)(3 * width)), (Texture)this.backgroundBox);
 			}

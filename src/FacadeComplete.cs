@@ -158,7 +158,7 @@ public class FacadeComplete : MonoBehaviour
 		{
 			// Tiles are matched by name, so neighbouring facade tiles must share this object's
 			// name.
-			if (impacts[i].transform.name == ((Component)transform).name)
+			if (impacts[i].transform.name == transform.name)
 			{
 				if (dir == "Droite")
 				{

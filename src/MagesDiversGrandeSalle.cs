@@ -596,10 +596,10 @@ public class MagesDiversGrandeSalle : MonoBehaviour
 	public virtual void OnTriggerEnter(Collider col)
 	{
 		// Compares the tag of the root transform, so a child collider of the player also counts.
-		if (((Component)((Component)col).transform.root).tag == "Player")
+		if (col.transform.root.tag == "Player")
 		{
-			Switches = (Switches)((Component)((Component)col).transform.root).GetComponent("Switches");
-			Component component = ((Component)((Component)col).transform.root).GetComponent("StatsPlayer");
+			Switches = (Switches)col.transform.root.GetComponent("Switches");
+			Component component = col.transform.root.GetComponent("StatsPlayer");
 			// Refreshes the language on entry, alongside OnMouseDown, so dialogue follows the
 			// stored setting.
 			language = PlayerPrefs.GetInt("Language", 0);

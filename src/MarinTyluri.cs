@@ -1176,12 +1176,12 @@ public class MarinTyluri : MonoBehaviour
     public virtual void OnTriggerEnter (Collider col) 
     {
         // Checks the root object's tag, so a collider on any child of the player also counts.
-        if (((Component)((Component)col).transform.root).tag == "Player")
+        if (col.transform.root.tag == "Player")
         {
-            playerName = ((string)(((StatsPlayer)(((Component)((Component)col).transform.root).GetComponent("StatsPlayer"))).playerName));
-            Switches = ((Switches)(((Component)((Component)col).transform.root).GetComponent("Switches")));
-            Inventaire = ((Inventory)(((Component)((Component)col).transform.root).GetComponent("Inventory")));
-            scriptStatsPlayer = ((StatsPlayer)(((Component)((Component)col).transform.root).GetComponent("StatsPlayer")));
+            playerName = ((string)(((StatsPlayer)(col.transform.root.GetComponent("StatsPlayer"))).playerName));
+            Switches = ((Switches)(col.transform.root.GetComponent("Switches")));
+            Inventaire = ((Inventory)(col.transform.root.GetComponent("Inventory")));
+            scriptStatsPlayer = ((StatsPlayer)(col.transform.root.GetComponent("StatsPlayer")));
             language = System.Convert.ToInt32(PlayerPrefs.GetInt("Language", 0));
         }
     }

@@ -1574,18 +1574,18 @@ public class Poe : MonoBehaviour
 	/// </summary>
 	public virtual void OnTriggerEnter(Collider col)
 	{
-		bool isPlayer = ((Component)((Component)col).transform.root).tag == "Player";
+		bool isPlayer = col.transform.root.tag == "Player";
 		if (isPlayer)
 		{
-			object playerNameValue = UnityRuntimeServices.GetProperty(((Component)((Component)col).transform.root).GetComponent("StatsPlayer"), "playerName");
+			object playerNameValue = UnityRuntimeServices.GetProperty(col.transform.root.GetComponent("StatsPlayer"), "playerName");
 			if (!(playerNameValue is string))
 			{
 				playerNameValue = RuntimeServices.Coerce(playerNameValue, typeof(string));
 			}
 			playerName = (string)playerNameValue;
-			Switches = (Switches)((Component)((Component)col).transform.root).GetComponent("Switches");
-			Inventaire = (Inventory)((Component)((Component)col).transform.root).GetComponent("Inventory");
-			scriptStatsPlayer = (StatsPlayer)((Component)((Component)col).transform.root).GetComponent("StatsPlayer");
+			Switches = (Switches)col.transform.root.GetComponent("Switches");
+			Inventaire = (Inventory)col.transform.root.GetComponent("Inventory");
+			scriptStatsPlayer = (StatsPlayer)col.transform.root.GetComponent("StatsPlayer");
 			language = PlayerPrefs.GetInt("Language", 0);
 		}
 	}

@@ -60,7 +60,7 @@ public class TextOverObject : MonoBehaviour
 	{
 		if (cam)
 		{
-			camTransform = ((Component)cam).transform;
+			camTransform = cam.transform;
 		}
 		if ((bool)camTransform)
 		{

@@ -56,7 +56,7 @@ public class Trap : MonoBehaviour
 			Transform child = ((!(current is Transform)) ? ((Transform)RuntimeServices.Coerce(current, typeof(Transform))) : ((Transform)current));
 			if (((UnityEngine.Object)child).name == "Light")
 			{
-				Component component = ((Component)child).GetComponent("Light");
+				Component component = child.GetComponent("Light");
 				UnityRuntime.Update(enumerator, child);
 			}
 		}
@@ -119,7 +119,7 @@ public class Trap : MonoBehaviour
 		// Spawned at height 3 above the trap's x/z position.
 		GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(projectiles[index], new Vector3(transform.position.x, 3f, transform.position.z), Quaternion.identity);
 		Projectile projectile = (Projectile)gameObject.GetComponent("Projectile");
-		projectile.lanceur = ((Component)transform).gameObject;
+		projectile.lanceur = transform.gameObject;
 		if (!randomDir)
 		{
 			if (bas)

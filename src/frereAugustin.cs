@@ -886,15 +886,15 @@ public class frereAugustin : MonoBehaviour
     /// </summary>
     public virtual void OnTriggerEnter(Collider col)
     {
-        if (((Component)((Component)col).transform.root).tag == "Player")
+        if (col.transform.root.tag == "Player")
         {
-            object playerNameValue = UnityRuntimeServices.GetProperty(((Component)((Component)col).transform.root).GetComponent("StatsPlayer"), "playerName");
+            object playerNameValue = UnityRuntimeServices.GetProperty(col.transform.root.GetComponent("StatsPlayer"), "playerName");
             if (!(playerNameValue is string))
                 playerNameValue = RuntimeServices.Coerce(playerNameValue, typeof(string));
             this.playerName = (string)playerNameValue;
-            this.Switches = (Switches)((Component)((Component)col).transform.root).GetComponent("Switches");
-            this.Inventaire = (Inventory)((Component)((Component)col).transform.root).GetComponent("Inventory");
-            this.scriptStatsPlayer = (StatsPlayer)((Component)((Component)col).transform.root).GetComponent("StatsPlayer");
+            this.Switches = (Switches)col.transform.root.GetComponent("Switches");
+            this.Inventaire = (Inventory)col.transform.root.GetComponent("Inventory");
+            this.scriptStatsPlayer = (StatsPlayer)col.transform.root.GetComponent("StatsPlayer");
             this.language = PlayerPrefs.GetInt("Language", 0);
         }
     }

@@ -503,12 +503,12 @@ public class mageBanditCampW : MonoBehaviour
 	/// </summary>
 	public virtual void OnTriggerEnter(Collider col)
 	{
-		if (((Component)col.transform.root).tag == "Player")
+		if (col.transform.root.tag == "Player")
 		{
-			playerName = (string)RuntimeServices.Coerce(UnityRuntimeServices.GetProperty(((Component)col.transform.root).GetComponent("StatsPlayer"), "playerName"), typeof(string));
-			Switches = (Switches)((Component)col.transform.root).GetComponent("Switches");
-			Inventaire = (Inventory)((Component)col.transform.root).GetComponent("Inventory");
-			scriptStatsPlayer = (StatsPlayer)((Component)col.transform.root).GetComponent("StatsPlayer");
+			playerName = (string)RuntimeServices.Coerce(UnityRuntimeServices.GetProperty(col.transform.root.GetComponent("StatsPlayer"), "playerName"), typeof(string));
+			Switches = (Switches)col.transform.root.GetComponent("Switches");
+			Inventaire = (Inventory)col.transform.root.GetComponent("Inventory");
+			scriptStatsPlayer = (StatsPlayer)col.transform.root.GetComponent("StatsPlayer");
 			language = PlayerPrefs.GetInt("Language", 0);
 		}
 	}

@@ -650,12 +650,12 @@ public class maireTyluriArcherKnight : MonoBehaviour {
 		// fetches the player references and the language again.
 		if (col.transform.root.tag == "Player") {
 			maireTyluriArcherKnight self = this;
-			object result = UnityRuntimeServices.GetProperty((UnityEngine.Object)(StatsPlayer)((Component)col.transform.root).GetComponent("StatsPlayer"), "playerName");
+			object result = UnityRuntimeServices.GetProperty((UnityEngine.Object)(StatsPlayer)col.transform.root.GetComponent("StatsPlayer"), "playerName");
 			if (!(result is string)) { result = RuntimeServices.Coerce(result, typeof(string)); }
 			self.playerName = (string)result;
-			Switches = (Switches)((Component)col.transform.root).GetComponent("Switches");
-			Inventaire = (Inventory)((Component)col.transform.root).GetComponent("Inventory");
-			scriptStatsPlayer = (StatsPlayer)((Component)col.transform.root).GetComponent("StatsPlayer");
+			Switches = (Switches)col.transform.root.GetComponent("Switches");
+			Inventaire = (Inventory)col.transform.root.GetComponent("Inventory");
+			scriptStatsPlayer = (StatsPlayer)col.transform.root.GetComponent("StatsPlayer");
 			language = PlayerPrefs.GetInt("Language", 0);
 		}
 	}

@@ -1515,7 +1515,7 @@ public class maireTyluriMage : MonoBehaviour {
 	/// </summary>
 	public virtual void OnTriggerEnter(Collider col) {
 		// Récupération des scripts importants
-		if (((Component)col.transform.root).tag == "Player") {
+		if (col.transform.root.tag == "Player") {
 			{
 				GameObject player = col.transform.root.gameObject;
 				this.playerName = System.Convert.ToString(((StatsPlayer)player.GetComponent("StatsPlayer")).playerName);
