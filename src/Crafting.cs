@@ -148,7 +148,7 @@ public class Crafting : MonoBehaviour
 		}
 		float distance = Vector3.Distance(transform.position, this.player.transform.position);
 		// The station can only be used from a distance of 20 units or less.
-		if (!(distance > (float)20))
+		if (!(distance > 20f))
 		{
 			// A station that has a Conditions component never opens through a click. It also stays
 			// shut while the inventory has a different container opened.
@@ -178,7 +178,7 @@ public class Crafting : MonoBehaviour
 			else
 			{
 				float distance = Vector3.Distance(transform.position, this.player.transform.position);
-				if (!(distance > (float)20))
+				if (!(distance > 20f))
 				{
 					if (this.cooking)
 					{
@@ -216,7 +216,7 @@ public class Crafting : MonoBehaviour
 		RaycastHit hit = default(RaycastHit);
 		// The hover highlight depends on the "Surbrillance" preference, defaulting to on. F1
 		// highlights regardless of the preference.
-		if (Physics.Raycast(ray, out hit, (float)1000) && PlayerPrefs.GetInt("Surbrillance", 1) == 1 && hit.collider.gameObject == gameObject)
+		if (Physics.Raycast(ray, out hit, 1000f) && PlayerPrefs.GetInt("Surbrillance", 1) == 1 && hit.collider.gameObject == gameObject)
 		{
 			this.changeSurbrillance((float)1.5);
 		}
@@ -228,11 +228,11 @@ public class Crafting : MonoBehaviour
 		{
 			// While the mouse is over this station, the reset is skipped, so hover highlighting
 			// keeps the 1.5 tint.
-			if (Physics.Raycast(ray, out hit, (float)1000) && hit.collider.gameObject == gameObject)
+			if (Physics.Raycast(ray, out hit, 1000f) && hit.collider.gameObject == gameObject)
 			{
 				return;
 			}
-			this.changeSurbrillance((float)1);
+			this.changeSurbrillance(1f);
 		}
 	}
 	
@@ -1913,30 +1913,30 @@ public class Crafting : MonoBehaviour
 			// The station panel is laid out right of the inventory. For a 1920-wide screen:
 			// xInventory = 960 - 320 - 50 - 96 = 494, heightInventory = 680, so x = 494 + 680 + 40
 			// = 1214.
-			float x = xInventory + (float)heightInventory + (float)2 * (float)marge;
-			float y = (float)340;
+			float x = xInventory + (float)heightInventory + 2f * (float)marge;
+			float y = 340f;
 			GUI.Box(new Rect(x - (float)marge, y - (float)marge, (float)(UnityScript.Lang.Extensions.get_length(this.ingredient) * width + 2 * marge), (float)(3 * width + 2 * marge)), string.Empty);
 			GUI.BeginGroup(new Rect(x, y, (float)(10 * width), (float)(7 * width)), string.Empty);
 			if (this.backgroundBox)
 			{
-				GUI.DrawTexture(new Rect((float)0, (float)0, (float)(UnityScript.Lang.Extensions.get_length(this.ingredient) * width), (float)(3 * width)), (Texture)this.backgroundBox);
+				GUI.DrawTexture(new Rect(0f, 0f, (float)(UnityScript.Lang.Extensions.get_length(this.ingredient) * width), (float)(3 * width)), (Texture)this.backgroundBox);
 			}
 			int i;
 			for (i = 0; i < UnityScript.Lang.Extensions.get_length(this.ingredient); i++)
 			{
 				if (this.objectSelected == this.ingredient[i] && this.objectSelected != null && this.objectSelected != string.Empty)
 				{
-					GUI.DrawTexture(new Rect((float)(width * i), (float)0, (float)width, (float)width), (Texture)this.caseSurbrillanceTexture);
+					GUI.DrawTexture(new Rect((float)(width * i), 0f, (float)width, (float)width), (Texture)this.caseSurbrillanceTexture);
 				}
 				else
 				{
-					GUI.DrawTexture(new Rect((float)(width * i), (float)0, (float)width, (float)width), (Texture)this.caseTexture);
+					GUI.DrawTexture(new Rect((float)(width * i), 0f, (float)width, (float)width), (Texture)this.caseTexture);
 				}
 				object image = this.scriptInfoItem.GetInfo(this.ingredient[i], "Image");
 				if (!(image is Texture2D))
 					image = Boo.Lang.Runtime.RuntimeServices.Coerce(image, typeof(Texture2D));
 				icon = (Texture2D)image;
-				if (GUI.Button(new Rect((float)(width * i), (float)0, (float)width, (float)width), new GUIContent((Texture)icon, this.ingredient[i])))
+				if (GUI.Button(new Rect((float)(width * i), 0f, (float)width, (float)width), new GUIContent((Texture)icon, this.ingredient[i])))
 				{
 					if (this.ingredient[i] != string.Empty)
 					{
@@ -2055,16 +2055,16 @@ public class Crafting : MonoBehaviour
 		// left of the cursor.
 		if (this.objectSelected == "gold")
 		{
-			positionBox = new Rect((float)Input.mousePosition.x - (float)350, (float)Screen.height - (float)Input.mousePosition.y, (float)widthBox, (float)145);
+			positionBox = new Rect((float)Input.mousePosition.x - 350f, (float)Screen.height - (float)Input.mousePosition.y, (float)widthBox, 145f);
 		}
 		else
 		{
-			positionBox = new Rect((float)Input.mousePosition.x - (float)350, (float)Screen.height - (float)Input.mousePosition.y, (float)widthBox, (float)200);
+			positionBox = new Rect((float)Input.mousePosition.x - 350f, (float)Screen.height - (float)Input.mousePosition.y, (float)widthBox, 200f);
 		}
 		GUI.Box(positionBox, string.Empty);
 		GUI.BeginGroup(positionBox, string.Empty);
 		GUI.skin = this.skinMenu;
-		UnityScript.Lang.UnityRuntimeServices.Invoke(typeof(GUI), "Label", new object[] {new Rect((float)0, (float)25, (float)widthBox, (float)40), this.scriptInfoItem.GetInfo(this.objectSelected, "Nom")}, typeof(MonoBehaviour));
+		UnityScript.Lang.UnityRuntimeServices.Invoke(typeof(GUI), "Label", new object[] {new Rect(0f, 25f, (float)widthBox, 40f), this.scriptInfoItem.GetInfo(this.objectSelected, "Nom")}, typeof(MonoBehaviour));
 		int margeX = 15;
 		int margeY = 15;
 		int width = 32;
@@ -2286,18 +2286,18 @@ public class Crafting : MonoBehaviour
 			{
 				labelMarchand = "Cannot be sold";
 			}
-			GUI.Label(new Rect((float)0, (float)y, (float)widthBox, (float)40), labelMarchand);
+			GUI.Label(new Rect(0f, (float)y, (float)widthBox, 40f), labelMarchand);
 		}
 		else if (this.language == 1)
 		{
-			GUI.Label(new Rect((float)0, (float)y, (float)widthBox, (float)40), Boo.Lang.Runtime.RuntimeServices.op_Addition("Valeur de vente: ", valeurMarchande));
+			GUI.Label(new Rect(0f, (float)y, (float)widthBox, 40f), Boo.Lang.Runtime.RuntimeServices.op_Addition("Valeur de vente: ", valeurMarchande));
 		}
 		else
 		{
-			GUI.Label(new Rect((float)0, (float)y, (float)widthBox, (float)40), Boo.Lang.Runtime.RuntimeServices.op_Addition("Selling value: ", valeurMarchande));
+			GUI.Label(new Rect(0f, (float)y, (float)widthBox, 40f), Boo.Lang.Runtime.RuntimeServices.op_Addition("Selling value: ", valeurMarchande));
 		}
 		GUI.skin = this.skinInventory;
-		UnityScript.Lang.UnityRuntimeServices.Invoke(typeof(GUI), "Label", new object[] {new Rect((float)25, (float)0, (float)(widthBox - 50), (float)200), this.scriptInfoItem.GetInfo(this.objectSelected, "Description")}, typeof(MonoBehaviour));
+		UnityScript.Lang.UnityRuntimeServices.Invoke(typeof(GUI), "Label", new object[] {new Rect(25f, 0f, (float)(widthBox - 50), 200f), this.scriptInfoItem.GetInfo(this.objectSelected, "Description")}, typeof(MonoBehaviour));
 		GUI.skin = this.skinMenu;
 		GUI.EndGroup();
 	}

@@ -297,7 +297,7 @@ public class DungeonGenerator : UnityEngine.MonoBehaviour
 			for (; z < 129; z++) {
 				x = 0;
 				for (; x < 63; x++) {
-					UnityEngine.Vector3 pos = new UnityEngine.Vector3 ((float)(x * 10), (float)0, (float)((z - 64) * 10));
+					UnityEngine.Vector3 pos = new UnityEngine.Vector3 ((float)(x * 10), 0f, (float)((z - 64) * 10));
 					if (this.mapStructure [64 * z + x] == "N") {
 						randEnnemi = UnityEngine.Random.Range (0, 500 - index);
 						if ((randEnnemi == 0) && !usedSpawn [64 * z + x]) {
@@ -331,7 +331,7 @@ public class DungeonGenerator : UnityEngine.MonoBehaviour
 			for (; z < 129; z++) {
 				x = 0;
 				for (; x < 63; x++) {
-					UnityEngine.Vector3 pos2 = new UnityEngine.Vector3 ((float)(x * 10), (float)0, (float)((z - 64) * 10));
+					UnityEngine.Vector3 pos2 = new UnityEngine.Vector3 ((float)(x * 10), 0f, (float)((z - 64) * 10));
 					if (this.mapStructure [64 * z + x] == "b") {
 						randEnnemi = UnityEngine.Random.Range (0, 500 - index);
 						if ((randEnnemi == 0) && !usedSpawn [64 * z + x]) {
@@ -390,7 +390,7 @@ public class DungeonGenerator : UnityEngine.MonoBehaviour
 			for (; z < 63; z++) {
 				// Each floor is offset 500 units along x, so several floors can sit side by side
 				// in one scene without overlapping.
-				pos3 = new UnityEngine.Vector3 ((float)(z * 10 + 500 * this.compteurEtages), (float)0, (float)(x * 10));
+				pos3 = new UnityEngine.Vector3 ((float)(z * 10 + 500 * this.compteurEtages), 0f, (float)(x * 10));
 				// First pass: terrain layer, rows 0 to 62, one tile per cell at 10-unit spacing.
 				if (this.mapStructure [64 * x + z] == "M") {
 					rand = UnityEngine.Random.Range (0, UnityScript.Lang.Extensions.get_length (this.murs));
@@ -452,14 +452,14 @@ public class DungeonGenerator : UnityEngine.MonoBehaviour
 		for (; x < 129; x++) {
 			z = 0;
 			for (; z < 63; z++) {
-				pos3 = new UnityEngine.Vector3 ((float)(z * 10 + 500 * this.compteurEtages), (float)0, (float)((x - 64) * 10));
+				pos3 = new UnityEngine.Vector3 ((float)(z * 10 + 500 * this.compteurEtages), 0f, (float)((x - 64) * 10));
 				if (this.mapStructure [64 * x + z] == "S") {
 					if (this.spawn != null) {
 						UnityEngine.Object.Instantiate (this.spawn, pos3, UnityEngine.Quaternion.identity);
 					}
 					// Only the first floor moves an existing player to the spawn cell.
 					if ((bool)UnityEngine.GameObject.FindGameObjectWithTag ("Player") && this.compteurEtages == 0) {
-						UnityEngine.GameObject.FindGameObjectWithTag ("Player").transform.position = new UnityEngine.Vector3 (pos3.x, (float)1, pos3.z);
+						UnityEngine.GameObject.FindGameObjectWithTag ("Player").transform.position = new UnityEngine.Vector3 (pos3.x, 1f, pos3.z);
 					}
 				} else {
 					if (this.mapStructure [64 * x + z] == "L") {

@@ -160,7 +160,7 @@ public class Music : MonoBehaviour
 		{
 			audio.clip = musiquesAuberge[UnityEngine.Random.Range(0, musiquesAuberge.Length)];
 		}
-		audio.volume = (float)0;
+		audio.volume = 0f;
 		audio.Play();
 		// Volume was just zeroed, so FadeIn raises it in 0.1 steps up to the user setting.
 		this.StartCoroutine_Auto(FadeIn());
@@ -182,7 +182,7 @@ public class Music : MonoBehaviour
 			audio.volume -= 0.1f;
 			num++;
 		}
-		audio.volume = (float)0;
+		audio.volume = 0f;
 		audio.Stop();
 		adjustVolume = true;
 	}
@@ -190,7 +190,7 @@ public class Music : MonoBehaviour
 	public virtual IEnumerator FadeIn()
 	{
 		adjustVolume = false;
-		audio.volume = (float)0;
+		audio.volume = 0f;
 		int num = 0;
 		// One 0.1 step per user volume unit: a setting of 10 takes ten steps, about five seconds.
 		// The fade ends at the setting as it stands then, even if it changed meanwhile.

@@ -122,8 +122,8 @@ public class PNJSkills : MonoBehaviour
 	
 	public virtual void  FaceEnemy ()
 	{
-		var xEnemyDist=(float)0;
-		var zEnemyDist=(float)0;
+		var xEnemyDist=0f;
+		var zEnemyDist=0f;
 		var pnjRef = (PNJ)GetComponent(typeof(PNJ));
 		Transform refEnemy = pnjRef.enemyAggro;
 		if (!refEnemy)

@@ -783,7 +783,7 @@ public class StatsPlayer : MonoBehaviour
             fireShieldInstantiate.transform.eulerAngles = new Vector3(intrinsicB, fireShieldInstantiate.transform.eulerAngles.y, fireShieldInstantiate.transform.eulerAngles.z);
             // The shield is placed 3 units forward on z and slightly lower, then parented so it
             // follows the hero.
-            fireShieldInstantiate.transform.position = (fireShieldInstantiate.transform.position + new Vector3((float)0, -0.256f, (float)3));
+            fireShieldInstantiate.transform.position = (fireShieldInstantiate.transform.position + new Vector3(0f, -0.256f, 3f));
             fireShieldInstantiate.transform.parent = transform;
 
             Timers.InitializeTimer(6);

@@ -239,6 +239,6 @@ public class TimeSotm : MonoBehaviour
 	public virtual void Main()
 	{
 		// Advances one hour every 90 s, so a full day takes 36 minutes.
-		InvokeRepeating("AddHour", (float)0, (float)90);
+		InvokeRepeating("AddHour", 0f, 90f);
 	}
 }
