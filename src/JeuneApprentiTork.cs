@@ -51,7 +51,7 @@ public class JeuneApprentiTork : MonoBehaviour
         scriptPNJDial = (PNJDialogue)GetComponent("PNJDialogue");
         scriptPNJ = (PNJ)GetComponent("PNJ");
         // When the dialogue does not open immediately, there is no need to look up the player yet.
-        if (!(bool)scriptPNJDial.displayRightAway)
+        if (!scriptPNJDial.displayRightAway)
             return;
         GameObject player = GameObject.FindWithTag("Player");
         playerName = (System.String)RuntimeServices.Coerce(UnityRuntimeServices.GetProperty(player.GetComponent("StatsPlayer"), "playerName"), typeof(System.String));
@@ -68,8 +68,8 @@ public class JeuneApprentiTork : MonoBehaviour
     /// </summary>
     public virtual void Update()
     {
-        bool go = (bool)true;
-        if ((bool)scriptPNJDial.displayed == go)
+        bool go = true;
+        if (scriptPNJDial.displayed == go)
             Dialogue();
     }
 
@@ -83,28 +83,28 @@ public class JeuneApprentiTork : MonoBehaviour
     public virtual void Dialogue()
     {
         // Bloc 0 is the greeting and the default starting point. End(0) returns the NPC here.
-        if ((System.Double)scriptPNJDial.blocDisplayed == (System.Double)0)
+        if (scriptPNJDial.blocDisplayed == 0)
         {
             textLine.Push("Ohlala.... Ohlalaaaa....");
-            textLine.Push((System.String)"* Il soupire bruyamment *");
+            textLine.Push("* Il soupire bruyamment *");
             // Slots 0 and 2 hold the same question. Which one is shown depends on the "adepteTork"
             // switch, and the other slot gets a single space. Keeping the blank in place stops the
             // "no more quests" answer from moving off index 1.
-            if ((bool)this.Switches.HasSwitch("adepteTork"))
-                choices.Push((System.String)"Quelque chose ne va pas ?");
+            if (this.Switches.HasSwitch("adepteTork"))
+                choices.Push("Quelque chose ne va pas ?");
             else
-                choices.Push((System.String)" ");
-            choices.Push((System.String)"Nope nope nope ! Pas d'autre quête merci !");
-            if (!(bool)this.Switches.HasSwitch("adepteTork"))
-                choices.Push((System.String)"Quelque chose ne va pas ?");
+                choices.Push(" ");
+            choices.Push("Nope nope nope ! Pas d'autre quête merci !");
+            if (!this.Switches.HasSwitch("adepteTork"))
+                choices.Push("Quelque chose ne va pas ?");
             else
-                choices.Push((System.String)" ");
-            textLineEn.Push((System.String)"");
-            textLineEn.Push((System.String)"");
+                choices.Push(" ");
+            textLineEn.Push("");
+            textLineEn.Push("");
             // Only language 1 shows the French arrays. Any other value, including the default 0,
             // shows the English arrays. In this bloc those hold empty text lines, and choicesEn
             // has no pushes of its own.
-            if ((System.Double)language == (System.Double)1)
+            if (language == 1)
             {
                 scriptPNJDial.Text(textLine);
                 scriptPNJDial.Choice(choices);
@@ -122,7 +122,7 @@ public class JeuneApprentiTork : MonoBehaviour
             // GetKeyDown is true only on the frame the key goes down, so one press validates
             // exactly one choice. Without this check the dialogue would branch again on every
             // frame the key is held.
-            if ((bool)Input.GetKeyDown(KeyCode.Return) || (bool)Input.GetKeyDown(KeyCode.KeypadEnter))
+            if (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter))
             {
                 // ValidateChoice is read before ClearArrays. The branches below then see the index
                 // of the choice the player confirmed, not the one from the reset arrays.
@@ -131,31 +131,31 @@ public class JeuneApprentiTork : MonoBehaviour
                 // A member of the temple (switch "adepteTork") who picks slot 0 enters the quest
                 // at bloc 1. Slot 0 is blank for everyone else, and picking it sends them back to
                 // bloc 0.
-                if ((System.Double)choixFait == (System.Double)0 && (bool)this.Switches.HasSwitch("adepteTork"))
+                if (choixFait == 0 && this.Switches.HasSwitch("adepteTork"))
                     Jump(1);
-                else if ((System.Double)choixFait == (System.Double)0 && !(bool)this.Switches.HasSwitch("adepteTork"))
+                else if (choixFait == 0 && !this.Switches.HasSwitch("adepteTork"))
                     Jump(0);
                 // End(0) hides the window and saves bloc 0, so the next conversation opens on this
                 // greeting again.
-                if ((System.Double)choixFait == (System.Double)1)
+                if (choixFait == 1)
                     End(0);
                 // Slot 2 is the visible question only for players without the switch. It leads to
                 // bloc 29, where the apprentice refuses to talk to outsiders. Members picking the
                 // blank slot 2 stay on bloc 0.
-                if ((System.Double)choixFait == (System.Double)2 && !(bool)this.Switches.HasSwitch("adepteTork"))
+                if (choixFait == 2 && !this.Switches.HasSwitch("adepteTork"))
                     Jump(29);
-                else if ((System.Double)choixFait == (System.Double)2 && (bool)this.Switches.HasSwitch("adepteTork"))
+                else if (choixFait == 2 && this.Switches.HasSwitch("adepteTork"))
                     Jump(0);
             }
         }
-        else if ((System.Double)scriptPNJDial.blocDisplayed == (System.Double)1)
+        else if (scriptPNJDial.blocDisplayed == 1)
         {
-            textLine.Push((System.String)"Non ça ne va pas. Ça ne va même pas du tout !");
-            textLine.Push((System.String)"On m'a chargé d'aller vérifier un truc, dans la crypte...");
-            choices.Push((System.String)"Et ?");
-            textLineEn.Push((System.String)"");
-            textLineEn.Push((System.String)"");
-            if ((System.Double)language == (System.Double)1)
+            textLine.Push("Non ça ne va pas. Ça ne va même pas du tout !");
+            textLine.Push("On m'a chargé d'aller vérifier un truc, dans la crypte...");
+            choices.Push("Et ?");
+            textLineEn.Push("");
+            textLineEn.Push("");
+            if (language == 1)
             {
                 scriptPNJDial.Text(textLine);
                 scriptPNJDial.Choice(choices);
@@ -170,23 +170,23 @@ public class JeuneApprentiTork : MonoBehaviour
                 choicesEn = new UnityScript.Lang.Array();
             }
 
-            if ((bool)Input.GetKeyDown(KeyCode.Return) || (bool)Input.GetKeyDown(KeyCode.KeypadEnter))
+            if (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter))
             {
                 choixFait = scriptPNJDial.ValidateChoice();
                 ClearArrays();
-                if ((System.Double)choixFait == (System.Double)0)
+                if (choixFait == 0)
                     Jump(2);
             }
         }
-        else if ((System.Double)scriptPNJDial.blocDisplayed == (System.Double)2)
+        else if (scriptPNJDial.blocDisplayed == 2)
         {
-            textLine.Push((System.String)"Et ?! Mais bon sang !");
-            textLine.Push((System.String)"Tu n'as pas lu \"Song of the Myrne \" ?! ");
-            choices.Push((System.String)"Je ne suis pas trop lecture");
-            choices.Push((System.String)"Il me semble l'avoir lu... moui... Le héros meurt à la fin, non ?");
-            textLineEn.Push((System.String)"");
-            textLineEn.Push((System.String)"");
-            if ((System.Double)language == (System.Double)1)
+            textLine.Push("Et ?! Mais bon sang !");
+            textLine.Push("Tu n'as pas lu \"Song of the Myrne \" ?! ");
+            choices.Push("Je ne suis pas trop lecture");
+            choices.Push("Il me semble l'avoir lu... moui... Le héros meurt à la fin, non ?");
+            textLineEn.Push("");
+            textLineEn.Push("");
+            if (language == 1)
             {
                 scriptPNJDial.Text(textLine);
                 scriptPNJDial.Choice(choices);
@@ -201,26 +201,26 @@ public class JeuneApprentiTork : MonoBehaviour
                 choicesEn = new UnityScript.Lang.Array();
             }
 
-            if ((bool)Input.GetKeyDown(KeyCode.Return) || (bool)Input.GetKeyDown(KeyCode.KeypadEnter))
+            if (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter))
             {
                 // Choice 0, "not much of a reader", detours through blocs 24 and 25. Both of those
                 // lead back to bloc 4, the same place choice 1 reaches through bloc 3.
                 choixFait = scriptPNJDial.ValidateChoice();
                 ClearArrays();
-                if ((System.Double)choixFait == (System.Double)0)
+                if (choixFait == 0)
                     Jump(24);
-                if ((System.Double)choixFait == (System.Double)1)
+                if (choixFait == 1)
                     Jump(3);
             }
         }
-        else if ((System.Double)scriptPNJDial.blocDisplayed == (System.Double)3)
+        else if (scriptPNJDial.blocDisplayed == 3)
         {
-            textLine.Push((System.String)"Hey ! Shhhhhht !");
-            textLine.Push((System.String)"Je l'ai pas fini ! T'as intéret d'avoir confondu avec un autre livre !");
-            choices.Push((System.String)"Ouais, peut-être, il se passe quoi dans la crypte alors ?");
-            textLineEn.Push((System.String)"");
-            textLineEn.Push((System.String)"");
-            if ((System.Double)language == (System.Double)1)
+            textLine.Push("Hey ! Shhhhhht !");
+            textLine.Push("Je l'ai pas fini ! T'as intéret d'avoir confondu avec un autre livre !");
+            choices.Push("Ouais, peut-être, il se passe quoi dans la crypte alors ?");
+            textLineEn.Push("");
+            textLineEn.Push("");
+            if (language == 1)
             {
                 scriptPNJDial.Text(textLine);
                 scriptPNJDial.Choice(choices);
@@ -235,23 +235,23 @@ public class JeuneApprentiTork : MonoBehaviour
                 choicesEn = new UnityScript.Lang.Array();
             }
 
-            if ((bool)Input.GetKeyDown(KeyCode.Return) || (bool)Input.GetKeyDown(KeyCode.KeypadEnter))
+            if (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter))
             {
                 choixFait = scriptPNJDial.ValidateChoice();
                 ClearArrays();
-                if ((System.Double)choixFait == (System.Double)0)
+                if (choixFait == 0)
                     Jump(4);
             }
         }
-        else if ((System.Double)scriptPNJDial.blocDisplayed == (System.Double)4)
+        else if (scriptPNJDial.blocDisplayed == 4)
         {
-            textLine.Push((System.String)"La même chose que dans tous les livres...");
-            textLine.Push((System.String)"Pièges, revenants armés... La routine quoi...");
-            choices.Push((System.String)"Je parlais de la vraie crypte...");
-            choices.Push((System.String)"Qu'est-ce qu'il faut aller vérifier donc ?");
-            textLineEn.Push((System.String)"");
-            textLineEn.Push((System.String)"");
-            if ((System.Double)language == (System.Double)1)
+            textLine.Push("La même chose que dans tous les livres...");
+            textLine.Push("Pièges, revenants armés... La routine quoi...");
+            choices.Push("Je parlais de la vraie crypte...");
+            choices.Push("Qu'est-ce qu'il faut aller vérifier donc ?");
+            textLineEn.Push("");
+            textLineEn.Push("");
+            if (language == 1)
             {
                 scriptPNJDial.Text(textLine);
                 scriptPNJDial.Choice(choices);
@@ -266,26 +266,26 @@ public class JeuneApprentiTork : MonoBehaviour
                 choicesEn = new UnityScript.Lang.Array();
             }
 
-            if ((bool)Input.GetKeyDown(KeyCode.Return) || (bool)Input.GetKeyDown(KeyCode.KeypadEnter))
+            if (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter))
             {
                 choixFait = scriptPNJDial.ValidateChoice();
                 ClearArrays();
                 // Blocs 5 and 6 are two wordings of the same answer. Both of them continue at bloc
                 // 7.
-                if ((System.Double)choixFait == (System.Double)0)
+                if (choixFait == 0)
                     Jump(5);
-                if ((System.Double)choixFait == (System.Double)1)
+                if (choixFait == 1)
                     Jump(6);
             }
         }
-        else if ((System.Double)scriptPNJDial.blocDisplayed == (System.Double)5)
+        else if (scriptPNJDial.blocDisplayed == 5)
         {
-            textLine.Push((System.String)"Ohhh ! La vraie crypte !");
-            textLine.Push((System.String)"Je dois aller vérifier un testament.");
-            choices.Push((System.String)"Je peux sans doute m'en charger");
-            textLineEn.Push((System.String)"");
-            textLineEn.Push((System.String)"");
-            if ((System.Double)language == (System.Double)1)
+            textLine.Push("Ohhh ! La vraie crypte !");
+            textLine.Push("Je dois aller vérifier un testament.");
+            choices.Push("Je peux sans doute m'en charger");
+            textLineEn.Push("");
+            textLineEn.Push("");
+            if (language == 1)
             {
                 scriptPNJDial.Text(textLine);
                 scriptPNJDial.Choice(choices);
@@ -300,22 +300,22 @@ public class JeuneApprentiTork : MonoBehaviour
                 choicesEn = new UnityScript.Lang.Array();
             }
 
-            if ((bool)Input.GetKeyDown(KeyCode.Return) || (bool)Input.GetKeyDown(KeyCode.KeypadEnter))
+            if (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter))
             {
                 choixFait = scriptPNJDial.ValidateChoice();
                 ClearArrays();
-                if ((System.Double)choixFait == (System.Double)0)
+                if (choixFait == 0)
                     Jump(7);
             }
         }
-        else if ((System.Double)scriptPNJDial.blocDisplayed == (System.Double)6)
+        else if (scriptPNJDial.blocDisplayed == 6)
         {
-            textLine.Push((System.String)"Oh, c'est tout bête.");
-            textLine.Push((System.String)"On m'a chargé d'aller vérifier un testament.");
-            choices.Push((System.String)"C'est dans mes cordes");
-            textLineEn.Push((System.String)"");
-            textLineEn.Push((System.String)"");
-            if ((System.Double)language == (System.Double)1)
+            textLine.Push("Oh, c'est tout bête.");
+            textLine.Push("On m'a chargé d'aller vérifier un testament.");
+            choices.Push("C'est dans mes cordes");
+            textLineEn.Push("");
+            textLineEn.Push("");
+            if (language == 1)
             {
                 scriptPNJDial.Text(textLine);
                 scriptPNJDial.Choice(choices);
@@ -330,23 +330,23 @@ public class JeuneApprentiTork : MonoBehaviour
                 choicesEn = new UnityScript.Lang.Array();
             }
 
-            if ((bool)Input.GetKeyDown(KeyCode.Return) || (bool)Input.GetKeyDown(KeyCode.KeypadEnter))
+            if (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter))
             {
                 choixFait = scriptPNJDial.ValidateChoice();
                 ClearArrays();
-                if ((System.Double)choixFait == (System.Double)0)
+                if (choixFait == 0)
                     Jump(7);
             }
         }
-        else if ((System.Double)scriptPNJDial.blocDisplayed == (System.Double)7)
+        else if (scriptPNJDial.blocDisplayed == 7)
         {
-            textLine.Push((System.String)"Super !");
-            textLine.Push((System.String)"J'ai trop peur de descendre dans les sous-terrains depuis que j'ai commencé ce bouquin.");
-            choices.Push((System.String)"Relax ! C'est juste un livre !");
-            choices.Push((System.String)"Je comprend... J'ai vu pas mal de trucs en voyageant...");
-            textLineEn.Push((System.String)"");
-            textLineEn.Push((System.String)"");
-            if ((System.Double)language == (System.Double)1)
+            textLine.Push("Super !");
+            textLine.Push("J'ai trop peur de descendre dans les sous-terrains depuis que j'ai commencé ce bouquin.");
+            choices.Push("Relax ! C'est juste un livre !");
+            choices.Push("Je comprend... J'ai vu pas mal de trucs en voyageant...");
+            textLineEn.Push("");
+            textLineEn.Push("");
+            if (language == 1)
             {
                 scriptPNJDial.Text(textLine);
                 scriptPNJDial.Choice(choices);
@@ -361,26 +361,26 @@ public class JeuneApprentiTork : MonoBehaviour
                 choicesEn = new UnityScript.Lang.Array();
             }
 
-            if ((bool)Input.GetKeyDown(KeyCode.Return) || (bool)Input.GetKeyDown(KeyCode.KeypadEnter))
+            if (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter))
             {
                 choixFait = scriptPNJDial.ValidateChoice();
                 ClearArrays();
                 // Choice 0 goes through the sarcastic bloc 8 and choice 1 through bloc 17. Both
                 // paths meet again at bloc 9.
-                if ((System.Double)choixFait == (System.Double)0)
+                if (choixFait == 0)
                     Jump(8);
-                if ((System.Double)choixFait == (System.Double)1)
+                if (choixFait == 1)
                     Jump(17);
             }
         }
-        else if ((System.Double)scriptPNJDial.blocDisplayed == (System.Double)8)
+        else if (scriptPNJDial.blocDisplayed == 8)
         {
-            textLine.Push((System.String)"*Sarcastique* Oh oui, oui bien-sûr. Les morts ne reviennent jamais à la vie pas vrai ?");
-            textLine.Push((System.String)"Aucun mage cinglé ne ferait ça, hein ?!");
-            choices.Push((System.String)"Ça va, ça va. Je vais y descendre et puis on verra bien");
-            textLineEn.Push((System.String)"");
-            textLineEn.Push((System.String)"");
-            if ((System.Double)language == (System.Double)1)
+            textLine.Push("*Sarcastique* Oh oui, oui bien-sûr. Les morts ne reviennent jamais à la vie pas vrai ?");
+            textLine.Push("Aucun mage cinglé ne ferait ça, hein ?!");
+            choices.Push("Ça va, ça va. Je vais y descendre et puis on verra bien");
+            textLineEn.Push("");
+            textLineEn.Push("");
+            if (language == 1)
             {
                 scriptPNJDial.Text(textLine);
                 scriptPNJDial.Choice(choices);
@@ -395,22 +395,22 @@ public class JeuneApprentiTork : MonoBehaviour
                 choicesEn = new UnityScript.Lang.Array();
             }
 
-            if ((bool)Input.GetKeyDown(KeyCode.Return) || (bool)Input.GetKeyDown(KeyCode.KeypadEnter))
+            if (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter))
             {
                 choixFait = scriptPNJDial.ValidateChoice();
                 ClearArrays();
-                if ((System.Double)choixFait == (System.Double)0)
+                if (choixFait == 0)
                     Jump(9);
             }
         }
-        else if ((System.Double)scriptPNJDial.blocDisplayed == (System.Double)9)
+        else if (scriptPNJDial.blocDisplayed == 9)
         {
-            textLine.Push((System.String)"D'accord.");
-            textLine.Push((System.String)"Mais fais attention hein !");
-            choices.Push((System.String)"Je dois faire quoi exactement ?");
-            textLineEn.Push((System.String)"");
-            textLineEn.Push((System.String)"");
-            if ((System.Double)language == (System.Double)1)
+            textLine.Push("D'accord.");
+            textLine.Push("Mais fais attention hein !");
+            choices.Push("Je dois faire quoi exactement ?");
+            textLineEn.Push("");
+            textLineEn.Push("");
+            if (language == 1)
             {
                 scriptPNJDial.Text(textLine);
                 scriptPNJDial.Choice(choices);
@@ -425,23 +425,23 @@ public class JeuneApprentiTork : MonoBehaviour
                 choicesEn = new UnityScript.Lang.Array();
             }
 
-            if ((bool)Input.GetKeyDown(KeyCode.Return) || (bool)Input.GetKeyDown(KeyCode.KeypadEnter))
+            if (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter))
             {
                 choixFait = scriptPNJDial.ValidateChoice();
                 ClearArrays();
-                if ((System.Double)choixFait == (System.Double)0)
+                if (choixFait == 0)
                     Jump(10);
             }
         }
-        else if ((System.Double)scriptPNJDial.blocDisplayed == (System.Double)10)
+        else if (scriptPNJDial.blocDisplayed == 10)
         {
-            textLine.Push((System.String)"Tu dois jeter un oeil au testament de Maitre Loge.");
-            textLine.Push((System.String)"Il a légué un coffret au Temple avant sa mort.");
-            choices.Push((System.String)"Un coffret ?");
-            choices.Push((System.String)"Continue");
-            textLineEn.Push((System.String)"");
-            textLineEn.Push((System.String)"");
-            if ((System.Double)language == (System.Double)1)
+            textLine.Push("Tu dois jeter un oeil au testament de Maitre Loge.");
+            textLine.Push("Il a légué un coffret au Temple avant sa mort.");
+            choices.Push("Un coffret ?");
+            choices.Push("Continue");
+            textLineEn.Push("");
+            textLineEn.Push("");
+            if (language == 1)
             {
                 scriptPNJDial.Text(textLine);
                 scriptPNJDial.Choice(choices);
@@ -456,26 +456,26 @@ public class JeuneApprentiTork : MonoBehaviour
                 choicesEn = new UnityScript.Lang.Array();
             }
 
-            if ((bool)Input.GetKeyDown(KeyCode.Return) || (bool)Input.GetKeyDown(KeyCode.KeypadEnter))
+            if (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter))
             {
                 choixFait = scriptPNJDial.ValidateChoice();
                 ClearArrays();
                 // Choice 0 asks about the casket and passes through bloc 11. Choice 1 skips
                 // straight to bloc 12, so bloc 11's line about where the casket lies is optional.
-                if ((System.Double)choixFait == (System.Double)0)
+                if (choixFait == 0)
                     Jump(11);
-                if ((System.Double)choixFait == (System.Double)1)
+                if (choixFait == 1)
                     Jump(12);
             }
         }
-        else if ((System.Double)scriptPNJDial.blocDisplayed == (System.Double)11)
+        else if (scriptPNJDial.blocDisplayed == 11)
         {
-            textLine.Push((System.String)"Un petit coffret scellé oui.");
-            textLine.Push((System.String)"Il est avec maitre Loge, dans la crypte.");
-            choices.Push((System.String)"D'accord");
-            textLineEn.Push((System.String)"");
-            textLineEn.Push((System.String)"");
-            if ((System.Double)language == (System.Double)1)
+            textLine.Push("Un petit coffret scellé oui.");
+            textLine.Push("Il est avec maitre Loge, dans la crypte.");
+            choices.Push("D'accord");
+            textLineEn.Push("");
+            textLineEn.Push("");
+            if (language == 1)
             {
                 scriptPNJDial.Text(textLine);
                 scriptPNJDial.Choice(choices);
@@ -490,22 +490,22 @@ public class JeuneApprentiTork : MonoBehaviour
                 choicesEn = new UnityScript.Lang.Array();
             }
 
-            if ((bool)Input.GetKeyDown(KeyCode.Return) || (bool)Input.GetKeyDown(KeyCode.KeypadEnter))
+            if (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter))
             {
                 choixFait = scriptPNJDial.ValidateChoice();
                 ClearArrays();
-                if ((System.Double)choixFait == (System.Double)0)
+                if (choixFait == 0)
                     Jump(12);
             }
         }
-        else if ((System.Double)scriptPNJDial.blocDisplayed == (System.Double)12)
+        else if (scriptPNJDial.blocDisplayed == 12)
         {
-            textLine.Push((System.String)"Son testament stipule la date à laquelle on pourra l'ouvrir.");
-            textLine.Push((System.String)"Mais on a oublié quand c'était... Quelqu'un doit aller voir.");
-            choices.Push((System.String)"Et si le jour est arrivé de l'ouvrir ?");
-            textLineEn.Push((System.String)"");
-            textLineEn.Push((System.String)"");
-            if ((System.Double)language == (System.Double)1)
+            textLine.Push("Son testament stipule la date à laquelle on pourra l'ouvrir.");
+            textLine.Push("Mais on a oublié quand c'était... Quelqu'un doit aller voir.");
+            choices.Push("Et si le jour est arrivé de l'ouvrir ?");
+            textLineEn.Push("");
+            textLineEn.Push("");
+            if (language == 1)
             {
                 scriptPNJDial.Text(textLine);
                 scriptPNJDial.Choice(choices);
@@ -520,23 +520,23 @@ public class JeuneApprentiTork : MonoBehaviour
                 choicesEn = new UnityScript.Lang.Array();
             }
 
-            if ((bool)Input.GetKeyDown(KeyCode.Return) || (bool)Input.GetKeyDown(KeyCode.KeypadEnter))
+            if (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter))
             {
                 choixFait = scriptPNJDial.ValidateChoice();
                 ClearArrays();
-                if ((System.Double)choixFait == (System.Double)0)
+                if (choixFait == 0)
                     Jump(13);
             }
         }
-        else if ((System.Double)scriptPNJDial.blocDisplayed == (System.Double)13)
+        else if (scriptPNJDial.blocDisplayed == 13)
         {
-            textLine.Push((System.String)"Ah oui, c'est juste ! * Il sort une petite clé de sa robe *");
-            textLine.Push((System.String)"A ce moment là, tu l'ouvres et tu ramènes son contenu à Maitre Surtur pour qu'il l'ajoute à la trésorerie.");
-            choices.Push((System.String)"D'accord !");
-            choices.Push((System.String)"Tu n'a pas peur que je vole le contenu du coffre sans rien dire ?");
-            textLineEn.Push((System.String)"");
-            textLineEn.Push((System.String)"");
-            if ((System.Double)language == (System.Double)1)
+            textLine.Push("Ah oui, c'est juste ! * Il sort une petite clé de sa robe *");
+            textLine.Push("A ce moment là, tu l'ouvres et tu ramènes son contenu à Maitre Surtur pour qu'il l'ajoute à la trésorerie.");
+            choices.Push("D'accord !");
+            choices.Push("Tu n'a pas peur que je vole le contenu du coffre sans rien dire ?");
+            textLineEn.Push("");
+            textLineEn.Push("");
+            if (language == 1)
             {
                 scriptPNJDial.Text(textLine);
                 scriptPNJDial.Choice(choices);
@@ -551,30 +551,30 @@ public class JeuneApprentiTork : MonoBehaviour
                 choicesEn = new UnityScript.Lang.Array();
             }
 
-            if ((bool)Input.GetKeyDown(KeyCode.Return) || (bool)Input.GetKeyDown(KeyCode.KeypadEnter))
+            if (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter))
             {
                 choixFait = scriptPNJDial.ValidateChoice();
                 ClearArrays();
                 // The "cleCoffretLoge" switch, the casket key, is added only on choice 0. Choice 1
                 // goes through bloc 14 to bloc 15 without ever adding this switch, so the key
                 // depends on which answer was picked here.
-                if ((System.Double)choixFait == (System.Double)0)
+                if (choixFait == 0)
                 {
                     this.Switches.AddSwitch("cleCoffretLoge");
                     Jump(15);
                 }
-                if ((System.Double)choixFait == (System.Double)1)
+                if (choixFait == 1)
                     Jump(14);
             }
         }
-        else if ((System.Double)scriptPNJDial.blocDisplayed == (System.Double)14)
+        else if (scriptPNJDial.blocDisplayed == 14)
         {
-            textLine.Push((System.String)"Boarf ! T'as l'air de quelqu'un d'honnête.");
-            textLine.Push((System.String)"Et puis c'est pour la Gloire de Tork.");
-            choices.Push((System.String)"C'est vrai. Gloire à Tork !");
-            textLineEn.Push((System.String)"");
-            textLineEn.Push((System.String)"");
-            if ((System.Double)language == (System.Double)1)
+            textLine.Push("Boarf ! T'as l'air de quelqu'un d'honnête.");
+            textLine.Push("Et puis c'est pour la Gloire de Tork.");
+            choices.Push("C'est vrai. Gloire à Tork !");
+            textLineEn.Push("");
+            textLineEn.Push("");
+            if (language == 1)
             {
                 scriptPNJDial.Text(textLine);
                 scriptPNJDial.Choice(choices);
@@ -589,22 +589,22 @@ public class JeuneApprentiTork : MonoBehaviour
                 choicesEn = new UnityScript.Lang.Array();
             }
 
-            if ((bool)Input.GetKeyDown(KeyCode.Return) || (bool)Input.GetKeyDown(KeyCode.KeypadEnter))
+            if (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter))
             {
                 choixFait = scriptPNJDial.ValidateChoice();
                 ClearArrays();
-                if ((System.Double)choixFait == (System.Double)0)
+                if (choixFait == 0)
                     Jump(15);
             }
         }
-        else if ((System.Double)scriptPNJDial.blocDisplayed == (System.Double)15)
+        else if (scriptPNJDial.blocDisplayed == 15)
         {
-            textLine.Push((System.String)"Bon aller, on a assez trainé, va vite jeter un oeil à ce testament.");
-            textLine.Push((System.String)"Je doute que l'heure soit venue d'ouvrir le coffre de toute façon. Mais je me demande ce qu'il y a dedans...");
-            choices.Push((System.String)"Moi aussi");
-            textLineEn.Push((System.String)"");
-            textLineEn.Push((System.String)"");
-            if ((System.Double)language == (System.Double)1)
+            textLine.Push("Bon aller, on a assez trainé, va vite jeter un oeil à ce testament.");
+            textLine.Push("Je doute que l'heure soit venue d'ouvrir le coffre de toute façon. Mais je me demande ce qu'il y a dedans...");
+            choices.Push("Moi aussi");
+            textLineEn.Push("");
+            textLineEn.Push("");
+            if (language == 1)
             {
                 scriptPNJDial.Text(textLine);
                 scriptPNJDial.Choice(choices);
@@ -619,7 +619,7 @@ public class JeuneApprentiTork : MonoBehaviour
                 choicesEn = new UnityScript.Lang.Array();
             }
 
-            if ((bool)Input.GetKeyDown(KeyCode.Return) || (bool)Input.GetKeyDown(KeyCode.KeypadEnter))
+            if (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter))
             {
                 choixFait = scriptPNJDial.ValidateChoice();
                 ClearArrays();
@@ -628,7 +628,7 @@ public class JeuneApprentiTork : MonoBehaviour
                 // window closes. End(16) makes every later conversation open on bloc 16, the "so,
                 // that will?" check-in, instead of the greeting. GameObject.Find fails if no
                 // object with that exact name is in the scene.
-                if ((System.Double)choixFait == (System.Double)0)
+                if (choixFait == 0)
                 {
                     this.Switches.AddQuest("maitreLoge");
                     ((Levier)GameObject.Find("Levier_OuvreGrilleVersCrypte").GetComponent(typeof(Levier))).Activate();
@@ -636,15 +636,15 @@ public class JeuneApprentiTork : MonoBehaviour
                 }
             }
         }
-        else if ((System.Double)scriptPNJDial.blocDisplayed == (System.Double)16)
+        else if (scriptPNJDial.blocDisplayed == 16)
         {
-            textLine.Push((System.String)"Hey !");
-            textLine.Push((System.String)"Alors ce testament ?");
-            choices.Push((System.String)"Je le cherche toujours");
-            choices.Push((System.String)"C'est bon, je l'ai trouvé !");
-            textLineEn.Push((System.String)"");
-            textLineEn.Push((System.String)"");
-            if ((System.Double)language == (System.Double)1)
+            textLine.Push("Hey !");
+            textLine.Push("Alors ce testament ?");
+            choices.Push("Je le cherche toujours");
+            choices.Push("C'est bon, je l'ai trouvé !");
+            textLineEn.Push("");
+            textLineEn.Push("");
+            if (language == 1)
             {
                 scriptPNJDial.Text(textLine);
                 scriptPNJDial.Choice(choices);
@@ -659,26 +659,26 @@ public class JeuneApprentiTork : MonoBehaviour
                 choicesEn = new UnityScript.Lang.Array();
             }
 
-            if ((bool)Input.GetKeyDown(KeyCode.Return) || (bool)Input.GetKeyDown(KeyCode.KeypadEnter))
+            if (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter))
             {
                 choixFait = scriptPNJDial.ValidateChoice();
                 ClearArrays();
                 // "Still looking" closes the window on bloc 16 again. The player can return as
                 // often as needed until they report the will as found.
-                if ((System.Double)choixFait == (System.Double)0)
+                if (choixFait == 0)
                     End(16);
-                if ((System.Double)choixFait == (System.Double)1)
+                if (choixFait == 1)
                     Jump(18);
             }
         }
-        else if ((System.Double)scriptPNJDial.blocDisplayed == (System.Double)17)
+        else if (scriptPNJDial.blocDisplayed == 17)
         {
-            textLine.Push((System.String)"Stop ! STOOOOOOOOOOOOP !");
-            textLine.Push((System.String)"Je ne veux rien savoir !! Shhhht ! J'ai assez peur comme ça !");
-            choices.Push((System.String)"Je vais descendre dans cette crypte, on verra bien ce qui s'y cache");
-            textLineEn.Push((System.String)"");
-            textLineEn.Push((System.String)"");
-            if ((System.Double)language == (System.Double)1)
+            textLine.Push("Stop ! STOOOOOOOOOOOOP !");
+            textLine.Push("Je ne veux rien savoir !! Shhhht ! J'ai assez peur comme ça !");
+            choices.Push("Je vais descendre dans cette crypte, on verra bien ce qui s'y cache");
+            textLineEn.Push("");
+            textLineEn.Push("");
+            if (language == 1)
             {
                 scriptPNJDial.Text(textLine);
                 scriptPNJDial.Choice(choices);
@@ -693,24 +693,24 @@ public class JeuneApprentiTork : MonoBehaviour
                 choicesEn = new UnityScript.Lang.Array();
             }
 
-            if ((bool)Input.GetKeyDown(KeyCode.Return) || (bool)Input.GetKeyDown(KeyCode.KeypadEnter))
+            if (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter))
             {
                 choixFait = scriptPNJDial.ValidateChoice();
                 ClearArrays();
-                if ((System.Double)choixFait == (System.Double)0)
+                if (choixFait == 0)
                     Jump(9);
             }
         }
-        else if ((System.Double)scriptPNJDial.blocDisplayed == (System.Double)18)
+        else if (scriptPNJDial.blocDisplayed == 18)
         {
-            textLine.Push((System.String)"Super !");
-            textLine.Push((System.String)"Est-ce qu'il y avait des monstres ?");
-            choices.Push((System.String)"Oui, d'horribles créatures, partout");
-            choices.Push((System.String)"Le vrai monstre c'est l'architecte de cette crypte !");
-            choices.Push((System.String)"Rien de bien méchant");
-            textLineEn.Push((System.String)"");
-            textLineEn.Push((System.String)"");
-            if ((System.Double)language == (System.Double)1)
+            textLine.Push("Super !");
+            textLine.Push("Est-ce qu'il y avait des monstres ?");
+            choices.Push("Oui, d'horribles créatures, partout");
+            choices.Push("Le vrai monstre c'est l'architecte de cette crypte !");
+            choices.Push("Rien de bien méchant");
+            textLineEn.Push("");
+            textLineEn.Push("");
+            if (language == 1)
             {
                 scriptPNJDial.Text(textLine);
                 scriptPNJDial.Choice(choices);
@@ -725,29 +725,29 @@ public class JeuneApprentiTork : MonoBehaviour
                 choicesEn = new UnityScript.Lang.Array();
             }
 
-            if ((bool)Input.GetKeyDown(KeyCode.Return) || (bool)Input.GetKeyDown(KeyCode.KeypadEnter))
+            if (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter))
             {
                 choixFait = scriptPNJDial.ValidateChoice();
                 ClearArrays();
                 // The three answers lead to different reactions. Choice 0 goes to bloc 20 and
                 // choice 2 goes to bloc 19; both then ask about the will and continue at bloc 23.
                 // Choice 1 leads to bloc 21, the forgotten security system.
-                if ((System.Double)choixFait == (System.Double)0)
+                if (choixFait == 0)
                     Jump(20);
-                if ((System.Double)choixFait == (System.Double)1)
+                if (choixFait == 1)
                     Jump(21);
-                if ((System.Double)choixFait == (System.Double)2)
+                if (choixFait == 2)
                     Jump(19);
             }
         }
-        else if ((System.Double)scriptPNJDial.blocDisplayed == (System.Double)19)
+        else if (scriptPNJDial.blocDisplayed == 19)
         {
-            textLine.Push((System.String)"Ah, j'oserai peut-être descendre moi-même la prochaine fois alors.");
-            textLine.Push((System.String)"Et le testament, qu'est-ce qu'il disait ?");
-            choices.Push((System.String)"Il n'est pas encore temps d'ouvrir le coffre");
-            textLineEn.Push((System.String)"");
-            textLineEn.Push((System.String)"");
-            if ((System.Double)language == (System.Double)1)
+            textLine.Push("Ah, j'oserai peut-être descendre moi-même la prochaine fois alors.");
+            textLine.Push("Et le testament, qu'est-ce qu'il disait ?");
+            choices.Push("Il n'est pas encore temps d'ouvrir le coffre");
+            textLineEn.Push("");
+            textLineEn.Push("");
+            if (language == 1)
             {
                 scriptPNJDial.Text(textLine);
                 scriptPNJDial.Choice(choices);
@@ -762,22 +762,22 @@ public class JeuneApprentiTork : MonoBehaviour
                 choicesEn = new UnityScript.Lang.Array();
             }
 
-            if ((bool)Input.GetKeyDown(KeyCode.Return) || (bool)Input.GetKeyDown(KeyCode.KeypadEnter))
+            if (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter))
             {
                 choixFait = scriptPNJDial.ValidateChoice();
                 ClearArrays();
-                if ((System.Double)choixFait == (System.Double)0)
+                if (choixFait == 0)
                     Jump(23);
             }
         }
-        else if ((System.Double)scriptPNJDial.blocDisplayed == (System.Double)20)
+        else if (scriptPNJDial.blocDisplayed == 20)
         {
-            textLine.Push((System.String)"Ahhhhh ! J'en étais sûr ! Je ne descendrai jamais là-dedans !");
-            textLine.Push((System.String)"Mais le testament alors ? Qu'est-ce qu'il disait ?");
-            choices.Push((System.String)"Il n'est pas encore temps d'ouvrir le coffre");
-            textLineEn.Push((System.String)"");
-            textLineEn.Push((System.String)"");
-            if ((System.Double)language == (System.Double)1)
+            textLine.Push("Ahhhhh ! J'en étais sûr ! Je ne descendrai jamais là-dedans !");
+            textLine.Push("Mais le testament alors ? Qu'est-ce qu'il disait ?");
+            choices.Push("Il n'est pas encore temps d'ouvrir le coffre");
+            textLineEn.Push("");
+            textLineEn.Push("");
+            if (language == 1)
             {
                 scriptPNJDial.Text(textLine);
                 scriptPNJDial.Choice(choices);
@@ -792,24 +792,24 @@ public class JeuneApprentiTork : MonoBehaviour
                 choicesEn = new UnityScript.Lang.Array();
             }
 
-            if ((bool)Input.GetKeyDown(KeyCode.Return) || (bool)Input.GetKeyDown(KeyCode.KeypadEnter))
+            if (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter))
             {
                 choixFait = scriptPNJDial.ValidateChoice();
                 ClearArrays();
-                if ((System.Double)choixFait == (System.Double)0)
+                if (choixFait == 0)
                     Jump(23);
             }
         }
-        else if ((System.Double)scriptPNJDial.blocDisplayed == (System.Double)21)
+        else if (scriptPNJDial.blocDisplayed == 21)
         {
-            textLine.Push((System.String)"Oh ! *Il se frappe le front* Quel distrait je fais !");
-            textLine.Push((System.String)"J'ai oublié de désactiver le système de sécurité !");
-            choices.Push((System.String)"...Je....");
-            choices.Push((System.String)"Tu sais quel autre cadavre j'aimerais aller fouiller ? Le tien !");
-            choices.Push((System.String)"Rappelle moi de ne plus jamais te parler, d'accord ?");
-            textLineEn.Push((System.String)"");
-            textLineEn.Push((System.String)"");
-            if ((System.Double)language == (System.Double)1)
+            textLine.Push("Oh ! *Il se frappe le front* Quel distrait je fais !");
+            textLine.Push("J'ai oublié de désactiver le système de sécurité !");
+            choices.Push("...Je....");
+            choices.Push("Tu sais quel autre cadavre j'aimerais aller fouiller ? Le tien !");
+            choices.Push("Rappelle moi de ne plus jamais te parler, d'accord ?");
+            textLineEn.Push("");
+            textLineEn.Push("");
+            if (language == 1)
             {
                 scriptPNJDial.Text(textLine);
                 scriptPNJDial.Choice(choices);
@@ -824,29 +824,29 @@ public class JeuneApprentiTork : MonoBehaviour
                 choicesEn = new UnityScript.Lang.Array();
             }
 
-            if ((bool)Input.GetKeyDown(KeyCode.Return) || (bool)Input.GetKeyDown(KeyCode.KeypadEnter))
+            if (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter))
             {
                 choixFait = scriptPNJDial.ValidateChoice();
                 ClearArrays();
                 // All three answers lead to the same bloc 22. The choice here changes only the
                 // player's line, not the path.
-                if ((System.Double)choixFait == (System.Double)0)
+                if (choixFait == 0)
                     Jump(22);
-                if ((System.Double)choixFait == (System.Double)1)
+                if (choixFait == 1)
                     Jump(22);
-                if ((System.Double)choixFait == (System.Double)2)
+                if (choixFait == 2)
                     Jump(22);
             }
         }
-        else if ((System.Double)scriptPNJDial.blocDisplayed == (System.Double)22)
+        else if (scriptPNJDial.blocDisplayed == 22)
         {
-            textLine.Push((System.String)"*Il rit nerveusement* Heu... Héhé... L'erreur est myrmidienne hein... hé hé....");
-            textLine.Push((System.String)"Mais le testament alors ? Qu'est-ce que ça a donné ?");
-            choices.Push((System.String)"Il n'est pas encore temps d'ouvrir le coffre");
-            choices.Push((System.String)"[Ne rien dire et partir]");
-            textLineEn.Push((System.String)"");
-            textLineEn.Push((System.String)"");
-            if ((System.Double)language == (System.Double)1)
+            textLine.Push("*Il rit nerveusement* Heu... Héhé... L'erreur est myrmidienne hein... hé hé....");
+            textLine.Push("Mais le testament alors ? Qu'est-ce que ça a donné ?");
+            choices.Push("Il n'est pas encore temps d'ouvrir le coffre");
+            choices.Push("[Ne rien dire et partir]");
+            textLineEn.Push("");
+            textLineEn.Push("");
+            if (language == 1)
             {
                 scriptPNJDial.Text(textLine);
                 scriptPNJDial.Choice(choices);
@@ -861,31 +861,31 @@ public class JeuneApprentiTork : MonoBehaviour
                 choicesEn = new UnityScript.Lang.Array();
             }
 
-            if ((bool)Input.GetKeyDown(KeyCode.Return) || (bool)Input.GetKeyDown(KeyCode.KeypadEnter))
+            if (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter))
             {
                 choixFait = scriptPNJDial.ValidateChoice();
                 ClearArrays();
-                if ((System.Double)choixFait == (System.Double)0)
+                if (choixFait == 0)
                     Jump(23);
                 // Leaving without a word still ends the quest. EndOfQuest runs as a coroutine on
                 // the player's Switches component. The next conversation then opens on bloc 26,
                 // where the player can still tell him about the will.
-                if ((System.Double)choixFait == (System.Double)1)
+                if (choixFait == 1)
                 {
                     StartCoroutine_Auto(this.Switches.EndOfQuest("maitreLoge"));
                     End(26);
                 }
             }
         }
-        else if ((System.Double)scriptPNJDial.blocDisplayed == (System.Double)23)
+        else if (scriptPNJDial.blocDisplayed == 23)
         {
-            textLine.Push((System.String)"Ohhhh... D'accord...");
-            textLine.Push((System.String)"Je me demande bien ce qu'il y a dedans n'empêche...");
-            choices.Push((System.String)"Heu... moi aussi... moi aussi...");
-            choices.Push((System.String)"On ne le saura pas avant pas mal d'années");
-            textLineEn.Push((System.String)"");
-            textLineEn.Push((System.String)"");
-            if ((System.Double)language == (System.Double)1)
+            textLine.Push("Ohhhh... D'accord...");
+            textLine.Push("Je me demande bien ce qu'il y a dedans n'empêche...");
+            choices.Push("Heu... moi aussi... moi aussi...");
+            choices.Push("On ne le saura pas avant pas mal d'années");
+            textLineEn.Push("");
+            textLineEn.Push("");
+            if (language == 1)
             {
                 scriptPNJDial.Text(textLine);
                 scriptPNJDial.Choice(choices);
@@ -900,33 +900,33 @@ public class JeuneApprentiTork : MonoBehaviour
                 choicesEn = new UnityScript.Lang.Array();
             }
 
-            if ((bool)Input.GetKeyDown(KeyCode.Return) || (bool)Input.GetKeyDown(KeyCode.KeypadEnter))
+            if (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter))
             {
                 choixFait = scriptPNJDial.ValidateChoice();
                 ClearArrays();
                 // Both answers end the quest and move the next conversation to bloc 28. Bloc 28
                 // only ever ends on itself, so it is the NPC's last state.
-                if ((System.Double)choixFait == (System.Double)0)
+                if (choixFait == 0)
                 {
                     StartCoroutine_Auto(this.Switches.EndOfQuest("maitreLoge"));
                     End(28);
                 }
-                if ((System.Double)choixFait == (System.Double)1)
+                if (choixFait == 1)
                 {
                     StartCoroutine_Auto(this.Switches.EndOfQuest("maitreLoge"));
                     End(28);
                 }
             }
         }
-        else if ((System.Double)scriptPNJDial.blocDisplayed == (System.Double)24)
+        else if (scriptPNJDial.blocDisplayed == 24)
         {
-            textLine.Push((System.String)"Pfff... C'est un livre dans lequel il se passe plein de trucs héroiques.");
-            textLine.Push((System.String)"Au début les parents du héros se font tuer par un mage complètement dingue, c'est trop marrant !");
-            choices.Push((System.String)"Bizarrement ça ne m'amuse que très moyennement");
-            choices.Push((System.String)"Et que se passe-t-il dans la crypte alors ?");
-            textLineEn.Push((System.String)"");
-            textLineEn.Push((System.String)"");
-            if ((System.Double)language == (System.Double)1)
+            textLine.Push("Pfff... C'est un livre dans lequel il se passe plein de trucs héroiques.");
+            textLine.Push("Au début les parents du héros se font tuer par un mage complètement dingue, c'est trop marrant !");
+            choices.Push("Bizarrement ça ne m'amuse que très moyennement");
+            choices.Push("Et que se passe-t-il dans la crypte alors ?");
+            textLineEn.Push("");
+            textLineEn.Push("");
+            if (language == 1)
             {
                 scriptPNJDial.Text(textLine);
                 scriptPNJDial.Choice(choices);
@@ -941,24 +941,24 @@ public class JeuneApprentiTork : MonoBehaviour
                 choicesEn = new UnityScript.Lang.Array();
             }
 
-            if ((bool)Input.GetKeyDown(KeyCode.Return) || (bool)Input.GetKeyDown(KeyCode.KeypadEnter))
+            if (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter))
             {
                 choixFait = scriptPNJDial.ValidateChoice();
                 ClearArrays();
-                if ((System.Double)choixFait == (System.Double)0)
+                if (choixFait == 0)
                     Jump(25);
-                if ((System.Double)choixFait == (System.Double)1)
+                if (choixFait == 1)
                     Jump(4);
             }
         }
-        else if ((System.Double)scriptPNJDial.blocDisplayed == (System.Double)25)
+        else if (scriptPNJDial.blocDisplayed == 25)
         {
-            textLine.Push((System.String)"Bah, fais pas cette tête là, c'est juste un bouquin.");
-            textLine.Push((System.String)"Mais il fait super peur par moments !");
-            choices.Push((System.String)"Bon, et cette crypte alors ? Il y a quoi dedans ?");
-            textLineEn.Push((System.String)"");
-            textLineEn.Push((System.String)"");
-            if ((System.Double)language == (System.Double)1)
+            textLine.Push("Bah, fais pas cette tête là, c'est juste un bouquin.");
+            textLine.Push("Mais il fait super peur par moments !");
+            choices.Push("Bon, et cette crypte alors ? Il y a quoi dedans ?");
+            textLineEn.Push("");
+            textLineEn.Push("");
+            if (language == 1)
             {
                 scriptPNJDial.Text(textLine);
                 scriptPNJDial.Choice(choices);
@@ -973,25 +973,25 @@ public class JeuneApprentiTork : MonoBehaviour
                 choicesEn = new UnityScript.Lang.Array();
             }
 
-            if ((bool)Input.GetKeyDown(KeyCode.Return) || (bool)Input.GetKeyDown(KeyCode.KeypadEnter))
+            if (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter))
             {
                 choixFait = scriptPNJDial.ValidateChoice();
                 ClearArrays();
-                if ((System.Double)choixFait == (System.Double)0)
+                if (choixFait == 0)
                     Jump(4);
             }
         }
-        else if ((System.Double)scriptPNJDial.blocDisplayed == (System.Double)26)
+        else if (scriptPNJDial.blocDisplayed == 26)
         {
             // Bloc 26 is reached only after the quest was already ended in bloc 22. That is why
             // neither branch here calls EndOfQuest again.
-            textLine.Push((System.String)"T'as changé d'avis, tu vas me dire quoi pour le testament ?");
-            textLine.Push((System.String)"Allez, parle-moi quoi !");
-            choices.Push((System.String)"[Ne rien dire et partir]");
-            choices.Push((System.String)"Il n'est pas encore temps d'ouvrir le coffret");
-            textLineEn.Push((System.String)"");
-            textLineEn.Push((System.String)"");
-            if ((System.Double)language == (System.Double)1)
+            textLine.Push("T'as changé d'avis, tu vas me dire quoi pour le testament ?");
+            textLine.Push("Allez, parle-moi quoi !");
+            choices.Push("[Ne rien dire et partir]");
+            choices.Push("Il n'est pas encore temps d'ouvrir le coffret");
+            textLineEn.Push("");
+            textLineEn.Push("");
+            if (language == 1)
             {
                 scriptPNJDial.Text(textLine);
                 scriptPNJDial.Choice(choices);
@@ -1006,27 +1006,27 @@ public class JeuneApprentiTork : MonoBehaviour
                 choicesEn = new UnityScript.Lang.Array();
             }
 
-            if ((bool)Input.GetKeyDown(KeyCode.Return) || (bool)Input.GetKeyDown(KeyCode.KeypadEnter))
+            if (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter))
             {
                 choixFait = scriptPNJDial.ValidateChoice();
                 ClearArrays();
                 // Here slot 0 is the silent exit and slot 1 is the report, the reverse of the
                 // order in bloc 22. "Leave silently" keeps the NPC waiting on bloc 26.
-                if ((System.Double)choixFait == (System.Double)0)
+                if (choixFait == 0)
                     End(26);
-                if ((System.Double)choixFait == (System.Double)1)
+                if (choixFait == 1)
                     Jump(27);
             }
         }
-        else if ((System.Double)scriptPNJDial.blocDisplayed == (System.Double)27)
+        else if (scriptPNJDial.blocDisplayed == 27)
         {
-            textLine.Push((System.String)"D'accord.");
-            textLine.Push((System.String)"Je me demande ce qu'il y a dedans...");
-            choices.Push((System.String)"Heu... oui... oui... moi aussi");
-            choices.Push((System.String)"On ne le saura pas avant pas mal d'années");
-            textLineEn.Push((System.String)"");
-            textLineEn.Push((System.String)"");
-            if ((System.Double)language == (System.Double)1)
+            textLine.Push("D'accord.");
+            textLine.Push("Je me demande ce qu'il y a dedans...");
+            choices.Push("Heu... oui... oui... moi aussi");
+            choices.Push("On ne le saura pas avant pas mal d'années");
+            textLineEn.Push("");
+            textLineEn.Push("");
+            if (language == 1)
             {
                 scriptPNJDial.Text(textLine);
                 scriptPNJDial.Choice(choices);
@@ -1041,27 +1041,27 @@ public class JeuneApprentiTork : MonoBehaviour
                 choicesEn = new UnityScript.Lang.Array();
             }
 
-            if ((bool)Input.GetKeyDown(KeyCode.Return) || (bool)Input.GetKeyDown(KeyCode.KeypadEnter))
+            if (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter))
             {
                 choixFait = scriptPNJDial.ValidateChoice();
                 ClearArrays();
                 // Both answers end on bloc 28 without touching the quest, which was already closed
                 // before bloc 26.
-                if ((System.Double)choixFait == (System.Double)0)
+                if (choixFait == 0)
                     End(28);
-                if ((System.Double)choixFait == (System.Double)1)
+                if (choixFait == 1)
                     End(28);
             }
         }
-        else if ((System.Double)scriptPNJDial.blocDisplayed == (System.Double)28)
+        else if (scriptPNJDial.blocDisplayed == 28)
         {
-            textLine.Push((System.String)"Au fait, ne dis rien pour la crypte, ok ?");
-            textLine.Push((System.String)"J'ai pas envie qu'on me prenne pour un trouillard !");
-            choices.Push((System.String)"Ouais, ouais, pas de problème");
-            choices.Push((System.String)"[Ne rien dire]");
-            textLineEn.Push((System.String)"");
-            textLineEn.Push((System.String)"");
-            if ((System.Double)language == (System.Double)1)
+            textLine.Push("Au fait, ne dis rien pour la crypte, ok ?");
+            textLine.Push("J'ai pas envie qu'on me prenne pour un trouillard !");
+            choices.Push("Ouais, ouais, pas de problème");
+            choices.Push("[Ne rien dire]");
+            textLineEn.Push("");
+            textLineEn.Push("");
+            if (language == 1)
             {
                 scriptPNJDial.Text(textLine);
                 scriptPNJDial.Choice(choices);
@@ -1076,32 +1076,32 @@ public class JeuneApprentiTork : MonoBehaviour
                 choicesEn = new UnityScript.Lang.Array();
             }
 
-            if ((bool)Input.GetKeyDown(KeyCode.Return) || (bool)Input.GetKeyDown(KeyCode.KeypadEnter))
+            if (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter))
             {
                 choixFait = scriptPNJDial.ValidateChoice();
                 ClearArrays();
                 // Bloc 28 is terminal. Every answer saves bloc 28 again, so every later
                 // conversation repeats this request for silence.
-                if ((System.Double)choixFait == (System.Double)0)
+                if (choixFait == 0)
                     End(28);
-                if ((System.Double)choixFait == (System.Double)1)
+                if (choixFait == 1)
                     End(28);
             }
         }
-        else if ((System.Double)scriptPNJDial.blocDisplayed == (System.Double)29)
+        else if (scriptPNJDial.blocDisplayed == 29)
         {
-            textLine.Push((System.String)"Ne le prend pas mal mais je préfère ne pas en parler... ");
-            textLine.Push((System.String)"Pas avec quelqu'un d'extérieur au temple en tout cas. ");
+            textLine.Push("Ne le prend pas mal mais je préfère ne pas en parler... ");
+            textLine.Push("Pas avec quelqu'un d'extérieur au temple en tout cas. ");
             // Only slot 0 is a real answer. Slot 1 is a single space, and confirming it goes to
             // bloc 2000.
-            choices.Push((System.String)" Bon, d'accord...");
-            choices.Push((System.String)" ");
-            textLineEn.Push((System.String)" ");
-            textLineEn.Push((System.String)" ");
-            choicesEn.Push((System.String)" ");
-            choicesEn.Push((System.String)" ");
+            choices.Push(" Bon, d'accord...");
+            choices.Push(" ");
+            textLineEn.Push(" ");
+            textLineEn.Push(" ");
+            choicesEn.Push(" ");
+            choicesEn.Push(" ");
             // Text and Choice always get this bloc's arrays, even when they hold no choices.
-            if ((System.Double)language == (System.Double)1)
+            if (language == 1)
             {
                 scriptPNJDial.Text(textLine);
                 scriptPNJDial.Choice(choices);
@@ -1116,26 +1116,26 @@ public class JeuneApprentiTork : MonoBehaviour
                 choicesEn = new UnityScript.Lang.Array();
             }
 
-            if ((bool)Input.GetKeyDown(KeyCode.Return) || (bool)Input.GetKeyDown(KeyCode.KeypadEnter))
+            if (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter))
             {
                 choixFait = scriptPNJDial.ValidateChoice();
                 ClearArrays();
                 // End(0) saves bloc 0, so an outsider gets the greeting again next time. If the
                 // "adepteTork" switch has been gained since, the quest question is then offered on
                 // slot 0.
-                if ((System.Double)choixFait == (System.Double)0)
+                if (choixFait == 0)
                     End(0);
-                if ((System.Double)choixFait == (System.Double)1)
+                if (choixFait == 1)
                     Jump(2000);
             }
         }
-        else if ((System.Double)scriptPNJDial.blocDisplayed == (System.Double)30)
+        else if (scriptPNJDial.blocDisplayed == 30)
         {
-            textLine.Push((System.String)"");
-            textLine.Push((System.String)"");
-            textLineEn.Push((System.String)"");
-            textLineEn.Push((System.String)"");
-            if ((System.Double)language == (System.Double)1)
+            textLine.Push("");
+            textLine.Push("");
+            textLineEn.Push("");
+            textLineEn.Push("");
+            if (language == 1)
             {
                 scriptPNJDial.Text(textLine);
                 scriptPNJDial.Choice(choices);
@@ -1152,13 +1152,13 @@ public class JeuneApprentiTork : MonoBehaviour
 
             // This bloc has no branch, so confirming a choice clears the arrays while
             // blocDisplayed stays at 30.
-            if ((bool)Input.GetKeyDown(KeyCode.Return) || (bool)Input.GetKeyDown(KeyCode.KeypadEnter))
+            if (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter))
             {
                 choixFait = scriptPNJDial.ValidateChoice();
                 ClearArrays();
             }
         }
-        else if ((System.Double)scriptPNJDial.blocDisplayed == (System.Double)2000)
+        else if (scriptPNJDial.blocDisplayed == 2000)
         {
             // The arrays are reset first so that the error text can be written by index. After
             // ClearArrays, choices and choicesEn hold numberOfChoicesMax empty strings, so indices
@@ -1172,7 +1172,7 @@ public class JeuneApprentiTork : MonoBehaviour
             textLineEn[1] = "### Thanks to feed back to the dev: dev@studio.example ###";
             choicesEn[0] = "Ok, and I'll detail a maximum the problem (place, NPC concerned,...)";
             choicesEn[1] = "But, I'm the dev ! Give me the infos in the console please ;)";
-            if ((System.Double)language == (System.Double)1)
+            if (language == 1)
             {
                 scriptPNJDial.Text(textLine);
                 scriptPNJDial.Choice(choices);
@@ -1186,22 +1186,22 @@ public class JeuneApprentiTork : MonoBehaviour
             // Only textLine is replaced after display here. The other three arrays keep the error
             // text until the next ClearArrays.
             textLine = new UnityScript.Lang.Array();
-            if ((bool)Input.GetKeyDown(KeyCode.Return) || (bool)Input.GetKeyDown(KeyCode.KeypadEnter))
+            if (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter))
             {
                 choixFait = scriptPNJDial.ValidateChoice();
                 ClearArrays();
-                if ((System.Double)choixFait == (System.Double)0)
+                if (choixFait == 0)
                     End(0);
-                else if ((System.Double)choixFait == (System.Double)1)
+                else if (choixFait == 1)
                 {
-                    print((System.Object)"il est probable que les blocs suivants le bloc 0 commencent par if au lieu de lese if");
+                    print("il est probable que les blocs suivants le bloc 0 commencent par if au lieu de lese if");
                     End(0);
                 }
             }
 
             // This warning sits outside the key check, so it is logged on every frame while bloc
             // 2000 is on screen.
-            Debug.LogWarning((System.Object)(name + ".js | Un choix n'est pas assigné"));
+            Debug.LogWarning(name + ".js | Un choix n'est pas assigné");
         }
         else
         {
@@ -1217,7 +1217,7 @@ public class JeuneApprentiTork : MonoBehaviour
             textLineEn[1] = "### Thanks to feed back to the dev: dev@studio.example ###";
             choicesEn[0] = "Ok, and I'll detail a maximum the problem (place, NPC concerned,...)";
             choicesEn[1] = "But, I'm the dev ! Give me the infos in the console please ;)";
-            if ((System.Double)language == (System.Double)1)
+            if (language == 1)
             {
                 scriptPNJDial.Text(textLine);
                 scriptPNJDial.Choice(choices);
@@ -1229,22 +1229,22 @@ public class JeuneApprentiTork : MonoBehaviour
             }
 
             textLine = new UnityScript.Lang.Array();
-            if ((bool)Input.GetKeyDown(KeyCode.Return) || (bool)Input.GetKeyDown(KeyCode.KeypadEnter))
+            if (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter))
             {
                 choixFait = scriptPNJDial.ValidateChoice();
                 ClearArrays();
-                if ((System.Double)choixFait == (System.Double)0)
+                if (choixFait == 0)
                     End(0);
-                else if ((System.Double)choixFait == (System.Double)1)
+                else if (choixFait == 1)
                 {
-                    print((System.Object)"il est probable que les blocs suivants le bloc 0 commencent par if au lieu de lese if");
+                    print("il est probable que les blocs suivants le bloc 0 commencent par if au lieu de lese if");
                     End(0);
                 }
             }
 
             // This warning includes the bloc number that has no branch. Like the one above, it
             // repeats on every frame while the window stays open.
-            Debug.LogWarning((System.Object)(name + ".js | Le bloc de texte " + scriptPNJDial.blocDisplayed + " n'existe pas"));
+            Debug.LogWarning(name + ".js | Le bloc de texte " + scriptPNJDial.blocDisplayed + " n'existe pas");
         }
     }
 
@@ -1261,14 +1261,14 @@ public class JeuneApprentiTork : MonoBehaviour
         choicesEn = new System.String[numberOfChoicesMax];
         textLine = new UnityScript.Lang.Array();
         textLineEn = new UnityScript.Lang.Array();
-        for (System.Int32 i = 0; (System.Double)i < (System.Double)choices.length; i++)
+        for (System.Int32 i = 0; i < (System.Double)choices.length; i++)
         {
-            choices[i] = (System.String)"";
+            choices[i] = "";
         }
 
-        for (System.Int32 i = 0; (System.Double)i < (System.Double)textLine.length; i++)
+        for (System.Int32 i = 0; i < (System.Double)textLine.length; i++)
         {
-            textLine[i] = (System.String)"";
+            textLine[i] = "";
         }
     }
 
@@ -1288,7 +1288,7 @@ public class JeuneApprentiTork : MonoBehaviour
     /// </summary>
     public virtual void End(System.Int32 nextHop)
     {
-        StartCoroutine_Auto(scriptPNJDial.Display((bool)false));
+        StartCoroutine_Auto(scriptPNJDial.Display(false));
         scriptPNJDial.blocDisplayed = nextHop;
         ClearArrays();
         scriptPNJDial.Save();
@@ -1300,7 +1300,7 @@ public class JeuneApprentiTork : MonoBehaviour
     /// </summary>
     public virtual void AttackPlayer()
     {
-        scriptPNJ.hatePlayer = (bool)true;
+        scriptPNJ.hatePlayer = true;
         StartCoroutine_Auto(scriptPNJ.AddToEnemies(GameObject.FindWithTag("Player")));
     }
 
@@ -1310,34 +1310,34 @@ public class JeuneApprentiTork : MonoBehaviour
     /// </summary>
     public virtual void ChangeFaction(System.String faction)
     {
-        scriptPNJ.npcFaction = (bool)false;
-        scriptPNJ.madNPCFaction = (bool)false;
-        scriptPNJ.evilNPCFaction = (bool)false;
-        scriptPNJ.monsterFaction = (bool)false;
-        scriptPNJ.passiveMonsterFaction = (bool)false;
+        scriptPNJ.npcFaction = false;
+        scriptPNJ.madNPCFaction = false;
+        scriptPNJ.evilNPCFaction = false;
+        scriptPNJ.monsterFaction = false;
+        scriptPNJ.passiveMonsterFaction = false;
         if (faction == "NPC")
         {
-            scriptPNJ.npcFaction = (bool)true;
+            scriptPNJ.npcFaction = true;
         }
         else if (faction == "madNPC")
         {
-            scriptPNJ.madNPCFaction = (bool)true;
+            scriptPNJ.madNPCFaction = true;
         }
         else if (faction == "evilNPC")
         {
             // Evil and monster factions also disable the dialogue component, so talking to the NPC
             // no longer opens a window.
-            scriptPNJ.evilNPCFaction = (bool)true;
-            ((Behaviour)scriptPNJDial).enabled = (bool)false;
+            scriptPNJ.evilNPCFaction = true;
+            scriptPNJDial.enabled = false;
         }
         else if (faction == "monster")
         {
-            scriptPNJ.monsterFaction = (bool)true;
-            ((Behaviour)scriptPNJDial).enabled = (bool)false;
+            scriptPNJ.monsterFaction = true;
+            scriptPNJDial.enabled = false;
         }
         else if (faction == "passiveMonster")
         {
-            scriptPNJ.passiveMonsterFaction = (bool)true;
+            scriptPNJ.passiveMonsterFaction = true;
         }
         return;
     }
@@ -1351,7 +1351,7 @@ public class JeuneApprentiTork : MonoBehaviour
     {
         scriptPNJ.nameOf = newName;
         scriptPNJ.nameOfEn = newNameEn;
-        if ((System.String)scriptPNJDial.nameOf != (System.String)newName && (System.String)scriptPNJDial.nameOf != (System.String)newNameEn)
+        if (scriptPNJDial.nameOf != newName && scriptPNJDial.nameOf != newNameEn)
         {
             scriptPNJDial.ChangeNamePosition();
             scriptPNJDial.GetName();
@@ -1396,15 +1396,15 @@ public class JeuneApprentiTork : MonoBehaviour
     /// </summary>
     public virtual void VerifyClass(System.Int32 classeJoueur)
     {
-        if ((System.Double)classeJoueur == (System.Double)0 && (bool)disableIfMage)
-            enabled = (bool)false;
-        else if ((System.Double)classeJoueur == (System.Double)1 && (bool)disableIfArcher)
-            enabled = (bool)false;
-        else if ((System.Double)classeJoueur == (System.Double)2 && (bool)disableIfKnight)
-            enabled = (bool)false;
+        if (classeJoueur == 0 && disableIfMage)
+            enabled = false;
+        else if (classeJoueur == 1 && disableIfArcher)
+            enabled = false;
+        else if (classeJoueur == 2 && disableIfKnight)
+            enabled = false;
         // This runs after the possible disable, so the class is still stored for other code to
         // read.
-        playerClass = (System.Int32)classeJoueur;
+        playerClass = classeJoueur;
         return;
     }
 }

@@ -41,7 +41,7 @@ public class marchandValara : MonoBehaviour
         scriptPNJ = (PNJ)this.GetComponent("PNJ");
         if (scriptPNJDial.displayRightAway)
         {
-            GameObject Player = ((GameObject)GameObject.FindWithTag("Player"));
+            GameObject Player = GameObject.FindWithTag("Player");
             marchandValara self_ = this;
             // playerName is read by property name through the UnityScript runtime and converted to
             // string if it is some other type.
@@ -70,20 +70,20 @@ public class marchandValara : MonoBehaviour
     {
         if (scriptPNJDial.blocDisplayed == 0)
         {
-            ((global::UnityScript.Lang.Array)textLine).Push("Bien le bonjour !");
-            ((global::UnityScript.Lang.Array)textLine).Push("Je peux vous aider ?");
-            ((global::UnityScript.Lang.Array)choices).Push("Je ne faisais que passer");
-            ((global::UnityScript.Lang.Array)choices).Push("J\'ai des choses à vendre");
+            textLine.Push("Bien le bonjour !");
+            textLine.Push("Je peux vous aider ?");
+            choices.Push("Je ne faisais que passer");
+            choices.Push("J\'ai des choses à vendre");
             // Slot 2 holds either the search question or a blank " ". The question appears only
             // while bertieLove is set and infoValaraGeor is not, so the question disappears once
             // the merchant has told where the customer lives. The blank keeps the count and order
             // of slots stable.
             if (!Switches.HasSwitch("infoValaraGeor") && Switches.HasSwitch("bertieLove"))
-                ((global::UnityScript.Lang.Array)choices).Push("Je suis à la recherche de quelqu\'un");
+                choices.Push("Je suis à la recherche de quelqu\'un");
             else
-                ((global::UnityScript.Lang.Array)choices).Push(" ");
-            ((global::UnityScript.Lang.Array)textLineEn).Push(string.Empty);
-            ((global::UnityScript.Lang.Array)textLineEn).Push(string.Empty);
+                choices.Push(" ");
+            textLineEn.Push(string.Empty);
+            textLineEn.Push(string.Empty);
             // Language 1 shows the French arrays. Any other value, including the default 0, shows
             // the English ones. Most English lines here are pushed as empty strings, and block 0
             // pushes no English choices at all.
@@ -106,7 +106,7 @@ public class marchandValara : MonoBehaviour
             }
             // Enter, from the main keyboard or the keypad, is read only in the frame it is
             // pressed. ValidateChoice gives the index of the choice highlighted in PNJDialogue.
-            if ((bool)(Input.GetKeyDown(KeyCode.Return)) || (bool)(Input.GetKeyDown(KeyCode.KeypadEnter)))
+            if (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter))
             {
                 // The returned index matches the push order of the choices above. 0 leaves, 1
                 // sells, and 2 asks about the customer.
@@ -133,12 +133,12 @@ public class marchandValara : MonoBehaviour
         else
             if (scriptPNJDial.blocDisplayed == 1)
         {
-            ((global::UnityScript.Lang.Array)textLine).Push("D\'accord !");
-            ((global::UnityScript.Lang.Array)textLine).Push("Que souhaitez-vous me vendre ?");
-            ((global::UnityScript.Lang.Array)choices).Push("[Ouvrir l\'inventaire]");
-            ((global::UnityScript.Lang.Array)textLineEn).Push("Okay.");
-            ((global::UnityScript.Lang.Array)textLineEn).Push("What do you have to sell ?");
-            ((global::UnityScript.Lang.Array)choicesEn).Push("[Open the inventory]");
+                textLine.Push("D\'accord !");
+                textLine.Push("Que souhaitez-vous me vendre ?");
+                choices.Push("[Ouvrir l\'inventaire]");
+                textLineEn.Push("Okay.");
+                textLineEn.Push("What do you have to sell ?");
+                choicesEn.Push("[Open the inventory]");
             if (language == 1)
             {
                 scriptPNJDial.Text(textLine);
@@ -153,7 +153,7 @@ public class marchandValara : MonoBehaviour
                 textLineEn = new global::UnityScript.Lang.Array();
                 choicesEn = new global::UnityScript.Lang.Array();
             }
-            if ((bool)(Input.GetKeyDown(KeyCode.Return)) || (bool)(Input.GetKeyDown(KeyCode.KeypadEnter)))
+            if (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter))
             {
                 choixFait = scriptPNJDial.ValidateChoice();
                 ClearArrays();
@@ -169,11 +169,11 @@ public class marchandValara : MonoBehaviour
         else
             if (scriptPNJDial.blocDisplayed == 2)
         {
-            ((global::UnityScript.Lang.Array)textLine).Push("Hmm...");
-            ((global::UnityScript.Lang.Array)textLine).Push("Allez-y, je vous écoute.");
-            ((global::UnityScript.Lang.Array)choices).Push("C\'est un client, il serait venu acheter toutes sortes d\'outils");
-            ((global::UnityScript.Lang.Array)textLineEn).Push(string.Empty);
-            ((global::UnityScript.Lang.Array)textLineEn).Push(string.Empty);
+                    textLine.Push("Hmm...");
+                    textLine.Push("Allez-y, je vous écoute.");
+                    choices.Push("C\'est un client, il serait venu acheter toutes sortes d\'outils");
+                    textLineEn.Push(string.Empty);
+                    textLineEn.Push(string.Empty);
             if (language == 1)
             {
                 scriptPNJDial.Text(textLine);
@@ -188,7 +188,7 @@ public class marchandValara : MonoBehaviour
                 textLineEn = new global::UnityScript.Lang.Array();
                 choicesEn = new global::UnityScript.Lang.Array();
             }
-            if ((bool)(Input.GetKeyDown(KeyCode.Return)) || (bool)(Input.GetKeyDown(KeyCode.KeypadEnter)))
+            if (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter))
             {
                 choixFait = scriptPNJDial.ValidateChoice();
                 ClearArrays();
@@ -199,11 +199,11 @@ public class marchandValara : MonoBehaviour
         else
             if (scriptPNJDial.blocDisplayed == 3)
         {
-            ((global::UnityScript.Lang.Array)textLine).Push("D\'accord.");
-            ((global::UnityScript.Lang.Array)textLine).Push("Quel genre d\'outils ?");
-            ((global::UnityScript.Lang.Array)choices).Push("Des trucs qui conviendraient à un médecin je pense");
-            ((global::UnityScript.Lang.Array)textLineEn).Push(string.Empty);
-            ((global::UnityScript.Lang.Array)textLineEn).Push(string.Empty);
+                        textLine.Push("D\'accord.");
+                        textLine.Push("Quel genre d\'outils ?");
+                        choices.Push("Des trucs qui conviendraient à un médecin je pense");
+                        textLineEn.Push(string.Empty);
+                        textLineEn.Push(string.Empty);
             if (language == 1)
             {
                 scriptPNJDial.Text(textLine);
@@ -218,7 +218,7 @@ public class marchandValara : MonoBehaviour
                 textLineEn = new global::UnityScript.Lang.Array();
                 choicesEn = new global::UnityScript.Lang.Array();
             }
-            if ((bool)(Input.GetKeyDown(KeyCode.Return)) || (bool)(Input.GetKeyDown(KeyCode.KeypadEnter)))
+            if (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter))
             {
                 choixFait = scriptPNJDial.ValidateChoice();
                 ClearArrays();
@@ -229,11 +229,11 @@ public class marchandValara : MonoBehaviour
         else
             if (scriptPNJDial.blocDisplayed == 4)
         {
-            ((global::UnityScript.Lang.Array)textLine).Push("* Il réfléchit un moment *");
-            ((global::UnityScript.Lang.Array)textLine).Push("Ah oui, oui ! je vois !");
-            ((global::UnityScript.Lang.Array)choices).Push("Super !");
-            ((global::UnityScript.Lang.Array)textLineEn).Push(string.Empty);
-            ((global::UnityScript.Lang.Array)textLineEn).Push(string.Empty);
+                            textLine.Push("* Il réfléchit un moment *");
+                            textLine.Push("Ah oui, oui ! je vois !");
+                            choices.Push("Super !");
+                            textLineEn.Push(string.Empty);
+                            textLineEn.Push(string.Empty);
             if (language == 1)
             {
                 scriptPNJDial.Text(textLine);
@@ -248,7 +248,7 @@ public class marchandValara : MonoBehaviour
                 textLineEn = new global::UnityScript.Lang.Array();
                 choicesEn = new global::UnityScript.Lang.Array();
             }
-            if ((bool)(Input.GetKeyDown(KeyCode.Return)) || (bool)(Input.GetKeyDown(KeyCode.KeypadEnter)))
+            if (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter))
             {
                 choixFait = scriptPNJDial.ValidateChoice();
                 ClearArrays();
@@ -259,18 +259,18 @@ public class marchandValara : MonoBehaviour
         else
             if (scriptPNJDial.blocDisplayed == 5)
         {
-            ((global::UnityScript.Lang.Array)textLine).Push("Malheureusement je ne peux pas dévoiler d\'informations sur mes clients.");
-            ((global::UnityScript.Lang.Array)textLine).Push("J\'imagine que vous comprendrez...");
-            ((global::UnityScript.Lang.Array)choices).Push("On peux peut-être s\'arranger ?");
+                                textLine.Push("Malheureusement je ne peux pas dévoiler d\'informations sur mes clients.");
+                                textLine.Push("J\'imagine que vous comprendrez...");
+                                choices.Push("On peux peut-être s\'arranger ?");
             // The paid offer is listed only with at least 20 gold. Otherwise a blank keeps "une
             // femme le cherche" at index 2.
             if (Inventaire.HasGold(20))
-                ((global::UnityScript.Lang.Array)choices).Push("On peux peut-être s\'arranger [Lui tendre 20 pièces d\'or]");
+                                    choices.Push("On peux peut-être s\'arranger [Lui tendre 20 pièces d\'or]");
             else
-                ((global::UnityScript.Lang.Array)choices).Push(" ");
-            ((global::UnityScript.Lang.Array)choices).Push("Mais ! Une femme le cherche, elle en est tombée amoureuse !");
-            ((global::UnityScript.Lang.Array)textLineEn).Push(string.Empty);
-            ((global::UnityScript.Lang.Array)textLineEn).Push(string.Empty);
+                                    choices.Push(" ");
+                                choices.Push("Mais ! Une femme le cherche, elle en est tombée amoureuse !");
+                                textLineEn.Push(string.Empty);
+                                textLineEn.Push(string.Empty);
             if (language == 1)
             {
                 scriptPNJDial.Text(textLine);
@@ -285,7 +285,7 @@ public class marchandValara : MonoBehaviour
                 textLineEn = new global::UnityScript.Lang.Array();
                 choicesEn = new global::UnityScript.Lang.Array();
             }
-            if ((bool)(Input.GetKeyDown(KeyCode.Return)) || (bool)(Input.GetKeyDown(KeyCode.KeypadEnter)))
+            if (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter))
             {
                 choixFait = scriptPNJDial.ValidateChoice();
                 ClearArrays();
@@ -308,17 +308,17 @@ public class marchandValara : MonoBehaviour
         else
             if (scriptPNJDial.blocDisplayed == 6)
         {
-            ((global::UnityScript.Lang.Array)textLine).Push("...");
-            ((global::UnityScript.Lang.Array)textLine).Push("Regardez autour de vous, regardez mes prix. Il va falloir faire mieux que ça !");
-            ((global::UnityScript.Lang.Array)choices).Push("Il n\'y a rien que je puisse faire pour vous ?");
+                                    textLine.Push("...");
+                                    textLine.Push("Regardez autour de vous, regardez mes prix. Il va falloir faire mieux que ça !");
+                                    choices.Push("Il n\'y a rien que je puisse faire pour vous ?");
             // The 50-gold offer is listed only when the player can pay it. Otherwise a blank fills
             // slot 1 so indices do not shift.
             if (Inventaire.HasGold(50))
-                ((global::UnityScript.Lang.Array)choices).Push("Disons 50 pièces d\'or ?");
+                                        choices.Push("Disons 50 pièces d\'or ?");
             else
-                ((global::UnityScript.Lang.Array)choices).Push(" ");
-            ((global::UnityScript.Lang.Array)textLineEn).Push(string.Empty);
-            ((global::UnityScript.Lang.Array)textLineEn).Push(string.Empty);
+                                        choices.Push(" ");
+                                    textLineEn.Push(string.Empty);
+                                    textLineEn.Push(string.Empty);
             if (language == 1)
             {
                 scriptPNJDial.Text(textLine);
@@ -333,7 +333,7 @@ public class marchandValara : MonoBehaviour
                 textLineEn = new global::UnityScript.Lang.Array();
                 choicesEn = new global::UnityScript.Lang.Array();
             }
-            if ((bool)(Input.GetKeyDown(KeyCode.Return)) || (bool)(Input.GetKeyDown(KeyCode.KeypadEnter)))
+            if (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter))
             {
                 choixFait = scriptPNJDial.ValidateChoice();
                 ClearArrays();
@@ -355,12 +355,12 @@ public class marchandValara : MonoBehaviour
         else
             if (scriptPNJDial.blocDisplayed == 7)
         {
-            ((global::UnityScript.Lang.Array)textLine).Push("Bon, bon, d\'accord. Mais ça ne me plait pas !");
-            ((global::UnityScript.Lang.Array)textLine).Push("D\'autant plus que le type est assez bizarre.");
-            ((global::UnityScript.Lang.Array)choices).Push("Bizarre ?");
-            ((global::UnityScript.Lang.Array)choices).Push("Dites moi juste où le trouver !");
-            ((global::UnityScript.Lang.Array)textLineEn).Push(string.Empty);
-            ((global::UnityScript.Lang.Array)textLineEn).Push(string.Empty);
+                                        textLine.Push("Bon, bon, d\'accord. Mais ça ne me plait pas !");
+                                        textLine.Push("D\'autant plus que le type est assez bizarre.");
+                                        choices.Push("Bizarre ?");
+                                        choices.Push("Dites moi juste où le trouver !");
+                                        textLineEn.Push(string.Empty);
+                                        textLineEn.Push(string.Empty);
             if (language == 1)
             {
                 scriptPNJDial.Text(textLine);
@@ -375,7 +375,7 @@ public class marchandValara : MonoBehaviour
                 textLineEn = new global::UnityScript.Lang.Array();
                 choicesEn = new global::UnityScript.Lang.Array();
             }
-            if ((bool)(Input.GetKeyDown(KeyCode.Return)) || (bool)(Input.GetKeyDown(KeyCode.KeypadEnter)))
+            if (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter))
             {
                 choixFait = scriptPNJDial.ValidateChoice();
                 ClearArrays();
@@ -393,11 +393,11 @@ public class marchandValara : MonoBehaviour
         else
             if (scriptPNJDial.blocDisplayed == 8)
         {
-            ((global::UnityScript.Lang.Array)textLine).Push("Oui, un type vraiment froid. Je ne saurais pas vraiment dire pourquoi...");
-            ((global::UnityScript.Lang.Array)textLine).Push("...mais pendant que je lui parlais je me sentait vraiment mal à l\'aise.");
-            ((global::UnityScript.Lang.Array)choices).Push("D\'accord. Où puis-je le trouver ?");
-            ((global::UnityScript.Lang.Array)textLineEn).Push(string.Empty);
-            ((global::UnityScript.Lang.Array)textLineEn).Push(string.Empty);
+                                            textLine.Push("Oui, un type vraiment froid. Je ne saurais pas vraiment dire pourquoi...");
+                                            textLine.Push("...mais pendant que je lui parlais je me sentait vraiment mal à l\'aise.");
+                                            choices.Push("D\'accord. Où puis-je le trouver ?");
+                                            textLineEn.Push(string.Empty);
+                                            textLineEn.Push(string.Empty);
             if (language == 1)
             {
                 scriptPNJDial.Text(textLine);
@@ -412,7 +412,7 @@ public class marchandValara : MonoBehaviour
                 textLineEn = new global::UnityScript.Lang.Array();
                 choicesEn = new global::UnityScript.Lang.Array();
             }
-            if ((bool)(Input.GetKeyDown(KeyCode.Return)) || (bool)(Input.GetKeyDown(KeyCode.KeypadEnter)))
+            if (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter))
             {
                 choixFait = scriptPNJDial.ValidateChoice();
                 ClearArrays();
@@ -423,17 +423,17 @@ public class marchandValara : MonoBehaviour
         else
             if (scriptPNJDial.blocDisplayed == 9)
         {
-            ((global::UnityScript.Lang.Array)textLine).Push("Il m\'a dit qu\'il habitait à Syl. Je n\'en sais pas vraiment plus, j\'avais pas trop envie de lui parler.");
-            ((global::UnityScript.Lang.Array)textLine).Push("Quand à son nom... *Il regarde dans son registre des ventes* ...Il s\'appelle Geor Trant.");
-            ((global::UnityScript.Lang.Array)choices).Push("Impeccable. Merci !");
+                                                textLine.Push("Il m\'a dit qu\'il habitait à Syl. Je n\'en sais pas vraiment plus, j\'avais pas trop envie de lui parler.");
+                                                textLine.Push("Quand à son nom... *Il regarde dans son registre des ventes* ...Il s\'appelle Geor Trant.");
+                                                choices.Push("Impeccable. Merci !");
             // The "bizarre?" follow-up is offered only if the player skipped it at block 7 or 19.
             // Otherwise a blank fills the slot.
             if (!Switches.HasSwitch("GeorEstBizarre"))
-                ((global::UnityScript.Lang.Array)choices).Push("Vous m\'avez dit qu\'il était bizarre ?");
+                                                    choices.Push("Vous m\'avez dit qu\'il était bizarre ?");
             else
-                ((global::UnityScript.Lang.Array)choices).Push(" ");
-            ((global::UnityScript.Lang.Array)textLineEn).Push(string.Empty);
-            ((global::UnityScript.Lang.Array)textLineEn).Push(string.Empty);
+                                                    choices.Push(" ");
+                                                textLineEn.Push(string.Empty);
+                                                textLineEn.Push(string.Empty);
             if (language == 1)
             {
                 scriptPNJDial.Text(textLine);
@@ -448,7 +448,7 @@ public class marchandValara : MonoBehaviour
                 textLineEn = new global::UnityScript.Lang.Array();
                 choicesEn = new global::UnityScript.Lang.Array();
             }
-            if ((bool)(Input.GetKeyDown(KeyCode.Return)) || (bool)(Input.GetKeyDown(KeyCode.KeypadEnter)))
+            if (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter))
             {
                 choixFait = scriptPNJDial.ValidateChoice();
                 ClearArrays();
@@ -475,11 +475,11 @@ public class marchandValara : MonoBehaviour
         else
             if (scriptPNJDial.blocDisplayed == 10)
         {
-            ((global::UnityScript.Lang.Array)textLine).Push("Oui, un type vraiment froid. Je ne saurais pas vraiment dire pourquoi...");
-            ((global::UnityScript.Lang.Array)textLine).Push("...mais pendant que je lui parlais je me sentait vraiment mal à l\'aise.");
-            ((global::UnityScript.Lang.Array)choices).Push("D\'accord. Bonne journée !");
-            ((global::UnityScript.Lang.Array)textLineEn).Push(string.Empty);
-            ((global::UnityScript.Lang.Array)textLineEn).Push(string.Empty);
+                                                    textLine.Push("Oui, un type vraiment froid. Je ne saurais pas vraiment dire pourquoi...");
+                                                    textLine.Push("...mais pendant que je lui parlais je me sentait vraiment mal à l\'aise.");
+                                                    choices.Push("D\'accord. Bonne journée !");
+                                                    textLineEn.Push(string.Empty);
+                                                    textLineEn.Push(string.Empty);
             if (language == 1)
             {
                 scriptPNJDial.Text(textLine);
@@ -494,7 +494,7 @@ public class marchandValara : MonoBehaviour
                 textLineEn = new global::UnityScript.Lang.Array();
                 choicesEn = new global::UnityScript.Lang.Array();
             }
-            if ((bool)(Input.GetKeyDown(KeyCode.Return)) || (bool)(Input.GetKeyDown(KeyCode.KeypadEnter)))
+            if (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter))
             {
                 choixFait = scriptPNJDial.ValidateChoice();
                 ClearArrays();
@@ -505,11 +505,11 @@ public class marchandValara : MonoBehaviour
         else
             if (scriptPNJDial.blocDisplayed == 11)
         {
-            ((global::UnityScript.Lang.Array)textLine).Push("Ahhh, l\'amour... Bon !");
-            ((global::UnityScript.Lang.Array)textLine).Push("Voilà ce que vous allez faire alors...");
-            ((global::UnityScript.Lang.Array)choices).Push("Oh non... Pourquoi c\'est moi qui doit toujours tout faire ?!");
-            ((global::UnityScript.Lang.Array)textLineEn).Push(string.Empty);
-            ((global::UnityScript.Lang.Array)textLineEn).Push(string.Empty);
+                                                        textLine.Push("Ahhh, l\'amour... Bon !");
+                                                        textLine.Push("Voilà ce que vous allez faire alors...");
+                                                        choices.Push("Oh non... Pourquoi c\'est moi qui doit toujours tout faire ?!");
+                                                        textLineEn.Push(string.Empty);
+                                                        textLineEn.Push(string.Empty);
             if (language == 1)
             {
                 scriptPNJDial.Text(textLine);
@@ -524,7 +524,7 @@ public class marchandValara : MonoBehaviour
                 textLineEn = new global::UnityScript.Lang.Array();
                 choicesEn = new global::UnityScript.Lang.Array();
             }
-            if ((bool)(Input.GetKeyDown(KeyCode.Return)) || (bool)(Input.GetKeyDown(KeyCode.KeypadEnter)))
+            if (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter))
             {
                 choixFait = scriptPNJDial.ValidateChoice();
                 ClearArrays();
@@ -535,11 +535,11 @@ public class marchandValara : MonoBehaviour
         else
             if (scriptPNJDial.blocDisplayed == 12)
         {
-            ((global::UnityScript.Lang.Array)textLine).Push("* Il ignore votre supplique *");
-            ((global::UnityScript.Lang.Array)textLine).Push("Ma femme est retournée au Myrne, il y a de cela quelques années.");
-            ((global::UnityScript.Lang.Array)choices).Push("Désolé de l\'apprendre");
-            ((global::UnityScript.Lang.Array)textLineEn).Push(string.Empty);
-            ((global::UnityScript.Lang.Array)textLineEn).Push(string.Empty);
+                                                            textLine.Push("* Il ignore votre supplique *");
+                                                            textLine.Push("Ma femme est retournée au Myrne, il y a de cela quelques années.");
+                                                            choices.Push("Désolé de l\'apprendre");
+                                                            textLineEn.Push(string.Empty);
+                                                            textLineEn.Push(string.Empty);
             if (language == 1)
             {
                 scriptPNJDial.Text(textLine);
@@ -554,7 +554,7 @@ public class marchandValara : MonoBehaviour
                 textLineEn = new global::UnityScript.Lang.Array();
                 choicesEn = new global::UnityScript.Lang.Array();
             }
-            if ((bool)(Input.GetKeyDown(KeyCode.Return)) || (bool)(Input.GetKeyDown(KeyCode.KeypadEnter)))
+            if (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter))
             {
                 choixFait = scriptPNJDial.ValidateChoice();
                 ClearArrays();
@@ -565,11 +565,11 @@ public class marchandValara : MonoBehaviour
         else
             if (scriptPNJDial.blocDisplayed == 13)
         {
-            ((global::UnityScript.Lang.Array)textLine).Push("Vous allez lui porter ces fleurs, au cimetière de Syl.");
-            ((global::UnityScript.Lang.Array)textLine).Push("Et en échange je vous donnerai vos informations.");
-            ((global::UnityScript.Lang.Array)choices).Push("Pfff... D\'accord");
-            ((global::UnityScript.Lang.Array)textLineEn).Push(string.Empty);
-            ((global::UnityScript.Lang.Array)textLineEn).Push(string.Empty);
+                                                                textLine.Push("Vous allez lui porter ces fleurs, au cimetière de Syl.");
+                                                                textLine.Push("Et en échange je vous donnerai vos informations.");
+                                                                choices.Push("Pfff... D\'accord");
+                                                                textLineEn.Push(string.Empty);
+                                                                textLineEn.Push(string.Empty);
             if (language == 1)
             {
                 scriptPNJDial.Text(textLine);
@@ -584,7 +584,7 @@ public class marchandValara : MonoBehaviour
                 textLineEn = new global::UnityScript.Lang.Array();
                 choicesEn = new global::UnityScript.Lang.Array();
             }
-            if ((bool)(Input.GetKeyDown(KeyCode.Return)) || (bool)(Input.GetKeyDown(KeyCode.KeypadEnter)))
+            if (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter))
             {
                 choixFait = scriptPNJDial.ValidateChoice();
                 ClearArrays();
@@ -600,12 +600,12 @@ public class marchandValara : MonoBehaviour
         else
             if (scriptPNJDial.blocDisplayed == 14)
         {
-            ((global::UnityScript.Lang.Array)textLine).Push("Elle s\'appellait Saly, Saly Enger.");
-            ((global::UnityScript.Lang.Array)textLine).Push("Trouvez sa tombe et déposez-y les fleurs.");
-            ((global::UnityScript.Lang.Array)choices).Push("D\'accord");
-            ((global::UnityScript.Lang.Array)textLineEn).Push("Her name was Saly, Saly Enger.");
-            ((global::UnityScript.Lang.Array)textLineEn).Push("Find her grave and leave the flowers there.");
-            ((global::UnityScript.Lang.Array)choicesEn).Push("No problem");
+                                                                    textLine.Push("Elle s\'appellait Saly, Saly Enger.");
+                                                                    textLine.Push("Trouvez sa tombe et déposez-y les fleurs.");
+                                                                    choices.Push("D\'accord");
+                                                                    textLineEn.Push("Her name was Saly, Saly Enger.");
+                                                                    textLineEn.Push("Find her grave and leave the flowers there.");
+                                                                    choicesEn.Push("No problem");
             if (language == 1)
             {
                 scriptPNJDial.Text(textLine);
@@ -620,7 +620,7 @@ public class marchandValara : MonoBehaviour
                 textLineEn = new global::UnityScript.Lang.Array();
                 choicesEn = new global::UnityScript.Lang.Array();
             }
-            if ((bool)(Input.GetKeyDown(KeyCode.Return)) || (bool)(Input.GetKeyDown(KeyCode.KeypadEnter)))
+            if (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter))
             {
                 choixFait = scriptPNJDial.ValidateChoice();
                 ClearArrays();
@@ -636,24 +636,24 @@ public class marchandValara : MonoBehaviour
         else
             if (scriptPNJDial.blocDisplayed == 15)
         {
-            ((global::UnityScript.Lang.Array)textLine).Push("Ah ! Vous revoilà !");
-            ((global::UnityScript.Lang.Array)textLine).Push("Merci pour les fleurs.");
+                                                                        textLine.Push("Ah ! Vous revoilà !");
+                                                                        textLine.Push("Merci pour les fleurs.");
             // Slot 0 is offered only after the flowers were delivered, and slots 1 and 2 only
             // before. The blank pushes keep every option at a fixed index whatever the flag state.
             if (Switches.HasSwitch("fleursPortées"))
-                ((global::UnityScript.Lang.Array)choices).Push("De rien");
+                                                                            choices.Push("De rien");
             else
-                ((global::UnityScript.Lang.Array)choices).Push(" ");
+                                                                            choices.Push(" ");
             if (!Switches.HasSwitch("fleursPortées"))
-                ((global::UnityScript.Lang.Array)choices).Push("[Ne pas lui dire qu\'on ne les a pas porté] De rien... héhé...");
+                                                                            choices.Push("[Ne pas lui dire qu\'on ne les a pas porté] De rien... héhé...");
             else
-                ((global::UnityScript.Lang.Array)choices).Push(" ");
+                                                                            choices.Push(" ");
             if (!Switches.HasSwitch("fleursPortées"))
-                ((global::UnityScript.Lang.Array)choices).Push("Je ne les ait pas encore apportées à vrai dire");
+                                                                            choices.Push("Je ne les ait pas encore apportées à vrai dire");
             else
-                ((global::UnityScript.Lang.Array)choices).Push(" ");
-            ((global::UnityScript.Lang.Array)textLineEn).Push(string.Empty);
-            ((global::UnityScript.Lang.Array)textLineEn).Push(string.Empty);
+                                                                            choices.Push(" ");
+                                                                        textLineEn.Push(string.Empty);
+                                                                        textLineEn.Push(string.Empty);
             if (language == 1)
             {
                 scriptPNJDial.Text(textLine);
@@ -668,7 +668,7 @@ public class marchandValara : MonoBehaviour
                 textLineEn = new global::UnityScript.Lang.Array();
                 choicesEn = new global::UnityScript.Lang.Array();
             }
-            if ((bool)(Input.GetKeyDown(KeyCode.Return)) || (bool)(Input.GetKeyDown(KeyCode.KeypadEnter)))
+            if (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter))
             {
                 choixFait = scriptPNJDial.ValidateChoice();
                 ClearArrays();
@@ -697,11 +697,11 @@ public class marchandValara : MonoBehaviour
         else
             if (scriptPNJDial.blocDisplayed == 16)
         {
-            ((global::UnityScript.Lang.Array)textLine).Push("Hé bien faites le !");
-            ((global::UnityScript.Lang.Array)textLine).Push("Ma femme s\'appellait Saly Enger.");
-            ((global::UnityScript.Lang.Array)choices).Push("D\'accord");
-            ((global::UnityScript.Lang.Array)textLineEn).Push(string.Empty);
-            ((global::UnityScript.Lang.Array)textLineEn).Push(string.Empty);
+                                                                            textLine.Push("Hé bien faites le !");
+                                                                            textLine.Push("Ma femme s\'appellait Saly Enger.");
+                                                                            choices.Push("D\'accord");
+                                                                            textLineEn.Push(string.Empty);
+                                                                            textLineEn.Push(string.Empty);
             if (language == 1)
             {
                 scriptPNJDial.Text(textLine);
@@ -716,7 +716,7 @@ public class marchandValara : MonoBehaviour
                 textLineEn = new global::UnityScript.Lang.Array();
                 choicesEn = new global::UnityScript.Lang.Array();
             }
-            if ((bool)(Input.GetKeyDown(KeyCode.Return)) || (bool)(Input.GetKeyDown(KeyCode.KeypadEnter)))
+            if (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter))
             {
                 choixFait = scriptPNJDial.ValidateChoice();
                 ClearArrays();
@@ -732,20 +732,20 @@ public class marchandValara : MonoBehaviour
         else
             if (scriptPNJDial.blocDisplayed == 17)
         {
-            ((global::UnityScript.Lang.Array)textLine).Push(" ");
-            ((global::UnityScript.Lang.Array)textLine).Push(" ");
+                                                                                textLine.Push(" ");
+                                                                                textLine.Push(" ");
             // Both branches push the same blank text. Block 17 is never read by the player, but
             // two choice slots are still filled before it is handed to PNJDialogue.
             if (Switches.HasSwitch("fleursPeutRamener"))
-                ((global::UnityScript.Lang.Array)choices).Push(" ");
+                                                                                    choices.Push(" ");
             else
-                ((global::UnityScript.Lang.Array)choices).Push(" ");
+                                                                                    choices.Push(" ");
             if (!Switches.HasSwitch("fleursPeutRamener"))
-                ((global::UnityScript.Lang.Array)choices).Push(" ");
+                                                                                    choices.Push(" ");
             else
-                ((global::UnityScript.Lang.Array)choices).Push(" ");
-            ((global::UnityScript.Lang.Array)textLineEn).Push(string.Empty);
-            ((global::UnityScript.Lang.Array)textLineEn).Push(string.Empty);
+                                                                                    choices.Push(" ");
+                                                                                textLineEn.Push(string.Empty);
+                                                                                textLineEn.Push(string.Empty);
             if (language == 1)
             {
                 scriptPNJDial.Text(textLine);
@@ -776,11 +776,11 @@ public class marchandValara : MonoBehaviour
         else
             if (scriptPNJDial.blocDisplayed == 18)
         {
-            ((global::UnityScript.Lang.Array)textLine).Push("Vous revoilà déja ?!");
-            ((global::UnityScript.Lang.Array)textLine).Push("Portez les fleurs sur la tombe de ma femme, Saly, s\'il vous plait.");
-            ((global::UnityScript.Lang.Array)choices).Push("D\'accord, d\'accord");
-            ((global::UnityScript.Lang.Array)textLineEn).Push(string.Empty);
-            ((global::UnityScript.Lang.Array)textLineEn).Push(string.Empty);
+                                                                                    textLine.Push("Vous revoilà déja ?!");
+                                                                                    textLine.Push("Portez les fleurs sur la tombe de ma femme, Saly, s\'il vous plait.");
+                                                                                    choices.Push("D\'accord, d\'accord");
+                                                                                    textLineEn.Push(string.Empty);
+                                                                                    textLineEn.Push(string.Empty);
             if (language == 1)
             {
                 scriptPNJDial.Text(textLine);
@@ -795,7 +795,7 @@ public class marchandValara : MonoBehaviour
                 textLineEn = new global::UnityScript.Lang.Array();
                 choicesEn = new global::UnityScript.Lang.Array();
             }
-            if ((bool)(Input.GetKeyDown(KeyCode.Return)) || (bool)(Input.GetKeyDown(KeyCode.KeypadEnter)))
+            if (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter))
             {
                 choixFait = scriptPNJDial.ValidateChoice();
                 ClearArrays();
@@ -806,12 +806,12 @@ public class marchandValara : MonoBehaviour
         else
             if (scriptPNJDial.blocDisplayed == 19)
         {
-            ((global::UnityScript.Lang.Array)textLine).Push("Ok, donc ce client que vous chercher...");
-            ((global::UnityScript.Lang.Array)textLine).Push("C\'est un type assez bizarre.");
-            ((global::UnityScript.Lang.Array)choices).Push("Bizarre ?");
-            ((global::UnityScript.Lang.Array)choices).Push("Dites moi juste où je peux le trouver");
-            ((global::UnityScript.Lang.Array)textLineEn).Push(string.Empty);
-            ((global::UnityScript.Lang.Array)textLineEn).Push(string.Empty);
+                                                                                        textLine.Push("Ok, donc ce client que vous chercher...");
+                                                                                        textLine.Push("C\'est un type assez bizarre.");
+                                                                                        choices.Push("Bizarre ?");
+                                                                                        choices.Push("Dites moi juste où je peux le trouver");
+                                                                                        textLineEn.Push(string.Empty);
+                                                                                        textLineEn.Push(string.Empty);
             if (language == 1)
             {
                 scriptPNJDial.Text(textLine);
@@ -826,7 +826,7 @@ public class marchandValara : MonoBehaviour
                 textLineEn = new global::UnityScript.Lang.Array();
                 choicesEn = new global::UnityScript.Lang.Array();
             }
-            if ((bool)(Input.GetKeyDown(KeyCode.Return)) || (bool)(Input.GetKeyDown(KeyCode.KeypadEnter)))
+            if (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter))
             {
                 choixFait = scriptPNJDial.ValidateChoice();
                 ClearArrays();
@@ -848,11 +848,11 @@ public class marchandValara : MonoBehaviour
         else
             if (scriptPNJDial.blocDisplayed == 20)
         {
-            ((global::UnityScript.Lang.Array)textLine).Push("Hmmm... Oui, sans doute.");
-            ((global::UnityScript.Lang.Array)textLine).Push("Voilà ce que vous allez faire alors...");
-            ((global::UnityScript.Lang.Array)choices).Push("Encore et toujours des choses a faire...");
-            ((global::UnityScript.Lang.Array)textLineEn).Push(string.Empty);
-            ((global::UnityScript.Lang.Array)textLineEn).Push(string.Empty);
+                                                                                            textLine.Push("Hmmm... Oui, sans doute.");
+                                                                                            textLine.Push("Voilà ce que vous allez faire alors...");
+                                                                                            choices.Push("Encore et toujours des choses a faire...");
+                                                                                            textLineEn.Push(string.Empty);
+                                                                                            textLineEn.Push(string.Empty);
             if (language == 1)
             {
                 scriptPNJDial.Text(textLine);
@@ -867,7 +867,7 @@ public class marchandValara : MonoBehaviour
                 textLineEn = new global::UnityScript.Lang.Array();
                 choicesEn = new global::UnityScript.Lang.Array();
             }
-            if ((bool)(Input.GetKeyDown(KeyCode.Return)) || (bool)(Input.GetKeyDown(KeyCode.KeypadEnter)))
+            if (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter))
             {
                 choixFait = scriptPNJDial.ValidateChoice();
                 ClearArrays();
@@ -879,14 +879,14 @@ public class marchandValara : MonoBehaviour
             if (scriptPNJDial.blocDisplayed == 2000)
         {
             ClearArrays();
-            ((global::UnityScript.Lang.Array)textLine)[0] = "### Erreur dans le dialogue ###";
-            ((global::UnityScript.Lang.Array)textLine)[1] = "### Merci de le signaler au développeur du jeu: dev@studio.example ###";
-            ((global::UnityScript.Lang.Array)choices)[0] = "Ok, et je renseignerai bien le problème (lieu, PNJ concerné,...)";
-            ((global::UnityScript.Lang.Array)choices)[1] = "Mais c\'est moi le dev ! Met moi les infos en console s\'il te plait ;)";
-            ((global::UnityScript.Lang.Array)textLineEn)[0] = "### Error in the dialogue ###";
-            ((global::UnityScript.Lang.Array)textLineEn)[1] = "### Thanks to feed back to the dev: dev@studio.example ###";
-            ((global::UnityScript.Lang.Array)choicesEn)[0] = "Ok, and I\'ll detail a maximum the problem (place, NPC concerned,...)";
-            ((global::UnityScript.Lang.Array)choicesEn)[1] = "But, I\'m the dev ! Give me the infos in the console please ;)";
+                                                                                                textLine[0] = "### Erreur dans le dialogue ###";
+                                                                                                textLine[1] = "### Merci de le signaler au développeur du jeu: dev@studio.example ###";
+                                                                                                choices[0] = "Ok, et je renseignerai bien le problème (lieu, PNJ concerné,...)";
+                                                                                                choices[1] = "Mais c\'est moi le dev ! Met moi les infos en console s\'il te plait ;)";
+                                                                                                textLineEn[0] = "### Error in the dialogue ###";
+                                                                                                textLineEn[1] = "### Thanks to feed back to the dev: dev@studio.example ###";
+                                                                                                choicesEn[0] = "Ok, and I\'ll detail a maximum the problem (place, NPC concerned,...)";
+                                                                                                choicesEn[1] = "But, I\'m the dev ! Give me the infos in the console please ;)";
             if (language == 1)
             {
                 scriptPNJDial.Text(textLine);
@@ -898,7 +898,7 @@ public class marchandValara : MonoBehaviour
                 scriptPNJDial.Choice(choicesEn);
             }
             textLine = new global::UnityScript.Lang.Array();
-            if ((bool)(Input.GetKeyDown(KeyCode.Return)) || (bool)(Input.GetKeyDown(KeyCode.KeypadEnter)))
+            if (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter))
             {
                 choixFait = scriptPNJDial.ValidateChoice();
                 ClearArrays();
@@ -918,14 +918,14 @@ public class marchandValara : MonoBehaviour
         else
         {
             ClearArrays();
-            ((global::UnityScript.Lang.Array)textLine)[0] = "### Erreur dans le dialogue ###";
-            ((global::UnityScript.Lang.Array)textLine)[1] = "### Merci de le signaler au développeur du jeu: dev@studio.example ###";
-            ((global::UnityScript.Lang.Array)choices)[0] = "Ok, et je renseignerai bien le problème (lieu, PNJ concerné,...)";
-            ((global::UnityScript.Lang.Array)choices)[1] = "Mais c\'est moi le dev ! Met moi les infos en console s\'il te plait ;)";
-            ((global::UnityScript.Lang.Array)textLineEn)[0] = "### Error in the dialogue ###";
-            ((global::UnityScript.Lang.Array)textLineEn)[1] = "### Thanks to feed back to the dev: dev@studio.example ###";
-            ((global::UnityScript.Lang.Array)choicesEn)[0] = "Ok, and I\'ll detail a maximum the problem (place, NPC concerned,...)";
-            ((global::UnityScript.Lang.Array)choicesEn)[1] = "But, I\'m the dev ! Give me the infos in the console please ;)";
+                                                                                                textLine[0] = "### Erreur dans le dialogue ###";
+                                                                                                textLine[1] = "### Merci de le signaler au développeur du jeu: dev@studio.example ###";
+                                                                                                choices[0] = "Ok, et je renseignerai bien le problème (lieu, PNJ concerné,...)";
+                                                                                                choices[1] = "Mais c\'est moi le dev ! Met moi les infos en console s\'il te plait ;)";
+                                                                                                textLineEn[0] = "### Error in the dialogue ###";
+                                                                                                textLineEn[1] = "### Thanks to feed back to the dev: dev@studio.example ###";
+                                                                                                choicesEn[0] = "Ok, and I\'ll detail a maximum the problem (place, NPC concerned,...)";
+                                                                                                choicesEn[1] = "But, I\'m the dev ! Give me the infos in the console please ;)";
             if (language == 1)
             {
                 scriptPNJDial.Text(textLine);
@@ -937,7 +937,7 @@ public class marchandValara : MonoBehaviour
                 scriptPNJDial.Choice(choicesEn);
             }
             textLine = new global::UnityScript.Lang.Array();
-            if ((bool)(Input.GetKeyDown(KeyCode.Return)) || (bool)(Input.GetKeyDown(KeyCode.KeypadEnter)))
+            if (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter))
             {
                 choixFait = scriptPNJDial.ValidateChoice();
                 ClearArrays();
