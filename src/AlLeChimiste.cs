@@ -67,7 +67,7 @@ public class AlLeChimiste : MonoBehaviour
         {
             // Each line runs its own FindWithTag search, so four searches for the same player
             // object.
-            this.playerName = (string)((StatsPlayer)GameObject.FindWithTag("Player").GetComponent("StatsPlayer")).playerName;
+            this.playerName = ((StatsPlayer)GameObject.FindWithTag("Player").GetComponent("StatsPlayer")).playerName;
             this.Switches = (Switches)GameObject.FindWithTag("Player").GetComponent("Switches");
             this.Inventaire = (Inventory)GameObject.FindWithTag("Player").GetComponent("Inventory");
             this.scriptStatsPlayer = (StatsPlayer)GameObject.FindWithTag("Player").GetComponent("StatsPlayer");
@@ -679,8 +679,8 @@ public class AlLeChimiste : MonoBehaviour
     {
         // The choice list is sized from numberOfChoicesMax rather than from what a block pushes.
         // Raising it in the Inspector changes how many blank slots are prepared.
-        this.choices = (UnityScript.Lang.Array)(System.Array)new string[numberOfChoicesMax];
-        this.choicesEn = (UnityScript.Lang.Array)(System.Array)new string[numberOfChoicesMax];
+        this.choices = (UnityScript.Lang.Array)new string[numberOfChoicesMax];
+        this.choicesEn = (UnityScript.Lang.Array)new string[numberOfChoicesMax];
         this.textLine = new Array();
         this.textLineEn = new Array();
         for (int i = 0; i < this.choices.length; i++)
@@ -776,7 +776,7 @@ public class AlLeChimiste : MonoBehaviour
     {
         if (col.transform.root.tag == "Player")
         {
-            this.playerName = (string)((StatsPlayer)col.transform.root.GetComponent("StatsPlayer")).playerName;
+            this.playerName = ((StatsPlayer)col.transform.root.GetComponent("StatsPlayer")).playerName;
             this.Switches = (Switches)col.transform.root.GetComponent("Switches");
             this.Inventaire = (Inventory)col.transform.root.GetComponent("Inventory");
             this.scriptStatsPlayer = (StatsPlayer)col.transform.root.GetComponent("StatsPlayer");

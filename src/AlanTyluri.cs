@@ -528,9 +528,9 @@ public class AlanTyluri : UnityEngine.MonoBehaviour
         // The string array is wrapped as a UnityScript Array, so the size comes from
         // numberOfChoicesMax at the time of the call. Changing that field in the Inspector changes
         // how many reply slots later blocks get.
-        this.choices = ((UnityScript.Lang.Array)((System.Array)(new System.String[this.numberOfChoicesMax])));
+        this.choices = ((UnityScript.Lang.Array)new System.String[this.numberOfChoicesMax]);
         dimension = new System.String[this.numberOfChoicesMax];
-        this.choicesEn = ((UnityScript.Lang.Array)((System.Array)(dimension)));
+        this.choicesEn = ((UnityScript.Lang.Array)dimension);
         this.textLine = new UnityScript.Lang.Array();
         this.textLineEn = new UnityScript.Lang.Array();
         for (int i = 0; i < this.choices.length; i++)
@@ -641,9 +641,9 @@ public class AlanTyluri : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual void OnTriggerEnter(UnityEngine.Collider col)
     {
-        if (((UnityEngine.Component)col.transform.root).tag == "Player")
+        if (col.transform.root.tag == "Player")
         {
-            object nameValue = UnityScript.Lang.UnityRuntimeServices.GetProperty(((UnityEngine.Component)col.transform.root).GetComponent("StatsPlayer"), "playerName");
+            object nameValue = UnityScript.Lang.UnityRuntimeServices.GetProperty(col.transform.root.GetComponent("StatsPlayer"), "playerName");
             // The property is read through the UnityScript runtime, so its value may not be a
             // string; it is converted when needed before the cast.
             if (!(nameValue is string))
@@ -651,9 +651,9 @@ public class AlanTyluri : UnityEngine.MonoBehaviour
                 nameValue = Boo.Lang.Runtime.RuntimeServices.Coerce(nameValue, typeof(string));
             }
             this.playerName = ((string)nameValue);
-            this.Switches = ((Switches)(((UnityEngine.Component)col.transform.root).GetComponent("Switches")));
-            this.Inventaire = ((Inventory)(((UnityEngine.Component)col.transform.root).GetComponent("Inventory")));
-            this.scriptStatsPlayer = ((StatsPlayer)(((UnityEngine.Component)col.transform.root).GetComponent("StatsPlayer")));
+            this.Switches = ((Switches)(col.transform.root.GetComponent("Switches")));
+            this.Inventaire = ((Inventory)(col.transform.root.GetComponent("Inventory")));
+            this.scriptStatsPlayer = ((StatsPlayer)(col.transform.root.GetComponent("StatsPlayer")));
             // The language is read again on every entry, so a change made in PlayerPrefs takes
             // effect the next time the player walks in.
             this.language = UnityEngine.PlayerPrefs.GetInt("Language", 0);

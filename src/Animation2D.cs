@@ -41,7 +41,7 @@ public class Animation2D : MonoBehaviour
 			{
 				// With 4 cells, index 23 becomes cell 3, giving an offset of 0.75.
 				index = index % nombreCases;
-				var offset = (float)index / (float)(nombreCases+0);
+				var offset = index / (float)(nombreCases+0);
 				ChangeUV(offset);
 			}
 			else
@@ -58,8 +58,8 @@ public class Animation2D : MonoBehaviour
 		Vector2[] uvs = new Vector2[4];
 
 		uvs[0].x = offset;
-	    uvs[1].x = offset + (1.0f/(float)(nombreCases + 0));
-	    uvs[2].x = offset + (1.0f/(float)(nombreCases + 0));
+	    uvs[1].x = offset + (1.0f/ (nombreCases + 0));
+	    uvs[2].x = offset + (1.0f/ (nombreCases + 0));
 	    uvs[3].x = offset;
 	
 	    uvs[0].y = 0;

@@ -458,7 +458,7 @@ public class CharetteSyl : UnityEngine.MonoBehaviour
             }
 
             // The warning is logged every frame while this stage is shown.
-            UnityEngine.Debug.LogWarning(Boo.Lang.Runtime.RuntimeServices.Coerce(RuntimeServices.op_Addition(((UnityEngine.Object) this).name, ".js | Un choix n\'est pas assigné"), typeof(string)));
+            UnityEngine.Debug.LogWarning(Boo.Lang.Runtime.RuntimeServices.Coerce(RuntimeServices.op_Addition(this.name, ".js | Un choix n\'est pas assigné"), typeof(string)));
         }
         else
         {
@@ -502,7 +502,7 @@ public class CharetteSyl : UnityEngine.MonoBehaviour
 
             // The warning names the object and the missing stage number, for example "Wagon.js |
             // Le bloc de texte 7 n'existe pas".
-            UnityEngine.Debug.LogWarning(Boo.Lang.Runtime.RuntimeServices.Coerce(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(((UnityEngine.Object) this).name, ".js | Le bloc de texte "), this.scriptPNJDial.blocDisplayed), " n\'existe pas"), typeof(string)));
+            UnityEngine.Debug.LogWarning(Boo.Lang.Runtime.RuntimeServices.Coerce(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(this.name, ".js | Le bloc de texte "), this.scriptPNJDial.blocDisplayed), " n\'existe pas"), typeof(string)));
         }
     }
 
@@ -607,10 +607,10 @@ public class CharetteSyl : UnityEngine.MonoBehaviour
         // The root's tag is checked so a collider on any child of the player counts.
         if (col.transform.root.tag == "Player")
         {
-            this.playerName = (string)Boo.Lang.Runtime.RuntimeServices.Coerce(UnityScript.Lang.UnityRuntimeServices.GetProperty(((UnityEngine.Component) ((UnityEngine.Component) col).transform.root).GetComponent("StatsPlayer"), "playerName"), typeof(string));
-            this.Switches = (Switches) ((UnityEngine.Component) ((UnityEngine.Component) col).transform.root).GetComponent("Switches");
-            this.Inventaire = (Inventory) ((UnityEngine.Component) ((UnityEngine.Component) col).transform.root).GetComponent("Inventory");
-            this.scriptStatsPlayer = (StatsPlayer) ((UnityEngine.Component) ((UnityEngine.Component) col).transform.root).GetComponent("StatsPlayer");
+            this.playerName = (string)Boo.Lang.Runtime.RuntimeServices.Coerce(UnityScript.Lang.UnityRuntimeServices.GetProperty(col.transform.root.GetComponent("StatsPlayer"), "playerName"), typeof(string));
+            this.Switches = (Switches)col.transform.root.GetComponent("Switches");
+            this.Inventaire = (Inventory)col.transform.root.GetComponent("Inventory");
+            this.scriptStatsPlayer = (StatsPlayer)col.transform.root.GetComponent("StatsPlayer");
             this.language = UnityEngine.PlayerPrefs.GetInt("Language", 0);
         }
     }

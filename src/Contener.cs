@@ -128,9 +128,9 @@ public class Contener : MonoBehaviour
 		}
 		// maxLoots must line up index for index with possibleLoots; on a length mismatch it is
 		// replaced by a zeroed array, which the next loop turns into all ones.
-		if (((System.Array)maxLoots).Length != ((System.Array)possibleLoots).Length)
+		if (maxLoots.Length != possibleLoots.Length)
 		{
-			maxLoots = new int[((System.Array)possibleLoots).Length];
+			maxLoots = new int[possibleLoots.Length];
 		}
 		i = 0;
 		num = Extensions.get_length(maxLoots);
@@ -239,7 +239,7 @@ public class Contener : MonoBehaviour
 
 	public virtual void changeSurbrillance(float valeur)
 	{
-		if ((bool)(UnityEngine.Object)renderer)
+		if ((bool)renderer)
 		{
 			// Each channel is written back separately; the end result is a grey multiplier of
 			// valeur on r, g and b, with alpha left unchanged.
@@ -274,7 +274,7 @@ public class Contener : MonoBehaviour
 		float num = Vector3.Distance(base.transform.position, player.transform.position);
 		// Opening also needs the player within 20 units, no Conditions component here, and either
 		// no container open in the inventory or this one already open.
-		if (!(num > 20f) && !(bool)(Conditions)GetComponent(typeof(Conditions)) && ((Inventaire.contenerOpened == base.gameObject || (UnityEngine.Object)Inventaire.contenerOpened == (UnityEngine.Object)null) ? true : false))
+		if (!(num > 20f) && !(bool)(Conditions)GetComponent(typeof(Conditions)) && ((Inventaire.contenerOpened == base.gameObject || Inventaire.contenerOpened == null) ? true : false))
 		{
 			Open();
 			Curseur.Change(-1);
@@ -315,7 +315,7 @@ public class Contener : MonoBehaviour
 
 	public virtual void OnMouseExit()
 	{
-		if ((bool)(UnityEngine.Object)Curseur)
+		if ((bool)Curseur)
 		{
 			Curseur.Change(-1);
 		}
@@ -372,7 +372,7 @@ public class Contener : MonoBehaviour
 				{
 					print("Soucis ici");
 				}
-				if (((System.Array)maxLoots).Length == Extensions.get_length(possibleLoots))
+				if (maxLoots.Length == Extensions.get_length(possibleLoots))
 				{
 					// The quantity is 1 to maxLoots[num] inclusive, so a maximum of 3 gives 1, 2
 					// or 3.
@@ -514,8 +514,8 @@ public class Contener : MonoBehaviour
 		// goldMax: goldMax 50 adds up to 10 gold, truncated to int.
 		if (((Skills)player.GetComponent(typeof(Skills))).survieSkills[4] && !alreadyOpened)
 		{
-			float num = UnityEngine.Random.Range(0f, (0f + (float)goldMax) / 100f * 20f);
-			goldLooted = (int)((float)goldLooted + num);
+			float num = UnityEngine.Random.Range(0f, (0f + goldMax) / 100f * 20f);
+			goldLooted = (int)(goldLooted + num);
 		}
 		// Open toggles: when already shown it closes, storing the personal chest arrays back to
 		// the inventory, unpausing and clearing contenerOpened.
@@ -526,10 +526,10 @@ public class Contener : MonoBehaviour
 				Inventaire.inventaireCoffrePerso = objets;
 				Inventaire.quantityCoffrePerso = quantity;
 			}
-			if ((bool)(UnityEngine.Object)closeSound)
+			if ((bool)closeSound)
 			{
 				// The volume preference is stored 0 to 10 (default 7) and mapped to 0.0 to 1.0.
-				audio.volume = (float)PlayerPrefs.GetInt("VolumeSound", 7) / 10f;
+				audio.volume = PlayerPrefs.GetInt("VolumeSound", 7) / 10f;
 				audio.PlayOneShot(closeSound);
 			}
 			displayed = false;
@@ -545,9 +545,9 @@ public class Contener : MonoBehaviour
 			objets = Inventaire.inventaireCoffrePerso;
 			quantity = Inventaire.quantityCoffrePerso;
 		}
-		if ((bool)(UnityEngine.Object)openSound)
+		if ((bool)openSound)
 		{
-			audio.volume = (float)PlayerPrefs.GetInt("VolumeSound", 7) / 10f;
+			audio.volume = PlayerPrefs.GetInt("VolumeSound", 7) / 10f;
 			audio.PlayOneShot(openSound);
 		}
 		alreadyOpened = true;
@@ -575,7 +575,7 @@ public class Contener : MonoBehaviour
 			}
 			string[] array = objets;
 			int i = 0;
-			int num = ((System.Array)array).Length;
+			int num = array.Length;
 			while (i < num)
 			{
 				if (array[i] != string.Empty && array[i] != null)
@@ -601,13 +601,13 @@ public class Contener : MonoBehaviour
 		int num2 = 20;
 		// Layout in 64-pixel cells: the panel sits right of an inventory area ten cells wide,
 		// three cells per row, at y 340.
-		float num3 = (float)(Screen.width / 2 - 10 * num / 2 - 50 - 96);
+		float num3 = Screen.width / 2 - 10 * num / 2 - 50 - 96;
 		int num4 = 10 * num + 2 * num2;
-		float num5 = num3 + (float)num4 + (float)(2 * num2);
+		float num5 = num3 + num4 + 2 * num2;
 		float num6 = 340f;
 		// Rows are length / 3 + 1, leaving room for the gold cell and the Loot button after the
 		// items.
-		GUI.Box(new Rect(num5 - (float)num2, num6 - (float)num2, 3 * num + 2 * num2, (Extensions.get_length(objets) / 3 + 1) * num + 2 * num2), string.Empty);
+		GUI.Box(new Rect(num5 - num2, num6 - num2, 3 * num + 2 * num2, (Extensions.get_length(objets) / 3 + 1) * num + 2 * num2), string.Empty);
 		GUI.BeginGroup(new Rect(num5, num6, 10 * num, 7 * num), string.Empty);
 		int num7 = 0;
 		int num8 = 0;

@@ -1737,7 +1737,7 @@ public class Crafting : MonoBehaviour
 				StartCoroutine_Auto(this.Inventaire.OpenInventory());
 			}
 			this.player.SendMessage("PauseTotale", false);
-			this.Inventaire.scriptCrafting = (Crafting)null;
+			this.Inventaire.scriptCrafting = null;
 		}
 		else
 		{
@@ -1913,30 +1913,30 @@ public class Crafting : MonoBehaviour
 			// The station panel is laid out right of the inventory. For a 1920-wide screen:
 			// xInventory = 960 - 320 - 50 - 96 = 494, heightInventory = 680, so x = 494 + 680 + 40
 			// = 1214.
-			float x = xInventory + (float)heightInventory + 2f * (float)marge;
+			float x = xInventory + heightInventory + 2f * marge;
 			float y = 340f;
-			GUI.Box(new Rect(x - (float)marge, y - (float)marge, (float)(UnityScript.Lang.Extensions.get_length(this.ingredient) * width + 2 * marge), (float)(3 * width + 2 * marge)), string.Empty);
-			GUI.BeginGroup(new Rect(x, y, (float)(10 * width), (float)(7 * width)), string.Empty);
+			GUI.Box(new Rect(x - marge, y - marge, UnityScript.Lang.Extensions.get_length(this.ingredient) * width + 2 * marge, 3 * width + 2 * marge), string.Empty);
+			GUI.BeginGroup(new Rect(x, y, 10 * width, 7 * width), string.Empty);
 			if (this.backgroundBox)
 			{
-				GUI.DrawTexture(new Rect(0f, 0f, (float)(UnityScript.Lang.Extensions.get_length(this.ingredient) * width), (float)(3 * width)), (Texture)this.backgroundBox);
+				GUI.DrawTexture(new Rect(0f, 0f, UnityScript.Lang.Extensions.get_length(this.ingredient) * width, 3 * width), backgroundBox);
 			}
 			int i;
 			for (i = 0; i < UnityScript.Lang.Extensions.get_length(this.ingredient); i++)
 			{
 				if (this.objectSelected == this.ingredient[i] && this.objectSelected != null && this.objectSelected != string.Empty)
 				{
-					GUI.DrawTexture(new Rect((float)(width * i), 0f, (float)width, (float)width), (Texture)this.caseSurbrillanceTexture);
+					GUI.DrawTexture(new Rect(width * i, 0f, width, width), caseSurbrillanceTexture);
 				}
 				else
 				{
-					GUI.DrawTexture(new Rect((float)(width * i), 0f, (float)width, (float)width), (Texture)this.caseTexture);
+					GUI.DrawTexture(new Rect(width * i, 0f, width, width), caseTexture);
 				}
 				object image = this.scriptInfoItem.GetInfo(this.ingredient[i], "Image");
 				if (!(image is Texture2D))
 					image = Boo.Lang.Runtime.RuntimeServices.Coerce(image, typeof(Texture2D));
 				icon = (Texture2D)image;
-				if (GUI.Button(new Rect((float)(width * i), 0f, (float)width, (float)width), new GUIContent((Texture)icon, this.ingredient[i])))
+				if (GUI.Button(new Rect(width * i, 0f, width, width), new GUIContent(icon, this.ingredient[i])))
 				{
 					if (this.ingredient[i] != string.Empty)
 					{
@@ -1955,7 +1955,7 @@ public class Crafting : MonoBehaviour
 					}
 				}
 			}
-			GUI.DrawTexture(new Rect((float)width, (float)width, (float)width, (float)width), (Texture)this.flecheTexture);
+			GUI.DrawTexture(new Rect(width, width, width, width), flecheTexture);
 			int[] labelWidth = new int[3];
 			labelWidth[0] = width;
 			Color savedColor = GUI.contentColor;
@@ -1969,21 +1969,21 @@ public class Crafting : MonoBehaviour
 				labelWidth[2] = width;
 				if (this.andState)
 				{
-					GUI.DrawTexture(new Rect((float)width, (float)(width * 2), (float)width, (float)width), (Texture)this.plusTexture);
+					GUI.DrawTexture(new Rect(width, width * 2, width, width), plusTexture);
 				}
 				else
 				{
-					GUI.DrawTexture(new Rect((float)width, (float)(width * 2), (float)width, (float)width), (Texture)this.flechesCroiseesTexture);
+					GUI.DrawTexture(new Rect(width, width * 2, width, width), flechesCroiseesTexture);
 				}
 				i = 0;
 				while (i < this.produitFini.length)
 				{
-					GUI.DrawTexture(new Rect((float)labelWidth[i], (float)(width * 2), (float)width, (float)width), (Texture)this.caseTexture);
+					GUI.DrawTexture(new Rect(labelWidth[i], width * 2, width, width), caseTexture);
 					object infoImage = this.scriptInfoItem.GetInfo((string)this.produitFini[i], "Image");
 					if (!(infoImage is Texture2D))
 						infoImage = Boo.Lang.Runtime.RuntimeServices.Coerce(infoImage, typeof(Texture2D));
 					icon = (Texture2D)infoImage;
-					if (GUI.Button(new Rect((float)labelWidth[i], (float)(width * 2), (float)width, (float)width), new GUIContent((Texture)icon, (string)this.produitFini[i])))
+					if (GUI.Button(new Rect(labelWidth[i], width * 2, width, width), new GUIContent(icon, (string)this.produitFini[i])))
 					{
 						if (this.andState)
 						{
@@ -1999,7 +1999,7 @@ public class Crafting : MonoBehaviour
 					GUI.contentColor = new Color((float)0.2, (float)0.2, (float)0.2);
 					if (this.quantityPF[i] > 1)
 					{
-						GUI.Label(new Rect((float)(labelWidth[i] + 10), (float)(width * 2 - 8), (float)width, (float)width), Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, this.quantityPF[i]));
+						GUI.Label(new Rect(labelWidth[i] + 10, width * 2 - 8, width, width), Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, this.quantityPF[i]));
 					}
 					GUI.contentColor = savedColor;
 					i++;
@@ -2007,27 +2007,27 @@ public class Crafting : MonoBehaviour
 			}
 			else
 			{
-				GUI.DrawTexture(new Rect((float)width, (float)(width * 2), (float)width, (float)width), (Texture)this.caseTexture);
+				GUI.DrawTexture(new Rect(width, width * 2, width, width), caseTexture);
 				if (this.produitFini.length > 0)
 				{
 					object infoImage2 = this.scriptInfoItem.GetInfo((string)this.produitFini[0], "Image");
 					if (!(infoImage2 is Texture2D))
 						infoImage2 = Boo.Lang.Runtime.RuntimeServices.Coerce(infoImage2, typeof(Texture2D));
 					icon = (Texture2D)infoImage2;
-					if (GUI.Button(new Rect((float)labelWidth[0], (float)(width * 2), (float)width, (float)width), new GUIContent((Texture)icon, (string)this.produitFini[0])))
+					if (GUI.Button(new Rect(labelWidth[0], width * 2, width, width), new GUIContent(icon, (string)this.produitFini[0])))
 					{
 						this.Prendre(-1);
 					}
 				}
 				else
 				{
-					GUI.Button(new Rect((float)labelWidth[0], (float)(width * 2), (float)width, (float)width), string.Empty);
+					GUI.Button(new Rect(labelWidth[0], width * 2, width, width), string.Empty);
 				}
 				savedColor = GUI.contentColor;
 				GUI.contentColor = new Color((float)0.2, (float)0.2, (float)0.2);
 				if (this.quantityPF[0] > 1)
 				{
-					GUI.Label(new Rect((float)(labelWidth[0] + 10), (float)(width * 2 - 8), (float)width, (float)width), Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, this.quantityPF[0]));
+					GUI.Label(new Rect(labelWidth[0] + 10, width * 2 - 8, width, width), Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, this.quantityPF[0]));
 				}
 				GUI.contentColor = savedColor;
 			}
@@ -2055,16 +2055,16 @@ public class Crafting : MonoBehaviour
 		// left of the cursor.
 		if (this.objectSelected == "gold")
 		{
-			positionBox = new Rect((float)Input.mousePosition.x - 350f, (float)Screen.height - (float)Input.mousePosition.y, (float)widthBox, 145f);
+			positionBox = new Rect(Input.mousePosition.x - 350f, Screen.height - Input.mousePosition.y, widthBox, 145f);
 		}
 		else
 		{
-			positionBox = new Rect((float)Input.mousePosition.x - 350f, (float)Screen.height - (float)Input.mousePosition.y, (float)widthBox, 200f);
+			positionBox = new Rect(Input.mousePosition.x - 350f, Screen.height - Input.mousePosition.y, widthBox, 200f);
 		}
 		GUI.Box(positionBox, string.Empty);
 		GUI.BeginGroup(positionBox, string.Empty);
 		GUI.skin = this.skinMenu;
-		UnityScript.Lang.UnityRuntimeServices.Invoke(typeof(GUI), "Label", new object[] {new Rect(0f, 25f, (float)widthBox, 40f), this.scriptInfoItem.GetInfo(this.objectSelected, "Nom")}, typeof(MonoBehaviour));
+		UnityScript.Lang.UnityRuntimeServices.Invoke(typeof(GUI), "Label", new object[] {new Rect(0f, 25f, widthBox, 40f), this.scriptInfoItem.GetInfo(this.objectSelected, "Nom")}, typeof(MonoBehaviour));
 		int margeX = 15;
 		int margeY = 15;
 		int width = 32;
@@ -2075,17 +2075,17 @@ public class Crafting : MonoBehaviour
 		// whose name appears in "Ingredient?" take space.
 		if (((string)ingredientYet).Contains("Cuisine"))
 		{
-			GUI.DrawTexture(new Rect((float)margeX, (float)margeY, (float)width, (float)width), (Texture)this.cookingIcon);
+			GUI.DrawTexture(new Rect(margeX, margeY, width, width), cookingIcon);
 			margeX += width + 15;
 		}
 		if (((string)ingredientYet).Contains("Alchimie"))
 		{
-			GUI.DrawTexture(new Rect((float)margeX, (float)margeY, (float)width, (float)width), (Texture)this.alchemyIcon);
+			GUI.DrawTexture(new Rect(margeX, margeY, width, width), alchemyIcon);
 			margeX += width + 15;
 		}
 		if (((string)ingredientYet).Contains("Atelier"))
 		{
-			GUI.DrawTexture(new Rect((float)margeX, (float)margeY, (float)width, (float)width), (Texture)this.atelierIcon);
+			GUI.DrawTexture(new Rect(margeX, margeY, width, width), atelierIcon);
 			margeX += width + 15;
 		}
 		object Type = this.scriptInfoItem.GetInfo(this.objectSelected, "Type");
@@ -2107,38 +2107,38 @@ public class Crafting : MonoBehaviour
 			// tested separately, and each drawn stat advances margeX by 35.
 			if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(this.typeObjectSelected[j], "Vie"))
 			{
-				GUI.DrawTexture(new Rect((float)(margeX + 2), (float)(y - 2), (float)width, (float)width), (Texture)this.hearthIcon);
-				GUI.Label(new Rect((float)margeX, (float)(y + margeInterne), (float)width, (float)width), Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, this.puissanceObjectSelected[j]));
+				GUI.DrawTexture(new Rect(margeX + 2, y - 2, width, width), hearthIcon);
+				GUI.Label(new Rect(margeX, y + margeInterne, width, width), Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, this.puissanceObjectSelected[j]));
 				margeX += width + margeExterne;
 			}
 			else if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(this.typeObjectSelected[j], "RegenVie"))
 			{
-				GUI.DrawTexture(new Rect((float)(margeX + 2), (float)(y - 2), (float)width, (float)width), (Texture)this.regenVieIcon);
-				GUI.Label(new Rect((float)margeX, (float)(y + margeInterne), (float)width, (float)width), Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, this.puissanceObjectSelected[j]));
+				GUI.DrawTexture(new Rect(margeX + 2, y - 2, width, width), regenVieIcon);
+				GUI.Label(new Rect(margeX, y + margeInterne, width, width), Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, this.puissanceObjectSelected[j]));
 				margeX += width + margeExterne;
 			}
 			if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(this.typeObjectSelected[j], "Mana"))
 			{
-				GUI.DrawTexture(new Rect((float)(margeX + 2), (float)(y - 2), (float)width, (float)width), (Texture)this.manaIcon);
-				GUI.Label(new Rect((float)margeX, (float)(y + margeInterne), (float)width, (float)width), Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, this.puissanceObjectSelected[j]));
+				GUI.DrawTexture(new Rect(margeX + 2, y - 2, width, width), manaIcon);
+				GUI.Label(new Rect(margeX, y + margeInterne, width, width), Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, this.puissanceObjectSelected[j]));
 				margeX += width + margeExterne;
 			}
 			if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(this.typeObjectSelected[j], "RegenMana"))
 			{
-				GUI.DrawTexture(new Rect((float)(margeX + 2), (float)(y - 2), (float)width, (float)width), (Texture)this.regenManaIcon);
-				GUI.Label(new Rect((float)margeX, (float)(y + margeInterne), (float)width, (float)width), Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, this.puissanceObjectSelected[j]));
+				GUI.DrawTexture(new Rect(margeX + 2, y - 2, width, width), regenManaIcon);
+				GUI.Label(new Rect(margeX, y + margeInterne, width, width), Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, this.puissanceObjectSelected[j]));
 				margeX += width + margeExterne;
 			}
 			if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(this.typeObjectSelected[j], "Energie"))
 			{
-				GUI.DrawTexture(new Rect((float)(margeX + 2), (float)(y - 2), (float)width, (float)width), (Texture)this.energyIcon);
-				GUI.Label(new Rect((float)margeX, (float)(y + margeInterne), (float)width, (float)width), Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, this.puissanceObjectSelected[j]));
+				GUI.DrawTexture(new Rect(margeX + 2, y - 2, width, width), energyIcon);
+				GUI.Label(new Rect(margeX, y + margeInterne, width, width), Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, this.puissanceObjectSelected[j]));
 				margeX += width + margeExterne;
 			}
 			if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(this.typeObjectSelected[j], "RegenEnergie"))
 			{
-				GUI.DrawTexture(new Rect((float)(margeX + 2), (float)(y - 2), (float)width, (float)width), (Texture)this.regenEnergieIcon);
-				GUI.Label(new Rect((float)margeX, (float)(y + margeInterne), (float)width, (float)width), Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, this.puissanceObjectSelected[j]));
+				GUI.DrawTexture(new Rect(margeX + 2, y - 2, width, width), regenEnergieIcon);
+				GUI.Label(new Rect(margeX, y + margeInterne, width, width), Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, this.puissanceObjectSelected[j]));
 				margeX += width + margeExterne;
 			}
 		}
@@ -2163,8 +2163,8 @@ public class Crafting : MonoBehaviour
 					if (!(Force is int[]))
 						Force = Boo.Lang.Runtime.RuntimeServices.Coerce(Force, typeof(int[]));
 					this.puissanceObjectSelected = (int[])Force;
-					GUI.DrawTexture(new Rect((float)(margeX + 2), (float)(y - 2), (float)width, (float)width), (Texture)this.damageIcon);
-					GUI.Label(new Rect((float)margeX, (float)(y + margeInterne), (float)width, (float)width), Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, this.puissanceObjectSelected[j]));
+					GUI.DrawTexture(new Rect(margeX + 2, y - 2, width, width), damageIcon);
+					GUI.Label(new Rect(margeX, y + margeInterne, width, width), Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, this.puissanceObjectSelected[j]));
 					margeX += width + 30;
 				}
 				if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(this.typeObjectSelected[j], "DegatsDistance"))
@@ -2173,8 +2173,8 @@ public class Crafting : MonoBehaviour
 					if (!(Force is int[]))
 						Force = Boo.Lang.Runtime.RuntimeServices.Coerce(Force, typeof(int[]));
 					this.puissanceObjectSelected = (int[])Force;
-					GUI.DrawTexture(new Rect((float)(margeX + 2), (float)(y - 2), (float)width, (float)width), (Texture)this.damageDistanceIcon);
-					GUI.Label(new Rect((float)margeX, (float)(y + margeInterne), (float)width, (float)width), Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, this.puissanceObjectSelected[j]));
+					GUI.DrawTexture(new Rect(margeX + 2, y - 2, width, width), damageDistanceIcon);
+					GUI.Label(new Rect(margeX, y + margeInterne, width, width), Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, this.puissanceObjectSelected[j]));
 					margeX += width + 30;
 				}
 				if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(this.typeObjectSelected[j], "Armure"))
@@ -2183,8 +2183,8 @@ public class Crafting : MonoBehaviour
 					if (!(Force is int[]))
 						Force = Boo.Lang.Runtime.RuntimeServices.Coerce(Force, typeof(int[]));
 					this.puissanceObjectSelected = (int[])Force;
-					GUI.DrawTexture(new Rect((float)(margeX + 2), (float)(y - 2), (float)width, (float)width), (Texture)this.armorIcon);
-					GUI.Label(new Rect((float)margeX, (float)(y + margeInterne), (float)width, (float)width), Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, this.puissanceObjectSelected[j]));
+					GUI.DrawTexture(new Rect(margeX + 2, y - 2, width, width), armorIcon);
+					GUI.Label(new Rect(margeX, y + margeInterne, width, width), Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, this.puissanceObjectSelected[j]));
 					margeX += width + 30;
 				}
 				if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(this.typeObjectSelected[j], "Intelligence"))
@@ -2193,8 +2193,8 @@ public class Crafting : MonoBehaviour
 					if (!(Force is int[]))
 						Force = Boo.Lang.Runtime.RuntimeServices.Coerce(Force, typeof(int[]));
 					this.puissanceObjectSelected = (int[])Force;
-					GUI.Label(new Rect((float)(xTypeEquip + 2), (float)y, (float)width, (float)width), "Int");
-					GUI.Label(new Rect((float)xTypeEquip, (float)(y + margeInterne), (float)width, (float)width), Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, this.puissanceObjectSelected[j]));
+					GUI.Label(new Rect(xTypeEquip + 2, y, width, width), "Int");
+					GUI.Label(new Rect(xTypeEquip, y + margeInterne, width, width), Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, this.puissanceObjectSelected[j]));
 					xTypeEquip -= margeBetweenType;
 				}
 				if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(this.typeObjectSelected[j], "Volonte") || Boo.Lang.Runtime.RuntimeServices.EqualityOperator(this.typeObjectSelected[j], "Volonté"))
@@ -2207,13 +2207,13 @@ public class Crafting : MonoBehaviour
 					// uses English.
 					if (this.language == 1)
 					{
-						GUI.Label(new Rect((float)(xTypeEquip + 2), (float)y, (float)width, (float)width), "Vol");
+						GUI.Label(new Rect(xTypeEquip + 2, y, width, width), "Vol");
 					}
 					else
 					{
-						GUI.Label(new Rect((float)(xTypeEquip + 2), (float)y, (float)width, (float)width), "Wil");
+						GUI.Label(new Rect(xTypeEquip + 2, y, width, width), "Wil");
 					}
-					GUI.Label(new Rect((float)xTypeEquip, (float)(y + margeInterne), (float)width, (float)width), Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, this.puissanceObjectSelected[j]));
+					GUI.Label(new Rect(xTypeEquip, y + margeInterne, width, width), Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, this.puissanceObjectSelected[j]));
 					xTypeEquip -= margeBetweenType;
 				}
 				if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(this.typeObjectSelected[j], "Force"))
@@ -2224,13 +2224,13 @@ public class Crafting : MonoBehaviour
 					this.puissanceObjectSelected = (int[])Force;
 					if (this.language == 1)
 					{
-						GUI.Label(new Rect((float)(xTypeEquip + 2), (float)y, (float)width, (float)width), "For");
+						GUI.Label(new Rect(xTypeEquip + 2, y, width, width), "For");
 					}
 					else
 					{
-						GUI.Label(new Rect((float)(xTypeEquip + 2), (float)y, (float)width, (float)width), "Str");
+						GUI.Label(new Rect(xTypeEquip + 2, y, width, width), "Str");
 					}
-					GUI.Label(new Rect((float)xTypeEquip, (float)(y + margeInterne), (float)width, (float)width), Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, this.puissanceObjectSelected[j]));
+					GUI.Label(new Rect(xTypeEquip, y + margeInterne, width, width), Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, this.puissanceObjectSelected[j]));
 					xTypeEquip -= margeBetweenType;
 				}
 				if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(this.typeObjectSelected[j], "Dexterite") || Boo.Lang.Runtime.RuntimeServices.EqualityOperator(this.typeObjectSelected[j], "Dexterité") || Boo.Lang.Runtime.RuntimeServices.EqualityOperator(this.typeObjectSelected[j], "Dextérité"))
@@ -2239,8 +2239,8 @@ public class Crafting : MonoBehaviour
 					if (!(Force is int[]))
 						Force = Boo.Lang.Runtime.RuntimeServices.Coerce(Force, typeof(int[]));
 					this.puissanceObjectSelected = (int[])Force;
-					GUI.Label(new Rect((float)(xTypeEquip + 2), (float)y, (float)width, (float)width), "Dex");
-					GUI.Label(new Rect((float)xTypeEquip, (float)(y + margeInterne), (float)width, (float)width), Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, this.puissanceObjectSelected[j]));
+					GUI.Label(new Rect(xTypeEquip + 2, y, width, width), "Dex");
+					GUI.Label(new Rect(xTypeEquip, y + margeInterne, width, width), Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, this.puissanceObjectSelected[j]));
 					xTypeEquip -= margeBetweenType;
 				}
 				if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(this.typeObjectSelected[j], "Agilite") || Boo.Lang.Runtime.RuntimeServices.EqualityOperator(this.typeObjectSelected[j], "Agilité"))
@@ -2249,8 +2249,8 @@ public class Crafting : MonoBehaviour
 					if (!(Force is int[]))
 						Force = Boo.Lang.Runtime.RuntimeServices.Coerce(Force, typeof(int[]));
 					this.puissanceObjectSelected = (int[])Force;
-					GUI.Label(new Rect((float)(xTypeEquip + 2), (float)y, (float)width, (float)width), "Agi");
-					GUI.Label(new Rect((float)xTypeEquip, (float)(y + margeInterne), (float)width, (float)width), Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, this.puissanceObjectSelected[j]));
+					GUI.Label(new Rect(xTypeEquip + 2, y, width, width), "Agi");
+					GUI.Label(new Rect(xTypeEquip, y + margeInterne, width, width), Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, this.puissanceObjectSelected[j]));
 					xTypeEquip -= margeBetweenType;
 				}
 				if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(this.typeObjectSelected[j], "Celerite") || Boo.Lang.Runtime.RuntimeServices.EqualityOperator(this.typeObjectSelected[j], "Celerité") || Boo.Lang.Runtime.RuntimeServices.EqualityOperator(this.typeObjectSelected[j], "Célérité"))
@@ -2261,13 +2261,13 @@ public class Crafting : MonoBehaviour
 					this.puissanceObjectSelected = (int[])Force;
 					if (this.language == 1)
 					{
-						GUI.Label(new Rect((float)(xTypeEquip + 2), (float)y, (float)width, (float)width), "Cel");
+						GUI.Label(new Rect(xTypeEquip + 2, y, width, width), "Cel");
 					}
 					else
 					{
-						GUI.Label(new Rect((float)(xTypeEquip + 2), (float)y, (float)width, (float)width), "Swi");
+						GUI.Label(new Rect(xTypeEquip + 2, y, width, width), "Swi");
 					}
-					GUI.Label(new Rect((float)xTypeEquip, (float)(y + margeInterne), (float)width, (float)width), Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, this.puissanceObjectSelected[j]));
+					GUI.Label(new Rect(xTypeEquip, y + margeInterne, width, width), Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, this.puissanceObjectSelected[j]));
 					xTypeEquip -= margeBetweenType;
 				}
 				j++;
@@ -2286,18 +2286,18 @@ public class Crafting : MonoBehaviour
 			{
 				labelMarchand = "Cannot be sold";
 			}
-			GUI.Label(new Rect(0f, (float)y, (float)widthBox, 40f), labelMarchand);
+			GUI.Label(new Rect(0f, y, widthBox, 40f), labelMarchand);
 		}
 		else if (this.language == 1)
 		{
-			GUI.Label(new Rect(0f, (float)y, (float)widthBox, 40f), Boo.Lang.Runtime.RuntimeServices.op_Addition("Valeur de vente: ", valeurMarchande));
+			GUI.Label(new Rect(0f, y, widthBox, 40f), Boo.Lang.Runtime.RuntimeServices.op_Addition("Valeur de vente: ", valeurMarchande));
 		}
 		else
 		{
-			GUI.Label(new Rect(0f, (float)y, (float)widthBox, 40f), Boo.Lang.Runtime.RuntimeServices.op_Addition("Selling value: ", valeurMarchande));
+			GUI.Label(new Rect(0f, y, widthBox, 40f), Boo.Lang.Runtime.RuntimeServices.op_Addition("Selling value: ", valeurMarchande));
 		}
 		GUI.skin = this.skinInventory;
-		UnityScript.Lang.UnityRuntimeServices.Invoke(typeof(GUI), "Label", new object[] {new Rect(25f, 0f, (float)(widthBox - 50), 200f), this.scriptInfoItem.GetInfo(this.objectSelected, "Description")}, typeof(MonoBehaviour));
+		UnityScript.Lang.UnityRuntimeServices.Invoke(typeof(GUI), "Label", new object[] {new Rect(25f, 0f, widthBox - 50, 200f), this.scriptInfoItem.GetInfo(this.objectSelected, "Description")}, typeof(MonoBehaviour));
 		GUI.skin = this.skinMenu;
 		GUI.EndGroup();
 	}

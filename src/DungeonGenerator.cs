@@ -141,7 +141,7 @@ public class DungeonGenerator : UnityEngine.MonoBehaviour
 				// spill into the next row's slots.
 				tempMap = line.Split ((" ")[0]);
 				for (int k = 0; k < UnityScript.Lang.Extensions.get_length (tempMap); k++) {
-					this.mapStructure [64 * j + k] = (string)tempMap [k];
+					this.mapStructure [64 * j + k] = tempMap[k];
 				}
 			}
 			this.SaveManager ("Close");
@@ -162,7 +162,7 @@ public class DungeonGenerator : UnityEngine.MonoBehaviour
 			string[] tempMap2 = { };
 			tempMap2 = line2.Split ((" ")[0]);
 			for (int m = 0; m < UnityScript.Lang.Extensions.get_length (tempMap2); m++) {
-				this.mapStructure [64 * l + m] = (string)tempMap2 [m];
+				this.mapStructure [64 * l + m] = tempMap2[m];
 			}
 		}
 		return;
@@ -218,19 +218,19 @@ public class DungeonGenerator : UnityEngine.MonoBehaviour
 		// Writes the chosen index, one per line, in the fixed order floor, carpet, corridor that
 		// LoadStyle reads back.
 		for (; i < UnityScript.Lang.Extensions.get_length (this.sols); i++) {
-			if (this.sol == (UnityEngine.GameObject)this.sols [i]) {
+			if (this.sol == this.sols[i]) {
 				UnityRuntimeServices.Invoke (this.styleFile, "WriteLine", new object[]{i}, typeof(UnityEngine.MonoBehaviour));
 			}
 		}
 		i = 0;
 		for (; i < UnityScript.Lang.Extensions.get_length (this.moquettes); i++) {
-			if (this.moquette == (UnityEngine.GameObject)this.moquettes [i]) {
+			if (this.moquette == this.moquettes[i]) {
 				UnityRuntimeServices.Invoke (this.styleFile, "WriteLine", new object[]{i}, typeof(UnityEngine.MonoBehaviour));
 			}
 		}
 		i = 0;
 		for (; i < UnityScript.Lang.Extensions.get_length (this.solsCorridor); i++) {
-			if (this.solCorridor == (UnityEngine.GameObject)this.solsCorridor [i]) {
+			if (this.solCorridor == this.solsCorridor[i]) {
 				UnityRuntimeServices.Invoke (this.styleFile, "WriteLine", new object[]{i}, typeof(UnityEngine.MonoBehaviour));
 			}
 		}
@@ -251,19 +251,19 @@ public class DungeonGenerator : UnityEngine.MonoBehaviour
 		line3 = (string)rawSol;
 		// The style file must exist with three integer lines; these indices select the same
 		// prefabs chosen on the first visit.
-		this.sol = this.sols [(int)UnityBuiltins.parseInt (line3)];
+		this.sol = this.sols [UnityBuiltins.parseInt(line3)];
 		object rawMoquette = UnityRuntimeServices.Invoke (this.styleFile, "ReadLine", new object[0], typeof(UnityEngine.MonoBehaviour));
 		if (!(rawMoquette is string)) {
 			rawMoquette = RuntimeServices.Coerce (rawMoquette, typeof(string));
 		}
 		line3 = (string)rawMoquette;
-		this.moquette = this.moquettes [(int)UnityBuiltins.parseInt (line3)];
+		this.moquette = this.moquettes [UnityBuiltins.parseInt(line3)];
 		object rawCorridor = UnityRuntimeServices.Invoke (this.styleFile, "ReadLine", new object[0], typeof(UnityEngine.MonoBehaviour));
 		if (!(rawCorridor is string)) {
 			rawCorridor = RuntimeServices.Coerce (rawCorridor, typeof(string));
 		}
 		line3 = (string)rawCorridor;
-		this.solCorridor = this.solsCorridor [(int)UnityBuiltins.parseInt (line3)];
+		this.solCorridor = this.solsCorridor [UnityBuiltins.parseInt(line3)];
 		object rawEnd = UnityRuntimeServices.Invoke (this.styleFile, "ReadLine", new object[0], typeof(UnityEngine.MonoBehaviour));
 		if (!(rawEnd is string)) {
 			rawEnd = RuntimeServices.Coerce (rawEnd, typeof(string));
@@ -282,7 +282,7 @@ public class DungeonGenerator : UnityEngine.MonoBehaviour
 		UnityEngine.GameObject creature = null;
 		// Tracks spawn cells already used so a cell gets at most one NPC or boss across both
 		// loops.
-		bool[] usedSpawn = new bool[((System.Array)this.mapStructure).LongLength];
+		bool[] usedSpawn = new bool[mapStructure.LongLength];
 		int index = 0;
 		int z;
 		int x;
@@ -297,7 +297,7 @@ public class DungeonGenerator : UnityEngine.MonoBehaviour
 			for (; z < 129; z++) {
 				x = 0;
 				for (; x < 63; x++) {
-					UnityEngine.Vector3 pos = new UnityEngine.Vector3 ((float)(x * 10), 0f, (float)((z - 64) * 10));
+					UnityEngine.Vector3 pos = new UnityEngine.Vector3 (x * 10, 0f, (z - 64) * 10);
 					if (this.mapStructure [64 * z + x] == "N") {
 						randEnnemi = UnityEngine.Random.Range (0, 500 - index);
 						if ((randEnnemi == 0) && !usedSpawn [64 * z + x]) {
@@ -331,7 +331,7 @@ public class DungeonGenerator : UnityEngine.MonoBehaviour
 			for (; z < 129; z++) {
 				x = 0;
 				for (; x < 63; x++) {
-					UnityEngine.Vector3 pos2 = new UnityEngine.Vector3 ((float)(x * 10), 0f, (float)((z - 64) * 10));
+					UnityEngine.Vector3 pos2 = new UnityEngine.Vector3 (x * 10, 0f, (z - 64) * 10);
 					if (this.mapStructure [64 * z + x] == "b") {
 						randEnnemi = UnityEngine.Random.Range (0, 500 - index);
 						if ((randEnnemi == 0) && !usedSpawn [64 * z + x]) {
@@ -340,7 +340,7 @@ public class DungeonGenerator : UnityEngine.MonoBehaviour
 							creature.transform.position = new UnityEngine.Vector3 (creature.transform.position.x, 0.03f, creature.transform.position.z);
 							// Appending row and column gives each boss a name that is unique per
 							// cell.
-							creature.gameObject.name = (String)RuntimeServices.op_Addition (RuntimeServices.op_Addition (RuntimeServices.op_Addition (creature.gameObject.name, z), "-"), x);
+							creature.gameObject.name = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(creature.gameObject.name, z), "-"), x);
 							if (creature.GetComponent ("MultiCreature")) {
 								randAssistant = UnityEngine.Random.Range (0, RuntimeServices.UnboxInt32 (UnityRuntimeServices.GetProperty (UnityRuntimeServices.GetProperty (creature.GetComponent ("MultiCreature"), "lWalk"), "Length")));
 								RuntimeServices.SetProperty (creature.GetComponent ("MultiCreature"), "aspet", randAssistant);
@@ -390,7 +390,7 @@ public class DungeonGenerator : UnityEngine.MonoBehaviour
 			for (; z < 63; z++) {
 				// Each floor is offset 500 units along x, so several floors can sit side by side
 				// in one scene without overlapping.
-				pos3 = new UnityEngine.Vector3 ((float)(z * 10 + 500 * this.compteurEtages), 0f, (float)(x * 10));
+				pos3 = new UnityEngine.Vector3 (z * 10 + 500 * this.compteurEtages, 0f, x * 10);
 				// First pass: terrain layer, rows 0 to 62, one tile per cell at 10-unit spacing.
 				if (this.mapStructure [64 * x + z] == "M") {
 					rand = UnityEngine.Random.Range (0, UnityScript.Lang.Extensions.get_length (this.murs));
@@ -452,7 +452,7 @@ public class DungeonGenerator : UnityEngine.MonoBehaviour
 		for (; x < 129; x++) {
 			z = 0;
 			for (; z < 63; z++) {
-				pos3 = new UnityEngine.Vector3 ((float)(z * 10 + 500 * this.compteurEtages), 0f, (float)((x - 64) * 10));
+				pos3 = new UnityEngine.Vector3 (z * 10 + 500 * this.compteurEtages, 0f, (x - 64) * 10);
 				if (this.mapStructure [64 * x + z] == "S") {
 					if (this.spawn != null) {
 						UnityEngine.Object.Instantiate (this.spawn, pos3, UnityEngine.Quaternion.identity);
@@ -476,13 +476,13 @@ public class DungeonGenerator : UnityEngine.MonoBehaviour
 						}
 						RuntimeServices.SetProperty (instance.GetComponent ("Trap"), "level", UnityEngine.Random.Range (this.levelMin, this.levelMax));
 						// Row and column in the name keep each trap distinct for the save system.
-						instance.name = (String)RuntimeServices.op_Addition (RuntimeServices.op_Addition (RuntimeServices.op_Addition (instance.name, x), "-"), z);
+						instance.name = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(instance.name, x), "-"), z);
 					} else {
 						if (this.mapStructure [64 * x + z] == "E") {
 							rand = UnityEngine.Random.Range (0, UnityScript.Lang.Extensions.get_length (this.enemies));
 							instance = (UnityEngine.GameObject)UnityEngine.Object.Instantiate (this.enemies [rand], pos3, UnityEngine.Quaternion.identity);
 							instance.transform.position = new UnityEngine.Vector3 (instance.transform.position.x, 0.9f, instance.transform.position.z);
-							instance.name = (String)RuntimeServices.op_Addition (RuntimeServices.op_Addition (RuntimeServices.op_Addition (instance.name, x), "-"), z);
+							instance.name = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(instance.name, x), "-"), z);
 						} else {
 							if (this.mapStructure [64 * x + z] == "U") {
 								instance = (UnityEngine.GameObject)UnityEngine.Object.Instantiate (this.escalierUp, pos3, UnityEngine.Quaternion.identity);
@@ -505,7 +505,7 @@ public class DungeonGenerator : UnityEngine.MonoBehaviour
 									instance.transform.position = new UnityEngine.Vector3 (instance.transform.position.x, 1.2f, instance.transform.position.z);
 									UnityEngine.Transform transform9 = instance.transform;
 									transform9.Rotate (0, 180, 0);
-									instance.name = (String)RuntimeServices.op_Addition (RuntimeServices.op_Addition (RuntimeServices.op_Addition ("Coffre", x), "-"), z);
+									instance.name = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Coffre", x), "-"), z);
 									instance.tag = "Contener";
 									RuntimeServices.SetProperty (instance.GetComponent ("Contener"), "possibleLoots", this.possibleLoots);
 									RuntimeServices.SetProperty (instance.GetComponent ("Contener"), "goldMin", this.goldMin);

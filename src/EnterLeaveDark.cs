@@ -15,7 +15,7 @@ public class EnterLeaveDark : UnityEngine.MonoBehaviour
 	{
 		// Only the player's "ActionField" collider triggers the change; the call goes to TimeSotm
 		// on that object's root.
-		if (((UnityEngine.Object)col.gameObject).name == "ActionField") {
+		if (col.gameObject.name == "ActionField") {
 			if (this.dark == true) {
 				UnityRuntimeServices.Invoke (col.gameObject.transform.root.GetComponent ("TimeSotm"), "EnterDark", new object[0], typeof(UnityEngine.MonoBehaviour));
 			} else {

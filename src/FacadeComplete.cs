@@ -60,7 +60,7 @@ public class FacadeComplete : MonoBehaviour
 		echelle = renderer.material.mainTextureScale;
 		echelle.y = 0.125f;
 		renderer.material.mainTextureScale = echelle;
-		if ((bool)detectionAuto)
+		if (detectionAuto)
 		{
 			DetectionAuto();
 			// CheckPortes reads the neighbours' porte flags a frame later, after those neighbours
@@ -72,7 +72,7 @@ public class FacadeComplete : MonoBehaviour
 		}
 		else
 		{
-			if ((bool)offsetManuel)
+			if (offsetManuel)
 			{
 				renderer.material.mainTextureOffset = offsetMan;
 			}
@@ -87,7 +87,7 @@ public class FacadeComplete : MonoBehaviour
 	{
 		// F12 reruns the whole setup, but flags that are already true are kept because
 		// DetectionAuto only sets false ones.
-		if ((bool)Input.GetKeyDown(KeyCode.F12))
+		if (Input.GetKeyDown(KeyCode.F12))
 		{
 			StartCoroutine_Auto(Start());
 		}
@@ -124,7 +124,7 @@ public class FacadeComplete : MonoBehaviour
 	/// </summary>
 	public virtual bool CheckDirection (string dir)
 	{
-		RaycastHit[] impacts = (RaycastHit[])null;
+		RaycastHit[] impacts = null;
 		Vector3 direction = default(Vector3);
 		if (dir == "Droite")
 		{
@@ -230,14 +230,14 @@ public class FacadeComplete : MonoBehaviour
 	public virtual IEnumerator CheckPortes ()
 	{
 		yield return new WaitForEndOfFrame();
-		if (((Transform)voisins[0]) as Transform)
+		if (voisins[0])
 		{
 			if (((voisins[0].GetComponent(typeof(FacadeComplete))) as FacadeComplete).porte[3])
 			{
 				porteBasDroite = true;
 			}
 		}
-		if (((Transform)voisins[1]) as Transform)
+		if (voisins[1])
 		{
 			if (((voisins[1].GetComponent(typeof(FacadeComplete))) as FacadeComplete).porte[3])
 			{
@@ -267,9 +267,9 @@ public class FacadeComplete : MonoBehaviour
 		float colonne4 = 0.5f;
 		float colonne5 = 0.625f;
 		float colonne6 = 0.75f;
-		if ((bool)porte[3])
+		if (porte[3])
 		{
-			if ((bool)haut)
+			if (haut)
 			{
 				renderer.material.mainTextureOffset = new Vector2(colonne4, ligne1);
 			}
@@ -278,7 +278,7 @@ public class FacadeComplete : MonoBehaviour
 				renderer.material.mainTextureOffset = new Vector2(colonne4, ligne0);
 			}
 		}
-		else if ((bool)porte[0])
+		else if (porte[0])
 		{
 			if (!bas && haut && gauche)
 			{
@@ -293,7 +293,7 @@ public class FacadeComplete : MonoBehaviour
 				renderer.material.mainTextureOffset = new Vector2(colonne1, ligne5);
 			}
 		}
-		else if ((bool)porte[1])
+		else if (porte[1])
 		{
 			if (porteBasDroite && !bas && droite && haut)
 			{
@@ -308,7 +308,7 @@ public class FacadeComplete : MonoBehaviour
 				renderer.material.mainTextureOffset = new Vector2(colonne3, ligne5);
 			}
 		}
-		else if ((bool)porteBasGauche)
+		else if (porteBasGauche)
 		{
 			if (porteBasDroite && bas && droite && haut && gauche)
 			{
@@ -331,7 +331,7 @@ public class FacadeComplete : MonoBehaviour
 				renderer.material.mainTextureOffset = new Vector2(colonne3, ligne4);
 			}
 		}
-		else if ((bool)porteBasDroite)
+		else if (porteBasDroite)
 		{
 			if (bas && droite && haut && gauche)
 			{
@@ -449,7 +449,7 @@ public class FacadeComplete : MonoBehaviour
 	/// </summary>
 	public virtual void OnApplicationQuit ()
 	{
-		if ((bool)Application.isEditor)
+		if (Application.isEditor)
 		{
 			renderer.sharedMaterial.mainTextureOffset = new Vector2(0.75f, 0.875f);
 			renderer.sharedMaterial.mainTextureScale = new Vector2(0.125f, 0.125f);

@@ -69,7 +69,7 @@ public class Fluffy : MonoBehaviour
 	public virtual void Parle (string[] phrases)
 	{
 		int index = 0;
-		string phrase = (string)null;
+		string phrase = null;
 		index = Random.Range(0, phrases.Length);
 		phrase = phrases[index];
 		Parle(phrase);

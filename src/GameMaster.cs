@@ -23,7 +23,7 @@ public class GameMaster : MonoBehaviour
 
 	public virtual void Update ()
 	{
-		if ((bool)Input.GetKeyDown(KeyCode.Tab))
+		if (Input.GetKeyDown(KeyCode.Tab))
 		{
 		}
 	}
@@ -34,7 +34,7 @@ public class GameMaster : MonoBehaviour
 	/// </summary>
 	public virtual void ChangeMouseMode ()
 	{
-		if ((bool)mouseMode)
+		if (mouseMode)
 		{
 			Screen.lockCursor = true;
 			mouseMode = false;

@@ -1015,7 +1015,7 @@ public class GuilbertBotaniste : MonoBehaviour {
 			scriptStatsPlayer = (StatsPlayer)col.transform.root.GetComponent("StatsPlayer");
 			// Language is read again on each entry, so a setting changed between visits is picked
 			// up.
-			language = (int)PlayerPrefs.GetInt("Language",0);
+			language = PlayerPrefs.GetInt("Language", 0);
 		}
 	}
 	

@@ -169,7 +169,7 @@ public partial class InfoItem : MonoBehaviour
 			case "EquipementForce":
 				return fiche.forcesEquipement;
 			case "Emplacement":
-				return fiche.emplacement == -1 ? null : (object)fiche.emplacement;
+				return fiche.emplacement == -1 ? null : fiche.emplacement;
 			case "Type Arme":
 				return fiche.typeArme;
 			case "Texte":

@@ -1968,7 +1968,7 @@ public class InfoQuest : MonoBehaviour
 	{
 		notes = new UnityScript.Lang.Array();
 
-		string sNomDLPerso = ((StatsPlayer) GetComponent("StatsPlayer")).playerName as string;
+		string sNomDLPerso = ((StatsPlayer) GetComponent("StatsPlayer")).playerName;
 		// Both language folders are created on every call, so later writes can assume they exist.
 		System.IO.Directory.CreateDirectory("Saves/" + sNomDLPerso + "/Journal/FR/");
 		System.IO.Directory.CreateDirectory("Saves/" + sNomDLPerso + "/Journal/EN/");

@@ -2148,8 +2148,8 @@ public class InstructeurMage : MonoBehaviour
 	{
 		// The string[] is cast to a UnityScript Array so the choice lists keep a fixed length,
 		// unlike the text lists, which grow by Push.
-		choices = (UnityScript.Lang.Array)(System.Array)new string[numberOfChoicesMax];
-		choicesEn = (UnityScript.Lang.Array)(System.Array)new string[numberOfChoicesMax];
+		choices = (UnityScript.Lang.Array)new string[numberOfChoicesMax];
+		choicesEn = (UnityScript.Lang.Array)new string[numberOfChoicesMax];
 		textLine = new UnityScript.Lang.Array();
 		textLineEn = new UnityScript.Lang.Array();
 		// Only the French choice slots are filled with empty strings. choicesEn keeps the default

@@ -324,11 +324,11 @@ public class Inventory : MonoBehaviour
 		{
 			// Restore effects, papers, journals, campfires and generic usables all enable the Use
 			// button.
-			if(Boo.Lang.Runtime.RuntimeServices.ToBool(UnityScript.Lang.UnityRuntimeServices.Invoke(typeObjectSelected[i], "Contains", new System.Object[]{"Vie"}, typeof(UnityEngine.MonoBehaviour))) || Boo.Lang.Runtime.RuntimeServices.ToBool(UnityScript.Lang.UnityRuntimeServices.Invoke(typeObjectSelected[i], "Contains", new System.Object[]{"Mana"}, typeof(UnityEngine.MonoBehaviour))) || Boo.Lang.Runtime.RuntimeServices.ToBool(UnityScript.Lang.UnityRuntimeServices.Invoke(typeObjectSelected[i], "Contains", new System.Object[]{"Energie"}, typeof(UnityEngine.MonoBehaviour))) || (string)((System.Object)typeObjectSelected[i]) == "Papier" || (string)((System.Object)typeObjectSelected[i]) == "Feu" || (string)((System.Object)typeObjectSelected[i]) == "Utilisable" || (string)((System.Object)typeObjectSelected[i]) == "Journal")
+			if(Boo.Lang.Runtime.RuntimeServices.ToBool(UnityScript.Lang.UnityRuntimeServices.Invoke(typeObjectSelected[i], "Contains", new System.Object[]{"Vie"}, typeof(UnityEngine.MonoBehaviour))) || Boo.Lang.Runtime.RuntimeServices.ToBool(UnityScript.Lang.UnityRuntimeServices.Invoke(typeObjectSelected[i], "Contains", new System.Object[]{"Mana"}, typeof(UnityEngine.MonoBehaviour))) || Boo.Lang.Runtime.RuntimeServices.ToBool(UnityScript.Lang.UnityRuntimeServices.Invoke(typeObjectSelected[i], "Contains", new System.Object[]{"Energie"}, typeof(UnityEngine.MonoBehaviour))) || (string)typeObjectSelected[i] == "Papier" || (string)typeObjectSelected[i] == "Feu" || (string)typeObjectSelected[i] == "Utilisable" || (string)typeObjectSelected[i] == "Journal")
 			{
 				selectedUsable = true;
 			}
-			if((string)((System.Object)typeObjectSelected[i]) == "Equipement")
+			if((string)typeObjectSelected[i] == "Equipement")
 			{
 				selectedEquipable = true;
 				if((bool)((System.Object)shift))
@@ -435,7 +435,7 @@ public class Inventory : MonoBehaviour
 		int sizeIBX = sizeCase + 2 * padding;
 		// The panel is one cell wide and 1.5 cells tall for the price. With sizeCase 64 and
 		// padding 20 that is 104 x 136.
-		int sizeIBY = (int)((float)sizeCase * 1.5f + 2 * padding);
+		int sizeIBY = (int)(sizeCase * 1.5f + 2 * padding);
 		UnityEngine.GUI.BeginGroup(new UnityEngine.Rect(posShopX - padding, posShopY, sizeIBX, sizeIBY), string.Empty);
 		UnityEngine.GUI.Box(new UnityEngine.Rect(0, 0, sizeIBX, sizeIBY), string.Empty);
 		UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(padding, padding, sizeCase, sizeCase), caseTexture);
@@ -543,7 +543,7 @@ public class Inventory : MonoBehaviour
 // value 27 px below.
 for(; j < types.length; j+=1)
 {
-			if((string)((System.Object)types[j]) == "Vie")
+			if((string)types[j] == "Vie")
 			{
 				UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(placeReserved + 2, yReserved - 2, sizeImageVitals, sizeImageVitals), hearthIcon);
 				UnityScript.Lang.UnityRuntimeServices.Invoke(typeof(UnityEngine.GUI), "Label", new System.Object[]{new UnityEngine.Rect(placeReserved, yReserved + yLabelReserved, sizeImageVitals, sizeImageVitals), string.Empty + forces[j]}, typeof(UnityEngine.MonoBehaviour));
@@ -551,7 +551,7 @@ for(; j < types.length; j+=1)
 			}
 			else
 			{
-				if((string)((System.Object)types[j]) == "RegenVie")
+				if((string)types[j] == "RegenVie")
 				{
 					UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(placeReserved + 2, yReserved - 2, sizeImageVitals, sizeImageVitals), regenVieIcon);
 					UnityScript.Lang.UnityRuntimeServices.Invoke(typeof(UnityEngine.GUI), "Label", new System.Object[]{new UnityEngine.Rect(placeReserved, yReserved + yLabelReserved, sizeImageVitals, sizeImageVitals), string.Empty + forces[j]}, typeof(UnityEngine.MonoBehaviour));
@@ -559,7 +559,7 @@ for(; j < types.length; j+=1)
 				}
 				else
 				{
-					if((string)((System.Object)types[j]) == "Mana")
+					if((string)types[j] == "Mana")
 					{
 						UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(placeReserved + 2, yReserved - 2, sizeImageVitals, sizeImageVitals), manaIcon);
 						UnityScript.Lang.UnityRuntimeServices.Invoke(typeof(UnityEngine.GUI), "Label", new System.Object[]{new UnityEngine.Rect(placeReserved, yReserved + yLabelReserved, sizeImageVitals, sizeImageVitals), string.Empty + forces[j]}, typeof(UnityEngine.MonoBehaviour));
@@ -567,7 +567,7 @@ for(; j < types.length; j+=1)
 					}
 					else
 					{
-						if((string)((System.Object)types[j]) == "RegenMana")
+						if((string)types[j] == "RegenMana")
 						{
 							UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(placeReserved + 2, yReserved - 2, sizeImageVitals, sizeImageVitals), regenManaIcon);
 							UnityScript.Lang.UnityRuntimeServices.Invoke(typeof(UnityEngine.GUI), "Label", new System.Object[]{new UnityEngine.Rect(placeReserved, yReserved + yLabelReserved, sizeImageVitals, sizeImageVitals), string.Empty + forces[j]}, typeof(UnityEngine.MonoBehaviour));
@@ -575,7 +575,7 @@ for(; j < types.length; j+=1)
 						}
 						else
 						{
-							if((string)((System.Object)types[j]) == "Energie")
+							if((string)types[j] == "Energie")
 							{
 								UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(placeReserved + 2, yReserved - 2, sizeImageVitals, sizeImageVitals), energyIcon);
 								UnityScript.Lang.UnityRuntimeServices.Invoke(typeof(UnityEngine.GUI), "Label", new System.Object[]{new UnityEngine.Rect(placeReserved, yReserved + yLabelReserved, sizeImageVitals, sizeImageVitals), string.Empty + forces[j]}, typeof(UnityEngine.MonoBehaviour));
@@ -583,7 +583,7 @@ for(; j < types.length; j+=1)
 							}
 							else
 							{
-								if((string)((System.Object)types[j]) == "RegenEnergie")
+								if((string)types[j] == "RegenEnergie")
 								{
 									UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(placeReserved + 2, yReserved - 2, sizeImageVitals, sizeImageVitals), regenEnergieIcon);
 									UnityScript.Lang.UnityRuntimeServices.Invoke(typeof(UnityEngine.GUI), "Label", new System.Object[]{new UnityEngine.Rect(placeReserved, yReserved + yLabelReserved, sizeImageVitals, sizeImageVitals), string.Empty + forces[j]}, typeof(UnityEngine.MonoBehaviour));
@@ -615,28 +615,28 @@ for(; j < types.length; j+=1)
 			
 for(; j < types.length; j+=1)
 {
-				if((string)((System.Object)types[j]) == "DegatsCac")
+				if((string)types[j] == "DegatsCac")
 				{
 					forces = (int[])scriptInfoItem.GetInfo(objectHoverShop, "EquipementForce");
 					UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(placeReserved + 2, yReserved - 2, sizeImageVitals, sizeImageVitals), damageIcon);
 					UnityScript.Lang.UnityRuntimeServices.Invoke(typeof(UnityEngine.GUI), "Label", new System.Object[]{new UnityEngine.Rect(placeReserved, yReserved + yLabelReserved, sizeImageVitals, sizeImageVitals), string.Empty + forces[j]}, typeof(UnityEngine.MonoBehaviour));
 					placeReserved += sizeImageVitals + sizeVitalsForce;
 				}
-				if((string)((System.Object)types[j]) == "DegatsDistance")
+				if((string)types[j] == "DegatsDistance")
 				{
 					forces = (int[])scriptInfoItem.GetInfo(objectHoverShop, "EquipementForce");
 					UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(placeReserved + 2, yReserved - 2, sizeImageVitals, sizeImageVitals), damageDistanceIcon);
 					UnityScript.Lang.UnityRuntimeServices.Invoke(typeof(UnityEngine.GUI), "Label", new System.Object[]{new UnityEngine.Rect(placeReserved, yReserved + yLabelReserved, sizeImageVitals, sizeImageVitals), string.Empty + forces[j]}, typeof(UnityEngine.MonoBehaviour));
 					placeReserved += sizeImageVitals + sizeVitalsForce;
 				}
-				if((string)((System.Object)types[j]) == "Armure")
+				if((string)types[j] == "Armure")
 				{
 					forces = (int[])scriptInfoItem.GetInfo(objectHoverShop, "EquipementForce");
 					UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(placeReserved + 2, yReserved - 2, sizeImageVitals, sizeImageVitals), armorIcon);
 					UnityScript.Lang.UnityRuntimeServices.Invoke(typeof(UnityEngine.GUI), "Label", new System.Object[]{new UnityEngine.Rect(placeReserved, yReserved + yLabelReserved, sizeImageVitals, sizeImageVitals), string.Empty + forces[j]}, typeof(UnityEngine.MonoBehaviour));
 					placeReserved += sizeImageVitals + sizeVitalsForce;
 				}
-				if((string)((System.Object)types[j]) == "Intelligence")
+				if((string)types[j] == "Intelligence")
 				{
 					forces = (int[])scriptInfoItem.GetInfo(objectHoverShop, "EquipementForce");
 					UnityEngine.GUI.Label(new UnityEngine.Rect(xLabelReserved + 2, yReserved, sizeImageVitals, sizeImageVitals), "Int");
@@ -644,7 +644,7 @@ for(; j < types.length; j+=1)
 					xLabelReserved -= ySkillLabelReserved;
 				}
 				// Both accented and unaccented spellings of the data keys are accepted.
-				if((string)((System.Object)types[j]) == "Volonte" || (string)((System.Object)types[j]) == "Volonté")
+				if((string)types[j] == "Volonte" || (string)types[j] == "Volonté")
 				{
 					forces = (int[])scriptInfoItem.GetInfo(objectHoverShop, "EquipementForce");
 					if((int)((System.Object)language) == 1)
@@ -658,7 +658,7 @@ for(; j < types.length; j+=1)
 					UnityScript.Lang.UnityRuntimeServices.Invoke(typeof(UnityEngine.GUI), "Label", new System.Object[]{new UnityEngine.Rect(xLabelReserved, yReserved + yLabelReserved, sizeImageVitals, sizeImageVitals), string.Empty + forces[j]}, typeof(UnityEngine.MonoBehaviour));
 					xLabelReserved -= ySkillLabelReserved;
 				}
-				if((string)((System.Object)types[j]) == "Force")
+				if((string)types[j] == "Force")
 				{
 					forces = (int[])scriptInfoItem.GetInfo(objectHoverShop, "EquipementForce");
 					if((int)((System.Object)language) == 1)
@@ -672,21 +672,21 @@ for(; j < types.length; j+=1)
 					UnityScript.Lang.UnityRuntimeServices.Invoke(typeof(UnityEngine.GUI), "Label", new System.Object[]{new UnityEngine.Rect(xLabelReserved, yReserved + yLabelReserved, sizeImageVitals, sizeImageVitals), string.Empty + forces[j]}, typeof(UnityEngine.MonoBehaviour));
 					xLabelReserved -= ySkillLabelReserved;
 				}
-				if((string)((System.Object)types[j]) == "Dexterite" || (string)((System.Object)types[j]) == "Dexterité" || (string)((System.Object)types[j]) == "Dextérité")
+				if((string)types[j] == "Dexterite" || (string)types[j] == "Dexterité" || (string)types[j] == "Dextérité")
 				{
 					forces = (int[])scriptInfoItem.GetInfo(objectHoverShop, "EquipementForce");
 					UnityEngine.GUI.Label(new UnityEngine.Rect(xLabelReserved + 2, yReserved, sizeImageVitals, sizeImageVitals), "Dex");
 					UnityScript.Lang.UnityRuntimeServices.Invoke(typeof(UnityEngine.GUI), "Label", new System.Object[]{new UnityEngine.Rect(xLabelReserved, yReserved + yLabelReserved, sizeImageVitals, sizeImageVitals), string.Empty + forces[j]}, typeof(UnityEngine.MonoBehaviour));
 					xLabelReserved -= ySkillLabelReserved;
 				}
-				if((string)((System.Object)types[j]) == "Agilite" || (string)((System.Object)types[j]) == "Agilité")
+				if((string)types[j] == "Agilite" || (string)types[j] == "Agilité")
 				{
 					forces = (int[])scriptInfoItem.GetInfo(objectHoverShop, "EquipementForce");
 					UnityEngine.GUI.Label(new UnityEngine.Rect(xLabelReserved + 2, yReserved, sizeImageVitals, sizeImageVitals), "Agi");
 					UnityScript.Lang.UnityRuntimeServices.Invoke(typeof(UnityEngine.GUI), "Label", new System.Object[]{new UnityEngine.Rect(xLabelReserved, yReserved + yLabelReserved, sizeImageVitals, sizeImageVitals), string.Empty + forces[j]}, typeof(UnityEngine.MonoBehaviour));
 					xLabelReserved -= ySkillLabelReserved;
 				}
-				if((string)((System.Object)types[j]) == "Celerite" || (string)((System.Object)types[j]) == "Celerité" || (string)((System.Object)types[j]) == "Célérité")
+				if((string)types[j] == "Celerite" || (string)types[j] == "Celerité" || (string)types[j] == "Célérité")
 				{
 					forces = (int[])scriptInfoItem.GetInfo(objectHoverShop, "EquipementForce");
 					if((int)((System.Object)language) == 1)
@@ -982,7 +982,7 @@ while(i < UnityScript.Lang.Extensions.get_length(inventaire))
 							int paddingReserved;
 							paddingReserved = 14;
 							// The image is inset by 7 px on each side to match a button's look.
-							UnityEngine.GUI.DrawTexture(new UnityEngine.Rect((float)(x * sizeCase + paddingReserved / 2), (float)(y * sizeCase + paddingReserved / 2), (float)(sizeCase - paddingReserved), (float)(sizeCase - paddingReserved)), image);
+							UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(x * sizeCase + paddingReserved / 2, y * sizeCase + paddingReserved / 2, sizeCase - paddingReserved, sizeCase - paddingReserved), image);
 						}
 					}
 					else
@@ -1173,7 +1173,7 @@ for(; ip < 2; ip+=1)
 								// tag is removed from the displayed text.
 								if(Boo.Lang.Runtime.RuntimeServices.ToBool(UnityScript.Lang.UnityRuntimeServices.Invoke(texteModifier, "Contains", new System.Object[]{"[Blue]"}, typeof(UnityEngine.MonoBehaviour))))
 								{
-									UnityEngine.GUI.skin.label.normal.textColor = (UnityEngine.Color32)new UnityEngine.Color32(66, 108, 165, 255);
+									UnityEngine.GUI.skin.label.normal.textColor = new UnityEngine.Color32(66, 108, 165, 255);
 									texteModifier = UnityScript.Lang.UnityRuntimeServices.Invoke(texteModifier, "Replace", new System.Object[]{"[Blue]", string.Empty}, typeof(UnityEngine.MonoBehaviour));
 								}
 								else
@@ -1277,13 +1277,13 @@ for(; ip < 2; ip+=1)
 		UnityEngine.GUI.Label(new UnityEngine.Rect(15, 50, sizeLabel, sizeLabel), string.Empty + howManyNumber);
 		// The slider runs from 1 to the total count of that item across all slots.
 		howManyNumber = (int)UnityEngine.GUI.HorizontalSlider(new UnityEngine.Rect(30 + sizeLabel, 65, windowSize.x - 45 - sizeLabel * 2, 20), howManyNumber, 1, GetQuantity(objectSelected));
-		if((bool)((System.Object)UnityScript.Lang.UnityRuntimeServices.Invoke(typeof(UnityEngine.GUI), "Button", new System.Object[]{new UnityEngine.Rect(xReserved, windowSize.y - buttonSize.y - 15, buttonSize.x, buttonSize.y), texteB[0]}, typeof(UnityEngine.MonoBehaviour))))
+		if((bool)UnityScript.Lang.UnityRuntimeServices.Invoke(typeof(UnityEngine.GUI), "Button", new System.Object[] { new UnityEngine.Rect(xReserved, windowSize.y - buttonSize.y - 15, buttonSize.x, buttonSize.y), texteB[0] }, typeof(UnityEngine.MonoBehaviour)))
 		{
 			if((bool)((System.Object)howManyBox))
 			{
 				// The target container receives the count first, then the same count is removed
 				// from the inventory by name, only if the container took them.
-				if((bool)((System.Object)UnityScript.Lang.UnityRuntimeServices.Invoke(scriptHowMany, "AjouterObjet", new System.Object[]{inventaire[positionSelected], howManyNumber}, typeof(UnityEngine.MonoBehaviour))))
+				if((bool)UnityScript.Lang.UnityRuntimeServices.Invoke(scriptHowMany, "AjouterObjet", new System.Object[] { inventaire[positionSelected], howManyNumber }, typeof(UnityEngine.MonoBehaviour)))
 				{
 					RetirerObjet(inventaire[positionSelected], howManyNumber, false, false);
 				}
@@ -1297,7 +1297,7 @@ for(; ip < 2; ip+=1)
 			scriptHowMany = null;
 			howManyNumber = 1;
 		}
-		if((bool)((System.Object)UnityScript.Lang.UnityRuntimeServices.Invoke(typeof(UnityEngine.GUI), "Button", new System.Object[]{new UnityEngine.Rect(windowSize.x - buttonSize.x - xReserved, windowSize.y - buttonSize.y - 15, buttonSize.x, buttonSize.y), texteB[1]}, typeof(UnityEngine.MonoBehaviour))))
+		if((bool)UnityScript.Lang.UnityRuntimeServices.Invoke(typeof(UnityEngine.GUI), "Button", new System.Object[] { new UnityEngine.Rect(windowSize.x - buttonSize.x - xReserved, windowSize.y - buttonSize.y - 15, buttonSize.x, buttonSize.y), texteB[1] }, typeof(UnityEngine.MonoBehaviour)))
 		{
 			howManyBox = false;
 		}
@@ -1318,7 +1318,7 @@ for(; ip < 2; ip+=1)
 			if((bool)((System.Object)UnityEngine.Input.GetKey(UnityEngine.KeyCode.LeftShift)))
 			{
 				// Units are removed only if the container's AjouterObjet reports success.
-				if((bool)((System.Object)UnityScript.Lang.UnityRuntimeServices.Invoke(scriptHowMany, "AjouterObjet", new System.Object[]{objectSelected, getQuantity}, typeof(UnityEngine.MonoBehaviour))))
+				if((bool)UnityScript.Lang.UnityRuntimeServices.Invoke(scriptHowMany, "AjouterObjet", new System.Object[] { objectSelected, getQuantity }, typeof(UnityEngine.MonoBehaviour)))
 				{
 					RetirerObjet(objectSelected, getQuantity, false, false);
 					objectSelected = string.Empty;
@@ -1331,7 +1331,7 @@ for(; ip < 2; ip+=1)
 		}
 		else
 		{
-			if((bool)((System.Object)UnityScript.Lang.UnityRuntimeServices.Invoke(scriptHowMany, "AjouterObjet", new System.Object[]{objectSelected, 1}, typeof(UnityEngine.MonoBehaviour))))
+			if((bool)UnityScript.Lang.UnityRuntimeServices.Invoke(scriptHowMany, "AjouterObjet", new System.Object[] { objectSelected, 1 }, typeof(UnityEngine.MonoBehaviour)))
 			{
 				SupprimerObjetSelected();
 			}
@@ -1395,7 +1395,7 @@ for(; i < UnityScript.Lang.Extensions.get_length(equipement); i+=1)
 			{
 				UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(x[i], y[i], sizeCase, sizeCase), caseTexture);
 			}
-			if((bool)((System.Object)UnityScript.Lang.UnityRuntimeServices.Invoke(typeof(UnityEngine.GUI), "Button", new System.Object[]{new UnityEngine.Rect(x[i], y[i], sizeCase, sizeCase), scriptInfoItem.GetInfo(equipement[i], "Image")}, typeof(UnityEngine.MonoBehaviour))))
+			if((bool)UnityScript.Lang.UnityRuntimeServices.Invoke(typeof(UnityEngine.GUI), "Button", new System.Object[] { new UnityEngine.Rect(x[i], y[i], sizeCase, sizeCase), scriptInfoItem.GetInfo(equipement[i], "Image") }, typeof(UnityEngine.MonoBehaviour)))
 			{
 				if((bool)((System.Object)UnityEngine.Input.GetKey(UnityEngine.KeyCode.LeftShift)))
 				{
@@ -1413,7 +1413,7 @@ for(; i < UnityScript.Lang.Extensions.get_length(equipementVanity); i+=1)
 {
 			UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(xAroundReserved, yReserved[i], sizeEquD2, sizeEquD2), caseTexture);
 			UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(xAroundReserved, yReserved[i], sizeEquD2, sizeEquD2), vanityIcon);
-			if((bool)((System.Object)UnityScript.Lang.UnityRuntimeServices.Invoke(typeof(UnityEngine.GUI), "Button", new System.Object[]{new UnityEngine.Rect(xAroundReserved, yReserved[i], sizeEquD2, sizeEquD2), scriptInfoItem.GetInfo(equipementVanity[i], "Image")}, typeof(UnityEngine.MonoBehaviour))))
+			if((bool)UnityScript.Lang.UnityRuntimeServices.Invoke(typeof(UnityEngine.GUI), "Button", new System.Object[] { new UnityEngine.Rect(xAroundReserved, yReserved[i], sizeEquD2, sizeEquD2), scriptInfoItem.GetInfo(equipementVanity[i], "Image") }, typeof(UnityEngine.MonoBehaviour)))
 			{
 				// Clicking an empty cosmetic slot equips the selected inventory item into it, if
 				// EquipVanity accepts that slot.
@@ -1442,7 +1442,7 @@ for(; i < UnityScript.Lang.Extensions.get_length(equipementVanity); i+=1)
 		if(typeArme == "Arc")
 		{
 			UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(xyReserved.x, xyReserved.y, sizeEquD2, sizeEquD2), quiverIcon);
-			if((bool)((System.Object)UnityScript.Lang.UnityRuntimeServices.Invoke(typeof(UnityEngine.GUI), "Button", new System.Object[]{new UnityEngine.Rect(xyReserved.x, xyReserved.y, sizeEquD2, sizeEquD2), scriptInfoItem.GetInfo(quiver, "Image")}, typeof(UnityEngine.MonoBehaviour))))
+			if((bool)UnityScript.Lang.UnityRuntimeServices.Invoke(typeof(UnityEngine.GUI), "Button", new System.Object[] { new UnityEngine.Rect(xyReserved.x, xyReserved.y, sizeEquD2, sizeEquD2), scriptInfoItem.GetInfo(quiver, "Image") }, typeof(UnityEngine.MonoBehaviour)))
 			{
 				if((string)((System.Object)objectSelected) == "arrow")
 				{
@@ -1788,55 +1788,55 @@ for(; i < 4; i+=1)
 // Restore effect values come from puissanceObjectSelected at the same index as the type.
 for(; i < typeObjectSelected.length; i+=1)
 {
-			if((string)((System.Object)typeObjectSelected[i]) == "Vie")
+			if((string)typeObjectSelected[i] == "Vie")
 			{
 				UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(placeReserved + 2, hearthY - 2, sizeImageVitals, sizeImageVitals), hearthIcon);
 				UnityEngine.GUI.Label(new UnityEngine.Rect(placeReserved, hearthY + yLabelReserved, sizeImageVitals, sizeImageVitals), string.Empty + puissanceObjectSelected[i]);
 				placeReserved += sizeImageVitals + sizeVitalsForce;
 			}
-			if((string)((System.Object)typeObjectSelected[i]) == "RegenVie")
+			if((string)typeObjectSelected[i] == "RegenVie")
 			{
 				UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(placeReserved + 2, hearthY - 2, sizeImageVitals, sizeImageVitals), regenVieIcon);
 				UnityEngine.GUI.Label(new UnityEngine.Rect(placeReserved, hearthY + yLabelReserved, sizeImageVitals, sizeImageVitals), string.Empty + puissanceObjectSelected[i]);
 				placeReserved += sizeImageVitals + sizeVitalsForce;
 			}
-			if((string)((System.Object)typeObjectSelected[i]) == "MaxVie")
+			if((string)typeObjectSelected[i] == "MaxVie")
 			{
 				UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(placeReserved + 2, hearthY - 2, sizeImageVitals, sizeImageVitals), maxVieIcon);
 				UnityEngine.GUI.Label(new UnityEngine.Rect(placeReserved, hearthY + yLabelReserved, sizeImageVitals, sizeImageVitals), string.Empty + puissanceObjectSelected[i]);
 				placeReserved += sizeImageVitals + sizeVitalsForce;
 			}
-			if((string)((System.Object)typeObjectSelected[i]) == "Mana")
+			if((string)typeObjectSelected[i] == "Mana")
 			{
 				UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(placeReserved + 2, hearthY - 2, sizeImageVitals, sizeImageVitals), manaIcon);
 				UnityEngine.GUI.Label(new UnityEngine.Rect(placeReserved, hearthY + yLabelReserved, sizeImageVitals, sizeImageVitals), string.Empty + puissanceObjectSelected[i]);
 				placeReserved += sizeImageVitals + sizeVitalsForce;
 			}
-			if((string)((System.Object)typeObjectSelected[i]) == "RegenMana")
+			if((string)typeObjectSelected[i] == "RegenMana")
 			{
 				UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(placeReserved + 2, hearthY - 2, sizeImageVitals, sizeImageVitals), regenManaIcon);
 				UnityEngine.GUI.Label(new UnityEngine.Rect(placeReserved, hearthY + yLabelReserved, sizeImageVitals, sizeImageVitals), string.Empty + puissanceObjectSelected[i]);
 				placeReserved += sizeImageVitals + sizeVitalsForce;
 			}
-			if((string)((System.Object)typeObjectSelected[i]) == "MaxMana")
+			if((string)typeObjectSelected[i] == "MaxMana")
 			{
 				UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(placeReserved + 2, hearthY - 2, sizeImageVitals, sizeImageVitals), maxManaIcon);
 				UnityEngine.GUI.Label(new UnityEngine.Rect(placeReserved, hearthY + yLabelReserved, sizeImageVitals, sizeImageVitals), string.Empty + puissanceObjectSelected[i]);
 				placeReserved += sizeImageVitals + sizeVitalsForce;
 			}
-			if((string)((System.Object)typeObjectSelected[i]) == "Energie")
+			if((string)typeObjectSelected[i] == "Energie")
 			{
 				UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(placeReserved + 2, hearthY - 2, sizeImageVitals, sizeImageVitals), energyIcon);
 				UnityEngine.GUI.Label(new UnityEngine.Rect(placeReserved, hearthY + yLabelReserved, sizeImageVitals, sizeImageVitals), string.Empty + puissanceObjectSelected[i]);
 				placeReserved += sizeImageVitals + sizeVitalsForce;
 			}
-			if((string)((System.Object)typeObjectSelected[i]) == "RegenEnergie")
+			if((string)typeObjectSelected[i] == "RegenEnergie")
 			{
 				UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(placeReserved + 2, hearthY - 2, sizeImageVitals, sizeImageVitals), regenEnergieIcon);
 				UnityEngine.GUI.Label(new UnityEngine.Rect(placeReserved, hearthY + yLabelReserved, sizeImageVitals, sizeImageVitals), string.Empty + puissanceObjectSelected[i]);
 				placeReserved += sizeImageVitals + sizeVitalsForce;
 			}
-			if((string)((System.Object)typeObjectSelected[i]) == "MaxEnergie")
+			if((string)typeObjectSelected[i] == "MaxEnergie")
 			{
 				UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(placeReserved + 2, hearthY - 2, sizeImageVitals, sizeImageVitals), maxEnergieIcon);
 				UnityEngine.GUI.Label(new UnityEngine.Rect(placeReserved, hearthY + yLabelReserved, sizeImageVitals, sizeImageVitals), string.Empty + puissanceObjectSelected[i]);
@@ -1862,35 +1862,35 @@ for(; i < typeObjectSelected.length; i+=1)
 // apart.
 for(; i < typeObjectSelected.length; i+=1)
 {
-				if((string)((System.Object)typeObjectSelected[i]) == "DegatsCac")
+				if((string)typeObjectSelected[i] == "DegatsCac")
 				{
 					puissanceObjectSelected = (int[])scriptInfoItem.GetInfo(objectSelected, "EquipementForce");
 					UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(placeReserved + 2, hearthY - 2, sizeImageVitals, sizeImageVitals), damageIcon);
 					UnityEngine.GUI.Label(new UnityEngine.Rect(placeReserved, hearthY + yLabelReserved, sizeImageVitals, sizeImageVitals), string.Empty + puissanceObjectSelected[i]);
 					placeReserved += sizeImageVitals + sizeVitalsForce;
 				}
-				if((string)((System.Object)typeObjectSelected[i]) == "DegatsDistance")
+				if((string)typeObjectSelected[i] == "DegatsDistance")
 				{
 					puissanceObjectSelected = (int[])scriptInfoItem.GetInfo(objectSelected, "EquipementForce");
 					UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(placeReserved + 2, hearthY - 2, sizeImageVitals, sizeImageVitals), damageDistanceIcon);
 					UnityEngine.GUI.Label(new UnityEngine.Rect(placeReserved, hearthY + yLabelReserved, sizeImageVitals, sizeImageVitals), string.Empty + puissanceObjectSelected[i]);
 					placeReserved += sizeImageVitals + sizeVitalsForce;
 				}
-				if((string)((System.Object)typeObjectSelected[i]) == "Armure")
+				if((string)typeObjectSelected[i] == "Armure")
 				{
 					puissanceObjectSelected = (int[])scriptInfoItem.GetInfo(objectSelected, "EquipementForce");
 					UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(placeReserved + 2, hearthY - 2, sizeImageVitals, sizeImageVitals), armorIcon);
 					UnityEngine.GUI.Label(new UnityEngine.Rect(placeReserved, hearthY + yLabelReserved, sizeImageVitals, sizeImageVitals), string.Empty + puissanceObjectSelected[i]);
 					placeReserved += sizeImageVitals + sizeVitalsForce;
 				}
-				if((string)((System.Object)typeObjectSelected[i]) == "Intelligence")
+				if((string)typeObjectSelected[i] == "Intelligence")
 				{
 					puissanceObjectSelected = (int[])scriptInfoItem.GetInfo(objectSelected, "EquipementForce");
 					UnityEngine.GUI.Label(new UnityEngine.Rect(xLabelReserved + 2, hearthY, sizeImageVitals, sizeImageVitals), "Int");
 					UnityEngine.GUI.Label(new UnityEngine.Rect(xLabelReserved, hearthY + yLabelReserved, sizeImageVitals, sizeImageVitals), string.Empty + puissanceObjectSelected[i]);
 					xLabelReserved -= ySkillLabelReserved;
 				}
-				if((string)((System.Object)typeObjectSelected[i]) == "Volonte" || (string)((System.Object)typeObjectSelected[i]) == "Volonté")
+				if((string)typeObjectSelected[i] == "Volonte" || (string)typeObjectSelected[i] == "Volonté")
 				{
 					puissanceObjectSelected = (int[])scriptInfoItem.GetInfo(objectSelected, "EquipementForce");
 					if((int)((System.Object)language) == 1)
@@ -1904,7 +1904,7 @@ for(; i < typeObjectSelected.length; i+=1)
 					UnityEngine.GUI.Label(new UnityEngine.Rect(xLabelReserved, hearthY + yLabelReserved, sizeImageVitals, sizeImageVitals), string.Empty + puissanceObjectSelected[i]);
 					xLabelReserved -= ySkillLabelReserved;
 				}
-				if((string)((System.Object)typeObjectSelected[i]) == "Force")
+				if((string)typeObjectSelected[i] == "Force")
 				{
 					puissanceObjectSelected = (int[])scriptInfoItem.GetInfo(objectSelected, "EquipementForce");
 					if((int)((System.Object)language) == 1)
@@ -1918,21 +1918,21 @@ for(; i < typeObjectSelected.length; i+=1)
 					UnityEngine.GUI.Label(new UnityEngine.Rect(xLabelReserved, hearthY + yLabelReserved, sizeImageVitals, sizeImageVitals), string.Empty + puissanceObjectSelected[i]);
 					xLabelReserved -= ySkillLabelReserved;
 				}
-				if((string)((System.Object)typeObjectSelected[i]) == "Dexterite" || (string)((System.Object)typeObjectSelected[i]) == "Dexterité" || (string)((System.Object)typeObjectSelected[i]) == "Dextérité")
+				if((string)typeObjectSelected[i] == "Dexterite" || (string)typeObjectSelected[i] == "Dexterité" || (string)typeObjectSelected[i] == "Dextérité")
 				{
 					puissanceObjectSelected = (int[])scriptInfoItem.GetInfo(objectSelected, "EquipementForce");
 					UnityEngine.GUI.Label(new UnityEngine.Rect(xLabelReserved + 2, hearthY, sizeImageVitals, sizeImageVitals), "Dex");
 					UnityEngine.GUI.Label(new UnityEngine.Rect(xLabelReserved, hearthY + yLabelReserved, sizeImageVitals, sizeImageVitals), string.Empty + puissanceObjectSelected[i]);
 					xLabelReserved -= ySkillLabelReserved;
 				}
-				if((string)((System.Object)typeObjectSelected[i]) == "Agilite" || (string)((System.Object)typeObjectSelected[i]) == "Agilité")
+				if((string)typeObjectSelected[i] == "Agilite" || (string)typeObjectSelected[i] == "Agilité")
 				{
 					puissanceObjectSelected = (int[])scriptInfoItem.GetInfo(objectSelected, "EquipementForce");
 					UnityEngine.GUI.Label(new UnityEngine.Rect(xLabelReserved + 2, hearthY, sizeImageVitals, sizeImageVitals), "Agi");
 					UnityEngine.GUI.Label(new UnityEngine.Rect(xLabelReserved, hearthY + yLabelReserved, sizeImageVitals, sizeImageVitals), string.Empty + puissanceObjectSelected[i]);
 					xLabelReserved -= ySkillLabelReserved;
 				}
-				if((string)((System.Object)typeObjectSelected[i]) == "Celerite" || (string)((System.Object)typeObjectSelected[i]) == "Celerité" || (string)((System.Object)typeObjectSelected[i]) == "Célérité")
+				if((string)typeObjectSelected[i] == "Celerite" || (string)typeObjectSelected[i] == "Celerité" || (string)typeObjectSelected[i] == "Célérité")
 				{
 					puissanceObjectSelected = (int[])scriptInfoItem.GetInfo(objectSelected, "EquipementForce");
 					if((int)((System.Object)language) == 1)
@@ -2013,7 +2013,7 @@ for(; i < typeObjectSelected.length; i+=1)
 		
 for(; i < typeObjectSelected.length; i+=1)
 {
-			if((string)((System.Object)typeObjectSelected[i]) == "Vie")
+			if((string)typeObjectSelected[i] == "Vie")
 			{
 				// Heal and the other restore calls return whether they had an effect, for example
 				// false at full life, and only that counts as used.
@@ -2024,7 +2024,7 @@ for(; i < typeObjectSelected.length; i+=1)
 			}
 			else
 			{
-				if((string)((System.Object)typeObjectSelected[i]) == "RegenVie")
+				if((string)typeObjectSelected[i] == "RegenVie")
 				{
 					if(scriptStatsPlayer.AddRegen(0, puissanceObjectSelected[i]))
 					{
@@ -2033,7 +2033,7 @@ for(; i < typeObjectSelected.length; i+=1)
 				}
 				else
 				{
-					if((string)((System.Object)typeObjectSelected[i]) == "Mana")
+					if((string)typeObjectSelected[i] == "Mana")
 					{
 						if(scriptStatsPlayer.GetMana(puissanceObjectSelected[i]))
 						{
@@ -2042,7 +2042,7 @@ for(; i < typeObjectSelected.length; i+=1)
 					}
 					else
 					{
-						if((string)((System.Object)typeObjectSelected[i]) == "RegenMana")
+						if((string)typeObjectSelected[i] == "RegenMana")
 						{
 							if(scriptStatsPlayer.AddRegen(1, puissanceObjectSelected[i]))
 							{
@@ -2051,7 +2051,7 @@ for(; i < typeObjectSelected.length; i+=1)
 						}
 						else
 						{
-							if((string)((System.Object)typeObjectSelected[i]) == "Energie")
+							if((string)typeObjectSelected[i] == "Energie")
 							{
 								if(scriptStatsPlayer.GetEnergie(puissanceObjectSelected[i]))
 								{
@@ -2060,7 +2060,7 @@ for(; i < typeObjectSelected.length; i+=1)
 							}
 							else
 							{
-								if((string)((System.Object)typeObjectSelected[i]) == "RegenEnergie")
+								if((string)typeObjectSelected[i] == "RegenEnergie")
 								{
 									if(scriptStatsPlayer.AddRegen(2, puissanceObjectSelected[i]))
 									{
@@ -2069,7 +2069,7 @@ for(; i < typeObjectSelected.length; i+=1)
 								}
 								else
 								{
-									if((string)((System.Object)typeObjectSelected[i]) == "Feu")
+									if((string)typeObjectSelected[i] == "Feu")
 									{
 										// The campfire result goes into specialUse, which destroys
 										// the item even without a "Detruit sur utilisation" flag.
@@ -2077,7 +2077,7 @@ for(; i < typeObjectSelected.length; i+=1)
 									}
 									else
 									{
-										if((string)((System.Object)typeObjectSelected[i]) == "Utilisable")
+										if((string)typeObjectSelected[i] == "Utilisable")
 										{
 											// An empty flask becomes a water flask when water is
 											// in front of the player in the facing direction.
@@ -2186,7 +2186,7 @@ for(; h < UnityScript.Lang.Extensions.get_length(hits); h+=1)
 										}
 										else
 										{
-											if((string)((System.Object)typeObjectSelected[i]) == "Papier")
+											if((string)typeObjectSelected[i] == "Papier")
 											{
 												// texteForm chooses the layout OnGUI uses for the
 												// text, and the closing sound in ClosePaper.
@@ -2195,7 +2195,7 @@ for(; h < UnityScript.Lang.Extensions.get_length(hits); h+=1)
 											}
 											else
 											{
-												if((string)((System.Object)typeObjectSelected[i]) == "Journal")
+												if((string)typeObjectSelected[i] == "Journal")
 												{
 													texteForm = "journal";
 													OpenPaper(objet);
@@ -2321,55 +2321,55 @@ while(i >= 0)
 // them would add a bonus that is never taken off, or take one off that was never added.
 for(; i < effects.length; i+=1)
 {
-				if((string)((System.Object)effects[i]) == "Intelligence")
+				if((string)effects[i] == "Intelligence")
 				{
 					scriptStatsPlayer.bonusIntelligence = scriptStatsPlayer.bonusIntelligence + forces[i];
 				}
 				else
 				{
-					if((string)((System.Object)effects[i]) == "Volonte" || (string)((System.Object)effects[i]) == "Volonté")
+					if((string)effects[i] == "Volonte" || (string)effects[i] == "Volonté")
 					{
 						scriptStatsPlayer.bonusVolonte = scriptStatsPlayer.bonusVolonte + forces[i];
 					}
 					else
 					{
-						if((string)((System.Object)effects[i]) == "Force")
+						if((string)effects[i] == "Force")
 						{
 							scriptStatsPlayer.bonusForce = scriptStatsPlayer.bonusForce + forces[i];
 						}
 						else
 						{
-							if((string)((System.Object)effects[i]) == "Dexterite" || (string)((System.Object)effects[i]) == "Dexterité")
+							if((string)effects[i] == "Dexterite" || (string)effects[i] == "Dexterité")
 							{
 								scriptStatsPlayer.bonusDexterite = scriptStatsPlayer.bonusDexterite + forces[i];
 							}
 							else
 							{
-								if((string)((System.Object)effects[i]) == "Agilite" || (string)((System.Object)effects[i]) == "Agilité")
+								if((string)effects[i] == "Agilite" || (string)effects[i] == "Agilité")
 								{
 									scriptStatsPlayer.bonusAgilite = scriptStatsPlayer.bonusAgilite + forces[i];
 								}
 								else
 								{
-									if((string)((System.Object)effects[i]) == "Celerite" || (string)((System.Object)effects[i]) == "Célerité" || (string)((System.Object)effects[i]) == "Celerité")
+									if((string)effects[i] == "Celerite" || (string)effects[i] == "Célerité" || (string)effects[i] == "Celerité")
 									{
 										scriptStatsPlayer.bonusCelerite = scriptStatsPlayer.bonusCelerite + forces[i];
 									}
 									else
 									{
-										if((string)((System.Object)effects[i]) == "DegatsCac")
+										if((string)effects[i] == "DegatsCac")
 										{
 											scriptStatsPlayer.puissanceArmeCac = scriptStatsPlayer.puissanceArmeCac + forces[i];
 										}
 										else
 										{
-											if((string)((System.Object)effects[i]) == "DegatsDistance")
+											if((string)effects[i] == "DegatsDistance")
 											{
 												scriptStatsPlayer.puissanceArmeDistance = scriptStatsPlayer.puissanceArmeDistance + forces[i];
 											}
 											else
 											{
-												if((string)((System.Object)effects[i]) == "Armure")
+												if((string)effects[i] == "Armure")
 												{
 													scriptStatsPlayer.valeurArmure = scriptStatsPlayer.valeurArmure + forces[i];
 												}
@@ -2490,55 +2490,55 @@ for(; i < effects.length; i+=1)
 			
 for(; i < effects.length; i+=1)
 {
-				if((string)((System.Object)effects[i]) == "Intelligence")
+				if((string)effects[i] == "Intelligence")
 				{
 					scriptStatsPlayer.bonusIntelligence = scriptStatsPlayer.bonusIntelligence - forces[i];
 				}
 				else
 				{
-					if((string)((System.Object)effects[i]) == "Volonte" || (string)((System.Object)effects[i]) == "Volonté")
+					if((string)effects[i] == "Volonte" || (string)effects[i] == "Volonté")
 					{
 						scriptStatsPlayer.bonusVolonte = scriptStatsPlayer.bonusVolonte - forces[i];
 					}
 					else
 					{
-						if((string)((System.Object)effects[i]) == "Force")
+						if((string)effects[i] == "Force")
 						{
 							scriptStatsPlayer.bonusForce = scriptStatsPlayer.bonusForce - forces[i];
 						}
 						else
 						{
-							if((string)((System.Object)effects[i]) == "Dexterite" || (string)((System.Object)effects[i]) == "Dexterité")
+							if((string)effects[i] == "Dexterite" || (string)effects[i] == "Dexterité")
 							{
 								scriptStatsPlayer.bonusDexterite = scriptStatsPlayer.bonusDexterite - forces[i];
 							}
 							else
 							{
-								if((string)((System.Object)effects[i]) == "Agilite" || (string)((System.Object)effects[i]) == "Agilité")
+								if((string)effects[i] == "Agilite" || (string)effects[i] == "Agilité")
 								{
 									scriptStatsPlayer.bonusAgilite = scriptStatsPlayer.bonusAgilite - forces[i];
 								}
 								else
 								{
-									if((string)((System.Object)effects[i]) == "Celerite" || (string)((System.Object)effects[i]) == "Célerité" || (string)((System.Object)effects[i]) == "Celerité")
+									if((string)effects[i] == "Celerite" || (string)effects[i] == "Célerité" || (string)effects[i] == "Celerité")
 									{
 										scriptStatsPlayer.bonusCelerite = scriptStatsPlayer.bonusCelerite - forces[i];
 									}
 									else
 									{
-										if((string)((System.Object)effects[i]) == "DegatsCac")
+										if((string)effects[i] == "DegatsCac")
 										{
 											scriptStatsPlayer.puissanceArmeCac = scriptStatsPlayer.puissanceArmeCac - forces[i];
 										}
 										else
 										{
-											if((string)((System.Object)effects[i]) == "DegatsDistance")
+											if((string)effects[i] == "DegatsDistance")
 											{
 												scriptStatsPlayer.puissanceArmeDistance = scriptStatsPlayer.puissanceArmeDistance - forces[i];
 											}
 											else
 											{
-												if((string)((System.Object)effects[i]) == "Armure")
+												if((string)effects[i] == "Armure")
 												{
 													scriptStatsPlayer.valeurArmure = scriptStatsPlayer.valeurArmure - forces[i];
 												}
@@ -2757,7 +2757,7 @@ for(; i < UnityScript.Lang.Extensions.get_length(inventaire); i+=1)
 						tempVar = "\"" + scriptInfoItem.GetInfo(objet, "Nom");
 						tempVar = tempVar + "\" (x";
 						tempVar = tempVar + quantity;
-						text = (string)(tempVar + ") perdu(e)s");
+						text = tempVar + ") perdu(e)s";
 					}
 					else
 					{
@@ -2765,7 +2765,7 @@ for(; i < UnityScript.Lang.Extensions.get_length(inventaire); i+=1)
 						tempVar2 = "\"" + scriptInfoItem.GetInfo(objet, "Nom");
 						tempVar2 = tempVar2 + "\" (x";
 						tempVar2 = tempVar2 + quantity;
-						text = (string)(tempVar2 + ") lost");
+						text = tempVar2 + ") lost";
 					}
 				}
 				else
@@ -2774,13 +2774,13 @@ for(; i < UnityScript.Lang.Extensions.get_length(inventaire); i+=1)
 					{
 						string tempVar3;
 						tempVar3 = "\"" + scriptInfoItem.GetInfo(objet, "Nom");
-						text = (string)(tempVar3 + "\" perdu(e)");
+						text = tempVar3 + "\" perdu(e)";
 					}
 					else
 					{
 						string tempVar4;
 						tempVar4 = "\"" + scriptInfoItem.GetInfo(objet, "Nom");
-						text = (string)(tempVar4 + "\" lost");
+						text = tempVar4 + "\" lost";
 					}
 				}
 				((MessageDisplayOverHead)GetComponent(typeof(MessageDisplayOverHead))).DisplayText(text + "[Color:red]");

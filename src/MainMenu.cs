@@ -424,7 +424,7 @@ public class MainMenu : MonoBehaviour {
 			nameOfPlayer = PlayerPrefs.GetString("nameOfLastPlayer");
 			if (!HasProfile(nameOfPlayer))
 				canContinue = false;
-			if ((bool)((SaveLoad)GetComponent(typeof(SaveLoad))).PlayerExist(nameOfPlayer))
+			if (((SaveLoad)GetComponent(typeof(SaveLoad))).PlayerExist(nameOfPlayer))
 				canContinue = true;
 		}
 		

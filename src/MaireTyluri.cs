@@ -1300,7 +1300,7 @@ public class MaireTyluri : MonoBehaviour
 																																							// This sits outside the key test, so the warning is
 																																							// logged on every frame while the error block is
 																																							// shown.
-																																							Debug.LogWarning(((UnityEngine.Object) this).name+".js | Un choix n'est pas assigné");
+																																							Debug.LogWarning(this.name+".js | Un choix n'est pas assigné");
 																																						}
 																																						else
 																																						{
@@ -1328,7 +1328,7 @@ public class MaireTyluri : MonoBehaviour
 																																							// integer block number into one string. For example,
 																																							// an object named "Maire" on block 42 gives
 																																							// "Maire.js | Le bloc de texte 42 n'existe pas".
-																																							Debug.LogWarning(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(((UnityEngine.Object) this).name, ".js | Le bloc de texte "), scriptPNJDial.blocDisplayed), " n'existe pas"));
+																																							Debug.LogWarning(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(this.name, ".js | Le bloc de texte "), scriptPNJDial.blocDisplayed), " n'existe pas"));
 																																						}
 																																					}
 																																				}
@@ -2450,7 +2450,7 @@ public class MaireTyluri : MonoBehaviour
 																																							
 																																							// This is logged on every frame while the error
 																																							// block is shown.
-																																							Debug.LogWarning(((UnityEngine.Object) this).name+".js | A choice is not set");
+																																							Debug.LogWarning(this.name+".js | A choice is not set");
 																																						}
 																																						else
 																																						{
@@ -2475,7 +2475,7 @@ public class MaireTyluri : MonoBehaviour
 																																							
 																																							// This is the same late-bound joining as in French,
 																																							// with the block number converted to text.
-																																							Debug.LogWarning(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(((UnityEngine.Object) this).name, ".js | text bloc "), scriptPNJDial.blocDisplayed), " doesn't exist"));
+																																							Debug.LogWarning(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(this.name, ".js | text bloc "), scriptPNJDial.blocDisplayed), " doesn't exist"));
 																																						}
 																																					}
 																																				}

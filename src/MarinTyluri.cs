@@ -78,8 +78,8 @@ public class MarinTyluri : MonoBehaviour
         {
             // Relies on exactly one object tagged "Player" carrying StatsPlayer, Switches and
             // Inventory.
-            GameObject player = ((GameObject)(GameObject.FindWithTag("Player")));
-            playerName = ((string)(((StatsPlayer)(player.GetComponent("StatsPlayer"))).playerName));
+            GameObject player = GameObject.FindWithTag("Player");
+            playerName = ((StatsPlayer)(player.GetComponent("StatsPlayer"))).playerName;
             Switches = ((Switches)(player.GetComponent("Switches")));
             Inventaire = ((Inventory)(player.GetComponent("Inventory")));
             scriptStatsPlayer = ((StatsPlayer)(player.GetComponent("StatsPlayer")));
@@ -993,7 +993,7 @@ public class MarinTyluri : MonoBehaviour
                                                                     }
                                                                     // Logs on every frame the block is shown, not only
                                                                     // once.
-                                                                    Debug.LogWarning(((String)(RuntimeServices.op_Addition(name, ".js | Un choix n\'est pas assigné"))));
+                                                                    Debug.LogWarning(RuntimeServices.op_Addition(name, ".js | Un choix n\'est pas assigné"));
                                                                 }
                                                                 else
                                                                 {
@@ -1039,7 +1039,7 @@ public class MarinTyluri : MonoBehaviour
                                                                             }
                                                                         }
                                                                     }
-                                                                    Debug.LogWarning(((String)(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(name, ".js | Le bloc de texte "), scriptPNJDial.blocDisplayed), " n\'existe pas"))));
+                                                                    Debug.LogWarning(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(name, ".js | Le bloc de texte "), scriptPNJDial.blocDisplayed), " n\'existe pas"));
                                                                 }
                                                             }
                                                         }
@@ -1178,7 +1178,7 @@ public class MarinTyluri : MonoBehaviour
         // Checks the root object's tag, so a collider on any child of the player also counts.
         if (col.transform.root.tag == "Player")
         {
-            playerName = ((string)(((StatsPlayer)(col.transform.root.GetComponent("StatsPlayer"))).playerName));
+            playerName = ((StatsPlayer)(col.transform.root.GetComponent("StatsPlayer"))).playerName;
             Switches = ((Switches)(col.transform.root.GetComponent("Switches")));
             Inventaire = ((Inventory)(col.transform.root.GetComponent("Inventory")));
             scriptStatsPlayer = ((StatsPlayer)(col.transform.root.GetComponent("StatsPlayer")));
@@ -1195,19 +1195,19 @@ public class MarinTyluri : MonoBehaviour
     {
         if (classeJoueur == 0 && disableIfMage)
         {
-            ((Behaviour)(this)).enabled = false;
+            this.enabled = false;
         }
         else
         {
             if (classeJoueur == 1 && disableIfArcher)
             {
-                ((Behaviour)(this)).enabled = false;
+                this.enabled = false;
             }
             else
             {
                 if (classeJoueur == 2 && disableIfKnight)
                 {
-                    ((Behaviour)(this)).enabled = false;
+                    this.enabled = false;
                 }
             }
         }

@@ -64,7 +64,7 @@ public class Music : MonoBehaviour
 		// Skipped while FadeOut or FadeIn runs so the per-frame volume reset does not undo the fade.
 		if (adjustVolume)
 		{
-			volumeUser = (float)volumeUserInt;
+			volumeUser = volumeUserInt;
 			audio.volume = volumeUser / 10f;
 		}
 		val = audio;

@@ -272,7 +272,7 @@ public class PNJ : MonoBehaviour
 		}
 
 		// chapeau aléatoire pour tout le monde :3
-		if((int) Random.Range(0, 70) == 0 && chapeau != string.Empty)
+		if(Random.Range(0, 70) == 0 && chapeau != string.Empty)
 		{
 			string[] loots = hasToLoot;
 			hasToLoot = new string[loots.Length +1];

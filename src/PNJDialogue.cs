@@ -508,28 +508,28 @@ public class PNJDialogue : MonoBehaviour
 		GUI.skin = skin;
 		if (namePositionDroite)
 		{
-			GUI.Box(new Rect((float)(num3 + num - num / 3 - 30), (float)(num4 - 45), (float)(num / 3), 50f), string.Empty);
-			GUI.Label(new Rect((float)(num3 + num - num / 3 - 30), (float)(num4 - 45), (float)(num / 3), 50f), nameOf);
+			GUI.Box(new Rect(num3 + num - num / 3 - 30, num4 - 45, num / 3, 50f), string.Empty);
+			GUI.Label(new Rect(num3 + num - num / 3 - 30, num4 - 45, num / 3, 50f), nameOf);
 		}
 		else
 		{
-			GUI.Box(new Rect((float)(num3 + 30), (float)(num4 - 45), (float)(num / 3), 50f), string.Empty);
-			GUI.Label(new Rect((float)(num3 + 30), (float)(num4 - 45), (float)(num / 3), 50f), nameOf);
+			GUI.Box(new Rect(num3 + 30, num4 - 45, num / 3, 50f), string.Empty);
+			GUI.Label(new Rect(num3 + 30, num4 - 45, num / 3, 50f), nameOf);
 		}
-		GUI.BeginGroup(new Rect((float)num3, (float)num4, (float)num, (float)num2), string.Empty);
-		GUI.Box(new Rect(0f, 0f, (float)num, (float)num2), string.Empty);
+		GUI.BeginGroup(new Rect(num3, num4, num, num2), string.Empty);
+		GUI.Box(new Rect(0f, 0f, num, num2), string.Empty);
 		for (int i = 0; i < localText.Length; i++)
 		{
 			if (textDisplayed)
 			{
-				GUI.Label(new Rect(10f, (float)(40 * i + 10), (float)(num - 20), 50f), localText[i]);
+				GUI.Label(new Rect(10f, 40 * i + 10, num - 20, 50f), localText[i]);
 			}
 		}
 		GUI.EndGroup();
 		if (localChoices.Length != 0)
 		{
-			GUI.BeginGroup(new Rect((float)num7, (float)(num4 + num2 + 5), (float)num5, (float)num6), string.Empty);
-			GUI.Box(new Rect(0f, 0f, (float)num5, (float)num6), string.Empty);
+			GUI.BeginGroup(new Rect(num7, num4 + num2 + 5, num5, num6), string.Empty);
+			GUI.Box(new Rect(0f, 0f, num5, num6), string.Empty);
 			int num8 = 0;
 			while (num8 < localChoices.Length)
 			{
@@ -555,7 +555,7 @@ public class PNJDialogue : MonoBehaviour
 				}
 				if (textDisplayed)
 				{
-					GUI.Label(new Rect(0f, (float)(25 * num8), (float)num5, 70f), localChoices[num8]);
+					GUI.Label(new Rect(0f, 25 * num8, num5, 70f), localChoices[num8]);
 				}
 				GUI.contentColor = Color.white;
 				num8++;
@@ -571,11 +571,11 @@ public class PNJDialogue : MonoBehaviour
 			{
 				if (PlayerPrefs.GetInt("Language") == 1)
 				{
-					GUI.Label(new Rect(num10, num11, (float)num5, 70f), "Appuyez sur Enter");
+					GUI.Label(new Rect(num10, num11, num5, 70f), "Appuyez sur Enter");
 				}
 				else
 				{
-					GUI.Label(new Rect(num10, num11, (float)num5, 70f), "Press Enter");
+					GUI.Label(new Rect(num10, num11, num5, 70f), "Press Enter");
 				}
 			}
 			GUI.skin.label.fontSize = num9;

@@ -78,12 +78,12 @@ public class PNJEquipement : MonoBehaviour
 			var objLootTable = pnjRef.possibleLoots;
 			// The loot table is rebuilt one slot larger and the new item is appended at the end,
 			// so the same item drawn twice appears twice.
-			pnjRef.possibleLoots = new string[(int)objLootTable.Length+1];
+			pnjRef.possibleLoots = new string[objLootTable.Length + 1];
 			
 			for (var j = 0; j < objLootTable.Length; j++) {
 				pnjRef.possibleLoots[j] = objLootTable[j];
 			}
-			pnjRef.possibleLoots[(int)pnjRef.possibleLoots.Length-1] = loot;
+			pnjRef.possibleLoots[pnjRef.possibleLoots.Length - 1] = loot;
 		}
 	}
 	public virtual void Main()

@@ -107,7 +107,7 @@ public class PNJSkills : MonoBehaviour
 		if (spec){
 			// The float from Random.Range(0, Length) is cast to int, giving an index from 0 to
 			// Length-1.
-			var projNum=(int)Random.Range(0, projectiles.Length);
+			var projNum= Random.Range(0, projectiles.Length);
 			// Projectiles named exactly "Ronces" are placed ahead of the caster by Ronces instead
 			// of being fired.
 			if (projectiles[projNum].name=="Ronces"){
@@ -200,7 +200,7 @@ public class PNJSkills : MonoBehaviour
 		}else{
 			// The spread persists across iterations: with 3+ shots they go at 0, +spread, -spread,
 			// and any later shots reuse -spread; with 2 shots they go at +spread and -spread.
-			var j = (int)0;
+			var j = 0;
 			for (var i=0; i<nombreShots[projNum]; i++) {
 				if (nombreShots[projNum]>=3){
 					if (i==1){

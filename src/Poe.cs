@@ -73,8 +73,8 @@ public class Poe : MonoBehaviour
 	/// </summary>
 	public virtual void Start()
 	{
-		scriptPNJDial = (PNJDialogue)((Component)GetComponent("PNJDialogue"));
-		scriptPNJ = (PNJ)((Component)GetComponent("PNJ"));
+		scriptPNJDial = (PNJDialogue)GetComponent("PNJDialogue");
+		scriptPNJ = (PNJ)GetComponent("PNJ");
 		if (scriptPNJDial.displayRightAway)
 		{
 			GameObject player = GameObject.FindWithTag("Player");
@@ -1530,7 +1530,7 @@ public class Poe : MonoBehaviour
 					// Hostile factions also switch off the dialogue component, so the character
 					// can no longer be talked to.
 					scriptPNJ.evilNPCFaction = true;
-					((Behaviour)scriptPNJDial).enabled = false;
+                    scriptPNJDial.enabled = false;
 				}
 				else
 				{
@@ -1538,7 +1538,7 @@ public class Poe : MonoBehaviour
 					if (isMonster)
 					{
 						scriptPNJ.monsterFaction = true;
-						((Behaviour)scriptPNJDial).enabled = false;
+                        scriptPNJDial.enabled = false;
 					}
 					else
 					{

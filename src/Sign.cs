@@ -58,7 +58,7 @@ public class Sign : MonoBehaviour
 		if (audio)
 		{
 			// Stored volume is 0..10 and defaults to 7, so 7 gives 0.7.
-			audio.volume = (float)PlayerPrefs.GetInt("VolumeSound", 7) / 10f;
+			audio.volume = PlayerPrefs.GetInt("VolumeSound", 7) / 10f;
 		}
 		Initialize();
 		yield return new WaitForSeconds(0.1f);

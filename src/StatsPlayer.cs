@@ -1022,9 +1022,9 @@ public class StatsPlayer : MonoBehaviour
             GUI.DrawTexture(new Rect(barsPos.y, barsTextPos.y, barsSize.x, barsSize.y), manaEmptyFull[0]);
             GUI.DrawTexture(new Rect(barsPos.z, barsTextPos.z, barsSize.x, barsSize.y), energieEmptyFull[0]);
 
-            GUI.DrawTexture(new Rect(barsPos.x, barsTextPos.x, ((float)life + 0) / ((float)lifeMax) * barsSize.x, barsSize.y), lifeEmptyFull[1]);
-            if (manaMax != 0) GUI.DrawTexture(new Rect(barsPos.y, barsTextPos.y, ((float)mana + 0) / ((float)manaMax) * barsSize.x, barsSize.y), manaEmptyFull[1]);
-            if (energieMax != 0) GUI.DrawTexture(new Rect(barsPos.z, barsTextPos.z, ((float)energie + 0) / ((float)energieMax) * barsSize.x, barsSize.y), energieEmptyFull[1]);
+            GUI.DrawTexture(new Rect(barsPos.x, barsTextPos.x, ((float)life + 0) / lifeMax * barsSize.x, barsSize.y), lifeEmptyFull[1]);
+            if (manaMax != 0) GUI.DrawTexture(new Rect(barsPos.y, barsTextPos.y, ((float)mana + 0) / manaMax * barsSize.x, barsSize.y), manaEmptyFull[1]);
+            if (energieMax != 0) GUI.DrawTexture(new Rect(barsPos.z, barsTextPos.z, ((float)energie + 0) / energieMax * barsSize.x, barsSize.y), energieEmptyFull[1]);
         }
 
         TextAnchor textSave = GUI.skin.label.alignment;

@@ -19,7 +19,7 @@ public class SwitchMonster : MonoBehaviour
     {
         // Only reacts when the dying creature is this object; the flag named by switchAdded goes
         // to the Player-tagged object's Switches component through a late-bound AddSwitch call.
-        if ((UnityEngine.Object)creature == (UnityEngine.Object)this.gameObject) UnityRuntimeServices.Invoke(GameObject.FindGameObjectWithTag("Player").GetComponent("Switches"), "AddSwitch", new object[] { switchAdded }, typeof(MonoBehaviour));
+        if (creature == gameObject) UnityRuntimeServices.Invoke(GameObject.FindGameObjectWithTag("Player").GetComponent("Switches"), "AddSwitch", new object[] { switchAdded }, typeof(MonoBehaviour));
     }
 
     public virtual void Main()

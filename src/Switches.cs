@@ -65,11 +65,11 @@ public class Switches : MonoBehaviour
         string textToSend = null;
         if (PlayerPrefs.GetInt("Language", 0) == 1)
         {
-            textToSend = (string)("Quête terminée: " + UnityRuntimeServices.Invoke(GetComponent("InfoQuest"), "GetInfo", new object[] { name, "Name" }, typeof(MonoBehaviour)));
+            textToSend = "Quête terminée: " + UnityRuntimeServices.Invoke(GetComponent("InfoQuest"), "GetInfo", new object[] { name, "Name" }, typeof(MonoBehaviour));
         }
         else
         {
-            textToSend = (string)("Quest succeeded: " + UnityRuntimeServices.Invoke(GetComponent("InfoQuest"), "GetInfo", new object[] { name, "Name" }, typeof(MonoBehaviour)));
+            textToSend = "Quest succeeded: " + UnityRuntimeServices.Invoke(GetComponent("InfoQuest"), "GetInfo", new object[] { name, "Name" }, typeof(MonoBehaviour));
         }
         ((MessageDisplayOverHead)GetComponent(typeof(MessageDisplayOverHead))).DisplayText(textToSend);
         if (RuntimeServices.EqualityOperator(name, UnityRuntimeServices.GetProperty(GetComponent("InfoQuest"), "selectedQuest")))
@@ -203,11 +203,11 @@ public class Switches : MonoBehaviour
             string textToSend = null;
             if (PlayerPrefs.GetInt("Language", 0) == 1)
             {
-                textToSend = (string)("Nouvelle quête: " + this.InfoQuest.GetInfo(switchToAdd, "Name"));
+                textToSend = "Nouvelle quête: " + this.InfoQuest.GetInfo(switchToAdd, "Name");
             }
             else
             {
-                textToSend = (string)("New quest: " + this.InfoQuest.GetInfo(switchToAdd, "Name"));
+                textToSend = "New quest: " + this.InfoQuest.GetInfo(switchToAdd, "Name");
             }
             ((MessageDisplayOverHead)GetComponent(typeof(MessageDisplayOverHead))).DisplayText(textToSend);
         }
@@ -227,11 +227,11 @@ public class Switches : MonoBehaviour
         string textToSend = null;
         if (PlayerPrefs.GetInt("Language", 0) == 1)
         {
-            textToSend = (string)("Echec de la quête: " + this.InfoQuest.GetInfo(toRemove, "Name"));
+            textToSend = "Echec de la quête: " + this.InfoQuest.GetInfo(toRemove, "Name");
         }
         else
         {
-            textToSend = (string)("Quest failed: " + this.InfoQuest.GetInfo(toRemove, "Name"));
+            textToSend = "Quest failed: " + this.InfoQuest.GetInfo(toRemove, "Name");
         }
         ((MessageDisplayOverHead)GetComponent(typeof(MessageDisplayOverHead))).DisplayText(textToSend);
     }
@@ -242,11 +242,11 @@ public class Switches : MonoBehaviour
         switchPos = this.GetSwitchPos(toRemove);
         if (switchPos != -1)
         {
-            ((CollectionBase)this.switches).RemoveAt(switchPos);
+            switches.RemoveAt(switchPos);
         }
         else
         {
-            Debug.LogWarning((string)("Le switch " + toRemove + " ne peut pas être supprimé car il n'est pas présent dans les switch. Si vous avez modifier un script durant le runtime, pas de panique !"));
+            Debug.LogWarning("Le switch " + toRemove + " ne peut pas être supprimé car il n'est pas présent dans les switch. Si vous avez modifier un script durant le runtime, pas de panique !");
         }
     }
 
@@ -301,11 +301,11 @@ public class Switches : MonoBehaviour
         }
         if (PlayerPrefs.GetInt("Language", 0) == 1)
         {
-            ((MessageDisplayOverHead)GetComponent(typeof(MessageDisplayOverHead))).DisplayText((string)(UnityRuntimeServices.Invoke(GetComponent("InfoQuest"), "GetInfo", new object[] { questName, "Name" }, typeof(MonoBehaviour)) + ": note ajoutée"));
+            ((MessageDisplayOverHead)GetComponent(typeof(MessageDisplayOverHead))).DisplayText(UnityRuntimeServices.Invoke(GetComponent("InfoQuest"), "GetInfo", new object[] { questName, "Name" }, typeof(MonoBehaviour)) + ": note ajoutée");
         }
         else
         {
-            ((MessageDisplayOverHead)GetComponent(typeof(MessageDisplayOverHead))).DisplayText((string)(UnityRuntimeServices.Invoke(GetComponent("InfoQuest"), "GetInfo", new object[] { questName, "Name" }, typeof(MonoBehaviour)) + ": new note"));
+            ((MessageDisplayOverHead)GetComponent(typeof(MessageDisplayOverHead))).DisplayText(UnityRuntimeServices.Invoke(GetComponent("InfoQuest"), "GetInfo", new object[] { questName, "Name" }, typeof(MonoBehaviour)) + ": new note");
         }
     }
 

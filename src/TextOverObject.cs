@@ -86,7 +86,7 @@ public class TextOverObject : MonoBehaviour
 			}
 		}
 		// The label cannot outlive its target.
-		if ((UnityEngine.Object)target == null)
+		if (target == null)
 		{
 			UnityEngine.Object.Destroy(this.gameObject);
 		}

@@ -11,7 +11,7 @@ public class Timer : MonoBehaviour
 	public virtual void Start()
 	{
 		startedTime = new float[30];
-		for (int i = 0; i < ((Array)startedTime).Length; i++)
+		for (int i = 0; i < startedTime.Length; i++)
 		{
 			startedTime[i] = -1f;
 		}
@@ -74,7 +74,7 @@ public class Timer : MonoBehaviour
 	/// </summary>
 	public virtual void OnLevelWasLoaded()
 	{
-		for (int i = 0; i < ((Array)startedTime).Length; i++)
+		for (int i = 0; i < startedTime.Length; i++)
 		{
 			startedTime[i] = -1f;
 		}

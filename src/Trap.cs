@@ -54,7 +54,7 @@ public class Trap : MonoBehaviour
 		{
 			object current = enumerator.Current;
 			Transform child = ((!(current is Transform)) ? ((Transform)RuntimeServices.Coerce(current, typeof(Transform))) : ((Transform)current));
-			if (((UnityEngine.Object)child).name == "Light")
+			if (child.name == "Light")
 			{
 				Component component = child.GetComponent("Light");
 				UnityRuntime.Update(enumerator, child);
@@ -80,7 +80,7 @@ public class Trap : MonoBehaviour
 	public virtual void Update()
 	{
 		// Fires only once Start has found the player and started slot 0.
-		if (repeat != Vector2.zero && (bool)player && (bool)Timers && !(Timers.startedTime[0] == -1f) && !(Vector3.Distance(transform.position, player.transform.position) > (float)playerDistMin) && Timers.Cooldown(0, repeatRand))
+		if (repeat != Vector2.zero && (bool)player && (bool)Timers && !(Timers.startedTime[0] == -1f) && !(Vector3.Distance(transform.position, player.transform.position) > playerDistMin) && Timers.Cooldown(0, repeatRand))
 		{
 			StartCoroutine(Shoot());
 			// A new interval is drawn after each shot, so spacing varies between repeat.x and

@@ -46,8 +46,8 @@ public class alchimisteWLB : UnityEngine.MonoBehaviour {
     /// and playerName stay null.
     /// </summary>
     public virtual void Start() {
-        this.scriptPNJDial = ((PNJDialogue)((UnityEngine.Component)this).GetComponent("PNJDialogue"));
-        this.scriptPNJ = ((PNJ)((UnityEngine.Component)this).GetComponent("PNJ"));
+        this.scriptPNJDial = ((PNJDialogue)this.GetComponent("PNJDialogue"));
+        this.scriptPNJ = ((PNJ)this.GetComponent("PNJ"));
         if (this.scriptPNJDial.displayRightAway) {
             UnityEngine.GameObject player = UnityEngine.GameObject.FindWithTag("Player");
             alchimisteWLB self = this;
@@ -232,8 +232,8 @@ public class alchimisteWLB : UnityEngine.MonoBehaviour {
     /// 0.
     /// </summary>
     public virtual void ClearArrays() {
-        this.choices = ((UnityScript.Lang.Array)(new string[this.numberOfChoicesMax]));
-        this.choicesEn = ((UnityScript.Lang.Array)(new string[this.numberOfChoicesMax]));
+        this.choices = ((UnityScript.Lang.Array)new string[this.numberOfChoicesMax]);
+        this.choicesEn = ((UnityScript.Lang.Array)new string[this.numberOfChoicesMax]);
         this.textLine = new UnityScript.Lang.Array();
         this.textLineEn = new UnityScript.Lang.Array();
         System.Int32 startChoices = 0;
@@ -293,10 +293,10 @@ public class alchimisteWLB : UnityEngine.MonoBehaviour {
             // The evilNPC and monster factions also disable PNJDialogue, so the NPC can no longer
             // be talked to.
             this.scriptPNJ.evilNPCFaction = true;
-            ((UnityEngine.Behaviour)this.scriptPNJDial).enabled = false;
+            scriptPNJDial.enabled = false;
         } else if (faction == "monster") {
             this.scriptPNJ.monsterFaction = true;
-            ((UnityEngine.Behaviour)this.scriptPNJDial).enabled = false;
+            scriptPNJDial.enabled = false;
         } else if (faction == "passiveMonster") this.scriptPNJ.passiveMonsterFaction = true;
     }
 
@@ -322,14 +322,14 @@ public class alchimisteWLB : UnityEngine.MonoBehaviour {
     public virtual void OnTriggerEnter(UnityEngine.Collider col) {
         // The check uses the tag of the root transform, so a collider on a child of the player
         // object also counts as the player.
-        if (((UnityEngine.Component)((UnityEngine.Component)col).transform.root).tag == "Player") {
+        if (col.transform.root.tag == "Player") {
             alchimisteWLB self = this;
-            object nameValue = UnityScript.Lang.UnityRuntimeServices.GetProperty(((UnityEngine.Component)((UnityEngine.Component)col).transform.root).GetComponent("StatsPlayer"), "playerName");
+            object nameValue = UnityScript.Lang.UnityRuntimeServices.GetProperty(col.transform.root.GetComponent("StatsPlayer"), "playerName");
             if (!(nameValue is string)) nameValue = Boo.Lang.Runtime.RuntimeServices.Coerce(nameValue, typeof(string));
             self.playerName = ((string)nameValue);
-            this.Switches = ((Switches)((UnityEngine.Component)((UnityEngine.Component)col).transform.root).GetComponent("Switches"));
-            this.Inventaire = ((Inventory)((UnityEngine.Component)((UnityEngine.Component)col).transform.root).GetComponent("Inventory"));
-            this.scriptStatsPlayer = ((StatsPlayer)((UnityEngine.Component)((UnityEngine.Component)col).transform.root).GetComponent("StatsPlayer"));
+            this.Switches = ((Switches)col.transform.root.GetComponent("Switches"));
+            this.Inventaire = ((Inventory)col.transform.root.GetComponent("Inventory"));
+            this.scriptStatsPlayer = ((StatsPlayer)col.transform.root.GetComponent("StatsPlayer"));
             this.language = UnityEngine.PlayerPrefs.GetInt("Language", 0);
         }
     }
@@ -340,11 +340,11 @@ public class alchimisteWLB : UnityEngine.MonoBehaviour {
     /// </summary>
     public virtual void VerifyClass(int classeJoueur) {
         if (classeJoueur == 0 && this.disableIfMage) {
-            ((UnityEngine.Behaviour)this).enabled = false;
+            this.enabled = false;
         } else if (classeJoueur == 1 && this.disableIfArcher) {
-            ((UnityEngine.Behaviour)this).enabled = false;
+            this.enabled = false;
         } else if (classeJoueur == 2 && this.disableIfKnight) {
-            ((UnityEngine.Behaviour)this).enabled = false;
+            this.enabled = false;
         }
         // playerClass is stored even when the component has just been disabled.
         this.playerClass = classeJoueur;

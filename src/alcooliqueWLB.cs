@@ -42,8 +42,8 @@ public class alcooliqueWLB : UnityEngine.MonoBehaviour {
     /// must have run before that bloc is reached.
     /// </summary>
     public virtual void Start() {
-        this.scriptPNJDial = ((PNJDialogue)((UnityEngine.Component)this).GetComponent("PNJDialogue"));
-        this.scriptPNJ = ((PNJ)((UnityEngine.Component)this).GetComponent("PNJ"));
+        this.scriptPNJDial = ((PNJDialogue)this.GetComponent("PNJDialogue"));
+        this.scriptPNJ = ((PNJ)this.GetComponent("PNJ"));
         if (this.scriptPNJDial.displayRightAway) {
             UnityEngine.GameObject player = UnityEngine.GameObject.FindWithTag("Player");
             alcooliqueWLB self = this;
@@ -294,8 +294,8 @@ public class alcooliqueWLB : UnityEngine.MonoBehaviour {
     /// arrays are rebuilt empty.
     /// </summary>
     public virtual void ClearArrays() {
-        this.choices = ((UnityScript.Lang.Array)(new string[this.numberOfChoicesMax]));
-        this.choicesEn = ((UnityScript.Lang.Array)(new string[this.numberOfChoicesMax]));
+        this.choices = ((UnityScript.Lang.Array)new string[this.numberOfChoicesMax]);
+        this.choicesEn = ((UnityScript.Lang.Array)new string[this.numberOfChoicesMax]);
         this.textLine = new UnityScript.Lang.Array();
         this.textLineEn = new UnityScript.Lang.Array();
         System.Int32 startChoices = 0;
@@ -353,10 +353,10 @@ public class alcooliqueWLB : UnityEngine.MonoBehaviour {
             // Turning evilNPC or monster also disables PNJDialogue, which ends any further
             // conversation.
             this.scriptPNJ.evilNPCFaction = true;
-            ((UnityEngine.Behaviour)this.scriptPNJDial).enabled = false;
+            scriptPNJDial.enabled = false;
         } else if (faction == "monster") {
             this.scriptPNJ.monsterFaction = true;
-            ((UnityEngine.Behaviour)this.scriptPNJDial).enabled = false;
+            scriptPNJDial.enabled = false;
         } else if (faction == "passiveMonster") this.scriptPNJ.passiveMonsterFaction = true;
     }
 
@@ -381,14 +381,14 @@ public class alcooliqueWLB : UnityEngine.MonoBehaviour {
     public virtual void OnTriggerEnter(UnityEngine.Collider col) {
         // Tagging is checked on the root transform, so colliders on child objects of the player
         // are accepted.
-        if (((UnityEngine.Component)((UnityEngine.Component)col).transform.root).tag == "Player") {
+        if (col.transform.root.tag == "Player") {
             alcooliqueWLB self = this;
-            object nameValue = UnityScript.Lang.UnityRuntimeServices.GetProperty(((UnityEngine.Component)((UnityEngine.Component)col).transform.root).GetComponent("StatsPlayer"), "playerName");
+            object nameValue = UnityScript.Lang.UnityRuntimeServices.GetProperty(col.transform.root.GetComponent("StatsPlayer"), "playerName");
             if (!(nameValue is string)) nameValue = Boo.Lang.Runtime.RuntimeServices.Coerce(nameValue, typeof(string));
             self.playerName = ((string)nameValue);
-            this.Switches = ((Switches)((UnityEngine.Component)((UnityEngine.Component)col).transform.root).GetComponent("Switches"));
-            this.Inventaire = ((Inventory)((UnityEngine.Component)((UnityEngine.Component)col).transform.root).GetComponent("Inventory"));
-            this.scriptStatsPlayer = ((StatsPlayer)((UnityEngine.Component)((UnityEngine.Component)col).transform.root).GetComponent("StatsPlayer"));
+            this.Switches = ((Switches)col.transform.root.GetComponent("Switches"));
+            this.Inventaire = ((Inventory)col.transform.root.GetComponent("Inventory"));
+            this.scriptStatsPlayer = ((StatsPlayer)col.transform.root.GetComponent("StatsPlayer"));
             this.language = UnityEngine.PlayerPrefs.GetInt("Language", 0);
         }
     }
@@ -399,11 +399,11 @@ public class alcooliqueWLB : UnityEngine.MonoBehaviour {
     /// </summary>
     public virtual void VerifyClass(int classeJoueur) {
         if (classeJoueur == 0 && this.disableIfMage) {
-            ((UnityEngine.Behaviour)this).enabled = false;
+            this.enabled = false;
         } else if (classeJoueur == 1 && this.disableIfArcher) {
-            ((UnityEngine.Behaviour)this).enabled = false;
+            this.enabled = false;
         } else if (classeJoueur == 2 && this.disableIfKnight) {
-            ((UnityEngine.Behaviour)this).enabled = false;
+            this.enabled = false;
         }
         // playerClass is recorded whether or not the component was disabled.
         this.playerClass = classeJoueur;

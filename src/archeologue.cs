@@ -1217,7 +1217,7 @@ public class archeologue : MonoBehaviour
             scriptStatsPlayer = (StatsPlayer)col.transform.root.GetComponent("StatsPlayer");
             // This reads the "Language" preference with a default of 0. The default selects the
             // English arrays in Dialogue.
-            language = (int)(UnityEngine.PlayerPrefs.GetInt("Language", 0));
+            language = UnityEngine.PlayerPrefs.GetInt("Language", 0);
         }
     }
 
@@ -1227,8 +1227,8 @@ public class archeologue : MonoBehaviour
     /// </summary>
     public virtual void VerifyClass(int classeJoueur)
     {
-        if (classeJoueur == 0 && disableIfMage) ((Behaviour)(this)).enabled = false;
-        else if (classeJoueur == 1 && disableIfArcher) ((Behaviour)(this)).enabled = false;
-        else if (classeJoueur == 2 && disableIfKnight) ((Behaviour)(this)).enabled = false;
+        if (classeJoueur == 0 && disableIfMage) this.enabled = false;
+        else if (classeJoueur == 1 && disableIfArcher) this.enabled = false;
+        else if (classeJoueur == 2 && disableIfKnight) this.enabled = false;
     }
 }

@@ -255,7 +255,7 @@ public class bonneChateauHorn : UnityEngine.MonoBehaviour
 					}
 					// Logged on every frame this block stays displayed, not only when a choice is
 					// made.
-					UnityEngine.Debug.LogWarning(((UnityEngine.Object) this).name + ".js | Un choix n\'est pas assigné");
+					UnityEngine.Debug.LogWarning(this.name + ".js | Un choix n\'est pas assigné");
 				}
 				else
 				{
@@ -296,7 +296,7 @@ public class bonneChateauHorn : UnityEngine.MonoBehaviour
 							}
 						}
 					}
-					UnityEngine.Debug.LogWarning(((UnityEngine.Object) this).name + ".js | Le bloc de texte " + this.scriptPNJDial.blocDisplayed + " n\'existe pas");
+					UnityEngine.Debug.LogWarning(this.name + ".js | Le bloc de texte " + this.scriptPNJDial.blocDisplayed + " n\'existe pas");
 				}
 			}
 		}
@@ -413,12 +413,12 @@ public class bonneChateauHorn : UnityEngine.MonoBehaviour
 	public virtual void  OnTriggerEnter(UnityEngine.Collider col)
 	{
 		// Compares the tag of the collider's root, so a child collider on the player also counts.
-		if (((UnityEngine.Component) col.transform.root).tag == "Player")
+		if (col.transform.root.tag == "Player")
 		{
-			this.playerName = (string) RuntimeServices.Coerce(UnityScript.Lang.UnityRuntimeServices.GetProperty(((UnityEngine.Component) col.transform.root).GetComponent("StatsPlayer"), "playerName"), typeof(string));
-			this.Switches = (Switches) ((UnityEngine.Component) col.transform.root).GetComponent("Switches");
-			this.Inventaire = (Inventory) ((UnityEngine.Component) col.transform.root).GetComponent("Inventory");
-			this.scriptStatsPlayer = (StatsPlayer) ((UnityEngine.Component) col.transform.root).GetComponent("StatsPlayer");
+			this.playerName = (string) RuntimeServices.Coerce(UnityScript.Lang.UnityRuntimeServices.GetProperty(col.transform.root.GetComponent("StatsPlayer"), "playerName"), typeof(string));
+			this.Switches = (Switches)col.transform.root.GetComponent("Switches");
+			this.Inventaire = (Inventory)col.transform.root.GetComponent("Inventory");
+			this.scriptStatsPlayer = (StatsPlayer)col.transform.root.GetComponent("StatsPlayer");
 			this.language = UnityEngine.PlayerPrefs.GetInt("Language", 0);
 		}
 	}
@@ -430,19 +430,19 @@ public class bonneChateauHorn : UnityEngine.MonoBehaviour
 	{
 		if (classeJoueur == 0 && this.disableIfMage)
 		{
-			((UnityEngine.Behaviour) this).enabled = false;
+            this.enabled = false;
 		}
 		else
 		{
 			if (classeJoueur == 1 && this.disableIfArcher)
 			{
-				((UnityEngine.Behaviour) this).enabled = false;
+                this.enabled = false;
 			}
 			else
 			{
 				if (classeJoueur == 2 && this.disableIfKnight)
 				{
-					((UnityEngine.Behaviour) this).enabled = false;
+                    this.enabled = false;
 				}
 			}
 		}

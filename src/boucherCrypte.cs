@@ -635,8 +635,8 @@ public class boucherCrypte : MonoBehaviour
 		// Both choice fields are replaced by fixed-length string arrays of numberOfChoicesMax
 		// slots, so the error blocks can assign choices[0] and choices[1] by index right after
 		// this call.
-		this.choices = (string[])new string[this.numberOfChoicesMax];
-		this.choicesEn = (string[])new string[this.numberOfChoicesMax];
+		this.choices = (new string[this.numberOfChoicesMax]);
+		this.choicesEn = (new string[this.numberOfChoicesMax]);
 		// The text arrays are reset to empty, so this loop below runs zero times and the error
 		// blocks' textLine[0] and textLine[1] assignments go onto a zero-length array.
 		this.textLine = new Array();

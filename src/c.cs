@@ -35,7 +35,7 @@ public class c : UnityEngine.MonoBehaviour
         if (scriptPNJDial.displayRightAway)
         {
             UnityEngine.GameObject go = UnityEngine.GameObject.FindWithTag("Player");
-            this.playerName = ((System.String)(((StatsPlayer)(go.GetComponent("StatsPlayer"))).playerName));
+            this.playerName = ((StatsPlayer)(go.GetComponent("StatsPlayer"))).playerName;
             this.Switches = ((Switches)(go.GetComponent("Switches")));
             this.Inventaire = ((Inventory)(go.GetComponent("Inventory")));
             this.scriptStatsPlayer = ((StatsPlayer)(go.GetComponent("StatsPlayer")));
@@ -1788,8 +1788,8 @@ public class c : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual void ClearArrays()
     {
-        choices = ((UnityScript.Lang.Array)((System.Array)(new string[numberOfChoicesMax])));
-        this.choicesEn = ((UnityScript.Lang.Array)((System.Array)(new string[numberOfChoicesMax])));
+        choices = ((UnityScript.Lang.Array)new string[numberOfChoicesMax]);
+        this.choicesEn = ((UnityScript.Lang.Array)new string[numberOfChoicesMax]);
         this.textLine = new UnityScript.Lang.Array();
         this.textLineEn = new UnityScript.Lang.Array();
         //Clear arrays
@@ -1879,7 +1879,7 @@ public class c : UnityEngine.MonoBehaviour
         // root is compared so that a collider on any child of the player counts as the player.
         if ((col.transform.root.tag == "Player"))
         {
-            this.playerName = ((System.String)(((StatsPlayer)(col.transform.root.GetComponent("StatsPlayer"))).playerName));
+            this.playerName = ((StatsPlayer)(col.transform.root.GetComponent("StatsPlayer"))).playerName;
             this.Switches = ((Switches)(col.transform.root.GetComponent("Switches")));
             this.Inventaire = ((Inventory)(col.transform.root.GetComponent("Inventory")));
             this.scriptStatsPlayer = ((StatsPlayer)(col.transform.root.GetComponent("StatsPlayer")));

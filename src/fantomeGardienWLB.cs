@@ -429,7 +429,7 @@ public class fantomeGardienWLB : MonoBehaviour
 	public virtual void  AttackPlayer()
 	{
 		scriptPNJ.hatePlayer = true;
-		StartCoroutine(scriptPNJ.AddToEnemies((GameObject) GameObject.FindWithTag("Player")));
+		StartCoroutine(scriptPNJ.AddToEnemies(GameObject.FindWithTag("Player")));
 	}
 	
 	/// <summary>

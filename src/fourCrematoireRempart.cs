@@ -353,8 +353,8 @@ public class fourCrematoireRempart : UnityEngine.MonoBehaviour
         // Each choice list becomes a fixed array of numberOfChoicesMax slots (4 by default), all
         // set to an empty string below. The text lists start empty, so the loop at the end runs
         // zero times.
-        this.choices = (UnityScript.Lang.Array)(System.Array)new string[this.numberOfChoicesMax];
-        this.choicesEn = (UnityScript.Lang.Array)(System.Array)new string[this.numberOfChoicesMax];
+        this.choices = (UnityScript.Lang.Array)new string[this.numberOfChoicesMax];
+        this.choicesEn = (UnityScript.Lang.Array)new string[this.numberOfChoicesMax];
         this.textLine = new UnityScript.Lang.Array();
         this.textLineEn = new UnityScript.Lang.Array();
         {

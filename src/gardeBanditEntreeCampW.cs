@@ -843,7 +843,7 @@ public class gardeBanditEntreeCampW : MonoBehaviour
     /// </summary>
     public virtual void End(int nextHop)
     {
-        this.StartCoroutine(this.scriptPNJDial.Display((bool)false));
+        this.StartCoroutine(this.scriptPNJDial.Display(false));
         this.scriptPNJDial.blocDisplayed = nextHop;
         this.ClearArrays();
         this.scriptPNJDial.Save();

@@ -62,8 +62,8 @@ public class mageBiblioAcademie : MonoBehaviour
     {
         // Both components must be on the same object. Update uses scriptPNJDial without a null
         // check.
-        scriptPNJDial = (PNJDialogue) (((Component) this).GetComponent("PNJDialogue"));
-        scriptPNJ = (PNJ) (((Component) this).GetComponent("PNJ"));
+        scriptPNJDial = (PNJDialogue) (this.GetComponent("PNJDialogue"));
+        scriptPNJ = (PNJ) (this.GetComponent("PNJ"));
         if (scriptPNJDial.displayRightAway)
         {
             var player = GameObject.FindWithTag("Player");
@@ -335,7 +335,7 @@ public class mageBiblioAcademie : MonoBehaviour
 
                                 // Dialogue runs once per frame, so this warning is logged every
                                 // frame for as long as the error box stays open.
-                                Debug.LogWarning((string) (RuntimeServices.op_Addition(name, ".js | Un choix n\'est pas assigné")));
+                                Debug.LogWarning(RuntimeServices.op_Addition(name, ".js | Un choix n\'est pas assigné"));
                             }
                             else
                             {
@@ -378,7 +378,7 @@ public class mageBiblioAcademie : MonoBehaviour
 
                                 // The log names the missing stage, for example "Le bloc de texte 7
                                 // n'existe pas" when the stage is 7.
-                                Debug.LogWarning((string) (RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(name, ".js | Le bloc de texte "), scriptPNJDial.blocDisplayed), " n\'existe pas")));
+                                Debug.LogWarning(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(name, ".js | Le bloc de texte "), scriptPNJDial.blocDisplayed), " n\'existe pas"));
                             }
                         }
                     }
@@ -496,17 +496,17 @@ public class mageBiblioAcademie : MonoBehaviour
     /// </summary>
     public virtual void OnTriggerEnter(Collider col)
     {
-        if (((Component) ((Component) col).transform.root).tag == "Player")
+        if (col.transform.root.tag == "Player")
         {
             // The property is read by name at run time. A non-string value is coerced to string
             // before the cast so the cast cannot fail on type.
-            object playerNameValue = UnityRuntimeServices.GetProperty(((Component) ((Component) col).transform.root).GetComponent("StatsPlayer"), "playerName");
+            object playerNameValue = UnityRuntimeServices.GetProperty(col.transform.root.GetComponent("StatsPlayer"), "playerName");
             if (!(playerNameValue is string))
                 playerNameValue = RuntimeServices.Coerce(playerNameValue, typeof(string));
             playerName = (string) playerNameValue;
-            this.Switches = (Switches) (((Component) ((Component) col).transform.root).GetComponent("Switches"));
-            Inventaire = (Inventory) (((Component) ((Component) col).transform.root).GetComponent("Inventory"));
-            scriptStatsPlayer = (StatsPlayer) (((Component) ((Component) col).transform.root).GetComponent("StatsPlayer"));
+            this.Switches = (Switches) (col.transform.root.GetComponent("Switches"));
+            Inventaire = (Inventory) (col.transform.root.GetComponent("Inventory"));
+            scriptStatsPlayer = (StatsPlayer) (col.transform.root.GetComponent("StatsPlayer"));
             // Re-read on each entry so a language change made since the last visit is applied.
             language = PlayerPrefs.GetInt("Language", 0);
         }

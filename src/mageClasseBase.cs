@@ -41,7 +41,7 @@ public class mageClasseBase : MonoBehaviour
             {
             GameObject joueur = GameObject.FindWithTag("Player");
 
-            playerName = (string)(((StatsPlayer)joueur.GetComponent("StatsPlayer")).playerName);
+            playerName = ((StatsPlayer)joueur.GetComponent("StatsPlayer")).playerName;
 
             Switches = (Switches)joueur.GetComponent("Switches");
             Inventaire = (Inventory)joueur.GetComponent("Inventory");
@@ -1136,7 +1136,7 @@ public class mageClasseBase : MonoBehaviour
         {
         if (col.transform.root.tag == "Player")
             {
-            playerName = (string)(((StatsPlayer)(col.transform.root.GetComponent("StatsPlayer"))).playerName);
+            playerName = ((StatsPlayer)(col.transform.root.GetComponent("StatsPlayer"))).playerName;
 
             Switches = (Switches)col.transform.root.GetComponent("Switches");
             Inventaire = (Inventory)col.transform.root.GetComponent("Inventory");

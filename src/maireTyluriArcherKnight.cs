@@ -29,14 +29,14 @@ public class maireTyluriArcherKnight : MonoBehaviour {
 	/// null until the player enters the trigger, and Dialogue needs Switches before it runs.
 	/// </summary>
 	public virtual void Start () {
-		scriptPNJDial = (PNJDialogue)GetComponent("PNJDialogue") as PNJDialogue;
-		scriptPNJ = (PNJ)GetComponent("PNJ") as PNJ;
+		scriptPNJDial = (PNJDialogue)GetComponent("PNJDialogue");
+		scriptPNJ = (PNJ)GetComponent("PNJ");
 		if (scriptPNJDial.displayRightAway) {
 			GameObject gameObject = GameObject.FindWithTag("Player");
 			maireTyluriArcherKnight self = this;
 			// The playerName property is read through the runtime by name and turned into a string
 			// if it comes back as another type.
-			object result = UnityRuntimeServices.GetProperty((UnityEngine.Object)(StatsPlayer)gameObject.GetComponent("StatsPlayer"), "playerName");
+			object result = UnityRuntimeServices.GetProperty((StatsPlayer)gameObject.GetComponent("StatsPlayer"), "playerName");
 			if (!(result is string)) { result = RuntimeServices.Coerce(result, typeof(string)); }
 			self.playerName = (string)result;
 			Switches = (Switches)gameObject.GetComponent("Switches");
@@ -559,8 +559,8 @@ public class maireTyluriArcherKnight : MonoBehaviour {
 	/// an empty string. The text lists start with no lines at all.
 	/// </summary>
 	public virtual void ClearArrays () {
-		choices = ((UnityScript.Lang.Array)(string[])new string[numberOfChoicesMax]);
-		choicesEn = ((UnityScript.Lang.Array)(string[])new string[numberOfChoicesMax]);
+		choices = ((UnityScript.Lang.Array)new string[numberOfChoicesMax]);
+		choicesEn = ((UnityScript.Lang.Array)new string[numberOfChoicesMax]);
 		textLine = new UnityScript.Lang.Array();
 		textLineEn = new UnityScript.Lang.Array();
 		int num = 0;
@@ -650,7 +650,7 @@ public class maireTyluriArcherKnight : MonoBehaviour {
 		// fetches the player references and the language again.
 		if (col.transform.root.tag == "Player") {
 			maireTyluriArcherKnight self = this;
-			object result = UnityRuntimeServices.GetProperty((UnityEngine.Object)(StatsPlayer)col.transform.root.GetComponent("StatsPlayer"), "playerName");
+			object result = UnityRuntimeServices.GetProperty((StatsPlayer)col.transform.root.GetComponent("StatsPlayer"), "playerName");
 			if (!(result is string)) { result = RuntimeServices.Coerce(result, typeof(string)); }
 			self.playerName = (string)result;
 			Switches = (Switches)col.transform.root.GetComponent("Switches");

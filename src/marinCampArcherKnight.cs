@@ -45,7 +45,7 @@ public class marinCampArcherKnight : UnityEngine.MonoBehaviour
 			Inventaire = ((Inventory) player.GetComponent("Inventory"));
 			scriptStatsPlayer = ((StatsPlayer) player.GetComponent("StatsPlayer"));
 			// Language 1 selects French. Any other value, including the default 0, uses English.
-			language = UnityEngine.PlayerPrefs.GetInt("Language", (int) (0));
+			language = UnityEngine.PlayerPrefs.GetInt("Language", 0);
 		}
 	}
 	
@@ -656,7 +656,7 @@ public class marinCampArcherKnight : UnityEngine.MonoBehaviour
 			Switches = ((Switches) col.transform.root.GetComponent("Switches"));
 			Inventaire = ((Inventory) col.transform.root.GetComponent("Inventory"));
 			scriptStatsPlayer = ((StatsPlayer) col.transform.root.GetComponent("StatsPlayer"));
-			language = UnityEngine.PlayerPrefs.GetInt("Language", (int) (0));
+			language = UnityEngine.PlayerPrefs.GetInt("Language", 0);
 		}
 	}
 	

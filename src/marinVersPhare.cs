@@ -782,8 +782,8 @@ public class marinVersPhare : MonoBehaviour
 	/// </summary>
 	public virtual void ClearArrays()
 	{
-		choices = (UnityScript.Lang.Array)(System.Array)new string[numberOfChoicesMax];
-		choicesEn = (UnityScript.Lang.Array)(System.Array)new string[numberOfChoicesMax];
+		choices = (UnityScript.Lang.Array)new string[numberOfChoicesMax];
+		choicesEn = (UnityScript.Lang.Array)new string[numberOfChoicesMax];
 		textLine = new UnityScript.Lang.Array();
 		textLineEn = new UnityScript.Lang.Array();
 		for (int i = 0; choices.length > i; i++)

@@ -36,7 +36,7 @@ public class paysanFachePecherie : MonoBehaviour
 		if (scriptPNJDial.displayRightAway)
 		{
 			GameObject go = GameObject.FindWithTag("Player");
-			playerName = (string)((StatsPlayer)go.GetComponent("StatsPlayer")).playerName;
+			playerName = ((StatsPlayer)go.GetComponent("StatsPlayer")).playerName;
 			Switches = (Switches)go.GetComponent("Switches");
 			Inventaire = (Inventory)go.GetComponent("Inventory");
 			scriptStatsPlayer = (StatsPlayer)go.GetComponent("StatsPlayer");
@@ -996,7 +996,7 @@ public class paysanFachePecherie : MonoBehaviour
 		// counts.
 		if (col.transform.root.tag == "Player")
 		{
-			playerName = (string)((StatsPlayer)col.transform.root.GetComponent("StatsPlayer")).playerName;
+			playerName = ((StatsPlayer)col.transform.root.GetComponent("StatsPlayer")).playerName;
 			Switches = (Switches)col.transform.root.GetComponent("Switches");
 			Inventaire = (Inventory)col.transform.root.GetComponent("Inventory");
 			scriptStatsPlayer = (StatsPlayer)col.transform.root.GetComponent("StatsPlayer");

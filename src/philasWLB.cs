@@ -246,8 +246,8 @@ public class philasWLB : MonoBehaviour
 
     public virtual void ClearArrays()
     {
-        choices = (Array)(System.Array)new string[numberOfChoicesMax];
-        choicesEn = (Array)(System.Array)new string[numberOfChoicesMax];
+        choices = (Array)(new string[numberOfChoicesMax]);
+        choicesEn = (Array)(new string[numberOfChoicesMax]);
         textLine = new Array();
         textLineEn = new Array();
         for(int i = 0; i < choices.length; i++) {

@@ -249,12 +249,12 @@ public class portailArcherDebut : MonoBehaviour
 		else if (faction == "evilNPC")
 		{
 			scriptPNJ.evilNPCFaction = true;
-			((MonoBehaviour)(scriptPNJDial)).enabled = false;
+            scriptPNJDial.enabled = false;
 		}
 		else if (faction == "monster")
 		{
 			scriptPNJ.monsterFaction = true;
-			((MonoBehaviour)(scriptPNJDial)).enabled = false;
+            scriptPNJDial.enabled = false;
 		}
 		else if (faction == "passiveMonster")
 		{
@@ -302,15 +302,15 @@ public class portailArcherDebut : MonoBehaviour
 	{
 		if (classeJoueur == 0 && disableIfMage)
 		{
-			((MonoBehaviour)(this)).enabled = false;
+            this.enabled = false;
 		}
 		else if (classeJoueur == 1 && disableIfArcher)
 		{
-			((MonoBehaviour)(this)).enabled = false;
+            this.enabled = false;
 		}
 		else if (classeJoueur == 2 && disableIfKnight)
 		{
-			((MonoBehaviour)(this)).enabled = false;
+            this.enabled = false;
 		}
 		playerClass = classeJoueur;
 	}

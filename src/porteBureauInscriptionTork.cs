@@ -304,15 +304,15 @@ public class porteBureauInscriptionTork : MonoBehaviour
 	{
 		if (classeJoueur == 0 && disableIfMage)
 		{
-			((MonoBehaviour)(this)).enabled = false;
+            this.enabled = false;
 		}
 		else if (classeJoueur == 1 && disableIfArcher)
 		{
-			((MonoBehaviour)(this)).enabled = false;
+            this.enabled = false;
 		}
 		else if (classeJoueur == 2 && disableIfKnight)
 		{
-			((MonoBehaviour)(this)).enabled = false;
+            this.enabled = false;
 		}
 		playerClass = classeJoueur;
 	}

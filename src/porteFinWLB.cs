@@ -33,7 +33,7 @@ public class porteFinWLB : MonoBehaviour
         if (scriptPNJDial.displayRightAway)
         {
             GameObject npc = GameObject.FindWithTag("Player");
-            playerName = (string)npc.GetComponent<StatsPlayer>().playerName;
+            playerName = npc.GetComponent<StatsPlayer>().playerName;
             Switches = (Switches)npc.GetComponent("Switches");
             Inventaire = (Inventory)npc.GetComponent("Inventory");
             scriptStatsPlayer = (StatsPlayer)npc.GetComponent("StatsPlayer");

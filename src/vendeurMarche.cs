@@ -268,8 +268,8 @@ public class vendeurMarche : MonoBehaviour
     {
         // Choice arrays get numberOfChoicesMax slots set to empty strings, e.g. 4 gives four ""
         // entries. Text arrays start empty, so the second loop runs zero times.
-        choices = (global::UnityScript.Lang.Array)(System.Array)new string[numberOfChoicesMax];
-        choicesEn = (global::UnityScript.Lang.Array)(System.Array)new string[numberOfChoicesMax];
+        choices = (global::UnityScript.Lang.Array)(new string[numberOfChoicesMax]);
+        choicesEn = (global::UnityScript.Lang.Array)(new string[numberOfChoicesMax]);
         textLine = new global::UnityScript.Lang.Array();
         textLineEn = new global::UnityScript.Lang.Array();
         for (int i = 0; i < choices.length; i++)

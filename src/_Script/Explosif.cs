@@ -55,13 +55,13 @@ namespace _Script
             {
                 if (i != 0)
                 {
-                    RaycastHit[] array = Physics.RaycastAll(transform.position, new Vector3(0f, 0f, (float) i), (float) distance);
+                    RaycastHit[] array = Physics.RaycastAll(transform.position, new Vector3(0f, 0f, i), distance);
                     SetDamage(array);
-                    RaycastHit[] hits = Physics.RaycastAll(transform.position, new Vector3((float) i, 0f, 0f), (float) distance);
+                    RaycastHit[] hits = Physics.RaycastAll(transform.position, new Vector3(i, 0f, 0f), distance);
                     SetDamage(hits);
-                    RaycastHit[] _hits = Physics.RaycastAll(transform.position, new Vector3((float) i, 0f, (float) -i), (float) distance);
+                    RaycastHit[] _hits = Physics.RaycastAll(transform.position, new Vector3(i, 0f, -i), distance);
                     SetDamage(_hits);
-                    RaycastHit[] __hits = Physics.RaycastAll(transform.position, new Vector3((float) i, 0f, (float) i), (float) distance);
+                    RaycastHit[] __hits = Physics.RaycastAll(transform.position, new Vector3(i, 0f, i), distance);
                     SetDamage(__hits);
                 }
             }
@@ -142,7 +142,7 @@ namespace _Script
                 object obj6 = hitsDouble[i];
                 object obj5 = UnityRuntimeServices.GetProperty(obj6, "collider");
                 bool value = true;
-                RuntimeServices.SetProperty(obj5, "isTrigger", (object) value);
+                RuntimeServices.SetProperty(obj5, "isTrigger", value);
                 UnityRuntimeServices.PropagateValueTypeChanges(new UnityRuntimeServices.ValueTypeChange[] { new UnityRuntimeServices.MemberValueTypeChange(obj6, "collider", obj5) });
                 if (it.resetAfterBomb)
                 {
