@@ -82,8 +82,7 @@ public class AlLeChimiste : MonoBehaviour
     /// </summary>
     public virtual void Update()
     {
-        bool shown = true;
-        if (this.scriptPNJDial.displayed == shown) this.Dialogue();
+        if (this.scriptPNJDial.displayed) this.Dialogue();
     }
 
     /// <summary>

@@ -78,11 +78,8 @@ public class AlanTyluri : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual void Update()
     {
-        bool value;
-        value = true;
-        // The flag is compared with a local set to true, so Dialogue runs only while PNJDialogue
-        // reports the window as shown.
-        if (this.scriptPNJDial.displayed == value)
+        // Dialogue runs only while PNJDialogue reports the window as shown.
+        if (this.scriptPNJDial.displayed)
         {
             this.Dialogue();
         }

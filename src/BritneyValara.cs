@@ -45,8 +45,7 @@ public class BritneyValara : MonoBehaviour
 	public void Update()
 	{
 		// Dialogue is only rebuilt while PNJDialogue reports the box as displayed.
-		bool verifierChangementBloc = true;
-		if (scriptPNJDial.displayed == verifierChangementBloc)
+		if (scriptPNJDial.displayed)
 		{
 			Dialogue();
 		}

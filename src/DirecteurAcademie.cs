@@ -83,8 +83,7 @@ public class DirecteurAcademie : MonoBehaviour {
 	/// </summary>
 	public virtual void  Update ()
 {
-		bool display = true;
-		if (scriptPNJDial.displayed == display) {
+		if (scriptPNJDial.displayed) {
 						if (language == 1) {
 								Dialogue (); //on lance la méthode Dialogue() de ce script
 						} else {

@@ -44,10 +44,9 @@ public class GoldGiver : MonoBehaviour
 	
 	public virtual void Update()
 	{
-	    var displayed = true;
 		// Dialogue runs every frame while the box is displayed, so input is read per frame through
 		// GetKeyDown.
-		if(scriptPNJDial.displayed == displayed)
+		if(scriptPNJDial.displayed)
 		{
 			Dialogue();
 			}

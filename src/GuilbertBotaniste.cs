@@ -74,8 +74,7 @@ public class GuilbertBotaniste : MonoBehaviour {
 	/// Dialogue runs only while PNJDialogue reports the window as displayed.
 	/// </summary>
 	public virtual void Update(){
-		bool activeAndPlayer = true;
-		if (scriptPNJDial.displayed == activeAndPlayer) {
+		if (scriptPNJDial.displayed) {
 			Dialogue();
 		}
 	}

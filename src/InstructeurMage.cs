@@ -76,8 +76,7 @@ public class InstructeurMage : MonoBehaviour
 	/// </summary>
 	public virtual void Update()
 	{
-		bool isShown = true;
-		if (scriptPNJDial.displayed == isShown)
+		if (scriptPNJDial.displayed)
 		{
 			Dialogue();
 		}

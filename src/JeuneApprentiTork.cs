@@ -68,8 +68,7 @@ public class JeuneApprentiTork : MonoBehaviour
     /// </summary>
     public virtual void Update()
     {
-        bool go = true;
-        if (scriptPNJDial.displayed == go)
+        if (scriptPNJDial.displayed)
             Dialogue();
     }
 

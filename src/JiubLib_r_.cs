@@ -59,8 +59,7 @@ public class JiubLibéré : MonoBehaviour
 	/// </summary>
 	public void Update ()
 	{
-		bool dialogueState = true;
-		if (scriptPNJDial.displayed == dialogueState) Dialogue ();
+		if (scriptPNJDial.displayed) Dialogue ();
 	}
 	
 	/// <summary>

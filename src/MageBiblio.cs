@@ -54,8 +54,7 @@ public class MageBiblio : UnityEngine.MonoBehaviour
 	/// </summary>
 	public virtual void Update()
 	{
-		bool isTrue = true;
-		if (scriptPNJDial.displayed == isTrue)
+		if (scriptPNJDial.displayed)
 		{
 			if (numberMage == 1)
 			{

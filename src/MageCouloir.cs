@@ -42,8 +42,7 @@ public class MageCouloir : UnityEngine.MonoBehaviour
 	/// </summary>
 	public virtual void Update()
 	{
-		bool isTrue = true;
-		if (scriptPNJDial.displayed == isTrue)
+		if (scriptPNJDial.displayed)
 		{
 			Dialogue();
 		}

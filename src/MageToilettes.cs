@@ -36,8 +36,7 @@ public class MageToilettes : UnityEngine.MonoBehaviour
 	/// </summary>
 	public virtual void Update()
 	{
-		bool isTrue = true;
-		if (scriptPNJDial.displayed == isTrue)
+		if (scriptPNJDial.displayed)
 		{
 			Dialogue();
 		}

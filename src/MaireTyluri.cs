@@ -86,10 +86,8 @@ public class MaireTyluri : MonoBehaviour
 	/// </summary>
 	public virtual void  Update()
 	{
-		// Comparing against a local variable gives the same result as testing displayed directly.
 		// Nothing is drawn while the panel is hidden.
-		bool dir = true;
-		if (scriptPNJDial.displayed == dir) 
+		if (scriptPNJDial.displayed) 
 		{
 			// Language is compared against 1 only. Any value stored in PlayerPrefs other than 1
 			// falls through to English.

@@ -42,8 +42,7 @@ public class MarchandWLB : MonoBehaviour {
 	/// again each frame.
 	/// </summary>
 	public virtual void Update() {
-		bool proximityCondition = true;
-		if (scriptPNJDial.displayed == proximityCondition) Dialogue();
+		if (scriptPNJDial.displayed) Dialogue();
 	}
 
 	public virtual void Dialogue() {

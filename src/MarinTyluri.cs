@@ -95,8 +95,7 @@ public class MarinTyluri : MonoBehaviour
     /// </summary>
     public virtual void Update () 
     {
-        bool display = true;
-        if (scriptPNJDial.displayed == display)
+        if (scriptPNJDial.displayed)
         {
             Dialogue();
         }

@@ -47,9 +47,8 @@ public class ShopKeeper : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool flag = true;
 		// Nothing runs while the dialogue is hidden, so block state only advances during display.
-		if (scriptPNJDial.displayed == flag)
+		if (scriptPNJDial.displayed)
 		{
 			Dialogue();
 		}

@@ -50,10 +50,9 @@ public class AlanArene : MonoBehaviour {
 	public void Update () {
 		// Dialogue runs every frame while the window is displayed, so key presses are polled each
 		// frame.
-		bool disp = true;
  	
 		//Si la variable displayed de PNJDialogue.js == true => affiche le dialogue
-		if(scriptPNJDial.displayed == disp) Dialogue();
+		if(scriptPNJDial.displayed) Dialogue();
 	}
 
 	public void Dialogue() {

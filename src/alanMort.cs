@@ -34,8 +34,7 @@ public class AlanMort : MonoBehaviour {
 	
 public void Update () {
 //Si la variable displayed de PNJDialogue.js == true => affiche le dialogue
-	bool disp = true;
-	if(scriptPNJDial.displayed == disp) Dialogue();
+	if(scriptPNJDial.displayed) Dialogue();
 }
 
 public void Dialogue() {

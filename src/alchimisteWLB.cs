@@ -68,8 +68,7 @@ public class alchimisteWLB : UnityEngine.MonoBehaviour {
     /// is therefore rebuilt and sent again on each frame.
     /// </summary>
     public virtual void Update() {
-        bool shown = true;
-        if (this.scriptPNJDial.displayed == shown) this.Dialogue();
+        if (this.scriptPNJDial.displayed) this.Dialogue();
     }
 
     /// <summary>

@@ -61,8 +61,7 @@ public class alcooliqueWLB : UnityEngine.MonoBehaviour {
     /// Dialogue runs on every frame while the box is displayed, so each bloc is rebuilt per frame.
     /// </summary>
     public virtual void Update() {
-        bool shown = true;
-        if (this.scriptPNJDial.displayed == shown) this.Dialogue();
+        if (this.scriptPNJDial.displayed) this.Dialogue();
     }
 
     /// <summary>

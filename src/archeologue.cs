@@ -45,8 +45,7 @@ public class archeologue : MonoBehaviour
     /// </summary>
     public virtual void Update()
     {
-        Boolean a = true;
-        if (scriptPNJDial.displayed == a) Dialogue();
+        if (scriptPNJDial.displayed) Dialogue();
     }
 
     /// <summary>

@@ -69,8 +69,7 @@ public class aubergisteDonjonWLB : MonoBehaviour
 	/// </summary>
 	public virtual void Update()
 	{
-		var flag = true;
-		if (scriptPNJDial.displayed == flag)
+		if (scriptPNJDial.displayed)
 			Dialogue();
 	}
 

@@ -56,8 +56,7 @@ public class banditCampW_0 : MonoBehaviour
 	/// </summary>
 	public virtual void Update ()
 	{
-		bool test = true;
-		if (scriptPNJDial.displayed == test)
+		if (scriptPNJDial.displayed)
 			{
 				Dialogue();
 			}

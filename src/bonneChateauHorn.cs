@@ -65,8 +65,7 @@ public class bonneChateauHorn : UnityEngine.MonoBehaviour
 	/// </summary>
 	public virtual void Update()
 	{
-		bool value = true;
-		if (this.scriptPNJDial.displayed == value)
+		if (this.scriptPNJDial.displayed)
 		{
 			this.Dialogue();
 		}

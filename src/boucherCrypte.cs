@@ -65,8 +65,7 @@ public class boucherCrypte : MonoBehaviour
 	/// </summary>
 	public virtual void Update()
 	{
-		bool flag = true;
-		if (this.scriptPNJDial.displayed == flag)
+		if (this.scriptPNJDial.displayed)
 		{
 			this.Dialogue();
 		}

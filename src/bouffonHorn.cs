@@ -71,8 +71,7 @@ public class bouffonHorn : MonoBehaviour
     /// them over.
     /// </summary>
     public virtual void Update() {
-        bool show = true;
-        if (scriptPNJDial.displayed == show) {
+        if (scriptPNJDial.displayed) {
             Dialogue();
         }
     }

@@ -51,8 +51,7 @@ public class c : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual void Update()
     {
-        System.Boolean t = true;
-        if (scriptPNJDial.displayed == t)
+        if (scriptPNJDial.displayed)
             this.Dialogue();
     }
     

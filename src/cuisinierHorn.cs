@@ -54,8 +54,7 @@ public class cuisinierHorn : MonoBehaviour
 	/// </summary>
 	public virtual void  Update()
 	{
-		bool TrueOrMod = true;
-		if (scriptPNJDial.displayed == TrueOrMod)
+		if (scriptPNJDial.displayed)
 		{
 			Dialogue();
 		}

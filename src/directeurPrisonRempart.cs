@@ -64,8 +64,7 @@ public class directeurPrisonRempart : MonoBehaviour
 	/// </summary>
 	public virtual void Update()
 	{
-		bool num = true;
-		if (scriptPNJDial.displayed == num)
+		if (scriptPNJDial.displayed)
 		{
 			Dialogue();
 		}

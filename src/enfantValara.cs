@@ -90,8 +90,7 @@ public class enfantValara : MonoBehaviour {
 	/// </summary>
 	public void Update()
 	{
-		bool test = true;
-		if(scriptPNJDial.displayed == test)
+		if(scriptPNJDial.displayed)
 			Dialogue();
 	}
 	

@@ -75,8 +75,7 @@ public class fantomeGardienWLB : MonoBehaviour
 	/// </summary>
 	public virtual void  Update()
 	{
-		bool isDisplayed = true;
-		if (scriptPNJDial.displayed == isDisplayed)
+		if (scriptPNJDial.displayed)
 		{
 			Dialogue();
 		}

@@ -72,10 +72,8 @@ public class fourCrematoireRempart : UnityEngine.MonoBehaviour
 
     public virtual void Update()
     {
-        // The displayed flag is compared against true, so the dialogue is only processed on frames
-        // when PNJDialogue reports that it is shown.
-        bool flag = true;
-        if (this.scriptPNJDial.displayed == flag)
+        // The dialogue is only processed on frames when PNJDialogue reports that it is shown.
+        if (this.scriptPNJDial.displayed)
         {
             this.Dialogue();
         }

@@ -82,8 +82,7 @@ public class gardeBanditEntreeCampW : MonoBehaviour
     
     public virtual void Update()
     {
-        bool doOnce = true;
-        if (this.scriptPNJDial.displayed == doOnce)
+        if (this.scriptPNJDial.displayed)
         {
             // Dialogue runs every frame while the window is shown, so each block rebuilds its text
             // and choices every frame and acts on input only in the frame where Enter or keypad

@@ -47,8 +47,7 @@ public class hommeMalEnPointDebutArchere : MonoBehaviour
 	
 	public virtual void Update()
 	{
-		bool i = true;
-		if (scriptPNJDial.displayed == i)
+		if (scriptPNJDial.displayed)
 		{
 			Dialogue();
 		}

@@ -51,9 +51,8 @@ public class infirmiereAcademie : MonoBehaviour
 
 	public virtual void  Update()
 	{
-		bool truth = true;
 		// Dialogue is only driven while scriptPNJDial reports that the box is displayed.
-		if(scriptPNJDial.displayed == truth)
+		if(scriptPNJDial.displayed)
 		{
 			Dialogue(); //is there dialogue going on or have we been coded to not display text anymore? 
 		}

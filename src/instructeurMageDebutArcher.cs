@@ -80,10 +80,9 @@ public class instructeurMageDebutArcher : MonoBehaviour
 
     public virtual void Update()
     {
-        bool flag1 = true;
         // Dialogue is rebuilt every frame only while the dialogue component reports it is
         // displayed.
-        if (this.scriptPNJDial.displayed == flag1)
+        if (this.scriptPNJDial.displayed)
             this.Dialogue();
     }
 

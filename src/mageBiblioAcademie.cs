@@ -82,8 +82,7 @@ public class mageBiblioAcademie : MonoBehaviour
 
     public virtual void Update()
     {
-        bool displayed = true;
-        if (scriptPNJDial.displayed == displayed)
+        if (scriptPNJDial.displayed)
             Dialogue();
     }
 

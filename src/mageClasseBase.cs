@@ -57,8 +57,7 @@ public class mageClasseBase : MonoBehaviour
     /// </summary>
     public void Update()
         {
-        bool afficher = true;
-        if (scriptPNJDial.displayed == afficher) Dialogue();
+        if (scriptPNJDial.displayed) Dialogue();
         }
 
     public void OnMouseDown()

@@ -54,8 +54,7 @@ public class mageWLB : MonoBehaviour {
 	/// </summary>
 	public virtual void Update()
 	{
-		bool aff = true;
-		if (scriptPNJDial.displayed == aff) Dialogue();
+		if (scriptPNJDial.displayed) Dialogue();
 	}
 
 	/// <summary>

@@ -53,8 +53,7 @@ public class maireTyluriArcherKnight : MonoBehaviour {
 	/// frame and reacts to Enter only on the frame it is pressed.
 	/// </summary>
 	public virtual void Update () {
-		bool isDisplayed = true;
-		if (scriptPNJDial.displayed == isDisplayed) {
+		if (scriptPNJDial.displayed) {
 			Dialogue();
 		}
 	}

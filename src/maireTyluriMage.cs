@@ -54,8 +54,7 @@ public class maireTyluriMage : MonoBehaviour {
 	/// blocs all happen inside that call.
 	/// </summary>
 	public virtual void Update() {
-		bool isDisplayed = true;
-		if (scriptPNJDial.displayed == isDisplayed) {
+		if (scriptPNJDial.displayed) {
 			Dialogue();
 		}
 	}

@@ -60,9 +60,7 @@ public class marchandValara : MonoBehaviour
 
     public virtual void Update()
     {
-        // Compares with true explicitly. The effect is the same as testing displayed directly.
-        bool trueVar = true;
-        if (scriptPNJDial.displayed == trueVar)
+        if (scriptPNJDial.displayed)
             Dialogue();
     }
 

@@ -52,8 +52,7 @@ public class paysanFachePecherie : MonoBehaviour
 	/// </summary>
 	public virtual void Update()
 	{
-		bool condition = true;
-		if (scriptPNJDial.displayed == condition) Dialogue();
+		if (scriptPNJDial.displayed) Dialogue();
 	}
 
 	/// <summary>

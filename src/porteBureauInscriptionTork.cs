@@ -39,8 +39,7 @@ public class porteBureauInscriptionTork : MonoBehaviour
 
 	public virtual void Update ()
 	{
-		bool toggle = true;
-		if (scriptPNJDial.displayed == toggle)
+		if (scriptPNJDial.displayed)
 		{
 			Dialogue();
 		}

@@ -43,9 +43,8 @@ public class porteFinWLB : MonoBehaviour
 
     void Update()
     {
-        bool displayDialogue = true;
 
-        if (scriptPNJDial.displayed == displayDialogue)
+        if (scriptPNJDial.displayed)
         {
             Dialogue();
         }

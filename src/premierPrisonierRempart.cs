@@ -97,10 +97,9 @@ public class premierPrisonierRempart : MonoBehaviour
 
     public virtual void Update()
     {
-        bool flag = true;
         // Dialogue runs on every frame the box is shown. Each block therefore rebuilds its arrays
         // each frame instead of once.
-        if (scriptPNJDial.displayed == flag) Dialogue();
+        if (scriptPNJDial.displayed) Dialogue();
     }
 
     /// <summary>

@@ -57,8 +57,7 @@ public class roiHorn : MonoBehaviour
     /// </summary>
     public virtual void Update()
     {
-        bool affiche = true;
-        if (this.scriptPNJDial.displayed == affiche)
+        if (this.scriptPNJDial.displayed)
         {
             this.Dialogue();
         }

@@ -66,10 +66,9 @@ public class squatteurMoulinTork : MonoBehaviour
 
     public virtual void Update()
     {
-        var flag = true;
         // Dialogue runs once per frame while displayed, so each block pushes its lines again every
         // frame and has to reset the arrays after handing them over.
-        if (scriptPNJDial.displayed == flag) Dialogue();
+        if (scriptPNJDial.displayed) Dialogue();
     }
 
     /// <summary>

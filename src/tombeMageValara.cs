@@ -60,10 +60,9 @@ public class tombeMageValara : MonoBehaviour
 
     public virtual void Update()
     {
-        var flag = true;
         // Runs Dialogue every frame while the panel is shown, so the pushes below happen every
         // frame until Enter.
-        if (scriptPNJDial.displayed == flag) Dialogue();
+        if (scriptPNJDial.displayed) Dialogue();
     }
 
     public virtual void Dialogue()

@@ -50,10 +50,9 @@ public class tombeTruthCimetiere : MonoBehaviour
 
     public virtual void Update () 
     {
-        bool NoDisplayedDialogue = true;
         // Dialogue runs every frame while displayed is true. Each bloc rebuilds its arrays every
         // frame, which is why every branch empties them once they have been passed to PNJDialogue.
-        if (scriptPNJDial.displayed == NoDisplayedDialogue)
+        if (scriptPNJDial.displayed)
         {
             Dialogue();
         }

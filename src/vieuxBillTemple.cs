@@ -76,8 +76,7 @@ public class vieuxBillTemple : MonoBehaviour
 	{
 		// Dialogue() is driven from Update, so the current block rebuilds and resends its lines on
 		// every frame the box is open.
-		bool num = true;
-		if (scriptPNJDial.displayed == num)
+		if (scriptPNJDial.displayed)
 		{
 			Dialogue();
 		}

@@ -80,8 +80,7 @@ public class villageoisCraftWLB : MonoBehaviour
     /// </summary>
     public virtual void Update()
     {
-        var isShown = true;
-        if (scriptPNJDial.displayed == isShown)
+        if (scriptPNJDial.displayed)
             Dialogue();
     }
 

@@ -78,8 +78,7 @@ public class villageoisWLB : MonoBehaviour
     /// </summary>
     public virtual void Update()
     {
-        var isShown = true;
-        if (scriptPNJDial.displayed == isShown)
+        if (scriptPNJDial.displayed)
             Dialogue();
     }
 
