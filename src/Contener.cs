@@ -113,8 +113,8 @@ public class Contener : MonoBehaviour
 		// RandomizeLoot fills it.
 		quantity = new int[Extensions.get_length(objets)];
 		int i = 0;
-		int num = Extensions.get_length(objets);
-		while (i < num)
+		int length = Extensions.get_length(objets);
+		while (i < length)
 		{
 			objets[i] = string.Empty;
 			quantity[i] = 0;
@@ -133,8 +133,8 @@ public class Contener : MonoBehaviour
 			maxLoots = new int[possibleLoots.Length];
 		}
 		i = 0;
-		num = Extensions.get_length(maxLoots);
-		while (i < num)
+		length = Extensions.get_length(maxLoots);
+		while (i < length)
 		{
 			// A zero maximum becomes 1, so every possible loot can yield at least one unit when
 			// picked.
@@ -271,10 +271,10 @@ public class Contener : MonoBehaviour
 		{
 			return;
 		}
-		float num = Vector3.Distance(base.transform.position, player.transform.position);
+		float distanceToPlayer = Vector3.Distance(base.transform.position, player.transform.position);
 		// Opening also needs the player within 20 units, no Conditions component here, and either
 		// no container open in the inventory or this one already open.
-		if (!(num > 20f) && !(bool)(Conditions)GetComponent(typeof(Conditions)) && ((Inventaire.contenerOpened == base.gameObject || Inventaire.contenerOpened == null) ? true : false))
+		if (!(distanceToPlayer > 20f) && !(bool)(Conditions)GetComponent(typeof(Conditions)) && ((Inventaire.contenerOpened == base.gameObject || Inventaire.contenerOpened == null) ? true : false))
 		{
 			Open();
 			Curseur.Change(-1);
@@ -302,8 +302,8 @@ public class Contener : MonoBehaviour
 			Curseur.Change(-1);
 			return;
 		}
-		float num = Vector3.Distance(base.transform.position, player.transform.position);
-		if (num > 20f)
+		float distanceToPlayer = Vector3.Distance(base.transform.position, player.transform.position);
+		if (distanceToPlayer > 20f)
 		{
 			Curseur.Change(-1);
 		}
@@ -323,15 +323,15 @@ public class Contener : MonoBehaviour
 
 	public virtual void RandomizeLoot()
 	{
-		int num = 0;
+		int lootIndex = 0;
 		// Range on ints excludes the upper bound, hence the + 1: goldMin 5 and goldMax 10 give 5
 		// to 10 inclusive.
 		goldLooted = UnityEngine.Random.Range(goldMin, goldMax + 1);
-		for (num = 0; num < Extensions.get_length(hasToLoot); num++)
+		for (lootIndex = 0; lootIndex < Extensions.get_length(hasToLoot); lootIndex++)
 		{
 			// Guaranteed items go in first, one unit each; when slots run out the item is only
 			// reported, not stored.
-			if (!AjouterObjet(hasToLoot[num], 1))
+			if (!AjouterObjet(hasToLoot[lootIndex], 1))
 			{
 				print("Pas assez de place pour looter tous les HasToLoot");
 			}
@@ -340,49 +340,49 @@ public class Contener : MonoBehaviour
 		{
 			return;
 		}
-		num = 0;
-		int num2 = 0;
-		int num3 = 0;
+		lootIndex = 0;
+		int tries = 0;
+		int lootsAdded = 0;
 		// Random loot is attempted once per slot still free after the guaranteed items: four slots
 		// with one used gives three rolls.
-		int num4 = Extensions.get_length(objets) - HowMuchPlace();
-		int i = num4;
+		int filledSlots = Extensions.get_length(objets) - HowMuchPlace();
+		int i = filledSlots;
 		int j = Extensions.get_length(objets);
 		while (i < j)
 		{
 			// Picks stop once as many random items as possibleLoots entries have been added.
-			if (num3 >= Extensions.get_length(possibleLoots))
+			if (lootsAdded >= Extensions.get_length(possibleLoots))
 			{
 				break;
 			}
 			// Range(0, 101) yields 0 to 100, so the chance is (chanceLoot + 1) in 101.
-			int num5 = UnityEngine.Random.Range(0, 101);
-			if (num5 <= chanceLoot)
+			int roll = UnityEngine.Random.Range(0, 101);
+			if (roll <= chanceLoot)
 			{
-				num = UnityEngine.Random.Range(0, Extensions.get_length(possibleLoots));
-				num2 = 0;
+				lootIndex = UnityEngine.Random.Range(0, Extensions.get_length(possibleLoots));
+				tries = 0;
 				// Rerolls while the pick is found in the slots from the given start index, capped
 				// at 1000 tries so the loop always ends.
-				while (Possede(Extensions.get_length(hasToLoot), possibleLoots[num]) && num2 < 1000)
+				while (Possede(Extensions.get_length(hasToLoot), possibleLoots[lootIndex]) && tries < 1000)
 				{
-					num = UnityEngine.Random.Range(0, Extensions.get_length(possibleLoots));
-					num2++;
+					lootIndex = UnityEngine.Random.Range(0, Extensions.get_length(possibleLoots));
+					tries++;
 				}
-				if (num2 >= 900)
+				if (tries >= 900)
 				{
 					print("Soucis ici");
 				}
 				if (maxLoots.Length == Extensions.get_length(possibleLoots))
 				{
-					// The quantity is 1 to maxLoots[num] inclusive, so a maximum of 3 gives 1, 2
+					// The quantity is 1 to maxLoots[lootIndex] inclusive, so a maximum of 3 gives 1, 2
 					// or 3.
-					AjouterObjet(possibleLoots[num], UnityEngine.Random.Range(1, maxLoots[num] + 1));
+					AjouterObjet(possibleLoots[lootIndex], UnityEngine.Random.Range(1, maxLoots[lootIndex] + 1));
 				}
 				else
 				{
-					AjouterObjet(possibleLoots[num], 1);
+					AjouterObjet(possibleLoots[lootIndex], 1);
 				}
-				num3++;
+				lootsAdded++;
 			}
 			i++;
 		}
@@ -394,10 +394,10 @@ public class Contener : MonoBehaviour
 	public virtual bool Possede(int posStart, string objet)
 	{
 		int i = posStart;
-		int num = Extensions.get_length(objets);
+		int slotCount = Extensions.get_length(objets);
 		while (true)
 		{
-			if (i < num)
+			if (i < slotCount)
 			{
 				if (objets[i] == objet)
 				{
@@ -422,8 +422,8 @@ public class Contener : MonoBehaviour
 	public virtual int GetPosition(string objet)
 	{
 		int i = 0;
-		int num = Extensions.get_length(objets);
-		while (i < num)
+		int slotCount = Extensions.get_length(objets);
+		while (i < slotCount)
 		{
 			if (objets[i] == objet)
 			{
@@ -442,10 +442,10 @@ public class Contener : MonoBehaviour
 	public virtual bool AjouterObjet(string objet, int quantityToAdd)
 	{
 		int i = 0;
-		int num = Extensions.get_length(objets);
+		int slotCount = Extensions.get_length(objets);
 		while (true)
 		{
-			if (i < num)
+			if (i < slotCount)
 			{
 				// Only string.Empty counts as free here, not null.
 				if (objets[i] == string.Empty)
@@ -468,28 +468,28 @@ public class Contener : MonoBehaviour
 
 	public virtual int HowManyItems(string item)
 	{
-		int num = default(int);
+		int count = default(int);
 		for (int i = 0; i < Extensions.get_length(objets); i++)
 		{
 			if (objets[i] == item)
 			{
-				num++;
+				count++;
 			}
 		}
-		return num;
+		return count;
 	}
 
 	public virtual int HowMuchPlace()
 	{
-		int num = default(int);
+		int freeSlots = default(int);
 		for (int i = 0; i < Extensions.get_length(objets); i++)
 		{
 			if (objets[i] == string.Empty)
 			{
-				num++;
+				freeSlots++;
 			}
 		}
-		return num;
+		return freeSlots;
 	}
 
 	public virtual void Prendre(int position)
@@ -514,8 +514,8 @@ public class Contener : MonoBehaviour
 		// goldMax: goldMax 50 adds up to 10 gold, truncated to int.
 		if (((Skills)player.GetComponent(typeof(Skills))).survieSkills[4] && !alreadyOpened)
 		{
-			float num = UnityEngine.Random.Range(0f, (0f + goldMax) / 100f * 20f);
-			goldLooted = (int)(goldLooted + num);
+			float goldBonus = UnityEngine.Random.Range(0f, (0f + goldMax) / 100f * 20f);
+			goldLooted = (int)(goldLooted + goldBonus);
 		}
 		// Open toggles: when already shown it closes, storing the personal chest arrays back to
 		// the inventory, unpausing and clearing contenerOpened.
@@ -573,12 +573,12 @@ public class Contener : MonoBehaviour
 			{
 				return;
 			}
-			string[] array = objets;
+			string[] slots = objets;
 			int i = 0;
-			int num = array.Length;
-			while (i < num)
+			int slotCount = slots.Length;
+			while (i < slotCount)
 			{
-				if (array[i] != string.Empty && array[i] != null)
+				if (slots[i] != string.Empty && slots[i] != null)
 				{
 					return;
 				}
@@ -597,32 +597,32 @@ public class Contener : MonoBehaviour
 		}
 		GUI.skin = skinInventory;
 		Texture2D image = null;
-		int num = 64;
-		int num2 = 20;
+		int sizeCase = 64;
+		int padding = 20;
 		// Layout in 64-pixel cells: the panel sits right of an inventory area ten cells wide,
 		// three cells per row, at y 340.
-		float num3 = Screen.width / 2 - 10 * num / 2 - 50 - 96;
-		int num4 = 10 * num + 2 * num2;
-		float num5 = num3 + num4 + 2 * num2;
-		float num6 = 340f;
+		float posInventoryX = Screen.width / 2 - 10 * sizeCase / 2 - 50 - 96;
+		int widthInventory = 10 * sizeCase + 2 * padding;
+		float posContenerX = posInventoryX + widthInventory + 2 * padding;
+		float posContenerY = 340f;
 		// Rows are length / 3 + 1, leaving room for the gold cell and the Loot button after the
 		// items.
-		GUI.Box(new Rect(num5 - num2, num6 - num2, 3 * num + 2 * num2, (Extensions.get_length(objets) / 3 + 1) * num + 2 * num2), string.Empty);
-		GUI.BeginGroup(new Rect(num5, num6, 10 * num, 7 * num), string.Empty);
-		int num7 = 0;
-		int num8 = 0;
+		GUI.Box(new Rect(posContenerX - padding, posContenerY - padding, 3 * sizeCase + 2 * padding, (Extensions.get_length(objets) / 3 + 1) * sizeCase + 2 * padding), string.Empty);
+		GUI.BeginGroup(new Rect(posContenerX, posContenerY, 10 * sizeCase, 7 * sizeCase), string.Empty);
+		int row = 0;
+		int column = 0;
 		for (int i = 0; i < Extensions.get_length(objets); i++)
 		{
-			GUI.DrawTexture(new Rect(num8 * num, num7 * num, num, num), caseTexture);
-			object obj = scriptInfoItem.GetInfo(objets[i], "Image");
-			if (!(obj is Texture2D))
+			GUI.DrawTexture(new Rect(column * sizeCase, row * sizeCase, sizeCase, sizeCase), caseTexture);
+			object imageInfo = scriptInfoItem.GetInfo(objets[i], "Image");
+			if (!(imageInfo is Texture2D))
 			{
-				obj = RuntimeServices.Coerce(obj, typeof(Texture2D));
+				imageInfo = RuntimeServices.Coerce(imageInfo, typeof(Texture2D));
 			}
-			image = (Texture2D)obj;
+			image = (Texture2D)imageInfo;
 			// The item name is the tooltip, which feeds objectSelected and the info box after the
 			// group ends.
-			if (GUI.Button(new Rect(num8 * num, num7 * num, num, num), new GUIContent(image, objets[i])))
+			if (GUI.Button(new Rect(column * sizeCase, row * sizeCase, sizeCase, sizeCase), new GUIContent(image, objets[i])))
 			{
 				// Clicking an empty slot while the inventory holds a selected item asks how many
 				// to drop in, unless the selection is equipment; any other click takes the slot.
@@ -645,26 +645,26 @@ public class Contener : MonoBehaviour
 			// restored afterwards.
 			if (quantity[i] > 0)
 			{
-				GUI.Label(new Rect(num8 * num + 10, num7 * num - 8, num, num), RuntimeServices.op_Addition(string.Empty, quantity[i]));
+				GUI.Label(new Rect(column * sizeCase + 10, row * sizeCase - 8, sizeCase, sizeCase), RuntimeServices.op_Addition(string.Empty, quantity[i]));
 			}
 			GUI.contentColor = contentColor;
-			num8++;
-			if (num8 % 3 == 0)
+			column++;
+			if (column % 3 == 0)
 			{
-				num8 = 0;
-				num7++;
+				column = 0;
+				row++;
 			}
 		}
-		GUI.DrawTexture(new Rect(num8 * num, num7 * num, num, num), caseTextureGold);
+		GUI.DrawTexture(new Rect(column * sizeCase, row * sizeCase, sizeCase, sizeCase), caseTextureGold);
 		if (goldLooted > 0)
 		{
-			object obj2 = scriptInfoItem.GetInfo("gold", "Image");
-			if (!(obj2 is Texture2D))
+			object goldImageInfo = scriptInfoItem.GetInfo("gold", "Image");
+			if (!(goldImageInfo is Texture2D))
 			{
-				obj2 = RuntimeServices.Coerce(obj2, typeof(Texture2D));
+				goldImageInfo = RuntimeServices.Coerce(goldImageInfo, typeof(Texture2D));
 			}
-			image = (Texture2D)obj2;
-			if (GUI.Button(new Rect(num8 * num, num7 * num, num, num), new GUIContent(image, "gold")))
+			image = (Texture2D)goldImageInfo;
+			if (GUI.Button(new Rect(column * sizeCase, row * sizeCase, sizeCase, sizeCase), new GUIContent(image, "gold")))
 			{
 				Inventaire.GetGold(goldLooted);
 				goldLooted = 0;
@@ -673,32 +673,32 @@ public class Contener : MonoBehaviour
 					DestroyIfEmpty();
 				}
 			}
-			GUI.Label(new Rect(num8 * num + 10, num7 * num - 7, num, num), RuntimeServices.op_Addition(string.Empty, goldLooted));
+			GUI.Label(new Rect(column * sizeCase + 10, row * sizeCase - 7, sizeCase, sizeCase), RuntimeServices.op_Addition(string.Empty, goldLooted));
 		}
 		else
 		{
-			GUI.Button(new Rect(num8 * num, num7 * num, num, num), string.Empty);
+			GUI.Button(new Rect(column * sizeCase, row * sizeCase, sizeCase, sizeCase), string.Empty);
 		}
-		num8++;
-		if (num8 % 3 == 0)
+		column++;
+		if (column % 3 == 0)
 		{
-			num8 = 0;
-			num7++;
+			column = 0;
+			row++;
 		}
-		if (GUI.Button(new Rect(num8 * num, num7 * num, num, num), "Loot !"))
+		if (GUI.Button(new Rect(column * sizeCase, row * sizeCase, sizeCase, sizeCase), "Loot !"))
 		{
 			int id = default(int);
-			bool flag = default(bool);
+			bool popPlayed = default(bool);
 			// Loot all: each slot the inventory accepts is cleared, and the "Pop" sound plays at
 			// most once per click, only for a real item.
 			for (; id < Extensions.get_length(objets); id++)
 			{
 				if (Inventaire.AjouterObjet(objets[id], quantity[id], false) != -1)
 				{
-					if (objets[id] != string.Empty && objets[id] != null && !flag)
+					if (objets[id] != string.Empty && objets[id] != null && !popPlayed)
 					{
 						((AudioPlayer)player.GetComponent(typeof(AudioPlayer))).PlaySound("Pop");
-						flag = true;
+						popPlayed = true;
 					}
 					objets[id] = string.Empty;
 					quantity[id] = 0;
@@ -731,297 +731,297 @@ public class Contener : MonoBehaviour
 	public virtual void InfosBox()
 	{
 		GUI.depth = 1;
-		int num = 140;
-		int num2 = 450;
+		int posValueY = 140;
+		int widthBox = 450;
 		Rect position = default(Rect);
-		int num3 = 200;
+		int heightBox = 200;
 		// The box is placed 350 pixels left of the mouse; GUI y grows downward while mouse y grows
 		// upward, hence height minus mouse y.
 		float x = Input.mousePosition.x - 350f;
 		float y = Screen.height;
-		Vector2 vector = Input.mousePosition;
-		position = new Rect(x, y - vector.y, num2, num3);
+		Vector2 mousePosition = Input.mousePosition;
+		position = new Rect(x, y - mousePosition.y, widthBox, heightBox);
 		GUI.Box(position, string.Empty);
 		GUI.BeginGroup(position, string.Empty);
 		GUI.skin = skinMenu;
-		int num4 = 15;
-		int num5 = 15;
-		int num6 = 32;
+		int posIconX = 15;
+		int posIconY = 15;
+		int sizeIcon = 32;
 		// Crafting-use icons are laid left to right, each 47 pixels apart.
-		object obj = scriptInfoItem.GetInfo(objectSelected, "Ingredient?");
-		if (!(obj is string))
+		object ingredientInfo = scriptInfoItem.GetInfo(objectSelected, "Ingredient?");
+		if (!(ingredientInfo is string))
 		{
-			obj = RuntimeServices.Coerce(obj, typeof(string));
+			ingredientInfo = RuntimeServices.Coerce(ingredientInfo, typeof(string));
 		}
-		string text = (string)obj;
-		if (text.Contains("Cuisine"))
+		string ingredientCategories = (string)ingredientInfo;
+		if (ingredientCategories.Contains("Cuisine"))
 		{
-			GUI.DrawTexture(new Rect(num4, num5, num6, num6), cookingIcon);
-			num4 += num6 + 15;
+			GUI.DrawTexture(new Rect(posIconX, posIconY, sizeIcon, sizeIcon), cookingIcon);
+			posIconX += sizeIcon + 15;
 		}
-		if (text.Contains("Alchimie"))
+		if (ingredientCategories.Contains("Alchimie"))
 		{
-			GUI.DrawTexture(new Rect(num4, num5, num6, num6), alchemyIcon);
-			num4 += num6 + 15;
+			GUI.DrawTexture(new Rect(posIconX, posIconY, sizeIcon, sizeIcon), alchemyIcon);
+			posIconX += sizeIcon + 15;
 		}
-		if (text.Contains("Atelier"))
+		if (ingredientCategories.Contains("Atelier"))
 		{
-			GUI.DrawTexture(new Rect(num4, num5, num6, num6), atelierIcon);
-			num4 += num6 + 15;
+			GUI.DrawTexture(new Rect(posIconX, posIconY, sizeIcon, sizeIcon), atelierIcon);
+			posIconX += sizeIcon + 15;
 		}
-		object obj2 = scriptInfoItem.GetInfo(objectSelected, "Type");
-		if (!(obj2 is UnityScript.Lang.Array))
+		object typeInfo = scriptInfoItem.GetInfo(objectSelected, "Type");
+		if (!(typeInfo is UnityScript.Lang.Array))
 		{
-			obj2 = RuntimeServices.Coerce(obj2, typeof(UnityScript.Lang.Array));
+			typeInfo = RuntimeServices.Coerce(typeInfo, typeof(UnityScript.Lang.Array));
 		}
-		typeObjectSelected = (UnityScript.Lang.Array)obj2;
-		object obj3 = scriptInfoItem.GetInfo(objectSelected, "Force");
-		if (!(obj3 is int[]))
+		typeObjectSelected = (UnityScript.Lang.Array)typeInfo;
+		object forceInfo = scriptInfoItem.GetInfo(objectSelected, "Force");
+		if (!(forceInfo is int[]))
 		{
-			obj3 = RuntimeServices.Coerce(obj3, typeof(int[]));
+			forceInfo = RuntimeServices.Coerce(forceInfo, typeof(int[]));
 		}
-		puissanceObjectSelected = (int[])obj3;
-		num4 = 15;
-		num5 = 140;
-		int num7 = 27;
-		int num8 = 3;
-		int num9 = 0;
+		puissanceObjectSelected = (int[])forceInfo;
+		posIconX = 15;
+		posIconY = 140;
+		int offsetLabelY = 27;
+		int spacingVitals = 3;
+		int i = 0;
 		// Consumable effects: names in "Type" pair index for index with values in "Force".
-		while (num9 < typeObjectSelected.length)
+		while (i < typeObjectSelected.length)
 		{
-			if (RuntimeServices.EqualityOperator(typeObjectSelected[num9], "Vie"))
+			if (RuntimeServices.EqualityOperator(typeObjectSelected[i], "Vie"))
 			{
-				GUI.DrawTexture(new Rect(num4 + 2, num5 - 2, num6, num6), hearthIcon);
-				GUI.Label(new Rect(num4, num5 + num7, num6, num6), RuntimeServices.op_Addition(string.Empty, puissanceObjectSelected[num9]));
-				num4 += num6 + num8;
+				GUI.DrawTexture(new Rect(posIconX + 2, posIconY - 2, sizeIcon, sizeIcon), hearthIcon);
+				GUI.Label(new Rect(posIconX, posIconY + offsetLabelY, sizeIcon, sizeIcon), RuntimeServices.op_Addition(string.Empty, puissanceObjectSelected[i]));
+				posIconX += sizeIcon + spacingVitals;
 			}
-			else if (RuntimeServices.EqualityOperator(typeObjectSelected[num9], "RegenVie"))
+			else if (RuntimeServices.EqualityOperator(typeObjectSelected[i], "RegenVie"))
 			{
-				GUI.DrawTexture(new Rect(num4 + 2, num5 - 2, num6, num6), regenVieIcon);
-				GUI.Label(new Rect(num4, num5 + num7, num6, num6), RuntimeServices.op_Addition(string.Empty, puissanceObjectSelected[num9]));
-				num4 += num6 + num8;
+				GUI.DrawTexture(new Rect(posIconX + 2, posIconY - 2, sizeIcon, sizeIcon), regenVieIcon);
+				GUI.Label(new Rect(posIconX, posIconY + offsetLabelY, sizeIcon, sizeIcon), RuntimeServices.op_Addition(string.Empty, puissanceObjectSelected[i]));
+				posIconX += sizeIcon + spacingVitals;
 			}
-			else if (RuntimeServices.EqualityOperator(typeObjectSelected[num9], "Mana"))
+			else if (RuntimeServices.EqualityOperator(typeObjectSelected[i], "Mana"))
 			{
-				GUI.DrawTexture(new Rect(num4 + 2, num5 - 2, num6, num6), manaIcon);
-				GUI.Label(new Rect(num4, num5 + num7, num6, num6), RuntimeServices.op_Addition(string.Empty, puissanceObjectSelected[num9]));
-				num4 += num6 + num8;
+				GUI.DrawTexture(new Rect(posIconX + 2, posIconY - 2, sizeIcon, sizeIcon), manaIcon);
+				GUI.Label(new Rect(posIconX, posIconY + offsetLabelY, sizeIcon, sizeIcon), RuntimeServices.op_Addition(string.Empty, puissanceObjectSelected[i]));
+				posIconX += sizeIcon + spacingVitals;
 			}
-			else if (RuntimeServices.EqualityOperator(typeObjectSelected[num9], "RegenMana"))
+			else if (RuntimeServices.EqualityOperator(typeObjectSelected[i], "RegenMana"))
 			{
-				GUI.DrawTexture(new Rect(num4 + 2, num5 - 2, num6, num6), regenManaIcon);
-				GUI.Label(new Rect(num4, num5 + num7, num6, num6), RuntimeServices.op_Addition(string.Empty, puissanceObjectSelected[num9]));
-				num4 += num6 + num8;
+				GUI.DrawTexture(new Rect(posIconX + 2, posIconY - 2, sizeIcon, sizeIcon), regenManaIcon);
+				GUI.Label(new Rect(posIconX, posIconY + offsetLabelY, sizeIcon, sizeIcon), RuntimeServices.op_Addition(string.Empty, puissanceObjectSelected[i]));
+				posIconX += sizeIcon + spacingVitals;
 			}
-			else if (RuntimeServices.EqualityOperator(typeObjectSelected[num9], "Energie"))
+			else if (RuntimeServices.EqualityOperator(typeObjectSelected[i], "Energie"))
 			{
-				GUI.DrawTexture(new Rect(num4 + 2, num5 - 2, num6, num6), energyIcon);
-				GUI.Label(new Rect(num4, num5 + num7, num6, num6), RuntimeServices.op_Addition(string.Empty, puissanceObjectSelected[num9]));
-				num4 += num6 + num8;
+				GUI.DrawTexture(new Rect(posIconX + 2, posIconY - 2, sizeIcon, sizeIcon), energyIcon);
+				GUI.Label(new Rect(posIconX, posIconY + offsetLabelY, sizeIcon, sizeIcon), RuntimeServices.op_Addition(string.Empty, puissanceObjectSelected[i]));
+				posIconX += sizeIcon + spacingVitals;
 			}
-			else if (RuntimeServices.EqualityOperator(typeObjectSelected[num9], "RegenEnergie"))
+			else if (RuntimeServices.EqualityOperator(typeObjectSelected[i], "RegenEnergie"))
 			{
-				GUI.DrawTexture(new Rect(num4 + 2, num5 - 2, num6, num6), regenEnergieIcon);
-				GUI.Label(new Rect(num4, num5 + num7, num6, num6), RuntimeServices.op_Addition(string.Empty, puissanceObjectSelected[num9]));
-				num4 += num6 + num8;
+				GUI.DrawTexture(new Rect(posIconX + 2, posIconY - 2, sizeIcon, sizeIcon), regenEnergieIcon);
+				GUI.Label(new Rect(posIconX, posIconY + offsetLabelY, sizeIcon, sizeIcon), RuntimeServices.op_Addition(string.Empty, puissanceObjectSelected[i]));
+				posIconX += sizeIcon + spacingVitals;
 			}
-			num9++;
+			i++;
 		}
-		num4 = 15;
-		num7 = 27;
-		int num10 = num2 - 50;
-		int num11 = 37;
-		object obj4 = scriptInfoItem.GetInfo(objectSelected, "EquipementEffet");
-		if (!(obj4 is UnityScript.Lang.Array))
+		posIconX = 15;
+		offsetLabelY = 27;
+		int posAttributeX = widthBox - 50;
+		int spacingAttributes = 37;
+		object equipementEffetInfo = scriptInfoItem.GetInfo(objectSelected, "EquipementEffet");
+		if (!(equipementEffetInfo is UnityScript.Lang.Array))
 		{
-			obj4 = RuntimeServices.Coerce(obj4, typeof(UnityScript.Lang.Array));
+			equipementEffetInfo = RuntimeServices.Coerce(equipementEffetInfo, typeof(UnityScript.Lang.Array));
 		}
-		typeObjectSelected = (UnityScript.Lang.Array)obj4;
+		typeObjectSelected = (UnityScript.Lang.Array)equipementEffetInfo;
 		// Equipment effects pair with "EquipementForce" by index; combat stats go left to right,
 		// attributes right to left from 400 in 37-pixel steps.
 		if (typeObjectSelected != null)
 		{
-			num9 = 0;
-			while (num9 < typeObjectSelected.length)
+			i = 0;
+			while (i < typeObjectSelected.length)
 			{
-				if (RuntimeServices.EqualityOperator(typeObjectSelected[num9], "DegatsCac"))
+				if (RuntimeServices.EqualityOperator(typeObjectSelected[i], "DegatsCac"))
 				{
-					object obj5 = scriptInfoItem.GetInfo(objectSelected, "EquipementForce");
-					if (!(obj5 is int[]))
+					object equipementForceInfo = scriptInfoItem.GetInfo(objectSelected, "EquipementForce");
+					if (!(equipementForceInfo is int[]))
 					{
-						obj5 = RuntimeServices.Coerce(obj5, typeof(int[]));
+						equipementForceInfo = RuntimeServices.Coerce(equipementForceInfo, typeof(int[]));
 					}
-					puissanceObjectSelected = (int[])obj5;
-					GUI.DrawTexture(new Rect(num4 + 2, num5 - 2, num6, num6), damageIcon);
-					GUI.Label(new Rect(num4, num5 + num7, num6, num6), RuntimeServices.op_Addition(string.Empty, puissanceObjectSelected[num9]));
-					num4 += num6 + 30;
+					puissanceObjectSelected = (int[])equipementForceInfo;
+					GUI.DrawTexture(new Rect(posIconX + 2, posIconY - 2, sizeIcon, sizeIcon), damageIcon);
+					GUI.Label(new Rect(posIconX, posIconY + offsetLabelY, sizeIcon, sizeIcon), RuntimeServices.op_Addition(string.Empty, puissanceObjectSelected[i]));
+					posIconX += sizeIcon + 30;
 				}
-				if (RuntimeServices.EqualityOperator(typeObjectSelected[num9], "DegatsDistance"))
+				if (RuntimeServices.EqualityOperator(typeObjectSelected[i], "DegatsDistance"))
 				{
-					object obj6 = scriptInfoItem.GetInfo(objectSelected, "EquipementForce");
-					if (!(obj6 is int[]))
+					object equipementForceInfo = scriptInfoItem.GetInfo(objectSelected, "EquipementForce");
+					if (!(equipementForceInfo is int[]))
 					{
-						obj6 = RuntimeServices.Coerce(obj6, typeof(int[]));
+						equipementForceInfo = RuntimeServices.Coerce(equipementForceInfo, typeof(int[]));
 					}
-					puissanceObjectSelected = (int[])obj6;
-					GUI.DrawTexture(new Rect(num4 + 2, num5 - 2, num6, num6), damageDistanceIcon);
-					GUI.Label(new Rect(num4, num5 + num7, num6, num6), RuntimeServices.op_Addition(string.Empty, puissanceObjectSelected[num9]));
-					num4 += num6 + 30;
+					puissanceObjectSelected = (int[])equipementForceInfo;
+					GUI.DrawTexture(new Rect(posIconX + 2, posIconY - 2, sizeIcon, sizeIcon), damageDistanceIcon);
+					GUI.Label(new Rect(posIconX, posIconY + offsetLabelY, sizeIcon, sizeIcon), RuntimeServices.op_Addition(string.Empty, puissanceObjectSelected[i]));
+					posIconX += sizeIcon + 30;
 				}
-				if (RuntimeServices.EqualityOperator(typeObjectSelected[num9], "Armure"))
+				if (RuntimeServices.EqualityOperator(typeObjectSelected[i], "Armure"))
 				{
-					object obj7 = scriptInfoItem.GetInfo(objectSelected, "EquipementForce");
-					if (!(obj7 is int[]))
+					object equipementForceInfo = scriptInfoItem.GetInfo(objectSelected, "EquipementForce");
+					if (!(equipementForceInfo is int[]))
 					{
-						obj7 = RuntimeServices.Coerce(obj7, typeof(int[]));
+						equipementForceInfo = RuntimeServices.Coerce(equipementForceInfo, typeof(int[]));
 					}
-					puissanceObjectSelected = (int[])obj7;
-					GUI.DrawTexture(new Rect(num4 + 2, num5 - 2, num6, num6), armorIcon);
-					GUI.Label(new Rect(num4, num5 + num7, num6, num6), RuntimeServices.op_Addition(string.Empty, puissanceObjectSelected[num9]));
-					num4 += num6 + 30;
+					puissanceObjectSelected = (int[])equipementForceInfo;
+					GUI.DrawTexture(new Rect(posIconX + 2, posIconY - 2, sizeIcon, sizeIcon), armorIcon);
+					GUI.Label(new Rect(posIconX, posIconY + offsetLabelY, sizeIcon, sizeIcon), RuntimeServices.op_Addition(string.Empty, puissanceObjectSelected[i]));
+					posIconX += sizeIcon + 30;
 				}
-				if (RuntimeServices.EqualityOperator(typeObjectSelected[num9], "Intelligence"))
+				if (RuntimeServices.EqualityOperator(typeObjectSelected[i], "Intelligence"))
 				{
-					object obj8 = scriptInfoItem.GetInfo(objectSelected, "EquipementForce");
-					if (!(obj8 is int[]))
+					object equipementForceInfo = scriptInfoItem.GetInfo(objectSelected, "EquipementForce");
+					if (!(equipementForceInfo is int[]))
 					{
-						obj8 = RuntimeServices.Coerce(obj8, typeof(int[]));
+						equipementForceInfo = RuntimeServices.Coerce(equipementForceInfo, typeof(int[]));
 					}
-					puissanceObjectSelected = (int[])obj8;
-					GUI.Label(new Rect(num10 + 2, num5, num6, num6), "Int");
-					GUI.Label(new Rect(num10, num5 + num7, num6, num6), RuntimeServices.op_Addition(string.Empty, puissanceObjectSelected[num9]));
-					num10 -= num11;
+					puissanceObjectSelected = (int[])equipementForceInfo;
+					GUI.Label(new Rect(posAttributeX + 2, posIconY, sizeIcon, sizeIcon), "Int");
+					GUI.Label(new Rect(posAttributeX, posIconY + offsetLabelY, sizeIcon, sizeIcon), RuntimeServices.op_Addition(string.Empty, puissanceObjectSelected[i]));
+					posAttributeX -= spacingAttributes;
 				}
 				// Accented and unaccented spellings are both accepted for the same attribute.
-				if (RuntimeServices.EqualityOperator(typeObjectSelected[num9], "Volonte") || RuntimeServices.EqualityOperator(typeObjectSelected[num9], "Volonté"))
+				if (RuntimeServices.EqualityOperator(typeObjectSelected[i], "Volonte") || RuntimeServices.EqualityOperator(typeObjectSelected[i], "Volonté"))
 				{
-					object obj9 = scriptInfoItem.GetInfo(objectSelected, "EquipementForce");
-					if (!(obj9 is int[]))
+					object equipementForceInfo = scriptInfoItem.GetInfo(objectSelected, "EquipementForce");
+					if (!(equipementForceInfo is int[]))
 					{
-						obj9 = RuntimeServices.Coerce(obj9, typeof(int[]));
+						equipementForceInfo = RuntimeServices.Coerce(equipementForceInfo, typeof(int[]));
 					}
-					puissanceObjectSelected = (int[])obj9;
+					puissanceObjectSelected = (int[])equipementForceInfo;
 					// Language 1 uses French labels; every other value uses English.
 					if (language == 1)
 					{
-						GUI.Label(new Rect(num10 + 2, num5, num6, num6), "Vol");
+						GUI.Label(new Rect(posAttributeX + 2, posIconY, sizeIcon, sizeIcon), "Vol");
 					}
 					else
 					{
-						GUI.Label(new Rect(num10 + 2, num5, num6, num6), "Wil");
+						GUI.Label(new Rect(posAttributeX + 2, posIconY, sizeIcon, sizeIcon), "Wil");
 					}
-					GUI.Label(new Rect(num10, num5 + num7, num6, num6), RuntimeServices.op_Addition(string.Empty, puissanceObjectSelected[num9]));
-					num10 -= num11;
+					GUI.Label(new Rect(posAttributeX, posIconY + offsetLabelY, sizeIcon, sizeIcon), RuntimeServices.op_Addition(string.Empty, puissanceObjectSelected[i]));
+					posAttributeX -= spacingAttributes;
 				}
-				if (RuntimeServices.EqualityOperator(typeObjectSelected[num9], "Force"))
+				if (RuntimeServices.EqualityOperator(typeObjectSelected[i], "Force"))
 				{
-					object obj10 = scriptInfoItem.GetInfo(objectSelected, "EquipementForce");
-					if (!(obj10 is int[]))
+					object equipementForceInfo = scriptInfoItem.GetInfo(objectSelected, "EquipementForce");
+					if (!(equipementForceInfo is int[]))
 					{
-						obj10 = RuntimeServices.Coerce(obj10, typeof(int[]));
+						equipementForceInfo = RuntimeServices.Coerce(equipementForceInfo, typeof(int[]));
 					}
-					puissanceObjectSelected = (int[])obj10;
+					puissanceObjectSelected = (int[])equipementForceInfo;
 					if (language == 1)
 					{
-						GUI.Label(new Rect(num10 + 2, num5, num6, num6), "For");
+						GUI.Label(new Rect(posAttributeX + 2, posIconY, sizeIcon, sizeIcon), "For");
 					}
 					else
 					{
-						GUI.Label(new Rect(num10 + 2, num5, num6, num6), "Str");
+						GUI.Label(new Rect(posAttributeX + 2, posIconY, sizeIcon, sizeIcon), "Str");
 					}
-					GUI.Label(new Rect(num10, num5 + num7, num6, num6), RuntimeServices.op_Addition(string.Empty, puissanceObjectSelected[num9]));
-					num10 -= num11;
+					GUI.Label(new Rect(posAttributeX, posIconY + offsetLabelY, sizeIcon, sizeIcon), RuntimeServices.op_Addition(string.Empty, puissanceObjectSelected[i]));
+					posAttributeX -= spacingAttributes;
 				}
-				if (RuntimeServices.EqualityOperator(typeObjectSelected[num9], "Dexterite") || RuntimeServices.EqualityOperator(typeObjectSelected[num9], "Dexterité") || RuntimeServices.EqualityOperator(typeObjectSelected[num9], "Dextérité"))
+				if (RuntimeServices.EqualityOperator(typeObjectSelected[i], "Dexterite") || RuntimeServices.EqualityOperator(typeObjectSelected[i], "Dexterité") || RuntimeServices.EqualityOperator(typeObjectSelected[i], "Dextérité"))
 				{
-					object obj11 = scriptInfoItem.GetInfo(objectSelected, "EquipementForce");
-					if (!(obj11 is int[]))
+					object equipementForceInfo = scriptInfoItem.GetInfo(objectSelected, "EquipementForce");
+					if (!(equipementForceInfo is int[]))
 					{
-						obj11 = RuntimeServices.Coerce(obj11, typeof(int[]));
+						equipementForceInfo = RuntimeServices.Coerce(equipementForceInfo, typeof(int[]));
 					}
-					puissanceObjectSelected = (int[])obj11;
-					GUI.Label(new Rect(num10 + 2, num5, num6, num6), "Dex");
-					GUI.Label(new Rect(num10, num5 + num7, num6, num6), RuntimeServices.op_Addition(string.Empty, puissanceObjectSelected[num9]));
-					num10 -= num11;
+					puissanceObjectSelected = (int[])equipementForceInfo;
+					GUI.Label(new Rect(posAttributeX + 2, posIconY, sizeIcon, sizeIcon), "Dex");
+					GUI.Label(new Rect(posAttributeX, posIconY + offsetLabelY, sizeIcon, sizeIcon), RuntimeServices.op_Addition(string.Empty, puissanceObjectSelected[i]));
+					posAttributeX -= spacingAttributes;
 				}
-				if (RuntimeServices.EqualityOperator(typeObjectSelected[num9], "Agilite") || RuntimeServices.EqualityOperator(typeObjectSelected[num9], "Agilité"))
+				if (RuntimeServices.EqualityOperator(typeObjectSelected[i], "Agilite") || RuntimeServices.EqualityOperator(typeObjectSelected[i], "Agilité"))
 				{
-					object obj12 = scriptInfoItem.GetInfo(objectSelected, "EquipementForce");
-					if (!(obj12 is int[]))
+					object equipementForceInfo = scriptInfoItem.GetInfo(objectSelected, "EquipementForce");
+					if (!(equipementForceInfo is int[]))
 					{
-						obj12 = RuntimeServices.Coerce(obj12, typeof(int[]));
+						equipementForceInfo = RuntimeServices.Coerce(equipementForceInfo, typeof(int[]));
 					}
-					puissanceObjectSelected = (int[])obj12;
-					GUI.Label(new Rect(num10 + 2, num5, num6, num6), "Agi");
-					GUI.Label(new Rect(num10, num5 + num7, num6, num6), RuntimeServices.op_Addition(string.Empty, puissanceObjectSelected[num9]));
-					num10 -= num11;
+					puissanceObjectSelected = (int[])equipementForceInfo;
+					GUI.Label(new Rect(posAttributeX + 2, posIconY, sizeIcon, sizeIcon), "Agi");
+					GUI.Label(new Rect(posAttributeX, posIconY + offsetLabelY, sizeIcon, sizeIcon), RuntimeServices.op_Addition(string.Empty, puissanceObjectSelected[i]));
+					posAttributeX -= spacingAttributes;
 				}
-				if (RuntimeServices.EqualityOperator(typeObjectSelected[num9], "Celerite") || RuntimeServices.EqualityOperator(typeObjectSelected[num9], "Celerité") || RuntimeServices.EqualityOperator(typeObjectSelected[num9], "Célérité"))
+				if (RuntimeServices.EqualityOperator(typeObjectSelected[i], "Celerite") || RuntimeServices.EqualityOperator(typeObjectSelected[i], "Celerité") || RuntimeServices.EqualityOperator(typeObjectSelected[i], "Célérité"))
 				{
-					object obj13 = scriptInfoItem.GetInfo(objectSelected, "EquipementForce");
-					if (!(obj13 is int[]))
+					object equipementForceInfo = scriptInfoItem.GetInfo(objectSelected, "EquipementForce");
+					if (!(equipementForceInfo is int[]))
 					{
-						obj13 = RuntimeServices.Coerce(obj13, typeof(int[]));
+						equipementForceInfo = RuntimeServices.Coerce(equipementForceInfo, typeof(int[]));
 					}
-					puissanceObjectSelected = (int[])obj13;
+					puissanceObjectSelected = (int[])equipementForceInfo;
 					if (language == 1)
 					{
-						GUI.Label(new Rect(num10 + 2, num5, num6, num6), "Cel");
+						GUI.Label(new Rect(posAttributeX + 2, posIconY, sizeIcon, sizeIcon), "Cel");
 					}
 					else
 					{
-						GUI.Label(new Rect(num10 + 2, num5, num6, num6), "Swi");
+						GUI.Label(new Rect(posAttributeX + 2, posIconY, sizeIcon, sizeIcon), "Swi");
 					}
-					GUI.Label(new Rect(num10, num5 + num7, num6, num6), RuntimeServices.op_Addition(string.Empty, puissanceObjectSelected[num9]));
-					num10 -= num11;
+					GUI.Label(new Rect(posAttributeX, posIconY + offsetLabelY, sizeIcon, sizeIcon), RuntimeServices.op_Addition(string.Empty, puissanceObjectSelected[i]));
+					posAttributeX -= spacingAttributes;
 				}
-				num9++;
+				i++;
 			}
 		}
 		UnityRuntimeServices.Invoke(typeof(GUI), "Label", new object[2]
 		{
-			new Rect(0f, 25f, num2, 40f),
+			new Rect(0f, 25f, widthBox, 40f),
 			scriptInfoItem.GetInfo(objectSelected, "Nom")
 		}, typeof(MonoBehaviour));
-		int num14 = RuntimeServices.UnboxInt32(scriptInfoItem.GetInfo(objectSelected, "Valeur marchande"));
+		int marketValue = RuntimeServices.UnboxInt32(scriptInfoItem.GetInfo(objectSelected, "Valeur marchande"));
 		// A market value of 0 is shown as not sellable; for "gold" the line shows the amount in
 		// this container instead of a price.
-		if (num14 == 0)
+		if (marketValue == 0)
 		{
-			string text2 = null;
+			string notSellableLabel = null;
 			if (language == 1)
 			{
-				text2 = "Ne peux pas être vendu";
+				notSellableLabel = "Ne peux pas être vendu";
 			}
 			else
 			{
-				text2 = "Cannot be sold";
+				notSellableLabel = "Cannot be sold";
 			}
-			GUI.Label(new Rect(0f, num, num2, 40f), text2);
+			GUI.Label(new Rect(0f, posValueY, widthBox, 40f), notSellableLabel);
 		}
 		else if (language == 1)
 		{
 			if (objectSelected != "gold")
 			{
-				GUI.Label(new Rect(0f, num, num2, 40f), RuntimeServices.op_Addition("Valeur de vente: ", num14));
+				GUI.Label(new Rect(0f, posValueY, widthBox, 40f), RuntimeServices.op_Addition("Valeur de vente: ", marketValue));
 			}
 			else
 			{
-				GUI.Label(new Rect(0f, num, num2, 40f), RuntimeServices.op_Addition("Quantité: ", goldLooted));
+				GUI.Label(new Rect(0f, posValueY, widthBox, 40f), RuntimeServices.op_Addition("Quantité: ", goldLooted));
 			}
 		}
 		else if (objectSelected != "gold")
 		{
-			GUI.Label(new Rect(0f, num, num2, 40f), RuntimeServices.op_Addition("Selling value: ", num14));
+			GUI.Label(new Rect(0f, posValueY, widthBox, 40f), RuntimeServices.op_Addition("Selling value: ", marketValue));
 		}
 		else
 		{
-			GUI.Label(new Rect(0f, num, num2, 40f), RuntimeServices.op_Addition("Quantity: ", goldLooted));
+			GUI.Label(new Rect(0f, posValueY, widthBox, 40f), RuntimeServices.op_Addition("Quantity: ", goldLooted));
 		}
 		GUI.skin = skinInventory;
 		UnityRuntimeServices.Invoke(typeof(GUI), "Label", new object[2]
 		{
-			new Rect(25f, 0f, num2 - 50, num3),
+			new Rect(25f, 0f, widthBox - 50, heightBox),
 			scriptInfoItem.GetInfo(objectSelected, "Description")
 		}, typeof(MonoBehaviour));
 		GUI.skin = skinMenu;
@@ -1050,10 +1050,10 @@ public class Contener : MonoBehaviour
 	public virtual bool AddItem(string item)
 	{
 		int i = 0;
-		int num = Extensions.get_length(objets);
+		int slotCount = Extensions.get_length(objets);
 		while (true)
 		{
-			if (i < num)
+			if (i < slotCount)
 			{
 				if (objets[i] == string.Empty || objets[i] == null)
 				{
