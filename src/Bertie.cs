@@ -1020,14 +1020,14 @@ public class Bertie : MonoBehaviour
 		{
 			choices[i] = string.Empty;
 		}
-		int num = 0;
+		int j = 0;
 		// textLine was just replaced with an empty Array, so its length is 0 and this loop does
 		// not run.
 		int length = textLine.length;
-		while (num < length)
+		while (j < length)
 		{
-			textLine[num] = string.Empty;
-			num++;
+			textLine[j] = string.Empty;
+			j++;
 		}
 	}
 

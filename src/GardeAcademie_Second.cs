@@ -57,12 +57,12 @@ public class GardeAcademie_Second : MonoBehaviour
 			GameObject gameObject = GameObject.FindWithTag("Player");
 			// playerName is read through the runtime property lookup and forced to string when the
 			// stored value is of another type.
-			var obj = UnityRuntimeServices.GetProperty((gameObject.GetComponent("StatsPlayer")), "playerName");
-			if (!(obj is string))
+			var playerNameValue = UnityRuntimeServices.GetProperty((gameObject.GetComponent("StatsPlayer")), "playerName");
+			if (!(playerNameValue is string))
 			{
-				obj = RuntimeServices.Coerce(obj, typeof(string));
+				playerNameValue = RuntimeServices.Coerce(playerNameValue, typeof(string));
 			}
-			playerName = (string)obj;
+			playerName = (string)playerNameValue;
 			Switches = (Switches)gameObject.GetComponent("Switches");
 			Inventaire = (Inventory)gameObject.GetComponent("Inventory");
 			scriptStatsPlayer = (StatsPlayer)gameObject.GetComponent("StatsPlayer");
@@ -662,12 +662,12 @@ public class GardeAcademie_Second : MonoBehaviour
 	{
 		if (col.transform.root.tag == "Player")
 		{
-			var obj = UnityRuntimeServices.GetProperty((col.transform.root.GetComponent("StatsPlayer")), "playerName");
-			if (!(obj is string))
+			var playerNameValue = UnityRuntimeServices.GetProperty((col.transform.root.GetComponent("StatsPlayer")), "playerName");
+			if (!(playerNameValue is string))
 			{
-				obj = RuntimeServices.Coerce(obj, typeof(string));
+				playerNameValue = RuntimeServices.Coerce(playerNameValue, typeof(string));
 			}
-			playerName = (string)obj;
+			playerName = (string)playerNameValue;
 			Switches = (Switches)col.transform.root.GetComponent("Switches");
 			Inventaire = (Inventory)col.transform.root.GetComponent("Inventory");
 			scriptStatsPlayer = (StatsPlayer)col.transform.root.GetComponent("StatsPlayer");

@@ -1338,17 +1338,17 @@ public class GardesAcademie_V2 : MonoBehaviour
 		this.choicesEn = new string[this.numberOfChoicesMax];
 		this.textLine = new UnityScript.Lang.Array();
 		this.textLineEn = new UnityScript.Lang.Array();
-		int num = 0;
-		while (num < this.choices.length)
+		int i = 0;
+		while (i < this.choices.length)
 		{
-			this.choices[num] = string.Empty;
-			num++;
+			this.choices[i] = string.Empty;
+			i++;
 		}
-		int num2 = 0;
-		while (num2 < this.textLine.length)
+		int j = 0;
+		while (j < this.textLine.length)
 		{
-			this.textLine[num2] = string.Empty;
-			num2++;
+			this.textLine[j] = string.Empty;
+			j++;
 		}
 	}
 

@@ -49,8 +49,8 @@ public class JiubAgonisant : MonoBehaviour {
 		scriptPNJ = (PNJ)GetComponent("PNJ");
 		if (scriptPNJDial.displayRightAway) {
 			GameObject gameObject = GameObject.FindWithTag("Player");
-			object obj = UnityRuntimeServices.GetProperty(gameObject.GetComponent("StatsPlayer"), "playerName");
-			playerName = obj is string ? (string)obj : (string)RuntimeServices.Coerce(obj, typeof(string));
+			object playerNameValue = UnityRuntimeServices.GetProperty(gameObject.GetComponent("StatsPlayer"), "playerName");
+			playerName = playerNameValue is string ? (string)playerNameValue : (string)RuntimeServices.Coerce(playerNameValue, typeof(string));
 			Switches = (Switches)gameObject.GetComponent("Switches");
 			Inventaire = (Inventory)gameObject.GetComponent("Inventory");
 			scriptStatsPlayer = (StatsPlayer)gameObject.GetComponent("StatsPlayer");
@@ -425,8 +425,8 @@ public class JiubAgonisant : MonoBehaviour {
 	/// </summary>
 	public virtual void OnTriggerEnter(Collider col) {
 		if (col.transform.root.tag == "Player") {
-			object obj = UnityRuntimeServices.GetProperty(col.transform.root.GetComponent("StatsPlayer"), "playerName");
-			playerName = obj is string ? (string)obj : (string)RuntimeServices.Coerce(obj, typeof(string));
+			object playerNameValue = UnityRuntimeServices.GetProperty(col.transform.root.GetComponent("StatsPlayer"), "playerName");
+			playerName = playerNameValue is string ? (string)playerNameValue : (string)RuntimeServices.Coerce(playerNameValue, typeof(string));
 			Switches = (Switches)col.transform.root.GetComponent("Switches");
 			Inventaire = (Inventory)col.transform.root.GetComponent("Inventory");
 			scriptStatsPlayer = (StatsPlayer)col.transform.root.GetComponent("StatsPlayer");

@@ -564,8 +564,8 @@ public class MagesDiversGrandeSalle : MonoBehaviour
 		{
 			// textLine was just replaced with an empty list, so this length is 0 and the loop body
 			// never runs.
-			int num = textLine.length;
-			while (index2 < num)
+			int lineCount = textLine.length;
+			while (index2 < lineCount)
 			{
 				textLine[index2] = string.Empty;
 				index2++;
@@ -599,7 +599,7 @@ public class MagesDiversGrandeSalle : MonoBehaviour
 		if (col.transform.root.tag == "Player")
 		{
 			Switches = (Switches)col.transform.root.GetComponent("Switches");
-			Component component = col.transform.root.GetComponent("StatsPlayer");
+			Component statsPlayerComponent = col.transform.root.GetComponent("StatsPlayer");
 			// Refreshes the language on entry, alongside OnMouseDown, so dialogue follows the
 			// stored setting.
 			language = PlayerPrefs.GetInt("Language", 0);

@@ -167,11 +167,11 @@ public class TriggerSwitches : MonoBehaviour
 
 		if (taverneOn || taverneOff)
 		{
-			GameObject obj = GameObject.Find("- Music");
+			GameObject musicObject = GameObject.Find("- Music");
 
-			if ((bool)obj)
+			if ((bool)musicObject)
 			{
-				Music music = (Music)obj.GetComponent(typeof(Music));
+				Music music = (Music)musicObject.GetComponent(typeof(Music));
 				// taverneOn wins when both flags are set.
 				if (taverneOn)
 				{

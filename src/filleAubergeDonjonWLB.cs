@@ -60,10 +60,10 @@ public class filleAubergeDonjonWLB : MonoBehaviour
 	{
 		// Runs Dialogue every frame while the box is shown, so each step rebuilds its lines every
 		// frame and only acts on the frame Enter is pressed.
-		bool flag = true;
+		bool expectedDisplayed = true;
 		do
 		{
-			if (scriptPNJDial.displayed != flag)
+			if (scriptPNJDial.displayed != expectedDisplayed)
 			{
 				break;
 			}
@@ -358,21 +358,21 @@ public class filleAubergeDonjonWLB : MonoBehaviour
 		choicesEn = new string[numberOfChoicesMax];
 		textLine = new UnityScript.Lang.Array();
 		textLineEn = new UnityScript.Lang.Array();
-		int num = 0;
-		num = 0;
-		while (num < choices.length)
+		int i = 0;
+		i = 0;
+		while (i < choices.length)
 		{
-			choices[num] = string.Empty;
-			int num2 = num + 1;
-			num = num2;
+			choices[i] = string.Empty;
+			int nextI = i + 1;
+			i = nextI;
 		}
-		int num3 = 0;
-		num3 = 0;
-		while (num3 < textLine.length)
+		int j = 0;
+		j = 0;
+		while (j < textLine.length)
 		{
-			textLine[num3] = string.Empty;
-			int num4 = num3 + 1;
-			num3 = num4;
+			textLine[j] = string.Empty;
+			int nextJ = j + 1;
+			j = nextJ;
 		}
 	}
 

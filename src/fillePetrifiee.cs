@@ -54,12 +54,12 @@ public class fillePetrifiee : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool flag = true;
+		bool expectedDisplayed = true;
 		do
 		{
 			// Runs Dialogue every frame while the box is shown; steps only move on when Enter is
 			// pressed, except step 0.
-			if (scriptPNJDial.displayed != flag)
+			if (scriptPNJDial.displayed != expectedDisplayed)
 			{
 				break;
 			}
@@ -300,21 +300,21 @@ public class fillePetrifiee : MonoBehaviour
 		choicesEn = new string[numberOfChoicesMax];
 		textLine = new UnityScript.Lang.Array();
 		textLineEn = new UnityScript.Lang.Array();
-		int num = 0;
-		num = 0;
-		while (num < choices.length)
+		int i = 0;
+		i = 0;
+		while (i < choices.length)
 		{
-			choices[num] = string.Empty;
-			int num2 = num + 1;
-			num = num2;
+			choices[i] = string.Empty;
+			int nextI = i + 1;
+			i = nextI;
 		}
-		int num3 = 0;
-		num3 = 0;
-		while (num3 < textLine.length)
+		int j = 0;
+		j = 0;
+		while (j < textLine.length)
 		{
-			textLine[num3] = string.Empty;
-			int num4 = num3 + 1;
-			num3 = num4;
+			textLine[j] = string.Empty;
+			int nextJ = j + 1;
+			j = nextJ;
 		}
 	}
 

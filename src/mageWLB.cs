@@ -36,9 +36,9 @@ public class mageWLB : MonoBehaviour {
 		if (scriptPNJDial.displayRightAway)
 		{
 			GameObject Player = GameObject.FindWithTag("Player");
-			object obj = UnityRuntimeServices.GetProperty(Player.GetComponent("StatsPlayer"), "playerName");
-			if (!(obj is string)) obj = RuntimeServices.Coerce(obj, typeof(string));
-			playerName = (string) obj;
+			object playerNameValue = UnityRuntimeServices.GetProperty(Player.GetComponent("StatsPlayer"), "playerName");
+			if (!(playerNameValue is string)) playerNameValue = RuntimeServices.Coerce(playerNameValue, typeof(string));
+			playerName = (string) playerNameValue;
 			Switches = ((Switches) Player.GetComponent("Switches"));
 			Inventaire = ((Inventory) Player.GetComponent("Inventory"));
 			scriptStatsPlayer = ((StatsPlayer) Player.GetComponent("StatsPlayer"));
@@ -684,9 +684,9 @@ public class mageWLB : MonoBehaviour {
 	{
 		if (col.transform.root.tag == "Player")
 		{
-			object obj = UnityRuntimeServices.GetProperty(col.transform.root.GetComponent("StatsPlayer"), "playerName");
-			if (!(obj is string)) obj = RuntimeServices.Coerce(obj, typeof(string));
-			playerName = (string) obj;
+			object playerNameValue = UnityRuntimeServices.GetProperty(col.transform.root.GetComponent("StatsPlayer"), "playerName");
+			if (!(playerNameValue is string)) playerNameValue = RuntimeServices.Coerce(playerNameValue, typeof(string));
+			playerName = (string) playerNameValue;
 			Switches = ((Switches) col.transform.root.GetComponent("Switches"));
 			Inventaire = ((Inventory) col.transform.root.GetComponent("Inventory"));
 			scriptStatsPlayer = ((StatsPlayer) col.transform.root.GetComponent("StatsPlayer"));

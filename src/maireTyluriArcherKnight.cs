@@ -562,18 +562,18 @@ public class maireTyluriArcherKnight : MonoBehaviour {
 		choicesEn = ((UnityScript.Lang.Array)new string[numberOfChoicesMax]);
 		textLine = new UnityScript.Lang.Array();
 		textLineEn = new UnityScript.Lang.Array();
-		int num = 0;
+		int i = 0;
 		int length = choices.length;
-		while (num < length) {
-			choices[num] = String.Empty;
-			num++;
+		while (i < length) {
+			choices[i] = String.Empty;
+			i++;
 		}
-		int num2 = 0;
+		int j = 0;
 		// textLine has just been created empty, so its length is 0 and this loop never runs.
 		int length2 = textLine.length;
-		while (num2 < length2) {
-			textLine[num2] = String.Empty;
-			num2++;
+		while (j < length2) {
+			textLine[j] = String.Empty;
+			j++;
 		}
 	}
 	

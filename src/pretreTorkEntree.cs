@@ -64,12 +64,12 @@ public class pretreTorkEntree : MonoBehaviour
 			GameObject gameObject = GameObject.FindWithTag("Player");
 			// playerName is read through the dynamic runtime. A value that is not a string is
 			// coerced before the cast, so the cast does not throw on non-string values.
-			object obj = UnityRuntimeServices.GetProperty(gameObject.GetComponent("StatsPlayer"), "playerName");
-			if (!(obj is string))
+			object playerNameValue = UnityRuntimeServices.GetProperty(gameObject.GetComponent("StatsPlayer"), "playerName");
+			if (!(playerNameValue is string))
 			{
-				obj = RuntimeServices.Coerce(obj, typeof(string));
+				playerNameValue = RuntimeServices.Coerce(playerNameValue, typeof(string));
 			}
-			playerName = (string)obj;
+			playerName = (string)playerNameValue;
 			Switches = (Switches)gameObject.GetComponent("Switches");
 			Inventaire = (Inventory)gameObject.GetComponent("Inventory");
 			scriptStatsPlayer = (StatsPlayer)gameObject.GetComponent("StatsPlayer");
@@ -1732,12 +1732,12 @@ public class pretreTorkEntree : MonoBehaviour
 	{
 		if ((col.transform.root.tag == "Player"))
 		{
-			object obj = UnityRuntimeServices.GetProperty(col.transform.root.GetComponent("StatsPlayer"), "playerName");
-			if (!(obj is string))
+			object playerNameValue = UnityRuntimeServices.GetProperty(col.transform.root.GetComponent("StatsPlayer"), "playerName");
+			if (!(playerNameValue is string))
 			{
-				obj = RuntimeServices.Coerce(obj, typeof(string));
+				playerNameValue = RuntimeServices.Coerce(playerNameValue, typeof(string));
 			}
-			playerName = (string)obj;
+			playerName = (string)playerNameValue;
 			Switches = (Switches)col.transform.root.GetComponent("Switches");
 			Inventaire = (Inventory)col.transform.root.GetComponent("Inventory");
 			scriptStatsPlayer = (StatsPlayer)col.transform.root.GetComponent("StatsPlayer");

@@ -50,11 +50,11 @@ public class squatteurMoulinTork : MonoBehaviour
         {
             GameObject gameObject = GameObject.FindWithTag("Player");
             squatteurMoulinTork squatteurMoulinTork = this;
-            object obj = ((StatsPlayer) gameObject.GetComponent("StatsPlayer")).playerName;
+            object playerNameValue = ((StatsPlayer) gameObject.GetComponent("StatsPlayer")).playerName;
             // playerName may arrive as a non-string object, so it is coerced to string through the
             // Boo runtime before the cast.
-            if (!(obj is string)) obj = Boo.Lang.Runtime.RuntimeServices.Coerce(obj, typeof (string));
-            squatteurMoulinTork.playerName = (string) obj;
+            if (!(playerNameValue is string)) playerNameValue = Boo.Lang.Runtime.RuntimeServices.Coerce(playerNameValue, typeof (string));
+            squatteurMoulinTork.playerName = (string) playerNameValue;
             Switches = (Switches) gameObject.GetComponent("Switches");
             Inventaire = (Inventory) gameObject.GetComponent("Inventory");
             scriptStatsPlayer = (StatsPlayer) gameObject.GetComponent("StatsPlayer");
@@ -437,9 +437,9 @@ public class squatteurMoulinTork : MonoBehaviour
         if (col.transform.root.tag == "Player")
         {
             squatteurMoulinTork squatteurMoulinTork = this;
-            object obj = ((StatsPlayer) col.transform.root.GetComponent("StatsPlayer")).playerName;
-            if (!(obj is string)) obj = Boo.Lang.Runtime.RuntimeServices.Coerce(obj, typeof (string));
-            squatteurMoulinTork.playerName = (string) obj;
+            object playerNameValue = ((StatsPlayer) col.transform.root.GetComponent("StatsPlayer")).playerName;
+            if (!(playerNameValue is string)) playerNameValue = Boo.Lang.Runtime.RuntimeServices.Coerce(playerNameValue, typeof (string));
+            squatteurMoulinTork.playerName = (string) playerNameValue;
             Switches = (Switches) col.transform.root.GetComponent("Switches");
             Inventaire = (Inventory) col.transform.root.GetComponent("Inventory");
             scriptStatsPlayer = (StatsPlayer) col.transform.root.GetComponent("StatsPlayer");

@@ -48,9 +48,9 @@ public class tombeMageValara : MonoBehaviour
         {
             GameObject gameObject = GameObject.FindWithTag("Player");
             tombeMageValara tombeMageValara = this;
-            object obj = ((StatsPlayer) gameObject.GetComponent("StatsPlayer")).playerName;
-            if (!(obj is string)) obj = Boo.Lang.Runtime.RuntimeServices.Coerce(obj, typeof (string));
-            tombeMageValara.playerName = (string) obj;
+            object playerNameValue = ((StatsPlayer) gameObject.GetComponent("StatsPlayer")).playerName;
+            if (!(playerNameValue is string)) playerNameValue = Boo.Lang.Runtime.RuntimeServices.Coerce(playerNameValue, typeof (string));
+            tombeMageValara.playerName = (string) playerNameValue;
             Switches = (Switches) gameObject.GetComponent("Switches");
             Inventaire = (Inventory) gameObject.GetComponent("Inventory");
             scriptStatsPlayer = (StatsPlayer) gameObject.GetComponent("StatsPlayer");
@@ -247,9 +247,9 @@ public class tombeMageValara : MonoBehaviour
         if (col.transform.root.tag == "Player")
         {
             tombeMageValara tombeMageValara = this;
-            object obj = ((StatsPlayer) col.transform.root.GetComponent("StatsPlayer")).playerName;
-            if (!(obj is string)) obj = Boo.Lang.Runtime.RuntimeServices.Coerce(obj, typeof (string));
-            tombeMageValara.playerName = (string) obj;
+            object playerNameValue = ((StatsPlayer) col.transform.root.GetComponent("StatsPlayer")).playerName;
+            if (!(playerNameValue is string)) playerNameValue = Boo.Lang.Runtime.RuntimeServices.Coerce(playerNameValue, typeof (string));
+            tombeMageValara.playerName = (string) playerNameValue;
             Switches = (Switches) col.transform.root.GetComponent("Switches");
             Inventaire = (Inventory) col.transform.root.GetComponent("Inventory");
             scriptStatsPlayer = (StatsPlayer) col.transform.root.GetComponent("StatsPlayer");

@@ -651,29 +651,29 @@ public class vieuxBillTemple : MonoBehaviour
 		choicesEn = (Array)new string[numberOfChoicesMax];
 		textLine = new Array();
 		textLineEn = new Array();
-		int num = 0;
+		int i = 0;
 		while (true)
 		{
-			int num2 = num;
-			Array array = choices;
-			if (num2 >= array.length)
+			int choiceIndex = i;
+			Array choiceArray = choices;
+			if (choiceIndex >= choiceArray.length)
 			{
 				break;
 			}
-			choices[num] = string.Empty;
-			num++;
+			choices[i] = string.Empty;
+			i++;
 		}
-		int num3 = 0;
+		int j = 0;
 		while (true)
 		{
-			int num4 = num3;
-			Array array2 = textLine;
-			if (num4 >= array2.length)
+			int lineIndex = j;
+			Array lineArray = textLine;
+			if (lineIndex >= lineArray.length)
 			{
 				break;
 			}
-			textLine[num3] = string.Empty;
-			num3++;
+			textLine[j] = string.Empty;
+			j++;
 		}
 	}
 
