@@ -60,16 +60,10 @@ public class filleAubergeDonjonWLB : MonoBehaviour
 	{
 		// Runs Dialogue every frame while the box is shown, so each step rebuilds its lines every
 		// frame and only acts on the frame Enter is pressed.
-		bool expectedDisplayed = true;
-		do
+		if (scriptPNJDial.displayed)
 		{
-			if (scriptPNJDial.displayed != expectedDisplayed)
-			{
-				break;
-			}
 			Dialogue();
 		}
-		while (false);
 	}
 
 	/// <summary>
@@ -363,16 +357,14 @@ public class filleAubergeDonjonWLB : MonoBehaviour
 		while (i < choices.length)
 		{
 			choices[i] = string.Empty;
-			int nextI = i + 1;
-			i = nextI;
+			i++;
 		}
 		int j = 0;
 		j = 0;
 		while (j < textLine.length)
 		{
 			textLine[j] = string.Empty;
-			int nextJ = j + 1;
-			j = nextJ;
+			j++;
 		}
 	}
 

@@ -54,18 +54,12 @@ public class fillePetrifiee : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool expectedDisplayed = true;
-		do
+		// Runs Dialogue every frame while the box is shown; steps only move on when Enter is
+		// pressed, except step 0.
+		if (scriptPNJDial.displayed)
 		{
-			// Runs Dialogue every frame while the box is shown; steps only move on when Enter is
-			// pressed, except step 0.
-			if (scriptPNJDial.displayed != expectedDisplayed)
-			{
-				break;
-			}
 			Dialogue();
 		}
-		while (false);
 	}
 
 	public virtual void Dialogue()
@@ -305,16 +299,14 @@ public class fillePetrifiee : MonoBehaviour
 		while (i < choices.length)
 		{
 			choices[i] = string.Empty;
-			int nextI = i + 1;
-			i = nextI;
+			i++;
 		}
 		int j = 0;
 		j = 0;
 		while (j < textLine.length)
 		{
 			textLine[j] = string.Empty;
-			int nextJ = j + 1;
-			j = nextJ;
+			j++;
 		}
 	}
 
