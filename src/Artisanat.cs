@@ -46,7 +46,7 @@ public class Artisanat : MonoBehaviour
 	 public
 	int Minage()
 	{
-		string text;
+		string message;
 		GetLanguage();
 		
 		if(Inventaire.Possede("pioche"))
@@ -82,10 +82,10 @@ public class Artisanat : MonoBehaviour
 			if(!passed)
 			{
 				if(language == 1)
-					text = "Echec de l'extraction";
+					message = "Echec de l'extraction";
 				else
-					text = "Extraction failed";
-				((MessageDisplayOverHead)GetComponent(typeof(MessageDisplayOverHead))).DisplayText(text+"[Color:red]");
+					message = "Extraction failed";
+				((MessageDisplayOverHead)GetComponent(typeof(MessageDisplayOverHead))).DisplayText(message+"[Color:red]");
 				// A failure still gives 1 XP.
 				statsPlayer.GetXP(1);
 				return -1;
@@ -97,17 +97,17 @@ public class Artisanat : MonoBehaviour
 		{
 			((AudioPlayer)GetComponent(typeof(AudioPlayer))).PlaySound("Negative");
 			if(language == 1)
-				text = "\"Il me faut une pioche pour faire ça\"";
+				message = "\"Il me faut une pioche pour faire ça\"";
 			else
-				text = "\"I need a pick to do that\"";
-			((MessageDisplayOverHead)GetComponent(typeof(MessageDisplayOverHead))).DisplayText(text);
+				message = "\"I need a pick to do that\"";
+			((MessageDisplayOverHead)GetComponent(typeof(MessageDisplayOverHead))).DisplayText(message);
 			return 0;
 		}
 	}
 	 public
 	int Herboristerie()
 	{
-		string text;
+		string message;
 		GetLanguage();
 		var random = UnityEngine.Random.Range(0,3);
 		var passed = false;
@@ -134,10 +134,10 @@ public class Artisanat : MonoBehaviour
 		if(!passed)
 		{
 			if(language == 1)
-				text = "Echec de la récolte";
+				message = "Echec de la récolte";
 			else
-				text = "Gathering failed";	
-			((MessageDisplayOverHead)GetComponent(typeof(MessageDisplayOverHead))).DisplayText(text+"[Color:red]");
+				message = "Gathering failed";	
+			((MessageDisplayOverHead)GetComponent(typeof(MessageDisplayOverHead))).DisplayText(message+"[Color:red]");
 			statsPlayer.GetXP(1);
 			return -1;
 		}
@@ -147,7 +147,7 @@ public class Artisanat : MonoBehaviour
 	
 	int Alchimie()
 	{
-		string text;
+		string message;
 		GetLanguage();
 		var random = UnityEngine.Random.Range(0,3);
 		var passed = false;
@@ -174,10 +174,10 @@ public class Artisanat : MonoBehaviour
 		if(!passed)
 		{
 			if(language == 1)	
-				text = "Cette potion sent bizarre et... Oh... Elle vient de s'évader...";
+				message = "Cette potion sent bizarre et... Oh... Elle vient de s'évader...";
 			else
-				text = "This potion smells weird and... Oh, \"it\" just escaped...";
-			((MessageDisplayOverHead)GetComponent(typeof(MessageDisplayOverHead))).DisplayText(text+"[Color:red]");
+				message = "This potion smells weird and... Oh, \"it\" just escaped...";
+			((MessageDisplayOverHead)GetComponent(typeof(MessageDisplayOverHead))).DisplayText(message+"[Color:red]");
 			statsPlayer.GetXP(1);
 			return -1;
 		}
@@ -186,7 +186,7 @@ public class Artisanat : MonoBehaviour
 	 public
 	int Cuisine()
 	{
-		string text;
+		string message;
 		GetLanguage();
 		// Cooking has no automatic-success roll, so at level 0 it succeeds only on a roll of 0, a
 		// chance of 1/101.
@@ -226,15 +226,15 @@ public class Artisanat : MonoBehaviour
 			random = UnityEngine.Random.Range(0,2);
 			if(language == 1)
 				if(random == 0)
-					text = "C'est complètement brûlé !";
+					message = "C'est complètement brûlé !";
 				else
-					text = "Oups, le pot de sel s'est renversé dessus !";
+					message = "Oups, le pot de sel s'est renversé dessus !";
 			else
 				if(random == 0)
-					text = "Totally burned...";
+					message = "Totally burned...";
 				else
-					text = "Oops ! That wasn't the salt...";
-			((MessageDisplayOverHead)GetComponent(typeof(MessageDisplayOverHead))).DisplayText(text+"[Color:red]");
+					message = "Oops ! That wasn't the salt...";
+			((MessageDisplayOverHead)GetComponent(typeof(MessageDisplayOverHead))).DisplayText(message+"[Color:red]");
 			statsPlayer.GetXP(1);
 			return -1;
 		}

@@ -102,10 +102,10 @@ public class CorpsPieces : MonoBehaviour
 			// teteTextures holds four textures per head, one per direction, so the head count is
 			// the length divided by four; a remainder is dropped. With 12 textures there are 3
 			// heads and teteChoisie is 0, 1 or 2.
-			int num = teteTextures.Length / 4;
+			int headCount = teteTextures.Length / 4;
 			// The int overload of Random.Range excludes the upper bound, so teteChoisie stays
 			// below the head count. Characters without PNJ keep head 0.
-			teteChoisie = UnityEngine.Random.Range(0, num);
+			teteChoisie = UnityEngine.Random.Range(0, headCount);
 		}
 	}
 

@@ -278,18 +278,18 @@ public class Crafting : MonoBehaviour
 	
 	public virtual void CookingRecipe()
 	{
-		int num = default(int);
+		int ingredientCount = default(int);
 		this.CleanPF();
 		int i = 0;
 		while (i < UnityScript.Lang.Extensions.get_length(this.ingredient))
 		{
 			if (this.ingredient[i] != string.Empty)
 			{
-				num++;
+				ingredientCount++;
 			}
 			i++;
 		}
-		if (num == 1)
+		if (ingredientCount == 1)
 		{
 			i = 0;
 			while (i < UnityScript.Lang.Extensions.get_length(this.ingredient))
@@ -307,7 +307,7 @@ public class Crafting : MonoBehaviour
 				i++;
 			}
 		}
-		if (num == 2)
+		if (ingredientCount == 2)
 		{
 			i = 0;
 			while (i < UnityScript.Lang.Extensions.get_length(this.ingredient))
@@ -330,18 +330,18 @@ public class Crafting : MonoBehaviour
 	
 	public virtual void AlchemyRecipe()
 	{
-		int num = default(int);
+		int ingredientCount = default(int);
 		this.CleanPF();
 		int i = 0;
 		while (i < UnityScript.Lang.Extensions.get_length(this.ingredient))
 		{
 			if (this.ingredient[i] != string.Empty)
 			{
-				num++;
+				ingredientCount++;
 			}
 			i++;
 		}
-		if (num == 1)
+		if (ingredientCount == 1)
 		{
 			i = 0;
 			while (i < UnityScript.Lang.Extensions.get_length(this.ingredient))
@@ -362,7 +362,7 @@ public class Crafting : MonoBehaviour
 			}
 		}
 		int j;
-		if (num == 2)
+		if (ingredientCount == 2)
 		{
 			i = 0;
 			while (i < UnityScript.Lang.Extensions.get_length(this.ingredient))
@@ -563,7 +563,7 @@ public class Crafting : MonoBehaviour
 				i++;
 			}
 		}
-		if (num == 3)
+		if (ingredientCount == 3)
 		{
 			i = 0;
 			int k;
@@ -668,18 +668,18 @@ public class Crafting : MonoBehaviour
 	
 	public virtual void AtelierRecipe()
 	{
-		int num = default(int);
+		int ingredientCount = default(int);
 		this.CleanPF();
 		int i = 0;
 		while (i < UnityScript.Lang.Extensions.get_length(this.ingredient))
 		{
 			if (this.ingredient[i] != string.Empty)
 			{
-				num++;
+				ingredientCount++;
 			}
 			i++;
 		}
-		if (num == 1)
+		if (ingredientCount == 1)
 		{
 			i = 0;
 			while (i < UnityScript.Lang.Extensions.get_length(this.ingredient))
@@ -744,7 +744,7 @@ public class Crafting : MonoBehaviour
 				i++;
 			}
 		}
-		else if (num == 2)
+		else if (ingredientCount == 2)
 		{
 			i = 0;
 			int j;
@@ -1368,7 +1368,7 @@ public class Crafting : MonoBehaviour
 				i++;
 			}
 		}
-		else if (num == 3)
+		else if (ingredientCount == 3)
 		{
 			i = 0;
 			int j;

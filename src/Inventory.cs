@@ -705,20 +705,20 @@ for(; j < types.length; j+=1)
 		UnityScript.Lang.UnityRuntimeServices.Invoke(typeof(UnityEngine.GUI), "Label", new System.Object[]{new UnityEngine.Rect(0, 25, xReserved, 40), scriptInfoItem.GetInfo(objectHoverShop, "Nom")}, typeof(UnityEngine.MonoBehaviour));
 		int value;
 		value = Boo.Lang.Runtime.RuntimeServices.UnboxInt32(scriptInfoItem.GetInfo(objectHoverShop, "Valeur marchande"));
-		string text;
-		text = null;
+		string unsellableText;
+		unsellableText = null;
 		// A market value of 0 means the item cannot be sold, and that is shown instead of a price.
 		if(value == 0)
 		{
 			if((int)((System.Object)language) == 1)
 			{
-				text = "Ne peux pas être vendu";
+				unsellableText = "Ne peux pas être vendu";
 			}
 			else
 			{
-				text = "Cannot be sold";
+				unsellableText = "Cannot be sold";
 			}
-			UnityEngine.GUI.Label(new UnityEngine.Rect(0, yReserved, xReserved, 40), text);
+			UnityEngine.GUI.Label(new UnityEngine.Rect(0, yReserved, xReserved, 40), unsellableText);
 		}
 		else
 		{
@@ -1963,17 +1963,17 @@ for(; i < typeObjectSelected.length; i+=1)
 		UnityEngine.GUI.skin = skinMenu;
 		if(value == 0)
 		{
-			string text;
-			text = null;
+			string unsellableText;
+			unsellableText = null;
 			if((int)((System.Object)language) == 1)
 			{
-				text = "Ne peux pas être vendu";
+				unsellableText = "Ne peux pas être vendu";
 			}
 			else
 			{
-				text = "Cannot be sold";
+				unsellableText = "Cannot be sold";
 			}
-			UnityEngine.GUI.Label(new UnityEngine.Rect(0, yReserved + sizeIcon, sizeIBX, 40), text);
+			UnityEngine.GUI.Label(new UnityEngine.Rect(0, yReserved + sizeIcon, sizeIBX, 40), unsellableText);
 		}
 		else
 		{
@@ -2656,17 +2656,17 @@ for(; i < UnityScript.Lang.Extensions.get_length(inventaire); i+=1)
 						return tempo;
 					}
 				}
-				string text;
-				text = null;
+				string inventoryFullText;
+				inventoryFullText = null;
 				if((int)((System.Object)language) == 1)
 				{
-					text = "Inventaire plein";
+					inventoryFullText = "Inventaire plein";
 				}
 				else
 				{
-					text = "Inventory full";
+					inventoryFullText = "Inventory full";
 				}
-				((MessageDisplayOverHead)GetComponent(typeof(MessageDisplayOverHead))).DisplayText(text);
+				((MessageDisplayOverHead)GetComponent(typeof(MessageDisplayOverHead))).DisplayText(inventoryFullText);
 				tempo = -1;
 			}
 		}
@@ -2747,8 +2747,8 @@ for(; i < UnityScript.Lang.Extensions.get_length(inventaire); i+=1)
 			}
 			if((bool)((System.Object)message))
 			{
-				string text;
-				text = null;
+				string lostText;
+				lostText = null;
 				if((int)((System.Object)quantity) > 0)
 				{
 					if((int)((System.Object)language) == 1)
@@ -2757,7 +2757,7 @@ for(; i < UnityScript.Lang.Extensions.get_length(inventaire); i+=1)
 						tempVar = "\"" + scriptInfoItem.GetInfo(objet, "Nom");
 						tempVar = tempVar + "\" (x";
 						tempVar = tempVar + quantity;
-						text = tempVar + ") perdu(e)s";
+						lostText = tempVar + ") perdu(e)s";
 					}
 					else
 					{
@@ -2765,7 +2765,7 @@ for(; i < UnityScript.Lang.Extensions.get_length(inventaire); i+=1)
 						tempVar2 = "\"" + scriptInfoItem.GetInfo(objet, "Nom");
 						tempVar2 = tempVar2 + "\" (x";
 						tempVar2 = tempVar2 + quantity;
-						text = tempVar2 + ") lost";
+						lostText = tempVar2 + ") lost";
 					}
 				}
 				else
@@ -2774,16 +2774,16 @@ for(; i < UnityScript.Lang.Extensions.get_length(inventaire); i+=1)
 					{
 						string tempVar3;
 						tempVar3 = "\"" + scriptInfoItem.GetInfo(objet, "Nom");
-						text = tempVar3 + "\" perdu(e)";
+						lostText = tempVar3 + "\" perdu(e)";
 					}
 					else
 					{
 						string tempVar4;
 						tempVar4 = "\"" + scriptInfoItem.GetInfo(objet, "Nom");
-						text = tempVar4 + "\" lost";
+						lostText = tempVar4 + "\" lost";
 					}
 				}
-				((MessageDisplayOverHead)GetComponent(typeof(MessageDisplayOverHead))).DisplayText(text + "[Color:red]");
+				((MessageDisplayOverHead)GetComponent(typeof(MessageDisplayOverHead))).DisplayText(lostText + "[Color:red]");
 			}
 			UnityScript.Lang.UnityRuntimeServices.Invoke(GetComponent("Hotbar"), "UpdateQuantity", new System.Object[0], typeof(UnityEngine.MonoBehaviour));
 			tempo = 1;
@@ -2863,7 +2863,7 @@ for(; i < UnityScript.Lang.Extensions.get_length(hitColliders); i+=1)
 		}
 		else
 		{
-			string text;
+			string noSpaceText;
 			if(lookForBag == -1)
 			{
 				UnityEngine.GameObject bagInstantiated;
@@ -2901,13 +2901,13 @@ for(; i < UnityScript.Lang.Extensions.get_length(hitColliders); i+=1)
 				// lookForBag 0 means the nearest bag has no room, so nothing is dropped.
 				if((int)((System.Object)UnityEngine.PlayerPrefs.GetInt(@"Language", 0)) == 1)
 				{
-					text = "Pas assez de place au sol";
+					noSpaceText = "Pas assez de place au sol";
 				}
 				else
 				{
-					text = "Not enough space on the floor";
+					noSpaceText = "Not enough space on the floor";
 				}
-				((MessageDisplayOverHead)GetComponent(typeof(MessageDisplayOverHead))).DisplayText(text);
+				((MessageDisplayOverHead)GetComponent(typeof(MessageDisplayOverHead))).DisplayText(noSpaceText);
 			}
 		}
  }
@@ -3097,23 +3097,23 @@ for(; i < UnityScript.Lang.Extensions.get_length(inventaire); i+=1)
 		UnityEngine.GUI.Label(new UnityEngine.Rect(IGoldPos.x - sizeIcon, IGoldPos.y, sizeIcon, sizeIcon), string.Empty + gold);
 		if((int)((System.Object)goldReceivedOnDisplay) != 0)
 		{
-			string text;
-			text = null;
+			string goldChangeText;
+			goldChangeText = null;
 			UnityEngine.Color backupColor;
 			backupColor = UnityEngine.GUI.contentColor;
 			if((int)((System.Object)goldReceivedOnDisplay) > 0)
 			{
 				UnityEngine.GUI.contentColor = UnityEngine.Color.blue;
-				text = "+" + goldReceivedOnDisplay;
+				goldChangeText = "+" + goldReceivedOnDisplay;
 			}
 			else
 			{
 				UnityEngine.GUI.contentColor = UnityEngine.Color.red;
-				text = string.Empty + goldReceivedOnDisplay;
+				goldChangeText = string.Empty + goldReceivedOnDisplay;
 			}
 			UnityEngine.Vector2 positionGold;
 			positionGold = new UnityEngine.Vector2(0, IGoldPos.y - 125);
-			UnityEngine.GUI.Label(new UnityEngine.Rect(positionGold.x, positionGold.y + defilementGold, sizeUIY, 40), text);
+			UnityEngine.GUI.Label(new UnityEngine.Rect(positionGold.x, positionGold.y + defilementGold, sizeUIY, 40), goldChangeText);
 			UnityEngine.GUI.contentColor = backupColor;
 		}
 		UnityEngine.GUI.skin.label.alignment = backupAlignment;

@@ -79,7 +79,7 @@ public class Music : MonoBehaviour
 	{
 		if (!modeTaverne)
 		{
-			int num = default(int);
+			int trackIndex = default(int);
 			if (PlayerPrefs.GetInt("GameWon", 0) == 1)
 			{
 				audio.clip = musiquesWLB[7];
@@ -148,12 +148,12 @@ public class Music : MonoBehaviour
 				// loop exits at once so it cannot spin forever.
 				do
 				{
-					num = UnityEngine.Random.Range(0, musiquesRandom.Length);
+					trackIndex = UnityEngine.Random.Range(0, musiquesRandom.Length);
 				}
-				while (num == lastPlayed && musiquesRandom.Length > 1);
-				audio.clip = musiquesRandom[num];
+				while (trackIndex == lastPlayed && musiquesRandom.Length > 1);
+				audio.clip = musiquesRandom[trackIndex];
 				// Remembered so the next random pick avoids repeating this track.
-				lastPlayed = num;
+				lastPlayed = trackIndex;
 			}
 		}
 		else
@@ -174,13 +174,13 @@ public class Music : MonoBehaviour
 	public virtual IEnumerator FadeOut()
 	{
 		adjustVolume = false;
-		int num = 1;
+		int step = 1;
 		// Eight steps of 0.1 every half second, about four seconds, then a hard stop to zero.
-		while (num < 9)
+		while (step < 9)
 		{
 			yield return new WaitForSeconds(0.5f);
 			audio.volume -= 0.1f;
-			num++;
+			step++;
 		}
 		audio.volume = 0f;
 		audio.Stop();
@@ -191,14 +191,14 @@ public class Music : MonoBehaviour
 	{
 		adjustVolume = false;
 		audio.volume = 0f;
-		int num = 0;
+		int step = 0;
 		// One 0.1 step per user volume unit: a setting of 10 takes ten steps, about five seconds.
 		// The fade ends at the setting as it stands then, even if it changed meanwhile.
-		while (num < volumeUserInt)
+		while (step < volumeUserInt)
 		{
 			yield return new WaitForSeconds(0.5f);
 			audio.volume += 0.1f;
-			num++;
+			step++;
 		}
 		audio.volume = volumeUserInt / 10f;
 		adjustVolume = true;

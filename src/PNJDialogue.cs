@@ -223,20 +223,20 @@ public class PNJDialogue : MonoBehaviour
 		}
 		// Layers 2, 8 and 9 are masked out, so those layers never block the line of sight to the
 		// character.
-		int num = 256;
-		num |= 512;
-		num |= 4;
-		num = ~num;
+		int layerMask = 256;
+		layerMask |= 512;
+		layerMask |= 4;
+		layerMask = ~layerMask;
 		RaycastHit val;
 		// Blocked only when the first hit belongs to another object; hitting this character's own
 		// hierarchy still counts as clear.
-		if (Physics.Linecast(player.transform.position, transform.position, out val, num) && val.transform.root != transform)
+		if (Physics.Linecast(player.transform.position, transform.position, out val, layerMask) && val.transform.root != transform)
 		{
 			return;
 		}
-		float num2 = Vector3.Distance(transform.position, player.transform.position);
+		float distanceToPlayer = Vector3.Distance(transform.position, player.transform.position);
 		// Talking needs the player within 20 units; the same limit sets the hover cursor below.
-		if (!(num2 > 20f))
+		if (!(distanceToPlayer > 20f))
 		{
 			SetLanguage();
 			StartCoroutine(Display(true));
@@ -257,18 +257,18 @@ public class PNJDialogue : MonoBehaviour
 			StartCoroutine(Initialize());
 			return;
 		}
-		int num = 256;
-		num |= 512;
-		num |= 4;
-		num = ~num;
+		int layerMask = 256;
+		layerMask |= 512;
+		layerMask |= 4;
+		layerMask = ~layerMask;
 		RaycastHit val;
-		if (Physics.Linecast(player.transform.position, transform.position, out val, num) && val.transform.root != transform)
+		if (Physics.Linecast(player.transform.position, transform.position, out val, layerMask) && val.transform.root != transform)
 		{
 			Curseur.Change(-1);
 			return;
 		}
-		float num2 = Vector3.Distance(transform.position, player.transform.position);
-		if (!(num2 > 20f))
+		float distanceToPlayer = Vector3.Distance(transform.position, player.transform.position);
+		if (!(distanceToPlayer > 20f))
 		{
 			Curseur.Change(2);
 		}
@@ -307,12 +307,12 @@ public class PNJDialogue : MonoBehaviour
 		localText = new string[numberOfLines];
 		for (int j = 0; j < numberOfLines; j++)
 		{
-			object obj = text[j];
-			if (!(obj is string))
+			object lineText = text[j];
+			if (!(lineText is string))
 			{
-				obj = RuntimeServices.Coerce(obj, typeof(string));
+				lineText = RuntimeServices.Coerce(lineText, typeof(string));
 			}
-			localText[j] = (string)obj;
+			localText[j] = (string)lineText;
 		}
 		numberOfLines = 0;
 	}
@@ -364,12 +364,12 @@ public class PNJDialogue : MonoBehaviour
 		localChoices = new string[numberOfChoices];
 		for (int j = 0; j < numberOfChoices; j++)
 		{
-			object obj = choices[j];
-			if (!(obj is string))
+			object choiceText = choices[j];
+			if (!(choiceText is string))
 			{
-				obj = RuntimeServices.Coerce(obj, typeof(string));
+				choiceText = RuntimeServices.Coerce(choiceText, typeof(string));
 			}
-			localChoices[j] = (string)obj;
+			localChoices[j] = (string)choiceText;
 		}
 		numberOfChoices = 0;
 	}
@@ -440,27 +440,27 @@ public class PNJDialogue : MonoBehaviour
 			if ((bool)scriptPNJ && scriptPNJ.enemies.Length > 0)
 			{
 				displayed = false;
-				string text = ((PlayerPrefs.GetInt("Language") != 1) ? "Can't you see I'm busy ?" : "J'suis en pleine action là");
-				((MessageDisplayOverHead)GetComponent(typeof(MessageDisplayOverHead))).DisplayText(text);
+				string busyMessage = ((PlayerPrefs.GetInt("Language") != 1) ? "Can't you see I'm busy ?" : "J'suis en pleine action là");
+				((MessageDisplayOverHead)GetComponent(typeof(MessageDisplayOverHead))).DisplayText(busyMessage);
 				yield break;
 			}
 			Inventaire.DisplayGold(true);
 			GameObject.FindGameObjectWithTag("Player").SendMessage("CloseWindow");
-			GameObject[] array = GameObject.FindGameObjectsWithTag("Craft");
-			int num2 = 0;
-			GameObject[] array2 = array;
-			int num3 = array2.Length;
-			while (num2 < num3)
+			GameObject[] craftObjects = GameObject.FindGameObjectsWithTag("Craft");
+			int craftIndex = 0;
+			GameObject[] craftObjectsToClose = craftObjects;
+			int craftCount = craftObjectsToClose.Length;
+			while (craftIndex < craftCount)
 			{
-				if ((bool)array2[num2].GetComponent("Crafting"))
+				if ((bool)craftObjectsToClose[craftIndex].GetComponent("Crafting"))
 				{
-					UnityRuntimeServices.Invoke(array2[num2].GetComponent("Crafting"), "CloseWindow", new object[0], typeof(MonoBehaviour));
+					UnityRuntimeServices.Invoke(craftObjectsToClose[craftIndex].GetComponent("Crafting"), "CloseWindow", new object[0], typeof(MonoBehaviour));
 				}
 				else
 				{
-					Debug.LogWarning("L'objet " + array2[num2].name + " est taggé Craft mais ne contient pas de Component Crafting");
+					Debug.LogWarning("L'objet " + craftObjectsToClose[craftIndex].name + " est taggé Craft mais ne contient pas de Component Crafting");
 				}
-				num2++;
+				craftIndex++;
 			}
 			displayed = true;
 			// Pauses movement and skills and marks the dialogue open; closing above undoes each of
@@ -483,102 +483,102 @@ public class PNJDialogue : MonoBehaviour
 		{
 			return;
 		}
-		int num = 680;
+		int textBoxWidth = 680;
 		// Box height grows with the line count: three lines give 50 * 3 + 15 = 165 pixels.
-		int num2 = 50 * localText.Length + 15;
-		int num3 = Screen.width / 2 - num / 2;
+		int textBoxHeight = 50 * localText.Length + 15;
+		int textBoxX = Screen.width / 2 - textBoxWidth / 2;
 		// positionMouvementBox pushes the box down while MoveBox slides it; it is 0 once fully in.
-		int num4 = Screen.height / 2 + num2 / 3 + positionMouvementBox;
-		int num5 = 600;
-		int num6;
+		int textBoxY = Screen.height / 2 + textBoxHeight / 3 + positionMouvementBox;
+		int choiceBoxWidth = 600;
+		int choiceBoxHeight;
 		// Choice panel height: two choices give 38 * 2 + 10 = 86, four give 38 * 4 - 10 = 142.
 		if (localChoices.Length > 3)
 		{
-			num6 = 38 * localChoices.Length - 10;
+			choiceBoxHeight = 38 * localChoices.Length - 10;
 		}
 		else if (localChoices.Length > 1)
 		{
-			num6 = 38 * localChoices.Length + 10;
+			choiceBoxHeight = 38 * localChoices.Length + 10;
 		}
 		else
 		{
-			num6 = 40 * localChoices.Length + 20;
+			choiceBoxHeight = 40 * localChoices.Length + 20;
 		}
-		int num7 = Screen.width / 2 - num5 / 2;
+		int choiceBoxX = Screen.width / 2 - choiceBoxWidth / 2;
 		GUI.skin = skin;
 		if (namePositionDroite)
 		{
-			GUI.Box(new Rect(num3 + num - num / 3 - 30, num4 - 45, num / 3, 50f), string.Empty);
-			GUI.Label(new Rect(num3 + num - num / 3 - 30, num4 - 45, num / 3, 50f), nameOf);
+			GUI.Box(new Rect(textBoxX + textBoxWidth - textBoxWidth / 3 - 30, textBoxY - 45, textBoxWidth / 3, 50f), string.Empty);
+			GUI.Label(new Rect(textBoxX + textBoxWidth - textBoxWidth / 3 - 30, textBoxY - 45, textBoxWidth / 3, 50f), nameOf);
 		}
 		else
 		{
-			GUI.Box(new Rect(num3 + 30, num4 - 45, num / 3, 50f), string.Empty);
-			GUI.Label(new Rect(num3 + 30, num4 - 45, num / 3, 50f), nameOf);
+			GUI.Box(new Rect(textBoxX + 30, textBoxY - 45, textBoxWidth / 3, 50f), string.Empty);
+			GUI.Label(new Rect(textBoxX + 30, textBoxY - 45, textBoxWidth / 3, 50f), nameOf);
 		}
-		GUI.BeginGroup(new Rect(num3, num4, num, num2), string.Empty);
-		GUI.Box(new Rect(0f, 0f, num, num2), string.Empty);
+		GUI.BeginGroup(new Rect(textBoxX, textBoxY, textBoxWidth, textBoxHeight), string.Empty);
+		GUI.Box(new Rect(0f, 0f, textBoxWidth, textBoxHeight), string.Empty);
 		for (int i = 0; i < localText.Length; i++)
 		{
 			if (textDisplayed)
 			{
-				GUI.Label(new Rect(10f, 40 * i + 10, num - 20, 50f), localText[i]);
+				GUI.Label(new Rect(10f, 40 * i + 10, textBoxWidth - 20, 50f), localText[i]);
 			}
 		}
 		GUI.EndGroup();
 		if (localChoices.Length != 0)
 		{
-			GUI.BeginGroup(new Rect(num7, num4 + num2 + 5, num5, num6), string.Empty);
-			GUI.Box(new Rect(0f, 0f, num5, num6), string.Empty);
-			int num8 = 0;
-			while (num8 < localChoices.Length)
+			GUI.BeginGroup(new Rect(choiceBoxX, textBoxY + textBoxHeight + 5, choiceBoxWidth, choiceBoxHeight), string.Empty);
+			GUI.Box(new Rect(0f, 0f, choiceBoxWidth, choiceBoxHeight), string.Empty);
+			int choiceIndex = 0;
+			while (choiceIndex < localChoices.Length)
 			{
 				GUI.contentColor = Color.white;
-				if (num8 == choixEnCours)
+				if (choiceIndex == choixEnCours)
 				{
 					GUI.contentColor = Color.yellow;
 				}
 				// When the selection lands on a spacer it is moved on in the last scroll
 				// direction, and that row is not drawn.
-				if (num8 == choixEnCours && localChoices[num8] == " ")
+				if (choiceIndex == choixEnCours && localChoices[choiceIndex] == " ")
 				{
 					if (directionScroll == "Up")
 					{
 						choixEnCours--;
-						num8++;
+						choiceIndex++;
 					}
 					else if (directionScroll == "Down")
 					{
 						choixEnCours++;
-						num8++;
+						choiceIndex++;
 					}
 				}
 				if (textDisplayed)
 				{
-					GUI.Label(new Rect(0f, 25 * num8, num5, 70f), localChoices[num8]);
+					GUI.Label(new Rect(0f, 25 * choiceIndex, choiceBoxWidth, 70f), localChoices[choiceIndex]);
 				}
 				GUI.contentColor = Color.white;
-				num8++;
+				choiceIndex++;
 			}
 			GUI.EndGroup();
 			// The font size is saved and restored so the small prompt does not change the shared
 			// skin.
-			int num9 = GUI.skin.label.fontSize;
-			float num10 = num7 + 230;
-			float num11 = num4 + num2 + 25 * (localChoices.Length + 1) + 5;
+			int savedFontSize = GUI.skin.label.fontSize;
+			float promptX = choiceBoxX + 230;
+			float promptY = textBoxY + textBoxHeight + 25 * (localChoices.Length + 1) + 5;
 			GUI.skin.label.fontSize = 15;
 			if (textDisplayed)
 			{
 				if (PlayerPrefs.GetInt("Language") == 1)
 				{
-					GUI.Label(new Rect(num10, num11, num5, 70f), "Appuyez sur Enter");
+					GUI.Label(new Rect(promptX, promptY, choiceBoxWidth, 70f), "Appuyez sur Enter");
 				}
 				else
 				{
-					GUI.Label(new Rect(num10, num11, num5, 70f), "Press Enter");
+					GUI.Label(new Rect(promptX, promptY, choiceBoxWidth, 70f), "Press Enter");
 				}
 			}
-			GUI.skin.label.fontSize = num9;
+			GUI.skin.label.fontSize = savedFontSize;
 		}
 	}
 

@@ -137,9 +137,9 @@ public class Sign : MonoBehaviour
 		{
 			return;
 		}
-		float num = Vector3.Distance(gameObject.transform.position, player.transform.position);
+		float distanceToPlayer = Vector3.Distance(gameObject.transform.position, player.transform.position);
 		// Only within 20 units of the player, and never when a Conditions component is present.
-		if (!(num > 20) && !(bool)(Conditions)gameObject.GetComponent(typeof(Conditions)))
+		if (!(distanceToPlayer > 20) && !(bool)(Conditions)gameObject.GetComponent(typeof(Conditions)))
 		{
 			// Re-read on each click so a language change made since Start applies.
 			language = PlayerPrefs.GetInt("Language", 0);
@@ -160,8 +160,8 @@ public class Sign : MonoBehaviour
 			StartCoroutine(Start());
 			return;
 		}
-		float num = Vector3.Distance(gameObject.transform.position, player.transform.position);
-		if (!(num > 20))
+		float distanceToPlayer = Vector3.Distance(gameObject.transform.position, player.transform.position);
+		if (!(distanceToPlayer > 20))
 		{
 			Curseur.Change(8);
 		}

@@ -69,7 +69,7 @@ public class SimpleGenerator : MonoBehaviour
 
 	public virtual void TreatMap()
 	{
-		string text = null;
+		string line = null;
 		if (System.IO.File.Exists(file))
 		{
 			System.IO.StreamReader streamReader = System.IO.File.OpenText(file);
@@ -77,14 +77,14 @@ public class SimpleGenerator : MonoBehaviour
 			// Split throw.
 			for (int i = 0; i < dimensions * 2; i++)
 			{
-				text = streamReader.ReadLine();
-				string[] array = new string[dimensions];
+				line = streamReader.ReadLine();
+				string[] tokens = new string[dimensions];
 				// Splits on single spaces; tokens past `dimensions` on a line spill into the next
 				// row's slots and may be overwritten by it.
-				array = text.Split(" "[0]);
-				for (int j = 0; j < array.Length; j++)
+				tokens = line.Split(" "[0]);
+				for (int j = 0; j < tokens.Length; j++)
 				{
-					mapStructure[dimensions * i + j] = array[j];
+					mapStructure[dimensions * i + j] = tokens[j];
 				}
 			}
 		}

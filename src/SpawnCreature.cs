@@ -76,9 +76,9 @@ public class SpawnCreature : MonoBehaviour
 		explose = true;
 		GameObject a = (GameObject)UnityEngine.Object.Instantiate(afterExplosion, transform.position, Quaternion.identity);
 		a.transform.localEulerAngles = new Vector3(-90f, 180f, 0f);
-		float num = 0.65f;
+		float effectHeight = 0.65f;
 		Vector3 vector = a.transform.position;
-		vector.y = num;
+		vector.y = effectHeight;
 		a.transform.position = vector;
 		if (amountDamage > 0 && damagesTo != null)
 		{

@@ -96,24 +96,24 @@ public partial class Spawner : MonoBehaviour
 
 	public virtual int GetSpawner()
 	{
-		int num = 0;
+		int spawnerIndex = 0;
 		// Up to 50 random tries for a free spawner; if all fail, the last pick is used even though
 		// it is blocked.
 		for (int i = 0; i < 50; i++)
 		{
-			num = UnityEngine.Random.Range(0, spawners.Length);
-			if (spawnerCanSpawn[num])
+			spawnerIndex = UnityEngine.Random.Range(0, spawners.Length);
+			if (spawnerCanSpawn[spawnerIndex])
 			{
-				spawnerCanSpawn[num] = false;
+				spawnerCanSpawn[spawnerIndex] = false;
 				// Each chosen spawner is blocked for 10 seconds so two players are not placed on
 				// the same point at once.
-				StartCoroutine_Auto(YieldAndActiveSpawner(10f, num));
-				return num;
+				StartCoroutine_Auto(YieldAndActiveSpawner(10f, spawnerIndex));
+				return spawnerIndex;
 			}
 		}
-		spawnerCanSpawn[num] = false;
-		StartCoroutine_Auto(YieldAndActiveSpawner(10f, num));
-		return num;
+		spawnerCanSpawn[spawnerIndex] = false;
+		StartCoroutine_Auto(YieldAndActiveSpawner(10f, spawnerIndex));
+		return spawnerIndex;
 	}
 
 	public virtual System.Collections.IEnumerator YieldAndActiveSpawner(float temps, int id)
@@ -124,10 +124,10 @@ public partial class Spawner : MonoBehaviour
 
 	public virtual void LoadMultiplayerFile()
 	{
-		string text = "ConfigTemp/multi.sotm";
-		if (File.Exists(text))
+		string configPath = "ConfigTemp/multi.sotm";
+		if (File.Exists(configPath))
 		{
-			StreamReader streamReader = File.OpenText(text);
+			StreamReader streamReader = File.OpenText(configPath);
 			// The file is read line by line: player count, then four pairs of active flag and
 			// class, then max lives, then time left.
 			nombrePlayers = UnityBuiltins.parseInt(streamReader.ReadLine());
@@ -282,8 +282,8 @@ public partial class Spawner : MonoBehaviour
 		// rows 100 high.
 		Vector2 vector2 = new Vector2(rect.width, rect.height / (players.Length + 1));
 		// Four columns: the name takes the first two, then kills and deaths.
-		float num = rect.width / 4f;
-		int num2 = (int)vector2.y;
+		float columnWidth = rect.width / 4f;
+		int iconSize = (int)vector2.y;
 		for (int i = 0; i < nombrePlayers; i++)
 		{
 			if (playerDismissed[i])
@@ -303,9 +303,9 @@ public partial class Spawner : MonoBehaviour
 				{
 					position2.width = Screen.width;
 				}
-				int num3 = 128;
+				int dismissedIconSize = 128;
 				GUI.DrawTexture(position2, squares[4]);
-				GUI.DrawTexture(new Rect(position2.x + position2.width / 2 - num3 / 2, position2.y + position2.height / 2 - num3 / 2, num3, num3), icones[1]);
+				GUI.DrawTexture(new Rect(position2.x + position2.width / 2 - dismissedIconSize / 2, position2.y + position2.height / 2 - dismissedIconSize / 2, dismissedIconSize, dismissedIconSize), icones[1]);
 			}
 		}
 		GUI.DrawTexture(new Rect(0f, Screen.height / 2, Screen.width, 1f), squares[5]);
@@ -322,12 +322,12 @@ public partial class Spawner : MonoBehaviour
 			{
 				GUI.DrawTexture(new Rect(0f, vector2.y + j * vector2.y, vector2.x, vector2.y), squares[j % 2]);
 			}
-			GUI.DrawTexture(new Rect(num * 2f, 0f, 2f, rect.height), squares[2]);
-			GUI.DrawTexture(new Rect(num * 3f, 0f, 2f, rect.height), squares[2]);
+			GUI.DrawTexture(new Rect(columnWidth * 2f, 0f, 2f, rect.height), squares[2]);
+			GUI.DrawTexture(new Rect(columnWidth * 3f, 0f, 2f, rect.height), squares[2]);
 			GUI.DrawTexture(new Rect(0f, vector2.y, vector2.x, 1f), squares[2]);
 			for (int k = 0; k < icones.Length; k++)
 			{
-				GUI.DrawTexture(new Rect(num * 2f + k * num + (num / 2f - num2 / 2), 0f, num2, num2), icones[k]);
+				GUI.DrawTexture(new Rect(columnWidth * 2f + k * columnWidth + (columnWidth / 2f - iconSize / 2), 0f, iconSize, iconSize), icones[k]);
 			}
 			// Once every player is in scoreFinPartie the match is over and rows follow the ranking
 			// order, not the player index.
@@ -336,18 +336,18 @@ public partial class Spawner : MonoBehaviour
 				for (int l = 0; l < scoreFinPartie.length; l++)
 				{
 					int rankedPlayer = (int)scoreFinPartie[l];
-					GUI.Label(new Rect(0f, vector2.y + 0.75f + l * vector2.y, num * 2f, vector2.y), "Player " + (rankedPlayer + 1));
-					GUI.Label(new Rect(num * 2f, vector2.y + l * vector2.y, num, vector2.y), string.Empty + killDeath[rankedPlayer].x);
-					GUI.Label(new Rect(num * 3f, vector2.y + l * vector2.y, num, vector2.y), string.Empty + killDeath[rankedPlayer].y);
+					GUI.Label(new Rect(0f, vector2.y + 0.75f + l * vector2.y, columnWidth * 2f, vector2.y), "Player " + (rankedPlayer + 1));
+					GUI.Label(new Rect(columnWidth * 2f, vector2.y + l * vector2.y, columnWidth, vector2.y), string.Empty + killDeath[rankedPlayer].x);
+					GUI.Label(new Rect(columnWidth * 3f, vector2.y + l * vector2.y, columnWidth, vector2.y), string.Empty + killDeath[rankedPlayer].y);
 				}
 			}
 			else
 			{
 				for (int m = 0; m < players.Length; m++)
 				{
-					GUI.Label(new Rect(0f, vector2.y + m * vector2.y, num * 2f, vector2.y), "Player " + (m + 1));
-					GUI.Label(new Rect(num * 2f, vector2.y + m * vector2.y, num, vector2.y), string.Empty + killDeath[m].x);
-					GUI.Label(new Rect(num * 3f, vector2.y + m * vector2.y, num, vector2.y), string.Empty + killDeath[m].y);
+					GUI.Label(new Rect(0f, vector2.y + m * vector2.y, columnWidth * 2f, vector2.y), "Player " + (m + 1));
+					GUI.Label(new Rect(columnWidth * 2f, vector2.y + m * vector2.y, columnWidth, vector2.y), string.Empty + killDeath[m].x);
+					GUI.Label(new Rect(columnWidth * 3f, vector2.y + m * vector2.y, columnWidth, vector2.y), string.Empty + killDeath[m].y);
 				}
 			}
 			GUI.EndGroup();
@@ -361,10 +361,10 @@ public partial class Spawner : MonoBehaviour
 		// The killer's index comes from the "- Player N" object name, so N must be a valid index
 		// into killDeath.
 		killerName = killerName.Replace("- Player ", string.Empty);
-		int num = UnityBuiltins.parseInt(killerName);
+		int killerNum = UnityBuiltins.parseInt(killerName);
 		// In killDeath, y counts deaths and x counts kills.
 		killDeath[playerNum].y = killDeath[playerNum].y + 1;
-		killDeath[num].x = killDeath[num].x + 1;
+		killDeath[killerNum].x = killDeath[killerNum].x + 1;
 	}
 
 	public virtual System.Collections.IEnumerator RespawnPlayer(int playerNum)

@@ -277,10 +277,10 @@ public class Switches : MonoBehaviour
         Directory.CreateDirectory("Saves/" + playerName + "/Journal/FR/");
         Directory.CreateDirectory("Saves/" + playerName + "/Journal/EN/");
         string path = "Saves/" + playerName + "/" + "Journal/FR/" + questName + ".sotm";
-        int num = 0;
-        for (; num < noteFR.Length; num++)
+        int lineIndex = 0;
+        for (; lineIndex < noteFR.Length; lineIndex++)
         {
-            if (File.Exists(path) && num == 0)
+            if (File.Exists(path) && lineIndex == 0)
             {
                 string[] lines = File.ReadAllLines(path);
                 for (int i = 0; i < lines.Length; i++)
@@ -291,13 +291,13 @@ public class Switches : MonoBehaviour
                     }
                 }
             }
-            File.AppendAllText(path, this.Encrypt(noteFR[num]) + Environment.NewLine);
+            File.AppendAllText(path, this.Encrypt(noteFR[lineIndex]) + Environment.NewLine);
         }
         path = "Saves/" + playerName + "/" + "Journal/EN/" + questName + ".sotm";
-        num = 0;
-        for (; num < noteEN.Length; num++)
+        lineIndex = 0;
+        for (; lineIndex < noteEN.Length; lineIndex++)
         {
-            File.AppendAllText(path, this.Encrypt(noteEN[num]) + Environment.NewLine);
+            File.AppendAllText(path, this.Encrypt(noteEN[lineIndex]) + Environment.NewLine);
         }
         if (PlayerPrefs.GetInt("Language", 0) == 1)
         {

@@ -98,8 +98,8 @@ public class TextOverObject : MonoBehaviour
 	/// </summary>
 	public virtual IEnumerator ScrollUp()
 	{
-		int num = 0;
-		while (num < 120)
+		int step = 0;
+		while (step < 120)
 		{
 			yield return new WaitForSeconds(0.01f);
 			if (!(offset.x >= 5f))
@@ -111,7 +111,7 @@ public class TextOverObject : MonoBehaviour
 				offset.z -= 0.15f;
 			}
 			offset.x += 0.1f;
-			num++;
+			step++;
 		}
 		UnityEngine.Object.Destroy(this.gameObject);
 	}

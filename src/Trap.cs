@@ -56,7 +56,7 @@ public class Trap : MonoBehaviour
 			Transform child = ((!(current is Transform)) ? ((Transform)RuntimeServices.Coerce(current, typeof(Transform))) : ((Transform)current));
 			if (child.name == "Light")
 			{
-				Component component = child.GetComponent("Light");
+				Component lightComponent = child.GetComponent("Light");
 				UnityRuntime.Update(enumerator, child);
 			}
 		}

@@ -33,13 +33,13 @@ namespace _Script
             UnityEngine.Object.Destroy(transform.GetChild(0).gameObject);
             renderer.enabled = false;
             collider.enabled = false;
-            GameObject obj2 = (GameObject) UnityEngine.Object.Instantiate(explosion, transform.position, Quaternion.identity);
-            obj2.transform.eulerAngles = new Vector3(270f, 0f, 0f);
+            GameObject explosionInstance = (GameObject) UnityEngine.Object.Instantiate(explosion, transform.position, Quaternion.identity);
+            explosionInstance.transform.eulerAngles = new Vector3(270f, 0f, 0f);
             // The effect is parented to the bomb, so it is destroyed together with the bomb.
-            obj2.transform.parent = transform;
-            Vector3 position = obj2.transform.position;
+            explosionInstance.transform.parent = transform;
+            Vector3 position = explosionInstance.transform.position;
             position.y = 1.656f;
-            obj2.transform.position = position;
+            explosionInstance.transform.position = position;
             GetHits();
             UnityEngine.Object.Destroy(gameObject, 0.3f);
         }
@@ -55,8 +55,8 @@ namespace _Script
             {
                 if (i != 0)
                 {
-                    RaycastHit[] array = Physics.RaycastAll(transform.position, new Vector3(0f, 0f, i), distance);
-                    SetDamage(array);
+                    RaycastHit[] hitsAlongZ = Physics.RaycastAll(transform.position, new Vector3(0f, 0f, i), distance);
+                    SetDamage(hitsAlongZ);
                     RaycastHit[] hits = Physics.RaycastAll(transform.position, new Vector3(i, 0f, 0f), distance);
                     SetDamage(hits);
                     RaycastHit[] _hits = Physics.RaycastAll(transform.position, new Vector3(i, 0f, -i), distance);
@@ -127,23 +127,23 @@ namespace _Script
                 {
                     continue;
                 }
-                object obj4 = UnityRuntimeServices.Invoke(hitsDouble[i], "GetComponent", new object[] { typeof(StructureComplete) }, typeof(MonoBehaviour));
-                if (!(obj4 is StructureComplete))
+                object structure = UnityRuntimeServices.Invoke(hitsDouble[i], "GetComponent", new object[] { typeof(StructureComplete) }, typeof(MonoBehaviour));
+                if (!(structure is StructureComplete))
                 {
-                    obj4 = RuntimeServices.Coerce(obj4, typeof(StructureComplete));
+                    structure = RuntimeServices.Coerce(structure, typeof(StructureComplete));
                 }
-                it = (StructureComplete) obj4;
+                it = (StructureComplete) structure;
                 if (it.reveal)
                 {
                     Reveal(it.reveal);
                 }
                 it.SetTexture(new Vector2(7f, 1f));
                 it.explosed = true;
-                object obj6 = hitsDouble[i];
-                object obj5 = UnityRuntimeServices.GetProperty(obj6, "collider");
+                object structureTransform = hitsDouble[i];
+                object structureCollider = UnityRuntimeServices.GetProperty(structureTransform, "collider");
                 bool value = true;
-                RuntimeServices.SetProperty(obj5, "isTrigger", value);
-                UnityRuntimeServices.PropagateValueTypeChanges(new UnityRuntimeServices.ValueTypeChange[] { new UnityRuntimeServices.MemberValueTypeChange(obj6, "collider", obj5) });
+                RuntimeServices.SetProperty(structureCollider, "isTrigger", value);
+                UnityRuntimeServices.PropagateValueTypeChanges(new UnityRuntimeServices.ValueTypeChange[] { new UnityRuntimeServices.MemberValueTypeChange(structureTransform, "collider", structureCollider) });
                 if (it.resetAfterBomb)
                 {
                     it.ResetVoisins();
