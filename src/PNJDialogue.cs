@@ -227,10 +227,10 @@ public class PNJDialogue : MonoBehaviour
 		layerMask |= 512;
 		layerMask |= 4;
 		layerMask = ~layerMask;
-		RaycastHit val;
+		RaycastHit hit;
 		// Blocked only when the first hit belongs to another object; hitting this character's own
 		// hierarchy still counts as clear.
-		if (Physics.Linecast(player.transform.position, transform.position, out val, layerMask) && val.transform.root != transform)
+		if (Physics.Linecast(player.transform.position, transform.position, out hit, layerMask) && hit.transform.root != transform)
 		{
 			return;
 		}
@@ -261,8 +261,8 @@ public class PNJDialogue : MonoBehaviour
 		layerMask |= 512;
 		layerMask |= 4;
 		layerMask = ~layerMask;
-		RaycastHit val;
-		if (Physics.Linecast(player.transform.position, transform.position, out val, layerMask) && val.transform.root != transform)
+		RaycastHit hit;
+		if (Physics.Linecast(player.transform.position, transform.position, out hit, layerMask) && hit.transform.root != transform)
 		{
 			Curseur.Change(-1);
 			return;
