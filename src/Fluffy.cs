@@ -35,11 +35,11 @@ public class Fluffy : MonoBehaviour
 		scriptPNJ.targetToFollow = GameObject.FindGameObjectWithTag("Player");
 		string ownName = this.gameObject.name;
 		this.gameObject.name = string.Empty;
-		GameObject gameObject = GameObject.Find("- Fluffy(Clone)");
+		GameObject otherFluffy = GameObject.Find("- Fluffy(Clone)");
 		this.gameObject.name = ownName;
-		if (gameObject != null && gameObject != this.gameObject)
+		if (otherFluffy != null && otherFluffy != this.gameObject)
 		{
-			Object.Destroy(gameObject);
+			Object.Destroy(otherFluffy);
 		}
 		// Language 1 selects French lines, and any other stored value falls back to English.
 		if (PlayerPrefs.GetInt("Language", 0) == 1)
@@ -58,9 +58,9 @@ public class Fluffy : MonoBehaviour
 
 	public virtual void Parle (string texte)
 	{
-		GameObject gameObject = Object.Instantiate(textGUI, transform.position, Quaternion.identity) as GameObject;
-		RuntimeServices.SetProperty(gameObject.GetComponent("TextOverObject"), "target", transform);
-		RuntimeServices.SetProperty(gameObject.GetComponent("TextOverObject"), "text", texte);
+		GameObject textObject = Object.Instantiate(textGUI, transform.position, Quaternion.identity) as GameObject;
+		RuntimeServices.SetProperty(textObject.GetComponent("TextOverObject"), "target", transform);
+		RuntimeServices.SetProperty(textObject.GetComponent("TextOverObject"), "text", texte);
 	}
 
 	/// <summary>

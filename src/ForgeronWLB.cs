@@ -48,11 +48,11 @@ public class ForgeronWLB : MonoBehaviour
 		scriptPNJ = (PNJ)GetComponent("PNJ");
 		if (scriptPNJDial.displayRightAway)
 		{
-			GameObject gameObject = GameObject.FindWithTag("Player");
-			playerName = ((string)UnityRuntimeServices.GetProperty(gameObject.GetComponent("StatsPlayer"), "playerName"));
-			Switches = (Switches)gameObject.GetComponent("Switches");
-			Inventaire = (Inventory)gameObject.GetComponent("Inventory");
-			scriptStatsPlayer = (StatsPlayer)gameObject.GetComponent("StatsPlayer");
+			GameObject player = GameObject.FindWithTag("Player");
+			playerName = ((string)UnityRuntimeServices.GetProperty(player.GetComponent("StatsPlayer"), "playerName"));
+			Switches = (Switches)player.GetComponent("Switches");
+			Inventaire = (Inventory)player.GetComponent("Inventory");
+			scriptStatsPlayer = (StatsPlayer)player.GetComponent("StatsPlayer");
 			language = PlayerPrefs.GetInt("Language", 0);
 		}
 	}

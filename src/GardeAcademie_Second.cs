@@ -54,18 +54,18 @@ public class GardeAcademie_Second : MonoBehaviour
 		// that.
 		if (scriptPNJDial.displayRightAway)
 		{
-			GameObject gameObject = GameObject.FindWithTag("Player");
+			GameObject player = GameObject.FindWithTag("Player");
 			// playerName is read through the runtime property lookup and forced to string when the
 			// stored value is of another type.
-			var playerNameValue = UnityRuntimeServices.GetProperty((gameObject.GetComponent("StatsPlayer")), "playerName");
+			var playerNameValue = UnityRuntimeServices.GetProperty((player.GetComponent("StatsPlayer")), "playerName");
 			if (!(playerNameValue is string))
 			{
 				playerNameValue = RuntimeServices.Coerce(playerNameValue, typeof(string));
 			}
 			playerName = (string)playerNameValue;
-			Switches = (Switches)gameObject.GetComponent("Switches");
-			Inventaire = (Inventory)gameObject.GetComponent("Inventory");
-			scriptStatsPlayer = (StatsPlayer)gameObject.GetComponent("StatsPlayer");
+			Switches = (Switches)player.GetComponent("Switches");
+			Inventaire = (Inventory)player.GetComponent("Inventory");
+			scriptStatsPlayer = (StatsPlayer)player.GetComponent("StatsPlayer");
 			language = PlayerPrefs.GetInt("Language");
 		}
 	}

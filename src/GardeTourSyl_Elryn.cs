@@ -66,16 +66,16 @@ public class GardeTourSyl_Elryn : MonoBehaviour
 		scriptPNJ = (PNJ)GetComponent("PNJ");
 		if (scriptPNJDial.displayRightAway)
 		{
-			GameObject gameObject = GameObject.FindWithTag("Player");
-			object playerNameValue = UnityRuntimeServices.GetProperty(gameObject.GetComponent("StatsPlayer"), "playerName");
+			GameObject player = GameObject.FindWithTag("Player");
+			object playerNameValue = UnityRuntimeServices.GetProperty(player.GetComponent("StatsPlayer"), "playerName");
 			if (!(playerNameValue is string))
 			{
 				playerNameValue = RuntimeServices.Coerce(playerNameValue, typeof(string));
 			}
 			this.playerName = (string)playerNameValue;
-			this.Switches = (Switches)gameObject.GetComponent("Switches");
-			Inventaire = (Inventory)gameObject.GetComponent("Inventory");
-			scriptStatsPlayer = (StatsPlayer)gameObject.GetComponent("StatsPlayer");
+			this.Switches = (Switches)player.GetComponent("Switches");
+			Inventaire = (Inventory)player.GetComponent("Inventory");
+			scriptStatsPlayer = (StatsPlayer)player.GetComponent("StatsPlayer");
 			// A value of 1 selects the French arrays. Any other value, including the default 0,
 			// selects the English arrays.
 			language = PlayerPrefs.GetInt("Language", 0);

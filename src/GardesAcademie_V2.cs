@@ -85,11 +85,11 @@ public class GardesAcademie_V2 : MonoBehaviour
 		this.scriptPNJ = (PNJ)this.GetComponent("PNJ");
 		if (this.scriptPNJDial.displayRightAway)
 		{
-			GameObject gameObject = GameObject.FindWithTag("Player");
-			this.playerName = (string)RuntimeServices.Coerce(UnityRuntimeServices.GetProperty(gameObject.GetComponent("StatsPlayer"), "playerName"), typeof(string));
-			this.Switches = (Switches)gameObject.GetComponent("Switches");
-			this.Inventaire = (Inventory)gameObject.GetComponent("Inventory");
-			this.scriptStatsPlayer = (StatsPlayer)gameObject.GetComponent("StatsPlayer");
+			GameObject player = GameObject.FindWithTag("Player");
+			this.playerName = (string)RuntimeServices.Coerce(UnityRuntimeServices.GetProperty(player.GetComponent("StatsPlayer"), "playerName"), typeof(string));
+			this.Switches = (Switches)player.GetComponent("Switches");
+			this.Inventaire = (Inventory)player.GetComponent("Inventory");
+			this.scriptStatsPlayer = (StatsPlayer)player.GetComponent("StatsPlayer");
 			this.language = PlayerPrefs.GetInt("Language", 0);
 		}
 	}

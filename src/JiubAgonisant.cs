@@ -48,12 +48,12 @@ public class JiubAgonisant : MonoBehaviour {
 		scriptPNJDial = (PNJDialogue)GetComponent("PNJDialogue");
 		scriptPNJ = (PNJ)GetComponent("PNJ");
 		if (scriptPNJDial.displayRightAway) {
-			GameObject gameObject = GameObject.FindWithTag("Player");
-			object playerNameValue = UnityRuntimeServices.GetProperty(gameObject.GetComponent("StatsPlayer"), "playerName");
+			GameObject player = GameObject.FindWithTag("Player");
+			object playerNameValue = UnityRuntimeServices.GetProperty(player.GetComponent("StatsPlayer"), "playerName");
 			playerName = playerNameValue is string ? (string)playerNameValue : (string)RuntimeServices.Coerce(playerNameValue, typeof(string));
-			Switches = (Switches)gameObject.GetComponent("Switches");
-			Inventaire = (Inventory)gameObject.GetComponent("Inventory");
-			scriptStatsPlayer = (StatsPlayer)gameObject.GetComponent("StatsPlayer");
+			Switches = (Switches)player.GetComponent("Switches");
+			Inventaire = (Inventory)player.GetComponent("Inventory");
+			scriptStatsPlayer = (StatsPlayer)player.GetComponent("StatsPlayer");
 			language = PlayerPrefs.GetInt("Language", 0);
 		}
 	}

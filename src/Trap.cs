@@ -117,8 +117,8 @@ public class Trap : MonoBehaviour
 		}
 		int index = UnityEngine.Random.Range(0, projectiles.Length);
 		// Spawned at height 3 above the trap's x/z position.
-		GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(projectiles[index], new Vector3(transform.position.x, 3f, transform.position.z), Quaternion.identity);
-		Projectile projectile = (Projectile)gameObject.GetComponent("Projectile");
+		GameObject projectileObject = (GameObject)UnityEngine.Object.Instantiate(projectiles[index], new Vector3(transform.position.x, 3f, transform.position.z), Quaternion.identity);
+		Projectile projectile = (Projectile)projectileObject.GetComponent("Projectile");
 		projectile.lanceur = transform.gameObject;
 		if (!randomDir)
 		{
@@ -146,27 +146,27 @@ public class Trap : MonoBehaviour
 		// 0 → y -90, 1 → y 90, 2 → y 0, 3 → y 180.
 		if (direction == 0)
 		{
-			Vector3 eulerAngles = gameObject.transform.eulerAngles;
+			Vector3 eulerAngles = projectileObject.transform.eulerAngles;
 			eulerAngles.y = -90f;
-			gameObject.transform.eulerAngles = eulerAngles;
+			projectileObject.transform.eulerAngles = eulerAngles;
 		}
 		else if (direction == 1)
 		{
-			Vector3 eulerAngles2 = gameObject.transform.eulerAngles;
+			Vector3 eulerAngles2 = projectileObject.transform.eulerAngles;
 			eulerAngles2.y = 90f;
-			gameObject.transform.eulerAngles = eulerAngles2;
+			projectileObject.transform.eulerAngles = eulerAngles2;
 		}
 		else if (direction == 2)
 		{
-			Vector3 eulerAngles3 = gameObject.transform.eulerAngles;
+			Vector3 eulerAngles3 = projectileObject.transform.eulerAngles;
 			eulerAngles3.y = 0f;
-			gameObject.transform.eulerAngles = eulerAngles3;
+			projectileObject.transform.eulerAngles = eulerAngles3;
 		}
 		else if (direction == 3)
 		{
-			Vector3 eulerAngles4 = gameObject.transform.eulerAngles;
+			Vector3 eulerAngles4 = projectileObject.transform.eulerAngles;
 			eulerAngles4.y = 180f;
-			gameObject.transform.eulerAngles = eulerAngles4;
+			projectileObject.transform.eulerAngles = eulerAngles4;
 		}
 		if (!puissanceFixe)
 		{
@@ -183,7 +183,7 @@ public class Trap : MonoBehaviour
 			projectile.puissance = 1;
 		}
 		// Projectiles are removed after 15 s even if they never hit anything.
-		UnityEngine.Object.Destroy(gameObject, 15f);
+		UnityEngine.Object.Destroy(projectileObject, 15f);
 	}
 
 	public virtual void Main()

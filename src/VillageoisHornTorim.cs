@@ -62,19 +62,19 @@ public class VillageoisHornTorim : MonoBehaviour
 		// references are fetched here by tag instead of waiting for OnTriggerEnter.
 		if (scriptPNJDial.displayRightAway)
 		{
-			GameObject gameObject = GameObject.FindWithTag("Player");
+			GameObject player = GameObject.FindWithTag("Player");
 			VillageoisHornTorim villageoisHornTorim = this;
 			// playerName is read by reflection and coerced to string when the stored value is
 			// another type.
-			object property = UnityRuntimeServices.GetProperty(gameObject.GetComponent("StatsPlayer"), "playerName");
+			object property = UnityRuntimeServices.GetProperty(player.GetComponent("StatsPlayer"), "playerName");
 			if (!(property is string))
 			{
 				property = RuntimeServices.Coerce(property, typeof(string));
 			}
 			villageoisHornTorim.playerName = (string)property;
-			Switches = (Switches)gameObject.GetComponent("Switches");
-			Inventaire = (Inventory)gameObject.GetComponent("Inventory");
-			scriptStatsPlayer = (StatsPlayer)gameObject.GetComponent("StatsPlayer");
+			Switches = (Switches)player.GetComponent("Switches");
+			Inventaire = (Inventory)player.GetComponent("Inventory");
+			scriptStatsPlayer = (StatsPlayer)player.GetComponent("StatsPlayer");
 			// Language 1 shows French; anything else, including the default 0, shows English.
 			language = PlayerPrefs.GetInt("Language", 0);
 		}

@@ -50,13 +50,13 @@ public class aubergisteDonjonWLB : MonoBehaviour
 		scriptPNJ = (PNJ)GetComponent("PNJ");
 		if (scriptPNJDial.displayRightAway)
 		{
-			GameObject gameObject = GameObject.FindWithTag("Player");
+			GameObject player = GameObject.FindWithTag("Player");
 			// playerName is read by name through the runtime property lookup, so it is not fixed
 			// at compile time.
-			playerName = (string)UnityRuntimeServices.GetProperty(gameObject.GetComponent("StatsPlayer"), "playerName");
-			Switches = (Switches)gameObject.GetComponent("Switches");
-			Inventaire = (Inventory)gameObject.GetComponent("Inventory");
-			scriptStatsPlayer = (StatsPlayer)gameObject.GetComponent("StatsPlayer");
+			playerName = (string)UnityRuntimeServices.GetProperty(player.GetComponent("StatsPlayer"), "playerName");
+			Switches = (Switches)player.GetComponent("Switches");
+			Inventaire = (Inventory)player.GetComponent("Inventory");
+			scriptStatsPlayer = (StatsPlayer)player.GetComponent("StatsPlayer");
 			// The language value 1 picks the French lines. Any other value, 0 included, picks
 			// English.
 			language = PlayerPrefs.GetInt("Language");
@@ -876,11 +876,11 @@ public class aubergisteDonjonWLB : MonoBehaviour
 		// This checks the root object's tag, so a collider on a child of the player also counts.
 		if (col.transform.root.tag == "Player")
 		{
-			GameObject gameObject = col.transform.root.gameObject;
-			playerName = (string)UnityRuntimeServices.GetProperty(gameObject.GetComponent("StatsPlayer"), "playerName");
-			Switches = (Switches)gameObject.GetComponent("Switches");
-			Inventaire = (Inventory)gameObject.GetComponent("Inventory");
-			scriptStatsPlayer = (StatsPlayer)gameObject.GetComponent("StatsPlayer");
+			GameObject player = col.transform.root.gameObject;
+			playerName = (string)UnityRuntimeServices.GetProperty(player.GetComponent("StatsPlayer"), "playerName");
+			Switches = (Switches)player.GetComponent("Switches");
+			Inventaire = (Inventory)player.GetComponent("Inventory");
+			scriptStatsPlayer = (StatsPlayer)player.GetComponent("StatsPlayer");
 			language = PlayerPrefs.GetInt("Language");
 		}
 	}

@@ -42,19 +42,19 @@ public class boucherCrypte : MonoBehaviour
 		this.scriptPNJ = (PNJ)base.GetComponent("PNJ");
 		if (this.scriptPNJDial.displayRightAway)
 		{
-			GameObject gameObject = GameObject.FindWithTag("Player");
+			GameObject player = GameObject.FindWithTag("Player");
 			boucherCrypte boucherCrypte = this;
 			// playerName is read by name through the UnityScript runtime and coerced to string
 			// when the property returns another type.
-			object property = UnityRuntimeServices.GetProperty(gameObject.GetComponent("StatsPlayer"), "playerName");
+			object property = UnityRuntimeServices.GetProperty(player.GetComponent("StatsPlayer"), "playerName");
 			if (!(property is string))
 			{
 				property = RuntimeServices.Coerce(property, typeof(string));
 			}
 			boucherCrypte.playerName = (string)property;
-			this.Switches = (Switches)gameObject.GetComponent("Switches");
-			this.Inventaire = (Inventory)gameObject.GetComponent("Inventory");
-			this.scriptStatsPlayer = (StatsPlayer)gameObject.GetComponent("StatsPlayer");
+			this.Switches = (Switches)player.GetComponent("Switches");
+			this.Inventaire = (Inventory)player.GetComponent("Inventory");
+			this.scriptStatsPlayer = (StatsPlayer)player.GetComponent("StatsPlayer");
 			this.language = PlayerPrefs.GetInt("Language", 0);
 		}
 	}

@@ -49,11 +49,11 @@ public class directeurPrisonRempart : MonoBehaviour
 		scriptPNJ = (PNJ)GetComponent("PNJ");
 		if (scriptPNJDial.displayRightAway)
 		{
-			GameObject gameObject = GameObject.FindWithTag("Player");
-			playerName = (string)RuntimeServices.Coerce(UnityRuntimeServices.GetProperty(gameObject.GetComponent("StatsPlayer"), "playerName"), typeof(string));
-			this.Switches = ((Switches)gameObject.GetComponent("Switches"));
-			Inventaire = ((Inventory)gameObject.GetComponent("Inventory"));
-			scriptStatsPlayer = ((StatsPlayer)gameObject.GetComponent("StatsPlayer"));
+			GameObject player = GameObject.FindWithTag("Player");
+			playerName = (string)RuntimeServices.Coerce(UnityRuntimeServices.GetProperty(player.GetComponent("StatsPlayer"), "playerName"), typeof(string));
+			this.Switches = ((Switches)player.GetComponent("Switches"));
+			Inventaire = ((Inventory)player.GetComponent("Inventory"));
+			scriptStatsPlayer = ((StatsPlayer)player.GetComponent("StatsPlayer"));
 			language = PlayerPrefs.GetInt("Language", 0);
 		}
 	}

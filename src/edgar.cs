@@ -79,13 +79,13 @@ public class Edgar : MonoBehaviour
         scriptPNJ = (PNJ)GetComponent("PNJ");
         if (scriptPNJDial.displayRightAway)
         {
-            GameObject gameObject = GameObject.FindWithTag("Player");
+            GameObject player = GameObject.FindWithTag("Player");
             // playerName is read through a dynamic property lookup and coerced to string, so
             // StatsPlayer only needs a member with that name.
-            playerName = (string)RuntimeServices.Coerce(UnityRuntimeServices.GetProperty(gameObject.GetComponent("StatsPlayer"), "playerName"), typeof(string));
-            Switches = (Switches)gameObject.GetComponent("Switches");
-            Inventaire = (Inventory)gameObject.GetComponent("Inventory");
-            scriptStatsPlayer = (StatsPlayer)gameObject.GetComponent("StatsPlayer");
+            playerName = (string)RuntimeServices.Coerce(UnityRuntimeServices.GetProperty(player.GetComponent("StatsPlayer"), "playerName"), typeof(string));
+            Switches = (Switches)player.GetComponent("Switches");
+            Inventaire = (Inventory)player.GetComponent("Inventory");
+            scriptStatsPlayer = (StatsPlayer)player.GetComponent("StatsPlayer");
             // The language is read once here. A change in PlayerPrefs takes effect only on the
             // next Start or trigger entry.
             language = PlayerPrefs.GetInt("Language", 0);

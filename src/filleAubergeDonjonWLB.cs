@@ -44,13 +44,13 @@ public class filleAubergeDonjonWLB : MonoBehaviour
 			{
 				break;
 			}
-			GameObject gameObject = GameObject.FindWithTag("Player");
+			GameObject player = GameObject.FindWithTag("Player");
 			// playerName is read through a late-bound property lookup and coerced to string, so a
 			// renamed field on StatsPlayer fails only at run time.
-			playerName = (string)RuntimeServices.Coerce(UnityRuntimeServices.GetProperty(gameObject.GetComponent("StatsPlayer"), "playerName"), typeof(string));
-			Switches = (Switches)gameObject.GetComponent("Switches");
-			Inventaire = (Inventory)gameObject.GetComponent("Inventory");
-			scriptStatsPlayer = (StatsPlayer)gameObject.GetComponent("StatsPlayer");
+			playerName = (string)RuntimeServices.Coerce(UnityRuntimeServices.GetProperty(player.GetComponent("StatsPlayer"), "playerName"), typeof(string));
+			Switches = (Switches)player.GetComponent("Switches");
+			Inventaire = (Inventory)player.GetComponent("Inventory");
+			scriptStatsPlayer = (StatsPlayer)player.GetComponent("StatsPlayer");
 			language = PlayerPrefs.GetInt("Language", 0);
 		}
 		while (false);

@@ -56,16 +56,16 @@ public class frereAugustin : MonoBehaviour
 
         if (this.scriptPNJDial.displayRightAway)
         {
-            GameObject gameObject = GameObject.FindWithTag("Player");
+            GameObject player = GameObject.FindWithTag("Player");
             // playerName is read dynamically and converted to string when it has some other type,
             // so the cast below does not throw.
-            object playerNameValue = UnityRuntimeServices.GetProperty(gameObject.GetComponent("StatsPlayer"), "playerName");
+            object playerNameValue = UnityRuntimeServices.GetProperty(player.GetComponent("StatsPlayer"), "playerName");
             if (!(playerNameValue is string))
                 playerNameValue = RuntimeServices.Coerce(playerNameValue, typeof(string));
             this.playerName = (string)playerNameValue;
-            this.Switches = (Switches)gameObject.GetComponent("Switches");
-            this.Inventaire = (Inventory)gameObject.GetComponent("Inventory");
-            this.scriptStatsPlayer = (StatsPlayer)gameObject.GetComponent("StatsPlayer");
+            this.Switches = (Switches)player.GetComponent("Switches");
+            this.Inventaire = (Inventory)player.GetComponent("Inventory");
+            this.scriptStatsPlayer = (StatsPlayer)player.GetComponent("StatsPlayer");
             // Read again in OnTriggerEnter, so a language change shows up the next time the player
             // comes into range.
             this.language = PlayerPrefs.GetInt("Language", 0);

@@ -63,12 +63,12 @@ public class GuilbertBotanisteArcherKnight : MonoBehaviour
         this.scriptPNJ = (PNJ)this.GetComponent("PNJ");
         if (this.scriptPNJDial.displayRightAway)
         {
-            GameObject gameObject = GameObject.FindWithTag("Player");
+            GameObject player = GameObject.FindWithTag("Player");
             // playerName is read through a dynamic property lookup and coerced to string.
-            this.playerName = (string)RuntimeServices.Coerce(UnityRuntimeServices.GetProperty(gameObject.GetComponent("StatsPlayer"), "playerName"), typeof(string));
-            this.Switches = (Switches)gameObject.GetComponent("Switches");
-            this.Inventaire = (Inventory)gameObject.GetComponent("Inventory");
-            this.scriptStatsPlayer = (StatsPlayer)gameObject.GetComponent("StatsPlayer");
+            this.playerName = (string)RuntimeServices.Coerce(UnityRuntimeServices.GetProperty(player.GetComponent("StatsPlayer"), "playerName"), typeof(string));
+            this.Switches = (Switches)player.GetComponent("Switches");
+            this.Inventaire = (Inventory)player.GetComponent("Inventory");
+            this.scriptStatsPlayer = (StatsPlayer)player.GetComponent("StatsPlayer");
             this.language = PlayerPrefs.GetInt("Language", 0);
         }
     }

@@ -64,19 +64,19 @@ public class heleneTemple : MonoBehaviour
 		{
 			return;
 		}
-		GameObject gameObject = GameObject.FindWithTag("Player");
+		GameObject player = GameObject.FindWithTag("Player");
 		heleneTemple heleneTemple2 = this;
 		// playerName is read by property name at runtime and coerced to string if StatsPlayer
 		// returns another type.
-		object property = UnityRuntimeServices.GetProperty(gameObject.GetComponent("StatsPlayer"), "playerName");
+		object property = UnityRuntimeServices.GetProperty(player.GetComponent("StatsPlayer"), "playerName");
 		if (!(property is string))
 		{
 			property = RuntimeServices.Coerce(property, typeof(string));
 		}
 		heleneTemple2.playerName = (string)property;
-		Switches = (Switches)gameObject.GetComponent("Switches");
-		Inventaire = (Inventory)gameObject.GetComponent("Inventory");
-		scriptStatsPlayer = (StatsPlayer)gameObject.GetComponent("StatsPlayer");
+		Switches = (Switches)player.GetComponent("Switches");
+		Inventaire = (Inventory)player.GetComponent("Inventory");
+		scriptStatsPlayer = (StatsPlayer)player.GetComponent("StatsPlayer");
 		// Language 1 selects the French arrays. Any other value, including the default 0, selects
 		// the En arrays.
 		language = PlayerPrefs.GetInt("Language", 0);

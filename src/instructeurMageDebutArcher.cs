@@ -61,18 +61,18 @@ public class instructeurMageDebutArcher : MonoBehaviour
         // get them from OnTriggerEnter when the player enters the trigger.
         if (this.scriptPNJDial.displayRightAway)
         {
-            GameObject gameObject = null;
+            GameObject player = null;
             // FindWithTag returns null when no object has the "Player" tag, and the GetComponent
             // call on the next line would then throw.
-            gameObject = GameObject.FindWithTag("Player");
+            player = GameObject.FindWithTag("Player");
             instructeurMageDebutArcher self = this;
-            object nameValue = UnityRuntimeServices.GetProperty(gameObject.GetComponent("StatsPlayer"), "playerName");
+            object nameValue = UnityRuntimeServices.GetProperty(player.GetComponent("StatsPlayer"), "playerName");
             if (!(nameValue is string))
                 nameValue = RuntimeServices.Coerce(nameValue, typeof(string));
             self.playerName = (string)nameValue;
-            this.Switches = (Switches)gameObject.GetComponent("Switches");
-            this.Inventaire = (Inventory)gameObject.GetComponent("Inventory");
-            this.scriptStatsPlayer = (StatsPlayer)gameObject.GetComponent("StatsPlayer");
+            this.Switches = (Switches)player.GetComponent("Switches");
+            this.Inventaire = (Inventory)player.GetComponent("Inventory");
+            this.scriptStatsPlayer = (StatsPlayer)player.GetComponent("StatsPlayer");
             // Defaults to 0 when no language is saved, which selects English.
             this.language = PlayerPrefs.GetInt("Language", 0);
         }

@@ -32,16 +32,16 @@ public class maireTyluriArcherKnight : MonoBehaviour {
 		scriptPNJDial = (PNJDialogue)GetComponent("PNJDialogue");
 		scriptPNJ = (PNJ)GetComponent("PNJ");
 		if (scriptPNJDial.displayRightAway) {
-			GameObject gameObject = GameObject.FindWithTag("Player");
+			GameObject player = GameObject.FindWithTag("Player");
 			maireTyluriArcherKnight self = this;
 			// The playerName property is read through the runtime by name and turned into a string
 			// if it comes back as another type.
-			object result = UnityRuntimeServices.GetProperty((StatsPlayer)gameObject.GetComponent("StatsPlayer"), "playerName");
+			object result = UnityRuntimeServices.GetProperty((StatsPlayer)player.GetComponent("StatsPlayer"), "playerName");
 			if (!(result is string)) { result = RuntimeServices.Coerce(result, typeof(string)); }
 			self.playerName = (string)result;
-			Switches = (Switches)gameObject.GetComponent("Switches");
-			Inventaire = (Inventory)gameObject.GetComponent("Inventory");
-			scriptStatsPlayer = (StatsPlayer)gameObject.GetComponent("StatsPlayer");
+			Switches = (Switches)player.GetComponent("Switches");
+			Inventaire = (Inventory)player.GetComponent("Inventory");
+			scriptStatsPlayer = (StatsPlayer)player.GetComponent("StatsPlayer");
 			// A Language setting of 1 picks the French lines; 0, the default, or any other value
 			// picks English.
 			language = PlayerPrefs.GetInt("Language", 0);

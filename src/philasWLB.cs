@@ -56,11 +56,11 @@ public class philasWLB : MonoBehaviour
         scriptPNJDial = (PNJDialogue)GetComponent("PNJDialogue");
         scriptPNJ = (PNJ)GetComponent("PNJ");
         if (scriptPNJDial.displayRightAway) {
-		GameObject gameObject = GameObject.FindWithTag("Player");
-		playerName = (string)RuntimeServices.Coerce(UnityRuntimeServices.GetProperty(gameObject.GetComponent("StatsPlayer"), "playerName"), typeof(string));
-		Switches = (Switches)gameObject.GetComponent("Switches");
-		Inventaire = (Inventory)gameObject.GetComponent("Inventory");
-		scriptStatsPlayer = (StatsPlayer)gameObject.GetComponent("StatsPlayer");
+		GameObject player = GameObject.FindWithTag("Player");
+		playerName = (string)RuntimeServices.Coerce(UnityRuntimeServices.GetProperty(player.GetComponent("StatsPlayer"), "playerName"), typeof(string));
+		Switches = (Switches)player.GetComponent("Switches");
+		Inventaire = (Inventory)player.GetComponent("Inventory");
+		scriptStatsPlayer = (StatsPlayer)player.GetComponent("StatsPlayer");
 		language = PlayerPrefs.GetInt("Language");
 	}
     }

@@ -80,17 +80,17 @@ public class premierPrisonierRempart : MonoBehaviour
         {
             // FindWithTag returns null when no object carries the Player tag, and the GetComponent
             // calls below would then throw.
-            GameObject gameObject = GameObject.FindWithTag("Player");
+            GameObject player = GameObject.FindWithTag("Player");
             {
-                var coerced10 = UnityRuntimeServices.GetProperty(gameObject.GetComponent("StatsPlayer"), "playerName");
+                var coerced10 = UnityRuntimeServices.GetProperty(player.GetComponent("StatsPlayer"), "playerName");
                 // The player name is read through a dynamic property lookup, so it is coerced to
                 // string before the cast.
                 if (!(coerced10 is string)) coerced10 = RuntimeServices.Coerce(coerced10, typeof(string));
                 playerName = (string)coerced10;
             }
-            Switches = (Switches)gameObject.GetComponent("Switches");
-            Inventaire = (Inventory)gameObject.GetComponent("Inventory");
-            scriptStatsPlayer = (StatsPlayer)gameObject.GetComponent("StatsPlayer");
+            Switches = (Switches)player.GetComponent("Switches");
+            Inventaire = (Inventory)player.GetComponent("Inventory");
+            scriptStatsPlayer = (StatsPlayer)player.GetComponent("StatsPlayer");
             language = PlayerPrefs.GetInt("Language", 0);
         }
     }

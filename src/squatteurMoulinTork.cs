@@ -48,16 +48,16 @@ public class squatteurMoulinTork : MonoBehaviour
         // they are filled in OnTriggerEnter when the player walks in.
         if (scriptPNJDial.displayRightAway)
         {
-            GameObject gameObject = GameObject.FindWithTag("Player");
+            GameObject player = GameObject.FindWithTag("Player");
             squatteurMoulinTork squatteurMoulinTork = this;
-            object playerNameValue = ((StatsPlayer) gameObject.GetComponent("StatsPlayer")).playerName;
+            object playerNameValue = ((StatsPlayer) player.GetComponent("StatsPlayer")).playerName;
             // playerName may arrive as a non-string object, so it is coerced to string through the
             // Boo runtime before the cast.
             if (!(playerNameValue is string)) playerNameValue = Boo.Lang.Runtime.RuntimeServices.Coerce(playerNameValue, typeof (string));
             squatteurMoulinTork.playerName = (string) playerNameValue;
-            Switches = (Switches) gameObject.GetComponent("Switches");
-            Inventaire = (Inventory) gameObject.GetComponent("Inventory");
-            scriptStatsPlayer = (StatsPlayer) gameObject.GetComponent("StatsPlayer");
+            Switches = (Switches) player.GetComponent("Switches");
+            Inventaire = (Inventory) player.GetComponent("Inventory");
+            scriptStatsPlayer = (StatsPlayer) player.GetComponent("StatsPlayer");
             // Language 1 selects the French arrays; every other value, including the default 0,
             // selects the English ones.
             language = PlayerPrefs.GetInt("Language",0);

@@ -46,14 +46,14 @@ public class tombeMageValara : MonoBehaviour
         // sets them, and the Switches call in block 0 depends on them.
         if (scriptPNJDial.displayRightAway)
         {
-            GameObject gameObject = GameObject.FindWithTag("Player");
+            GameObject player = GameObject.FindWithTag("Player");
             tombeMageValara tombeMageValara = this;
-            object playerNameValue = ((StatsPlayer) gameObject.GetComponent("StatsPlayer")).playerName;
+            object playerNameValue = ((StatsPlayer) player.GetComponent("StatsPlayer")).playerName;
             if (!(playerNameValue is string)) playerNameValue = Boo.Lang.Runtime.RuntimeServices.Coerce(playerNameValue, typeof (string));
             tombeMageValara.playerName = (string) playerNameValue;
-            Switches = (Switches) gameObject.GetComponent("Switches");
-            Inventaire = (Inventory) gameObject.GetComponent("Inventory");
-            scriptStatsPlayer = (StatsPlayer) gameObject.GetComponent("StatsPlayer");
+            Switches = (Switches) player.GetComponent("Switches");
+            Inventaire = (Inventory) player.GetComponent("Inventory");
+            scriptStatsPlayer = (StatsPlayer) player.GetComponent("StatsPlayer");
             language = PlayerPrefs.GetInt("Language",0);
         }
     }

@@ -61,11 +61,11 @@ public class vieuxBillTemple : MonoBehaviour
 		// HasSwitch.
 		if (scriptPNJDial.displayRightAway)
 		{
-			GameObject gameObject = GameObject.FindWithTag("Player");
-			playerName = (string)UnityRuntimeServices.GetProperty(gameObject.GetComponent("StatsPlayer"), "playerName");
-			Switches = (Switches)gameObject.GetComponent("Switches");
-			Inventaire = (Inventory)gameObject.GetComponent("Inventory");
-			scriptStatsPlayer = (StatsPlayer)gameObject.GetComponent("StatsPlayer");
+			GameObject player = GameObject.FindWithTag("Player");
+			playerName = (string)UnityRuntimeServices.GetProperty(player.GetComponent("StatsPlayer"), "playerName");
+			Switches = (Switches)player.GetComponent("Switches");
+			Inventaire = (Inventory)player.GetComponent("Inventory");
+			scriptStatsPlayer = (StatsPlayer)player.GetComponent("StatsPlayer");
 			// A Language value of 1 selects the French arrays. Any other value, including an unset
 			// key read as 0, selects the English arrays.
 			language = PlayerPrefs.GetInt("Language");

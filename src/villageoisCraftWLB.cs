@@ -57,17 +57,17 @@ public class villageoisCraftWLB : MonoBehaviour
         scriptPNJ = (PNJ)GetComponent("PNJ");
         if (scriptPNJDial.displayRightAway)
 		{
-			GameObject gameObject = GameObject.FindWithTag("Player");
+			GameObject player = GameObject.FindWithTag("Player");
 			villageoisCraftWLB villageoisCraftWLB = this;
 			// playerName is read dynamically from StatsPlayer and coerced to string when it is not
 			// one already.
-			object property = UnityRuntimeServices.GetProperty(gameObject.GetComponent("StatsPlayer"), "playerName");
+			object property = UnityRuntimeServices.GetProperty(player.GetComponent("StatsPlayer"), "playerName");
 			if (!(property is string))
 				property = RuntimeServices.Coerce(property, typeof(string));
 			villageoisCraftWLB.playerName = (string)property;
-			Switches = (Switches)gameObject.GetComponent("Switches");
-			Inventaire = (Inventory)gameObject.GetComponent("Inventory");
-			scriptStatsPlayer = (StatsPlayer)gameObject.GetComponent("StatsPlayer");
+			Switches = (Switches)player.GetComponent("Switches");
+			Inventaire = (Inventory)player.GetComponent("Inventory");
+			scriptStatsPlayer = (StatsPlayer)player.GetComponent("StatsPlayer");
 			// Language 1 shows the French lines and any other value shows English. The default 0
 			// therefore means English.
 			language = PlayerPrefs.GetInt("Language", 0);

@@ -56,17 +56,17 @@ public class villageoisWLB : MonoBehaviour
         scriptPNJ = (PNJ)GetComponent("PNJ");
         if (scriptPNJDial.displayRightAway)
         {
-            GameObject gameObject = GameObject.FindWithTag("Player");
+            GameObject player = GameObject.FindWithTag("Player");
             villageoisWLB villageoisWLB = this;
             // playerName is fetched through a dynamic property read and coerced to string if
             // needed.
-            object property = UnityRuntimeServices.GetProperty(gameObject.GetComponent("StatsPlayer"), "playerName");
+            object property = UnityRuntimeServices.GetProperty(player.GetComponent("StatsPlayer"), "playerName");
             if (!(property is string))
                 property = RuntimeServices.Coerce(property, typeof(string));
             villageoisWLB.playerName = (string)property;
-            Switches = (Switches)gameObject.GetComponent("Switches");
-            Inventaire = (Inventory)gameObject.GetComponent("Inventory");
-            scriptStatsPlayer = (StatsPlayer)gameObject.GetComponent("StatsPlayer");
+            Switches = (Switches)player.GetComponent("Switches");
+            Inventaire = (Inventory)player.GetComponent("Inventory");
+            scriptStatsPlayer = (StatsPlayer)player.GetComponent("StatsPlayer");
             // A language value of 1 selects French. Any other value, including the default 0,
             // selects English.
             language = PlayerPrefs.GetInt("Language", 0);
