@@ -274,7 +274,7 @@ public class Contener : MonoBehaviour
 		float distanceToPlayer = Vector3.Distance(base.transform.position, player.transform.position);
 		// Opening also needs the player within 20 units, no Conditions component here, and either
 		// no container open in the inventory or this one already open.
-		if (!(distanceToPlayer > 20f) && !(bool)(Conditions)GetComponent(typeof(Conditions)) && ((Inventaire.contenerOpened == base.gameObject || Inventaire.contenerOpened == null) ? true : false))
+		if (!(distanceToPlayer > 20f) && !(bool)(Conditions)GetComponent(typeof(Conditions)) && (Inventaire.contenerOpened == base.gameObject || Inventaire.contenerOpened == null))
 		{
 			Open();
 			Curseur.Change(-1);

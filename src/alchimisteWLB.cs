@@ -50,12 +50,11 @@ public class alchimisteWLB : UnityEngine.MonoBehaviour {
         this.scriptPNJ = ((PNJ)this.GetComponent("PNJ"));
         if (this.scriptPNJDial.displayRightAway) {
             UnityEngine.GameObject player = UnityEngine.GameObject.FindWithTag("Player");
-            alchimisteWLB self = this;
             // playerName is read as a dynamic property and then coerced to string if needed, so a
             // non-string value still ends up as text.
             object nameValue = UnityScript.Lang.UnityRuntimeServices.GetProperty(player.GetComponent("StatsPlayer"), "playerName");
             if (!(nameValue is string)) nameValue = Boo.Lang.Runtime.RuntimeServices.Coerce(nameValue, typeof(string));
-            self.playerName = ((string)nameValue);
+            this.playerName = ((string)nameValue);
             this.Switches = ((Switches)player.GetComponent("Switches"));
             this.Inventaire = ((Inventory)player.GetComponent("Inventory"));
             this.scriptStatsPlayer = ((StatsPlayer)player.GetComponent("StatsPlayer"));
@@ -322,10 +321,9 @@ public class alchimisteWLB : UnityEngine.MonoBehaviour {
         // The check uses the tag of the root transform, so a collider on a child of the player
         // object also counts as the player.
         if (col.transform.root.tag == "Player") {
-            alchimisteWLB self = this;
             object nameValue = UnityScript.Lang.UnityRuntimeServices.GetProperty(col.transform.root.GetComponent("StatsPlayer"), "playerName");
             if (!(nameValue is string)) nameValue = Boo.Lang.Runtime.RuntimeServices.Coerce(nameValue, typeof(string));
-            self.playerName = ((string)nameValue);
+            this.playerName = ((string)nameValue);
             this.Switches = ((Switches)col.transform.root.GetComponent("Switches"));
             this.Inventaire = ((Inventory)col.transform.root.GetComponent("Inventory"));
             this.scriptStatsPlayer = ((StatsPlayer)col.transform.root.GetComponent("StatsPlayer"));

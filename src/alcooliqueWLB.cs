@@ -46,10 +46,9 @@ public class alcooliqueWLB : UnityEngine.MonoBehaviour {
         this.scriptPNJ = ((PNJ)this.GetComponent("PNJ"));
         if (this.scriptPNJDial.displayRightAway) {
             UnityEngine.GameObject player = UnityEngine.GameObject.FindWithTag("Player");
-            alcooliqueWLB self = this;
             object nameValue = UnityScript.Lang.UnityRuntimeServices.GetProperty(player.GetComponent("StatsPlayer"), "playerName");
             if (!(nameValue is string)) nameValue = Boo.Lang.Runtime.RuntimeServices.Coerce(nameValue, typeof(string));
-            self.playerName = ((string)nameValue);
+            this.playerName = ((string)nameValue);
             this.Switches = ((Switches)player.GetComponent("Switches"));
             this.Inventaire = ((Inventory)player.GetComponent("Inventory"));
             this.scriptStatsPlayer = ((StatsPlayer)player.GetComponent("StatsPlayer"));
@@ -381,10 +380,9 @@ public class alcooliqueWLB : UnityEngine.MonoBehaviour {
         // Tagging is checked on the root transform, so colliders on child objects of the player
         // are accepted.
         if (col.transform.root.tag == "Player") {
-            alcooliqueWLB self = this;
             object nameValue = UnityScript.Lang.UnityRuntimeServices.GetProperty(col.transform.root.GetComponent("StatsPlayer"), "playerName");
             if (!(nameValue is string)) nameValue = Boo.Lang.Runtime.RuntimeServices.Coerce(nameValue, typeof(string));
-            self.playerName = ((string)nameValue);
+            this.playerName = ((string)nameValue);
             this.Switches = ((Switches)col.transform.root.GetComponent("Switches"));
             this.Inventaire = ((Inventory)col.transform.root.GetComponent("Inventory"));
             this.scriptStatsPlayer = ((StatsPlayer)col.transform.root.GetComponent("StatsPlayer"));

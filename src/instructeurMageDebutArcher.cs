@@ -65,11 +65,10 @@ public class instructeurMageDebutArcher : MonoBehaviour
             // FindWithTag returns null when no object has the "Player" tag, and the GetComponent
             // call on the next line would then throw.
             player = GameObject.FindWithTag("Player");
-            instructeurMageDebutArcher self = this;
             object nameValue = UnityRuntimeServices.GetProperty(player.GetComponent("StatsPlayer"), "playerName");
             if (!(nameValue is string))
                 nameValue = RuntimeServices.Coerce(nameValue, typeof(string));
-            self.playerName = (string)nameValue;
+            this.playerName = (string)nameValue;
             this.Switches = (Switches)player.GetComponent("Switches");
             this.Inventaire = (Inventory)player.GetComponent("Inventory");
             this.scriptStatsPlayer = (StatsPlayer)player.GetComponent("StatsPlayer");
@@ -1069,13 +1068,12 @@ public class instructeurMageDebutArcher : MonoBehaviour
     {
         if (col.transform.root.tag == "Player")
         {
-            instructeurMageDebutArcher self = this;
             object nameValue = UnityRuntimeServices.GetProperty(col.transform.root.GetComponent("StatsPlayer"), "playerName");
             // The name is read through a late-bound property lookup, so a value that is not a
             // string is coerced to a string before the cast.
             if (!(nameValue is string))
                 nameValue = RuntimeServices.Coerce(nameValue, typeof(string));
-            self.playerName = (string)nameValue;
+            this.playerName = (string)nameValue;
             this.Switches = (Switches)col.transform.root.GetComponent("Switches");
             this.Inventaire = (Inventory)col.transform.root.GetComponent("Inventory");
             this.scriptStatsPlayer = (StatsPlayer)col.transform.root.GetComponent("StatsPlayer");

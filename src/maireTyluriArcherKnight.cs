@@ -33,12 +33,11 @@ public class maireTyluriArcherKnight : MonoBehaviour {
 		scriptPNJ = (PNJ)GetComponent("PNJ");
 		if (scriptPNJDial.displayRightAway) {
 			GameObject player = GameObject.FindWithTag("Player");
-			maireTyluriArcherKnight self = this;
 			// The playerName property is read through the runtime by name and turned into a string
 			// if it comes back as another type.
 			object result = UnityRuntimeServices.GetProperty((StatsPlayer)player.GetComponent("StatsPlayer"), "playerName");
 			if (!(result is string)) { result = RuntimeServices.Coerce(result, typeof(string)); }
-			self.playerName = (string)result;
+			playerName = (string)result;
 			Switches = (Switches)player.GetComponent("Switches");
 			Inventaire = (Inventory)player.GetComponent("Inventory");
 			scriptStatsPlayer = (StatsPlayer)player.GetComponent("StatsPlayer");
@@ -648,10 +647,9 @@ public class maireTyluriArcherKnight : MonoBehaviour {
 		// The root's tag is checked, so a collider on any child of the player counts. Each entry
 		// fetches the player references and the language again.
 		if (col.transform.root.tag == "Player") {
-			maireTyluriArcherKnight self = this;
 			object result = UnityRuntimeServices.GetProperty((StatsPlayer)col.transform.root.GetComponent("StatsPlayer"), "playerName");
 			if (!(result is string)) { result = RuntimeServices.Coerce(result, typeof(string)); }
-			self.playerName = (string)result;
+			playerName = (string)result;
 			Switches = (Switches)col.transform.root.GetComponent("Switches");
 			Inventaire = (Inventory)col.transform.root.GetComponent("Inventory");
 			scriptStatsPlayer = (StatsPlayer)col.transform.root.GetComponent("StatsPlayer");

@@ -42,13 +42,12 @@ public class marchandValara : MonoBehaviour
         if (scriptPNJDial.displayRightAway)
         {
             GameObject Player = GameObject.FindWithTag("Player");
-            marchandValara self_ = this;
             // playerName is read by property name through the UnityScript runtime and converted to
             // string if it is some other type.
             object playerNameValue = UnityRuntimeServices.GetProperty(Player.GetComponent("StatsPlayer"), "playerName");
             if (!(playerNameValue is string))
                 playerNameValue = RuntimeServices.Coerce(playerNameValue, typeof(string));
-            self_.playerName = (string)playerNameValue;
+            playerName = (string)playerNameValue;
             Switches = (Switches)Player.GetComponent("Switches");
             Inventaire = (Inventory)Player.GetComponent("Inventory");
             scriptStatsPlayer = (StatsPlayer)Player.GetComponent("StatsPlayer");
@@ -1041,11 +1040,10 @@ public class marchandValara : MonoBehaviour
         // The root's tag is tested, so a collider on any child of the player object also counts.
         if (col.transform.root.tag == "Player")
         {
-            marchandValara self_ = this;
             object playerNameValue = UnityRuntimeServices.GetProperty(col.transform.root.GetComponent("StatsPlayer"), "playerName");
             if (!(playerNameValue is string))
                 playerNameValue = RuntimeServices.Coerce(playerNameValue, typeof(string));
-            self_.playerName = (string)playerNameValue;
+            playerName = (string)playerNameValue;
             Switches = (Switches)col.transform.root.GetComponent("Switches");
             Inventaire = (Inventory)col.transform.root.GetComponent("Inventory");
             scriptStatsPlayer = (StatsPlayer)col.transform.root.GetComponent("StatsPlayer");
