@@ -36,14 +36,10 @@ public class filleAubergeDonjonWLB : MonoBehaviour
 		// scriptPNJDial without a null check.
 		scriptPNJDial = (PNJDialogue)GetComponent("PNJDialogue");
 		scriptPNJ = (PNJ)GetComponent("PNJ");
-		do
+		// Player references are only fetched here when the dialogue opens at once; otherwise
+		// they wait for OnTriggerEnter.
+		if (scriptPNJDial.displayRightAway)
 		{
-			// Player references are only fetched here when the dialogue opens at once; otherwise
-			// they wait for OnTriggerEnter.
-			if (!(scriptPNJDial.displayRightAway))
-			{
-				break;
-			}
 			GameObject player = GameObject.FindWithTag("Player");
 			// playerName is read through a late-bound property lookup and coerced to string, so a
 			// renamed field on StatsPlayer fails only at run time.
@@ -53,7 +49,6 @@ public class filleAubergeDonjonWLB : MonoBehaviour
 			scriptStatsPlayer = (StatsPlayer)player.GetComponent("StatsPlayer");
 			language = PlayerPrefs.GetInt("Language", 0);
 		}
-		while (false);
 	}
 
 	public virtual void Update()
@@ -353,14 +348,12 @@ public class filleAubergeDonjonWLB : MonoBehaviour
 		textLine = new UnityScript.Lang.Array();
 		textLineEn = new UnityScript.Lang.Array();
 		int i = 0;
-		i = 0;
 		while (i < choices.length)
 		{
 			choices[i] = string.Empty;
 			i++;
 		}
 		int j = 0;
-		j = 0;
 		while (j < textLine.length)
 		{
 			textLine[j] = string.Empty;

@@ -34,14 +34,10 @@ public class fillePetrifiee : MonoBehaviour
 	{
 		scriptPNJDial = (PNJDialogue)GetComponent("PNJDialogue");
 		scriptPNJ = (PNJ)GetComponent("PNJ");
-		do
+		// Player references are only fetched here when the dialogue opens at once; otherwise
+		// OnTriggerEnter fills them.
+		if (scriptPNJDial.displayRightAway)
 		{
-			// Player references are only fetched here when the dialogue opens at once; otherwise
-			// OnTriggerEnter fills them.
-			if (!(scriptPNJDial.displayRightAway))
-			{
-				break;
-			}
 			GameObject player = GameObject.FindWithTag("Player");
 			playerName = (string)RuntimeServices.Coerce(UnityRuntimeServices.GetProperty(player.GetComponent("StatsPlayer"), "playerName"), typeof(string));
 			Switches = (Switches)player.GetComponent("Switches");
@@ -49,7 +45,6 @@ public class fillePetrifiee : MonoBehaviour
 			scriptStatsPlayer = (StatsPlayer)player.GetComponent("StatsPlayer");
 			language = PlayerPrefs.GetInt("Language", 0);
 		}
-		while (false);
 	}
 
 	public virtual void Update()
@@ -295,14 +290,12 @@ public class fillePetrifiee : MonoBehaviour
 		textLine = new UnityScript.Lang.Array();
 		textLineEn = new UnityScript.Lang.Array();
 		int i = 0;
-		i = 0;
 		while (i < choices.length)
 		{
 			choices[i] = string.Empty;
 			i++;
 		}
 		int j = 0;
-		j = 0;
 		while (j < textLine.length)
 		{
 			textLine[j] = string.Empty;
