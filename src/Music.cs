@@ -101,8 +101,8 @@ public class Music : MonoBehaviour
 			}
 			else if (Application.loadedLevelName == "WLBVillage")
 			{
-				var val = UnityEngine.Random.Range(0, 2);
-				if (val == 0)
+				var track = UnityEngine.Random.Range(0, 2);
+				if (track == 0)
 				{
 					audio.clip = musiquesWLB[1];
 				}

@@ -83,8 +83,8 @@ public class ObelisquesWLB : MonoBehaviour
 			obelisquesWLB = (ObelisquesWLB)masterObelisque.GetComponent(typeof(ObelisquesWLB));
 			obelisquesWLB.sommeTotale -= sommeLocaleMax;
 		}
-		var val = (ObelisquesWLB)masterObelisque.GetComponent(typeof(ObelisquesWLB));
-		val.CheckTotal();
+		var master = (ObelisquesWLB)masterObelisque.GetComponent(typeof(ObelisquesWLB));
+		master.CheckTotal();
 	}
 
 	public virtual void CheckTotal()

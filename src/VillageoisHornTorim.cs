@@ -63,15 +63,14 @@ public class VillageoisHornTorim : MonoBehaviour
 		if (scriptPNJDial.displayRightAway)
 		{
 			GameObject player = GameObject.FindWithTag("Player");
-			VillageoisHornTorim villageoisHornTorim = this;
 			// playerName is read by reflection and coerced to string when the stored value is
 			// another type.
-			object property = UnityRuntimeServices.GetProperty(player.GetComponent("StatsPlayer"), "playerName");
-			if (!(property is string))
+			object playerNameValue = UnityRuntimeServices.GetProperty(player.GetComponent("StatsPlayer"), "playerName");
+			if (!(playerNameValue is string))
 			{
-				property = RuntimeServices.Coerce(property, typeof(string));
+				playerNameValue = RuntimeServices.Coerce(playerNameValue, typeof(string));
 			}
-			villageoisHornTorim.playerName = (string)property;
+			playerName = (string)playerNameValue;
 			Switches = (Switches)player.GetComponent("Switches");
 			Inventaire = (Inventory)player.GetComponent("Inventory");
 			scriptStatsPlayer = (StatsPlayer)player.GetComponent("StatsPlayer");
@@ -428,13 +427,12 @@ public class VillageoisHornTorim : MonoBehaviour
 	{
 		if (col.transform.root.tag == "Player")
 		{
-			VillageoisHornTorim villageoisHornTorim = this;
-			object property = UnityRuntimeServices.GetProperty(col.transform.root.GetComponent("StatsPlayer"), "playerName");
-			if (!(property is string))
+			object playerNameValue = UnityRuntimeServices.GetProperty(col.transform.root.GetComponent("StatsPlayer"), "playerName");
+			if (!(playerNameValue is string))
 			{
-				property = RuntimeServices.Coerce(property, typeof(string));
+				playerNameValue = RuntimeServices.Coerce(playerNameValue, typeof(string));
 			}
-			villageoisHornTorim.playerName = (string)property;
+			playerName = (string)playerNameValue;
 			Switches = (Switches)col.transform.root.GetComponent("Switches");
 			Inventaire = (Inventory)col.transform.root.GetComponent("Inventory");
 			scriptStatsPlayer = (StatsPlayer)col.transform.root.GetComponent("StatsPlayer");

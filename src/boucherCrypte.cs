@@ -43,15 +43,14 @@ public class boucherCrypte : MonoBehaviour
 		if (this.scriptPNJDial.displayRightAway)
 		{
 			GameObject player = GameObject.FindWithTag("Player");
-			boucherCrypte boucherCrypte = this;
 			// playerName is read by name through the UnityScript runtime and coerced to string
 			// when the property returns another type.
-			object property = UnityRuntimeServices.GetProperty(player.GetComponent("StatsPlayer"), "playerName");
-			if (!(property is string))
+			object playerNameValue = UnityRuntimeServices.GetProperty(player.GetComponent("StatsPlayer"), "playerName");
+			if (!(playerNameValue is string))
 			{
-				property = RuntimeServices.Coerce(property, typeof(string));
+				playerNameValue = RuntimeServices.Coerce(playerNameValue, typeof(string));
 			}
-			boucherCrypte.playerName = (string)property;
+			this.playerName = (string)playerNameValue;
 			this.Switches = (Switches)player.GetComponent("Switches");
 			this.Inventaire = (Inventory)player.GetComponent("Inventory");
 			this.scriptStatsPlayer = (StatsPlayer)player.GetComponent("StatsPlayer");
@@ -733,13 +732,12 @@ public class boucherCrypte : MonoBehaviour
 		// The root's tag is checked so a collider on a child of the player also counts.
 		if (col.transform.root.tag == "Player")
 		{
-			boucherCrypte boucherCrypte = this;
-			object property = UnityRuntimeServices.GetProperty(col.transform.root.GetComponent("StatsPlayer"), "playerName");
-			if (!(property is string))
+			object playerNameValue = UnityRuntimeServices.GetProperty(col.transform.root.GetComponent("StatsPlayer"), "playerName");
+			if (!(playerNameValue is string))
 			{
-				property = RuntimeServices.Coerce(property, typeof(string));
+				playerNameValue = RuntimeServices.Coerce(playerNameValue, typeof(string));
 			}
-			boucherCrypte.playerName = (string)property;
+			this.playerName = (string)playerNameValue;
 			this.Switches = (Switches)col.transform.root.GetComponent("Switches");
 			this.Inventaire = (Inventory)col.transform.root.GetComponent("Inventory");
 			this.scriptStatsPlayer = (StatsPlayer)col.transform.root.GetComponent("StatsPlayer");

@@ -65,15 +65,14 @@ public class heleneTemple : MonoBehaviour
 			return;
 		}
 		GameObject player = GameObject.FindWithTag("Player");
-		heleneTemple heleneTemple2 = this;
 		// playerName is read by property name at runtime and coerced to string if StatsPlayer
 		// returns another type.
-		object property = UnityRuntimeServices.GetProperty(player.GetComponent("StatsPlayer"), "playerName");
-		if (!(property is string))
+		object playerNameValue = UnityRuntimeServices.GetProperty(player.GetComponent("StatsPlayer"), "playerName");
+		if (!(playerNameValue is string))
 		{
-			property = RuntimeServices.Coerce(property, typeof(string));
+			playerNameValue = RuntimeServices.Coerce(playerNameValue, typeof(string));
 		}
-		heleneTemple2.playerName = (string)property;
+		playerName = (string)playerNameValue;
 		Switches = (Switches)player.GetComponent("Switches");
 		Inventaire = (Inventory)player.GetComponent("Inventory");
 		scriptStatsPlayer = (StatsPlayer)player.GetComponent("StatsPlayer");
@@ -754,13 +753,12 @@ public class heleneTemple : MonoBehaviour
 		// this.
 		if (col.transform.root.tag == "Player")
 		{
-			heleneTemple heleneTemple2 = this;
-			object property = UnityRuntimeServices.GetProperty(col.transform.root.GetComponent("StatsPlayer"), "playerName");
-			if (!(property is string))
+			object playerNameValue = UnityRuntimeServices.GetProperty(col.transform.root.GetComponent("StatsPlayer"), "playerName");
+			if (!(playerNameValue is string))
 			{
-				property = RuntimeServices.Coerce(property, typeof(string));
+				playerNameValue = RuntimeServices.Coerce(playerNameValue, typeof(string));
 			}
-			heleneTemple2.playerName = (string)property;
+			playerName = (string)playerNameValue;
 			Switches = (Switches)col.transform.root.GetComponent("Switches");
 			Inventaire = (Inventory)col.transform.root.GetComponent("Inventory");
 			scriptStatsPlayer = (StatsPlayer)col.transform.root.GetComponent("StatsPlayer");

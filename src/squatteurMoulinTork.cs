@@ -49,12 +49,11 @@ public class squatteurMoulinTork : MonoBehaviour
         if (scriptPNJDial.displayRightAway)
         {
             GameObject player = GameObject.FindWithTag("Player");
-            squatteurMoulinTork squatteurMoulinTork = this;
             object playerNameValue = ((StatsPlayer) player.GetComponent("StatsPlayer")).playerName;
             // playerName may arrive as a non-string object, so it is coerced to string through the
             // Boo runtime before the cast.
             if (!(playerNameValue is string)) playerNameValue = Boo.Lang.Runtime.RuntimeServices.Coerce(playerNameValue, typeof (string));
-            squatteurMoulinTork.playerName = (string) playerNameValue;
+            playerName = (string) playerNameValue;
             Switches = (Switches) player.GetComponent("Switches");
             Inventaire = (Inventory) player.GetComponent("Inventory");
             scriptStatsPlayer = (StatsPlayer) player.GetComponent("StatsPlayer");
@@ -436,10 +435,9 @@ public class squatteurMoulinTork : MonoBehaviour
         // The root tag is checked so colliders on child objects of the player also count.
         if (col.transform.root.tag == "Player")
         {
-            squatteurMoulinTork squatteurMoulinTork = this;
             object playerNameValue = ((StatsPlayer) col.transform.root.GetComponent("StatsPlayer")).playerName;
             if (!(playerNameValue is string)) playerNameValue = Boo.Lang.Runtime.RuntimeServices.Coerce(playerNameValue, typeof (string));
-            squatteurMoulinTork.playerName = (string) playerNameValue;
+            playerName = (string) playerNameValue;
             Switches = (Switches) col.transform.root.GetComponent("Switches");
             Inventaire = (Inventory) col.transform.root.GetComponent("Inventory");
             scriptStatsPlayer = (StatsPlayer) col.transform.root.GetComponent("StatsPlayer");

@@ -47,10 +47,9 @@ public class tombeMageValara : MonoBehaviour
         if (scriptPNJDial.displayRightAway)
         {
             GameObject player = GameObject.FindWithTag("Player");
-            tombeMageValara tombeMageValara = this;
             object playerNameValue = ((StatsPlayer) player.GetComponent("StatsPlayer")).playerName;
             if (!(playerNameValue is string)) playerNameValue = Boo.Lang.Runtime.RuntimeServices.Coerce(playerNameValue, typeof (string));
-            tombeMageValara.playerName = (string) playerNameValue;
+            playerName = (string) playerNameValue;
             Switches = (Switches) player.GetComponent("Switches");
             Inventaire = (Inventory) player.GetComponent("Inventory");
             scriptStatsPlayer = (StatsPlayer) player.GetComponent("StatsPlayer");
@@ -246,10 +245,9 @@ public class tombeMageValara : MonoBehaviour
     {
         if (col.transform.root.tag == "Player")
         {
-            tombeMageValara tombeMageValara = this;
             object playerNameValue = ((StatsPlayer) col.transform.root.GetComponent("StatsPlayer")).playerName;
             if (!(playerNameValue is string)) playerNameValue = Boo.Lang.Runtime.RuntimeServices.Coerce(playerNameValue, typeof (string));
-            tombeMageValara.playerName = (string) playerNameValue;
+            playerName = (string) playerNameValue;
             Switches = (Switches) col.transform.root.GetComponent("Switches");
             Inventaire = (Inventory) col.transform.root.GetComponent("Inventory");
             scriptStatsPlayer = (StatsPlayer) col.transform.root.GetComponent("StatsPlayer");

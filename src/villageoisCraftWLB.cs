@@ -58,13 +58,12 @@ public class villageoisCraftWLB : MonoBehaviour
         if (scriptPNJDial.displayRightAway)
 		{
 			GameObject player = GameObject.FindWithTag("Player");
-			villageoisCraftWLB villageoisCraftWLB = this;
 			// playerName is read dynamically from StatsPlayer and coerced to string when it is not
 			// one already.
-			object property = UnityRuntimeServices.GetProperty(player.GetComponent("StatsPlayer"), "playerName");
-			if (!(property is string))
-				property = RuntimeServices.Coerce(property, typeof(string));
-			villageoisCraftWLB.playerName = (string)property;
+			object playerNameValue = UnityRuntimeServices.GetProperty(player.GetComponent("StatsPlayer"), "playerName");
+			if (!(playerNameValue is string))
+				playerNameValue = RuntimeServices.Coerce(playerNameValue, typeof(string));
+			playerName = (string)playerNameValue;
 			Switches = (Switches)player.GetComponent("Switches");
 			Inventaire = (Inventory)player.GetComponent("Inventory");
 			scriptStatsPlayer = (StatsPlayer)player.GetComponent("StatsPlayer");
@@ -482,11 +481,10 @@ public class villageoisCraftWLB : MonoBehaviour
 		// The root's tag is checked so that colliders on the player's child objects also count.
 		if (col.transform.root.tag == "Player")
 		{
-			villageoisCraftWLB villageoisCraftWLB = this;
-			object property = UnityRuntimeServices.GetProperty(col.transform.root.GetComponent("StatsPlayer"), "playerName");
-			if (!(property is string))
-				property = RuntimeServices.Coerce(property, typeof(string));
-			villageoisCraftWLB.playerName = (string)property;
+			object playerNameValue = UnityRuntimeServices.GetProperty(col.transform.root.GetComponent("StatsPlayer"), "playerName");
+			if (!(playerNameValue is string))
+				playerNameValue = RuntimeServices.Coerce(playerNameValue, typeof(string));
+			playerName = (string)playerNameValue;
 			Switches = (Switches)col.transform.root.GetComponent("Switches");
 			Inventaire = (Inventory)col.transform.root.GetComponent("Inventory");
 			scriptStatsPlayer = (StatsPlayer)col.transform.root.GetComponent("StatsPlayer");

@@ -57,13 +57,12 @@ public class villageoisWLB : MonoBehaviour
         if (scriptPNJDial.displayRightAway)
         {
             GameObject player = GameObject.FindWithTag("Player");
-            villageoisWLB villageoisWLB = this;
             // playerName is fetched through a dynamic property read and coerced to string if
             // needed.
-            object property = UnityRuntimeServices.GetProperty(player.GetComponent("StatsPlayer"), "playerName");
-            if (!(property is string))
-                property = RuntimeServices.Coerce(property, typeof(string));
-            villageoisWLB.playerName = (string)property;
+            object playerNameValue = UnityRuntimeServices.GetProperty(player.GetComponent("StatsPlayer"), "playerName");
+            if (!(playerNameValue is string))
+                playerNameValue = RuntimeServices.Coerce(playerNameValue, typeof(string));
+            playerName = (string)playerNameValue;
             Switches = (Switches)player.GetComponent("Switches");
             Inventaire = (Inventory)player.GetComponent("Inventory");
             scriptStatsPlayer = (StatsPlayer)player.GetComponent("StatsPlayer");
@@ -407,11 +406,10 @@ public class villageoisWLB : MonoBehaviour
         // The root object is tested so that hits on the player's child colliders also count.
         if (col.transform.root.tag == "Player")
         {
-            villageoisWLB villageoisWLB = this;
-            object property = UnityRuntimeServices.GetProperty(col.transform.root.GetComponent("StatsPlayer"), "playerName");
-            if (!(property is string))
-                property = RuntimeServices.Coerce(property, typeof(string));
-            villageoisWLB.playerName = (string)property;
+            object playerNameValue = UnityRuntimeServices.GetProperty(col.transform.root.GetComponent("StatsPlayer"), "playerName");
+            if (!(playerNameValue is string))
+                playerNameValue = RuntimeServices.Coerce(playerNameValue, typeof(string));
+            playerName = (string)playerNameValue;
             Switches = (Switches)col.transform.root.GetComponent("Switches");
             Inventaire = (Inventory)col.transform.root.GetComponent("Inventory");
             scriptStatsPlayer = (StatsPlayer)col.transform.root.GetComponent("StatsPlayer");
