@@ -60,16 +60,14 @@ public class Music : MonoBehaviour
 
 	public virtual void Update()
 	{
-		AudioSource val;
 		// Skipped while FadeOut or FadeIn runs so the per-frame volume reset does not undo the fade.
 		if (adjustVolume)
 		{
 			volumeUser = volumeUserInt;
 			audio.volume = volumeUser / 10f;
 		}
-		val = audio;
 		// Stopping the source (end of clip, FadeOut, Taverne) is what triggers the next song.
-		if (!val.isPlaying)
+		if (!audio.isPlaying)
 		{
 			StartSong();
 		}
