@@ -79,12 +79,13 @@ public class AudioPlayer : MonoBehaviour
 		// An empty steps array disables footsteps silently.
 		if(steps.Length == 0)
 			return;
+		// Footsteps play at one fifth of the volume just set by PlaySound, the step still playing
+		// too.
+		audio.volume /= 5;
 		// A new step starts only once the previous one has ended, except water steps, which
 		// restart while water is already playing. The steps array needs at least 7 entries.
 		if(!audio.isPlaying || (id == 6 && audio.clip == steps[6]))
 		{
-			// Footsteps play at one fifth of the volume just set by PlaySound.
-			audio.volume /= 5;
 			audio.clip = steps[id];
 			audio.Play();
 		}

@@ -77,10 +77,11 @@ public class Conditions : MonoBehaviour {
 		}
 		
 		// F1 highlights every such object; otherwise the highlight is reset to 1 unless the mouse
-		// is still over this object.
+		// is still over this object. An object without a renderer, such as a passage trigger, has
+		// no highlight.
 		if(Input.GetKey(KeyCode.F1))
 			changeSurbrillance(1.5f);
-		else if(renderer.material.color.r!=1)
+		else if(renderer && renderer.material.color.r!=1)
 		{
 			if (Physics.Raycast (ray, out hit, 1000))
 			{

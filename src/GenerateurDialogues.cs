@@ -4,8 +4,8 @@ using UnityEngine;
 
 /// <summary>
 /// Editor for numbered dialogue blocks. Every per-bloc field is its own array indexed by bloc
-/// number, and all of them must keep the same length as nombreBlocs. CreateBloc is the only place
-/// that grows them.
+/// number, and all of them must hold at least nombreBlocs slots. CreateBloc is the only place
+/// that sizes them.
 /// </summary>
 [Serializable]
 public class GenerateurDialogues
@@ -505,8 +505,8 @@ public class GenerateurDialogues
         blocEnCours = id;
     }
     /// <summary>
-    /// Adds one empty bloc at the end of every array. Each per-bloc array must be grown here, or
-    /// indexing the new bloc goes out of range.
+    /// Adds one empty bloc, the last of nombreBlocs, to every array. Each per-bloc array must be
+    /// sized here, or indexing the new bloc goes out of range.
     /// </summary>
     public void CreateBloc()
     {
@@ -591,15 +591,16 @@ public class GenerateurDialogues
             namePNJ[blocEnCours+1] = namePNJ[blocEnCours];
     }
     /// <summary>
-    /// Returns a new array one slot longer with the old values copied. The new last slot is
-    /// string.Empty, so empty checks in the export and the text fields never see null. Callers must
-    /// store the result, because the array passed in keeps its size.
+    /// Returns a new array of nombreBlocs slots with the old values copied, so the slots of a longer
+    /// dialogue loaded before are dropped. The new last slot is string.Empty, so empty checks in the
+    /// export and the text fields never see null. Callers must store the result, because the array
+    /// passed in keeps its size.
     /// </summary>
     public string[] IncreaseMatrix(string[] tableauRecu)
     {
         string[] anotherArray = tableauRecu;
-        string[] anotherArray2 = new string[tableauRecu.Length+1];
-        for(int boti = 0; boti < anotherArray.Length;boti++)
+        string[] anotherArray2 = new string[nombreBlocs];
+        for(int boti = 0; boti < anotherArray.Length && boti < anotherArray2.Length-1;boti++)
             anotherArray2[boti] = anotherArray[boti];
         anotherArray2[anotherArray2.Length-1] = string.Empty;
         return anotherArray2;
@@ -610,8 +611,8 @@ public class GenerateurDialogues
     public bool[] IncreaseMatrix(bool[] tableauRecu)
     {
         bool[] anotherArray = tableauRecu;
-        bool[] anotherArray2 = new bool[tableauRecu.Length+1];
-        for(int boti = 0; boti < anotherArray.Length;boti++)
+        bool[] anotherArray2 = new bool[nombreBlocs];
+        for(int boti = 0; boti < anotherArray.Length && boti < anotherArray2.Length-1;boti++)
             anotherArray2[boti] = anotherArray[boti];
         return anotherArray2;
     }
@@ -1072,13 +1073,14 @@ public class GenerateurDialogues
             StreamReader sr =  File.OpenText(fileDest);
             string line = sr.ReadLine();
             // The count is set first so that CreateBloc, which adds one, can be balanced by the
-            // decrement below.
+            // decrement below. The editor shows the file from its first bloc.
             nombreBlocs = int.Parse(line);
+            blocEnCours = 0;
             for(int i = 0 ; i <= nombreBlocs-1; i++)
             {
-                // Bloc 0 uses the slot that already exists. Each later bloc grows every array by
-                // one, and the decrement cancels CreateBloc's increment so nombreBlocs stays at
-                // the count read from the file.
+                // Bloc 0 uses the slot that already exists. Each later bloc has CreateBloc size
+                // every array to the count plus one, and the decrement cancels CreateBloc's
+                // increment so nombreBlocs stays at the count read from the file.
                 if(i != 0)
                 {
                     CreateBloc();

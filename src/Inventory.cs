@@ -2297,8 +2297,11 @@ while(i >= 0)
 		{
 			// The current item returns to the inventory, silently, and its bonuses are removed
 			// before the new item's bonuses are added. Skipping the removal would leave the old
-			// bonuses stacked.
-			AjouterObjet(equipement[position], false);
+			// bonuses stacked. A full inventory refuses the swap, so the current item stays on.
+			if(AjouterObjet(equipement[position], false) != 1)
+			{
+				return;
+			}
 			EraseBonusOfEquip(equipement[position]);
 		}
 		// This removes one unit from the selected slot, so objet must be the item in

@@ -320,11 +320,12 @@ public class StatsPlayer : MonoBehaviour
 
     /// <summary>
     /// Multiplayer death. The kill is reported before lives are checked, so the final death is also
-    /// credited. With 0 lives left the player is dismissed instead of respawned.
+    /// credited; a death with no killer left reports none. With 0 lives left the player is
+    /// dismissed instead of respawned.
     /// </summary>
     public virtual void DeathMultiplayer(GameObject killer)
     {
-        spawnerMaster.PlayerKilledBy(playerNum, killer.name);
+        if (killer) spawnerMaster.PlayerKilledBy(playerNum, killer.name);
         if (viesRestantes > 0)
         {
             viesRestantes -= 1;
@@ -1079,7 +1080,7 @@ public class StatsPlayer : MonoBehaviour
         {
             // The head is cut from the bottom-left-origin pixel rows of the last fifth of the
             // texture's width and its lower half of the height. A new Texture2D is built on every
-            // OnGUI call and never destroyed.
+            // OnGUI call and destroyed once drawn.
             Rect tailleJoueur = new Rect((chapeauJoueur.width / 5) * 4, 0, chapeauJoueur.width / 5, chapeauJoueur.height / 2);
             Color[] pixels = chapeauJoueur.GetPixels((int)tailleJoueur.x, (int)tailleJoueur.y, (int)tailleJoueur.width, (int)tailleJoueur.height);
             Texture2D texteJoueur = new Texture2D((int)tailleJoueur.width, (int)tailleJoueur.height, TextureFormat.ARGB32, false, false);
@@ -1094,6 +1095,7 @@ public class StatsPlayer : MonoBehaviour
             GUI.BeginGroup(sizeChapeau);
             GUI.DrawTexture(new Rect(0, 18, 64, 64), texteJoueur);
             GUI.EndGroup();
+            Destroy(texteJoueur);
         }
 
         GUI.skin = null;

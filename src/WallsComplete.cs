@@ -280,8 +280,8 @@ public class WallsComplete : MonoBehaviour
 
 	/// <summary>
 	/// Sets the atlas offset from the neighbour combination. Branch order matters: the
-	/// three-neighbour and single-neighbour cases are tested before the two-neighbour corners and
-	/// middle flags, which would otherwise match first.
+	/// three-neighbour, single-neighbour and four-neighbour cases are tested before the
+	/// two-neighbour corners and middle flags, which would otherwise match first.
 	/// </summary>
 	public virtual void ChangeTexture()
 	{
@@ -354,6 +354,13 @@ public class WallsComplete : MonoBehaviour
 
 			textureCheck = true;
 		}
+		else if (gauche && droite && bas && haut)
+		{
+			renderer.material.mainTextureOffset = new Vector2(colonne2, renderer.material.mainTextureOffset.y);
+			renderer.material.mainTextureOffset = new Vector2(renderer.material.mainTextureOffset.x, ligne2);
+
+			textureCheck = true;
+		}
 		else if (bas && droite)
 		{
 			renderer.material.mainTextureOffset = new Vector2(colonne1, renderer.material.mainTextureOffset.y);
@@ -407,13 +414,6 @@ public class WallsComplete : MonoBehaviour
 		{
 			renderer.material.mainTextureOffset = new Vector2(colonne3, renderer.material.mainTextureOffset.y);
 			renderer.material.mainTextureOffset = new Vector2(renderer.material.mainTextureOffset.x, ligne3);
-
-			textureCheck = true;
-		}
-		else if (gauche && droite && bas && haut)
-		{
-			renderer.material.mainTextureOffset = new Vector2(colonne2, renderer.material.mainTextureOffset.y);
-			renderer.material.mainTextureOffset = new Vector2(renderer.material.mainTextureOffset.x, ligne2);
 
 			textureCheck = true;
 		}

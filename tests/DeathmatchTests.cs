@@ -55,6 +55,11 @@ public class DeathmatchTests
 			// each wears its class's outfit, whether it had started before its class came or not
 			Assert.Equal("chapeauMultiplayer1", Player(0).GetComponent<Inventory>().equipement[0]);
 			Assert.Equal("armureMultiplayer3", Player(1).GetComponent<Inventory>().equipement[1]);
+			// a death with no killer left to credit: the player comes back all the same
+			StatsPlayer first = Player(0).GetComponent<StatsPlayer>();
+			first.TakeDamage(999, "Poison", null);
+			game.Run("wait 5");
+			Assert.Equal(first.lifeMax, first.life);
 			game.Start();
 			string panel = game.Run("click Multiplayer", "screen");
 			Assert.Contains("imagesClasses[0]\" @603", panel);

@@ -43,6 +43,14 @@ public class DialogueEditorTests
 			game.Run("click Load", "frames 1", "click FileNameGarde", "type 2", "click Save");
 			Assert.Equal(blocs, File.ReadAllLines("TxtFiles/Dialogues/FileNameGarde2.sotm"));
 			Assert.Equal(script, File.ReadAllText("TxtFiles/Dialogues/FileNameGarde2.js"));
+
+			// a one-bloc file loaded while on bloc 3 shows its bloc, and the bloc added after it is empty
+			File.WriteAllLines("TxtFiles/Dialogues/FileNameGarde2X.sotm", new[] { "1" }.Concat(blocs.Skip(1).Take(70)));
+			game.Run("click 3", "frames 1", "click FileNameGarde2", "type X", "click Load", "frames 1");
+			Assert.Contains("Label \"Bloc: 0\"", game.Screen());
+			game.Run("click #", "frames 1");
+			Assert.Contains("Label \"Bloc: 1\"", game.Screen());
+			Assert.DoesNotContain("Passe.", game.Screen());
 			Assert.DoesNotContain(Engine.errors, e => e.Contains("GenerateurDialogues"));
 		}
 	}

@@ -117,6 +117,10 @@ public class GeneratorTests
 			// the facade: its left end, and the cell above the door
 			Assert.Equal(new Vector2(0.25f, 0.5f), Cell("Facade(Clone)", 20, -50));
 			Assert.Equal(new Vector2(0.5f, 0.875f), Cell("Facade(Clone)", 40, -50));
+			// a wall with neighbours on its four sides takes the middle cell
+			game.Run(new[] { "500 500", "510 500", "490 500", "500 510", "500 490" }.Select(at => "spawn Croix Untagged " + at + " WallsComplete MeshRenderer BoxCollider")
+				.Concat(new[] { "wait 1" }).ToArray());
+			Assert.Equal(new Vector2(0.2f, 0.6f), Cell("Croix", 500, 500));
 			game.Run("menu SimpleGenerator Generate the map");
 			Assert.Contains(" Mur=48 ", counts());
 			Assert.DoesNotContain(Engine.errors, e => e.Contains("Generator") || e.Contains("Complete"));

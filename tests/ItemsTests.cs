@@ -171,6 +171,10 @@ public class ItemsTests
 			game.Run(WeaponSlot, Equip, "frames 1");
 			Assert.Equal(distance, Stats.puissanceArmeDistance);
 			Assert.DoesNotContain("@1032,240 48x48", game.Screen());
+			// a full inventory has no room for the helmet: the hat stays in the bag, the helmet on
+			game.Run("set Player Inventory.inventaire chapeauInstructeurMagique," + string.Join(",", Enumerable.Repeat("pierre", 68)), "frames 1", Cell(0), Equip);
+			Assert.Equal("casqueFer", Inv.equipement[0]);
+			Assert.Equal("chapeauInstructeurMagique", Inv.inventaire[0]);
 			Assert.Empty(Engine.errors);
 		}
 	}

@@ -22,6 +22,9 @@ public class PlayerTests
 			game.Run("mouse 640 100", "hold Z", "frames 20", "release Z", "frames 1");
 			Assert.Equal(27f, GameRun.Player.transform.position.z, 1);
 			Assert.Equal("Haut", Get<Deplacement>().directionLook);
+			// each frame asks for a step: the one still playing stays at a fifth of the sound volume
+			Assert.True(GameRun.Player.audio.isPlaying);
+			Assert.Equal(0.14f, GameRun.Player.audio.volume, 3);
 			game.Run("hold S", "frames 20", "release S", "frames 1");
 			Assert.Equal(9f, GameRun.Player.transform.position.z, 1);
 			game.Run("mouse 1200 360", "hold Q", "frames 10", "release Q", "frames 1");

@@ -232,6 +232,10 @@ public class WorldTests
 			game.Run("clickon Key1", "clickon Key2", "clickon Chest1", "frames 3");
 			Assert.Equal("Chest1", Player.GetComponent<Inventory>().contenerOpened.name);
 			Assert.Equal(1, Count(Key));
+			// A passage trigger has no renderer to highlight.
+			game.Run("spawn Passage Untagged 20 20 Conditions BoxCollider", "set Passage Conditions.surPassage true");
+			Object.DestroyImmediate(GameObject.Find("Passage").renderer);
+			game.Run("frames 3");
 			Assert.Empty(GameRun.ErrorsFrom("Conditions", "Door", "PickUpObject"));
 		}
 	}
